@@ -1,0 +1,9 @@
+namespace ZentaRo.Model.Spec
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class H1_Invert
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using ZentaRo.Model.Abstract;
+
+namespace ZentaRo.Model.Spec.RB648
+{
+    /// <summary>
+    /// User-defined sidebar
+    /// </summary>
+    public class RB648_LeftMenu:IMenu
+    {
+        /// <summary>
+        /// Built once per instance. The item order here is the order GetLeftMenu returns them in.
+        /// </summary>
+        private List<VMMenu> Menu;
+        public RB648_LeftMenu()
+        {
+            Menu = new List<VMMenu>()
+            {
+                new VMMenu("Menu_Info", "/RB648/Info", "", 0,"",""),
+                new VMMenu("Menu_Settings", "/RB48/Setting", "", 0,"","") ,
+                new VMMenu("Menu_Channel", "/RB48/Channel", "", 0,"","")
+            };
+        }
+        /// <summary>
+        /// Returns the same list instance each time, so a caller that modifies it changes this
+        /// menu.
+        /// </summary>
+        public List<VMMenu> GetLeftMenu()
+        {
+            return Menu;
+        }
+
+    }
+}

@@ -1,0 +1,48 @@
+namespace ZentaRo.Model.VM
+{
+    /// <summary>
+    /// These are the message kinds sent between parts of the app. SwicthSide is grouped apart from
+    /// the messages that trigger a RefreshPage.
+    /// </summary>
+    public enum MsgType
+    {
+        /// <summary>
+        /// 控制页面提示连接成功
+        /// </summary>
+        ConnectSuccess,
+        /// <summary>
+        /// 刷新左侧项目菜单树
+        /// </summary>
+        RefreshProjectLeftMenu,
+        /// <summary>
+        /// 刷新页面，如切换页面
+        /// </summary>
+        RefreshPage,
+        /// <summary>
+        /// 连接设备
+        /// </summary>
+        ConnectDevice,
+        /// <summary>
+        /// 写入设备
+        /// </summary>
+        WriteDevice,
+        /// <summary>
+        /// 断开连接设备
+        /// </summary>
+        DisconnectDevice,
+        /// <summary>
+        /// 切换配置
+        /// </summary>
+        SelectSpec,
+        /// <summary>
+        /// 刷新页面配置名字
+        /// </summary>
+        RefreshSpecName,
+
+        //老页面修改的非RefreshPage不刷新的
+        /// <summary>
+        /// 跳转正反面
+        /// </summary>
+        SwicthSide,
+    }
+}

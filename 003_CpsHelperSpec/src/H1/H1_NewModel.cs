@@ -1,0 +1,18 @@
+using CpsHelper.Common;
+using ZentaRo.Model;
+using ZentaRo.Utils;
+using static CpsHelper.Spec.H1.H1_Values_Chirp;
+
+namespace CpsHelper.Spec.H1
+{
+    /// <summary>
+    /// Empty settings model; only offers a parameterless constructor for creation.
+    /// </summary>
+    public class H1_NewModel
+    {
+        public H1_NewModel()
+        {
+        }
+        
+    }
+}

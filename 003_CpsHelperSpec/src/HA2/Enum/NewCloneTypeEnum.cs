@@ -1,0 +1,42 @@
+namespace CpsHelper.Spec.HA2.Enum;
+
+/// <summary>
+/// 大小去掉最后32个数据（0x20）
+/// </summary>
+public enum NewCloneTypeEnum
+{
+    //设备标识读取
+    radioHead = 0x02,
+    //设备信息读取
+    radioInfo = 0x03,
+    //读取固件版本
+    radioVer = 0x04,
+    //读取通用设置
+    settingData = 0x06,
+    //读取区域
+    zoneData = 0x07,
+    //读取信道
+    chData = 0x08,
+    //读取VFO信道
+    vfoCHData = 0x09,
+    //读取扫描
+    scanData = 0x0B,
+    //读取VFO扫描
+    vfoScanData = 0x0C,
+    //读取报警
+    alarmData = 0x0D,
+    //fm数据
+    fMData = 0x0E,
+    //读取DTMF数据
+    dTMFData = 0x0F,
+    /// <summary>
+    /// 0x26 is the APRS code, the same as APRSInfo in H1 NewCloneTypeEnum.
+    /// </summary>
+    aprsData = 0x26,
+    //GPS设置
+    gpsSettingData = 0x33,
+    //别名设置
+    radioAliasData = 0x35,
+    //出厂设置
+    outFactoryData = 0x11,
+}

@@ -1,0 +1,160 @@
+using Mxl.Blazor;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
+using Mxl.Web.Services;
+using ZentaRo.Model;
+using ZentaRo.Model.Spec.H1.Menu;
+using ZentaRo.Model.VM;
+using ZentaRo.Services;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using BlazorComponent;
+
+namespace ZentaRo.Pages.H1.Common.Menu;
+
+/// <summary>
+/// Page for choosing which general (common) menu entries the handset shows. Its "Setting" entry
+/// decides whether the analog page locks channel info.
+/// </summary>
+[Route("/H1/CommonMenu")]
+public class CommonMenu : ProComponentBase
+{
+    [Inject]
+    private UtilService UtilSer { get; set; }
+
+    [Inject]
+    private AvaloniaFileService FileService { get; set; }
+
+    [Inject]
+    private IPopupService PopupService { get; set; }
+
+    [Inject]
+    private IDispatchService<VMMsgData> DispatchService { get; set; }
+
+    [Inject]
+    private NavigationManager NavMan { get; set; }
+
+    [Inject]
+    private ISessionStorageService SessionStorageSer { get; set; }
+
+    [Inject]
+    private ILocalStorageService LocalStorageSer { get; set; }
+
+    /// <summary>
+    /// Default tree used until a stored one is loaded, and stored as the common part when no entry
+    /// exists yet.
+    /// </summary>
+    private List<H1_Menu> treeData = H1_CommonMenu.NewCommonMenuData();
+    private List<string> _value = new();
+
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<MxCard>(0);
+        builder.AddComponentParameter(1, "Elevation", (StringNumber)0);
+        builder.AddAttribute(2, "ChildContent", (RenderFragment)(cardBuilder =>
+        {
+            cardBuilder.OpenComponent<MxCardText>(3);
+            cardBuilder.AddAttribute(4, "ChildContent", (RenderFragment)(textBuilder =>
+            {
+                textBuilder.OpenComponent<MxTreeview<H1_Menu, string>>(5);
+                textBuilder.AddComponentParameter(6, "Items", treeData);
+                textBuilder.AddComponentParameter(7, "Selectable", true);
+                textBuilder.AddComponentParameter(8, "ItemKey", new Func<H1_Menu, string>(u => u.Id));
+                textBuilder.AddComponentParameter(9, "ItemChildren", new Func<H1_Menu, List<H1_Menu>>(u => u.Children));
+                textBuilder.AddComponentParameter(10, "ItemText", new Func<H1_Menu, string>(u => T(u.Name)));
+                textBuilder.AddComponentParameter(11, "OnSelectUpdate", EventCallback.Factory.Create<List<H1_Menu>>(this, TreeActiveUpdate));
+                textBuilder.AddComponentParameter(12, "OpenOnClick", true);
+                textBuilder.AddComponentParameter(13, "Value", _value);
+                textBuilder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<List<string>>(this, value => { _value = value; }));
+                textBuilder.CloseComponent();
+            }));
+            cardBuilder.CloseComponent();
+        }));
+        builder.CloseComponent();
+    }
+
+    protected override async Task OnInitializedAsync()
+    {
+        H1_MenuData menuData = null;
+        if (CpsHelper.Spec.H1Cps.H1_Table != null)
+        {
+            if (CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_MenuData)))
+            {
+                menuData = CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_MenuData)] as H1_MenuData;
+            }
+        }
+        // An entry whose common list is null or empty falls through to the else branch. Because
+        // Add throws on an existing key, an existing H1_MenuData entry would make that Add fail.
+        if (menuData != null && menuData.CommonMenuData != null && menuData.CommonMenuData.Count > 0)
+        {
+            // Deep clone keeps edits away from the shared configuration until SaveConfig runs.
+            treeData = menuData.CommonMenuData.TryDeepClone();
+            // _value keeps its empty default when nothing is selected, so the tree starts fully
+            // unselected.
+            if (treeData.Any(l => l.Selected))
+            {
+                _value = treeData.FindAll(l =>
+                {
+                    return l.Selected;
+                }).Select(l => { return l.Id; }).ToList();
+            }
+        }
+        else
+        {
+            // Creates the shared entry with defaults for every menu, reusing this page's tree as
+            // the common part; the null-conditional skips creation when H1_Table is null.
+            CpsHelper.Spec.H1Cps.H1_Table?.Add(nameof(H1_MenuData), new H1_MenuData
+            {
+                CommonMenuData = treeData,
+                SettingMenuData = H1_SettingMenu.NewSettingMenuData(),
+                DigitalMenuData = H1_DigitalMenu.NewDigitalMenuData(),
+                AnalogMenuData = H1_AnalogMenu.NewAnalogMenuData()
+            });
+        }
+        await base.OnInitializedAsync();
+    }
+
+    /// <summary>
+    /// Selection is rebuilt from _value, not from the data argument. Clearing all entries first
+    /// lets an empty selection unselect every top-level entry.
+    /// </summary>
+    private void TreeActiveUpdate(List<H1_Menu> data)
+    {
+        treeData.ForEach((l) => { l.Selected = false; });
+        if (_value != null && _value.Count > 0)
+        {
+            treeData.FindAll(l =>
+            {
+                return _value.Any(k => { return k.Equals(l.Id); });
+            })?.ForEach(l =>
+            { l.Selected = true; });
+        }
+        //更新configTree
+        SaveConfig();
+    }
+
+    /// <summary>
+    /// Saving changes only CommonMenuData; the other menu lists of the entry are kept. Without a
+    /// table or an entry, nothing is written.
+    /// </summary>
+    private void SaveConfig()
+    {
+        H1_MenuData? menuData = null;
+        if (CpsHelper.Spec.H1Cps.H1_Table != null)
+        {
+            if (CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_MenuData)))
+            {
+                menuData = CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_MenuData)] as H1_MenuData;
+            }
+        }
+        if (menuData != null)
+        {
+            menuData.CommonMenuData = treeData;
+            if (CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_MenuData)))
+            {
+                CpsHelper.Spec.H1Cps.H1_Table.Remove(nameof(H1_MenuData));
+            }
+            CpsHelper.Spec.H1Cps.H1_Table.Add(nameof(H1_MenuData), menuData);
+        }
+    }
+}

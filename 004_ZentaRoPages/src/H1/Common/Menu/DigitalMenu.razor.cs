@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BlazorComponent;
+using CpsHelper;
+using CpsHelper.Spec;
+using Selnovia.Blazor;
+using Selnovia.Web.Components;
+using Selnovia.Web.Global;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Selnovia.Web.Services;
+using ZentaRo.Services;
+using ZentaRo.Model.Spec.H1.Menu;
+using ZentaRo.Model.VM;
+
+namespace ZentaRo.Pages.H1.Common.Menu
+{
+    /// <summary>
+    /// Page listing the digital-mode menu entries that can be enabled on the radio. Selections are
+    /// written back into the shared "H1_MenuData" entry of H1Cps.H1_Table.
+    /// </summary>
+    [Route("/H1/DigitalMenu")]
+    public class DigitalMenu : ProComponentBase
+    {
+        [Inject]
+        UtilService UtilSer { get; set; }
+        [Inject]
+        AvaloniaFileService FileService { get; set; }
+        [Inject]
+        IPopupService PopupService { get; set; }
+
+        [Inject]
+        IDispatchService<VMMsgData> DispatchService { get; set; }
+
+        [Inject]
+        NavigationManager NavMan { get; set; }
+
+        [Inject]
+        ISessionStorageService SessionStorageSer { get; set; }
+
+        [Inject]
+        ILocalStorageService LocalStorageSer { get; set; }
+
+        /// <summary>
+        /// Defaults until OnInitializedAsync finds saved digital entries. On the fallback path this
+        /// same list becomes the stored DigitalMenuData, so edits here are edits to the
+        /// configuration.
+        /// </summary>
+        List<H1_Menu> treeData = H1_DigitalMenu.NewDigitalMenuData();
+
+        /// <summary>
+        /// Ids of the selected top-level entries. The tree binds to this list, and TreeActiveUpdate
+        /// reads it to set Selected flags.
+        /// </summary>
+        List<string> _value = new List<string>();
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<MxCard>(0);
+            builder.AddComponentParameter(1, "Elevation", (StringNumber)0);
+            builder.AddAttribute(2, "ChildContent", (RenderFragment)(cardBuilder =>
+            {
+                cardBuilder.OpenComponent<MxCardText>(3);
+                cardBuilder.AddAttribute(4, "ChildContent", (RenderFragment)(textBuilder =>
+                {
+                    textBuilder.OpenComponent<MxTreeview<H1_Menu, string>>(5);
+                    textBuilder.AddComponentParameter(6, "Items", treeData);
+                    textBuilder.AddComponentParameter(7, "Selectable", true);
+                    textBuilder.AddComponentParameter(8, "ItemKey", new Func<H1_Menu, string>(u => u.Id));
+                    textBuilder.AddComponentParameter(9, "ItemChildren", new Func<H1_Menu, List<H1_Menu>>(u => u.Children));
+                    textBuilder.AddComponentParameter(10, "ItemText", new Func<H1_Menu, string>(u => T(u.Name)));
+                    textBuilder.AddComponentParameter(11, "OnSelectUpdate", EventCallback.Factory.Create<List<H1_Menu>>(this, TreeActiveUpdate));
+                    textBuilder.AddComponentParameter(12, "OpenOnClick", true);
+                    textBuilder.AddComponentParameter(13, "ItemDisabled", new Func<H1_Menu, bool>(ItemDisabled));
+                    textBuilder.AddComponentParameter(14, "Value", _value);
+                    // Keeps _value in step with the tree so TreeActiveUpdate sees the current
+                    // selection.
+                    textBuilder.AddComponentParameter(15, "ValueChanged", EventCallback.Factory.Create<List<string>>(this, v => _value = v));
+                    textBuilder.CloseComponent();
+                }));
+                cardBuilder.CloseComponent();
+            }));
+            builder.CloseComponent();
+        }
+
+        /// <summary>
+        /// Loads saved choices into a deep copy. Only "ChannelInfo" entries are locked, and only
+        /// when the common "Setting" entry exists and is not selected. With no saved data, defaults
+        /// are stored and "ChannelInfo" is always locked.
+        /// </summary>
+        protected override Task OnInitializedAsync()
+        {
+            H1_MenuData h1_Menudata = null ;
+            if (H1Cps.H1_Table != null && H1Cps.H1_Table.ContainsKey("H1_MenuData"))
+            {
+                h1_Menudata = H1Cps.H1_Table["H1_MenuData"] as H1_MenuData;
+            }
+            if(h1_Menudata != null && h1_Menudata.DigitalMenuData != null && h1_Menudata.DigitalMenuData.Count > 0)
+            {
+                // Works on a copy, so the stored list is only replaced when SaveConfig runs.
+                treeData = h1_Menudata.DigitalMenuData.TryDeepClone();
+                if(treeData.Any(l => l.Selected))
+                {
+                    // Only top-level Selected flags are read. Children are not searched.
+                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                }
+                if (h1_Menudata.CommonMenuData != null)
+                {
+                    // Without a "Setting" entry in the common list, nothing is locked.
+                    if (h1_Menudata.CommonMenuData.Any(l => l.Id.Equals("Setting")))
+                    {
+                        if (!h1_Menudata.CommonMenuData.Find(l => l.Id.Equals("Setting")).Selected)
+                        {
+                            SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                        }
+                    }
+                }
+
+            }
+            else
+            {
+                // Add throws if the key already exists. This branch is also reached when the entry
+                // exists but its digital list is null or empty.
+                if (H1Cps.H1_Table != null)
+                {
+                    H1Cps.H1_Table.Add("H1_MenuData", new H1_MenuData()
+                    {
+                        CommonMenuData = H1_CommonMenu.NewCommonMenuData(),
+                        SettingMenuData = H1_SettingMenu.NewSettingMenuData(),
+                        DigitalMenuData = treeData,
+                        AnalogMenuData = H1_AnalogMenu.NewAnalogMenuData()
+                    });
+                }
+                // Runs even when H1_Table is null, which leaves the page locked with nothing
+                // stored.
+                SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+            }
+            return base.OnInitializedAsync();
+        }
+        /// <summary>
+        /// Rebuilds top-level Selected flags from _value and ignores the data argument. For
+        /// example, _value ["A"] on entries A and B gives A true and B false.
+        /// </summary>
+        void TreeActiveUpdate(List<H1_Menu> data)
+        {
+            treeData.ForEach(l => {
+                l.Selected = false;
+            });
+            if(_value != null && _value.Count > 0)
+            {
+                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l =>
+                {
+                    l.Selected = true;
+                });
+            }
+            SaveConfig();
+        }
+
+        /// <summary>
+        /// Sets Disabled on every entry in the list and recursively on their children. A null list
+        /// is ignored.
+        /// </summary>
+        void SetDataDisabled(List<H1_Menu> list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = true;
+                if (item.Children != null && item.Children.Count > 0)
+                {
+                    SetDataDisabled(item.Children);
+                }
+            }
+        }
+
+        bool ItemDisabled(H1_Menu item)
+        {
+            return item.Disabled;
+        }
+
+        /// <summary>
+        /// Stores the working tree as DigitalMenuData. It does nothing if no H1_MenuData entry
+        /// exists, and never creates one. The remove-then-add order is needed because Add throws on
+        /// an existing key.
+        /// </summary>
+        void SaveConfig()
+        {
+            H1_MenuData h1_Menudata = null;
+            if (H1Cps.H1_Table != null && H1Cps.H1_Table.ContainsKey("H1_MenuData"))
+            {
+                h1_Menudata = H1Cps.H1_Table["H1_MenuData"] as H1_MenuData;
+            }
+            if(h1_Menudata !=null)
+            {
+                h1_Menudata.DigitalMenuData = treeData;
+                if (H1Cps.H1_Table.ContainsKey("H1_MenuData"))
+                {
+                    H1Cps.H1_Table.Remove("H1_MenuData");
+                }
+                H1Cps.H1_Table.Add("H1_MenuData", h1_Menudata);
+            }
+        }
+    }
+}

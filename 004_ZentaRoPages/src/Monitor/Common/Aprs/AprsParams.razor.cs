@@ -1,0 +1,20 @@
+using BlazorComponent;
+using Microsoft.AspNetCore.Components;
+using Mxl.Blazor.Global.Extensions;
+using Mxl.Web.Global;
+using Mxl.Web.Models;
+using ZentaRo.Model.VM;
+using ZentaRo.Services;
+using ZentaRo.Services.ServiceModel;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Pages.Monitor.Common.Aprs;
+
+/// <summary>
+/// Routable at /Monitor/AprsParams and declares no members beyond what ProComponentBase supplies.
+/// </summary>
+[Route("/Monitor/AprsParams")]
+public class AprsParams : ProComponentBase
+{
+
+}

@@ -1,0 +1,143 @@
+using Microsoft.AspNetCore.Components;
+using ZentaRo.Model.VM;
+using Mxl.Blazor;
+using BlazorComponent;
+using Mxl.Web.Services;
+using ZentaRo.Model.UI;
+using ZentaRo.Model.Spec.NR40;
+using ZentaRo.Model.Spec.NR40.Menu;
+using ZentaRo.Services;
+
+namespace ZentaRo.Pages.NR40.Common.Menu
+{
+    public partial class AnalogMenu
+    {
+        [Inject]
+        UtilService UtilSer { get; set; } = null!;
+        [Inject]
+        AvaloniaFileService FileService { get; set; } = null!;
+        [Inject]
+        IPopupService PopupService { get; set; } = null!;
+        [Inject]
+        IDispatchService<VMMsgData> DispatchService { get; set; } = null!;
+        [Inject]
+        NavigationManager NavMan { get; set; } = null!;
+        [Inject]
+        ISessionStorageService SessionStorageSer { get; set; } = null!;
+        [Inject]
+        ILocalStorageService LocalStorageSer { get; set; } = null!;
+
+        /// <summary>
+        /// Default tree, used when no saved analog menu exists. On first load this same list
+        /// instance is stored in the table, so later edits write straight into the configuration.
+        /// </summary>
+        List<NR40_Menu> treeData = NR40_AnalogMenu.NewAnalogMenuData();
+
+        private List<string> _value = new List<string>();
+
+        protected override Task OnInitializedAsync()
+        {
+            // The indexer is read before any key check. If "NR40_MenuData" has never been added, a
+            // standard dictionary indexer would throw here instead of reaching the first-load
+            // branch.
+            NR40_MenuData? menuData = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_MenuData"] as NR40_MenuData;
+            if (menuData != null && menuData.AnalogMenuData != null && menuData.AnalogMenuData.Count > 0)
+            {
+                // Works on a clone so tree edits do not touch the saved list until SaveConfig
+                // writes it back.
+                treeData = menuData.AnalogMenuData.TryDeepClone();
+
+                if (treeData.Any(l => l.Selected))
+                {
+                    // Only top-level nodes are checked, so a selected child is never restored into
+                    // the bound value.
+                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                }
+
+                if (menuData.CommonMenuData != null)
+                {
+                    if (menuData.CommonMenuData.Any(l => l.Id.Equals("Setting")))
+                    {
+                        // Channel info stays greyed out while the common "Setting" entry is not
+                        // enabled. If no "Setting" entry exists, nothing is disabled.
+                        if (!menuData.CommonMenuData.Find(l => l.Id.Equals("Setting"))!.Selected)
+                        {
+                            SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                        }
+                    }
+                }
+            }
+            else//首次载入数据
+            {
+                // Add throws if the key already exists, for example when the entry is present but
+                // its analog list is null or empty.
+                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", new NR40_MenuData
+                {
+                    CommonMenuData = NR40_CommonMenu.NewCommonMenuData(),
+                    SettingMenuData = NR40_SettingMenu.NewSettingMenuData(),
+                    DigitalMenuData = NR40_DigitalMenu.NewDigitalMenuData(),
+                    AnalogMenuData = treeData
+                });
+                // With no saved choices yet, channel info starts disabled regardless of the
+                // Setting entry.
+                SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+            }
+
+            return base.OnInitializedAsync();
+        }
+
+
+        /// <summary>
+        /// Rebuilds the Selected flags from the bound ids, then saves. Only top-level nodes are
+        /// matched by id. An empty or null value leaves every node unselected.
+        /// </summary>
+        private void TreeActiveUpdate(List<NR40_Menu> data)
+        {
+            //激活项只能单选，所以这里需要把其他所有节点的状态重设一下
+            treeData.ForEach(l => l.Selected = false);
+            if (_value != null && _value.Count > 0)
+            {
+                //再在原始层级里找到选中的将其选中状态更新成true
+                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
+            }
+            SaveConfig();
+        }
+
+        /// <summary>
+        /// Recursively disables a node and all of its descendants. A null list is a no-op.
+        /// </summary>
+        private void SetDataDisabled(List<NR40_Menu>? list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = true;
+                if (item.Children != null && item.Children.Count > 0)
+                {
+                    SetDataDisabled(item.Children);
+                }
+            }
+        }
+
+        private bool ItemDisabled(NR40_Menu item)
+        {
+            return item.Disabled;
+        }
+
+        private void SaveConfig()
+        {
+            NR40_MenuData? data = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_MenuData"] as NR40_MenuData;
+            if (data != null)
+            {
+                data.AnalogMenuData = treeData;
+                // Remove followed by Add swaps in the same object under the same key.
+                CpsHelper.Spec.NR40Cps.NR40_Table.Remove("NR40_MenuData");
+                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", data);
+            }
+        }
+
+    }
+}

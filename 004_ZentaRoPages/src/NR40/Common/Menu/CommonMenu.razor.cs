@@ -1,0 +1,100 @@
+using Microsoft.AspNetCore.Components;
+using ZentaRo.Model.VM;
+using Mxl.Blazor;
+using BlazorComponent;
+using Mxl.Web.Services;
+using ZentaRo.Model.UI;
+using ZentaRo.Model.Spec.NR40;
+using ZentaRo.Model.Spec.NR40.Menu;
+using ZentaRo.Services;
+
+namespace ZentaRo.Pages.NR40.Common.Menu
+{
+    public partial class CommonMenu
+    {
+        [Inject]
+        UtilService UtilSer { get; set; } = null!;
+        [Inject]
+        AvaloniaFileService FileService { get; set; } = null!;
+        [Inject]
+        IPopupService PopupService { get; set; } = null!;
+        [Inject]
+        IDispatchService<VMMsgData> DispatchService { get; set; } = null!;
+        [Inject]
+        NavigationManager NavMan { get; set; } = null!;
+        [Inject]
+        ISessionStorageService SessionStorageSer { get; set; } = null!;
+        [Inject]
+        ILocalStorageService LocalStorageSer { get; set; } = null!;
+
+        /// <summary>
+        /// Default common menu. On first load this instance itself becomes the stored
+        /// CommonMenuData.
+        /// </summary>
+        List<NR40_Menu> treeData = NR40_CommonMenu.NewCommonMenuData();
+
+        private List<string> _value = new List<string>();
+
+        protected override Task OnInitializedAsync()
+        {
+            // Reads the key without a presence check. The else branch assumes the key is either
+            // missing with a null result, or absent from the table altogether.
+            NR40_MenuData? menuData = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_MenuData"] as NR40_MenuData;
+            if (menuData != null && menuData.CommonMenuData != null && menuData.CommonMenuData.Count > 0)
+            {
+                // Cloned so unsaved tree state stays separate from the configuration.
+                treeData = menuData.CommonMenuData.TryDeepClone();
+
+                if (treeData.Any(l => l.Selected))
+                {
+                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                }
+
+            }
+            else//首次载入数据
+            {
+                // Seeds every menu section at once, so the other pages find a table entry on their
+                // first visit.
+                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", new NR40_MenuData
+                {
+                    CommonMenuData = treeData,
+                    SettingMenuData = NR40_SettingMenu.NewSettingMenuData(),
+                    DigitalMenuData = NR40_DigitalMenu.NewDigitalMenuData(),
+                    AnalogMenuData = NR40_AnalogMenu.NewAnalogMenuData()
+                });
+            }
+
+            return base.OnInitializedAsync();
+        }
+
+
+        /// <summary>
+        /// Clears every top-level Selected flag before re-marking the ids in _value. Child nodes
+        /// are never changed.
+        /// </summary>
+        private void TreeActiveUpdate(List<NR40_Menu> data)
+        {
+            //激活项只能单选，所以这里需要把其他所有节点的状态重设一下
+            treeData.ForEach(l => l.Selected = false);
+            if (_value != null && _value.Count > 0)
+            {
+                //再在原始层级里找到选中的将其选中状态更新成true
+                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
+            }
+            SaveConfig();
+        }
+
+        private void SaveConfig()
+        {
+            NR40_MenuData? data = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_MenuData"] as NR40_MenuData;
+            if (data != null)
+            {
+                data.CommonMenuData = treeData;
+                // Replaces the table entry with the updated object.
+                CpsHelper.Spec.NR40Cps.NR40_Table.Remove("NR40_MenuData");
+                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", data);
+            }
+        }
+
+    }
+}

@@ -1,0 +1,3 @@
+namespace ZentaRo.Pages.RM15
+{
+}

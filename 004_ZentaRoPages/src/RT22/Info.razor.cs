@@ -1,0 +1,174 @@
+using Microsoft.AspNetCore.Components.Web.Virtualization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using BlazorComponent;
+using Mxl.Blazor;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
+using Mxl.Web.Services;
+using ZentaRo.Model.Info;
+using ZentaRo.Model.Rules;
+using ZentaRo.Model.Spec;
+using ZentaRo.Model.UI.Spec;
+using ZentaRo.Model.VM;
+using ZentaRo.Model.VM.VM_Info_RT22;
+using ZentaRo.Services;
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace ZentaRo.Pages.RT22
+{
+    /// <summary>
+    /// Info page for the RT22 model. It mirrors the RT24 Info page but binds an RT22_Para.
+    /// </summary>
+    [Route("/RT22/Info")]
+    public class Info : ProComponentBase
+    {
+        [Inject]
+        private UtilService UtilSer { get; set; }
+
+        [Inject]
+        private AvaloniaFileService FileService { get; set; }
+
+        [Inject]
+        private IPopupService PopupService { get; set; }
+
+        [Inject]
+        private IDispatchService<VMMsgData> DispatchService { get; set; }
+
+        [Inject]
+        private NavigationManager NavMan { get; set; }
+
+        [Inject]
+        private ISessionStorageService SessionStorageSer { get; set; }
+
+        [Inject]
+        private ILocalStorageService LocalStorageSer { get; set; }
+
+        [Parameter]
+        public RT22_Para Model { get; set; }
+
+        IEnumerable<Func<decimal?, StringBoolean>> rules;
+
+        /// <summary>
+        /// The sequence numbers must stay constant literals tied to each source position. Blazor's
+        /// diffing matches frames by them, so renumbering rebuilds or mismatches elements.
+        /// </summary>
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenComponent<MxCard>(0);
+            builder.AddAttribute(1, "ChildContent", (RenderFragment)(card =>
+            {
+                card.OpenComponent<MxCardText>(2);
+                card.AddAttribute(3, "ChildContent", (RenderFragment)(cardText =>
+                {
+                    cardText.OpenComponent<MxRow>(4);
+                    cardText.AddComponentParameter(5, "Dense", true);
+                    cardText.AddAttribute(6, "ChildContent", (RenderFragment)(row =>
+                    {
+                        row.OpenComponent<MxCol>(7);
+                        row.AddComponentParameter(8, "Md", (StringNumber)4);
+                        row.AddAttribute(9, "ChildContent", (RenderFragment)(labelCol =>
+                        {
+                            labelCol.OpenComponent<MxSubheader>(10);
+                            labelCol.AddComponentParameter(11, "Style", "justify-content: flex-end;");
+                            labelCol.AddAttribute(12, "ChildContent", (RenderFragment)(header =>
+                            {
+                                header.AddContent(13, T("FrequencyRange"));
+                            }));
+                            labelCol.CloseComponent();
+                        }));
+                        row.CloseComponent();
+                        row.AddMarkupContent(14, "\r\n                ");
+                        row.OpenComponent<MxCol>(15);
+                        row.AddComponentParameter(16, "Md", (StringNumber)6);
+                        row.AddAttribute(17, "ChildContent", (RenderFragment)(inputCol =>
+                        {
+                            inputCol.OpenElement(18, "div");
+                            inputCol.AddAttribute(19, "style", "display:flex;align-items:center");
+
+                            // Start-frequency field. Value, ValueChanged and ValueExpression
+                            // together form a two-way binding to Model.FrequencyStart.
+                            // ValueExpression identifies the bound member for validation.
+                            inputCol.OpenComponent<MxTextField<decimal?>>(20);
+                            inputCol.AddComponentParameter(21, "Label", "");
+                            inputCol.AddComponentParameter(22, "Type", "number");
+                            // The start and end fields share this rules instance, so any change to
+                            // it applies to both.
+                            inputCol.AddComponentParameter(23, "Rules", rules);
+                            inputCol.AddComponentParameter(24, "Dense", true);
+                            inputCol.AddComponentParameter(25, "SingleLine", true);
+                            inputCol.AddComponentParameter(26, "Outlined", true);
+                            inputCol.AddComponentParameter(27, "Style", "max-width:120px;");
+                            inputCol.AddComponentParameter(28, "Value", Model.FrequencyStart);
+                            inputCol.AddComponentParameter(29, "ValueChanged",
+                                EventCallback.Factory.Create<decimal?>(this, (decimal? value) => Model.FrequencyStart = value));
+                            inputCol.AddComponentParameter(30, "ValueExpression",
+                                (Expression<Func<decimal?>>)(() => Model.FrequencyStart));
+                            inputCol.CloseComponent();
+
+                            inputCol.AddMarkupContent(31, "\r\n                     ");
+                            inputCol.OpenComponent<MxSubheader>(32);
+                            inputCol.AddAttribute(33, "ChildContent", (RenderFragment)(separator =>
+                            {
+                                separator.AddMarkupContent(34, "—");
+                            }));
+                            inputCol.CloseComponent();
+                            inputCol.AddMarkupContent(35, "\r\n                     ");
+
+                            // End-frequency field, bound to Model.FrequencyEnd in the same way as
+                            // the start field.
+                            inputCol.OpenComponent<MxTextField<decimal?>>(36);
+                            inputCol.AddComponentParameter(37, "Label", "");
+                            inputCol.AddComponentParameter(38, "Type", "number");
+                            inputCol.AddComponentParameter(39, "Rules", rules);
+                            inputCol.AddComponentParameter(40, "Dense", true);
+                            inputCol.AddComponentParameter(41, "SingleLine", true);
+                            inputCol.AddComponentParameter(42, "Outlined", true);
+                            inputCol.AddComponentParameter(43, "Style", "max-width:120px");
+                            inputCol.AddComponentParameter(44, "Value", Model.FrequencyEnd);
+                            inputCol.AddComponentParameter(45, "ValueChanged",
+                                EventCallback.Factory.Create<decimal?>(this, (decimal? value) => Model.FrequencyEnd = value));
+                            inputCol.AddComponentParameter(46, "ValueExpression",
+                                (Expression<Func<decimal?>>)(() => Model.FrequencyEnd));
+                            inputCol.CloseComponent();
+
+                            inputCol.CloseElement();
+                        }));
+                        row.CloseComponent();
+                    }));
+                    cardText.CloseComponent();
+                }));
+                card.CloseComponent();
+            }));
+            builder.CloseComponent();
+        }
+
+        /// <summary>
+        /// Blazor runs this before the first render, so rules and Model are non-null when
+        /// BuildRenderTree reads them.
+        /// </summary>
+        protected async override Task OnInitializedAsync()
+        {
+            // The rules live here because T() is an instance member and cannot be used in a field
+            // initializer. Each rule returns true or a translated message. A null value makes
+            // `value >= 100` evaluate to false, so an empty field also fails the second rule.
+            // Examples: 99.5 fails, 100 passes.
+            rules = [
+                value => value != null ?  true : T("Required"),
+                value => value >= 100 ? true:  T("Min3characters")
+                ];
+            // Without this fallback, the page would have no model to render when no Model
+            // parameter is supplied.
+            if (Model == null)
+            {
+                Model = new RT22_Para();
+            }
+
+            await base.OnInitializedAsync();
+        }
+    }
+}

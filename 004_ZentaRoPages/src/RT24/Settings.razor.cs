@@ -1,0 +1,45 @@
+using Microsoft.AspNetCore.Components.Web.Virtualization;
+using Microsoft.AspNetCore.Components;
+using Mxl.Blazor;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
+using Mxl.Web.Services;
+using ZentaRo.Model.Info;
+using ZentaRo.Model.Rules;
+using ZentaRo.Model.Spec;
+using ZentaRo.Model.UI.Spec;
+using ZentaRo.Model.VM;
+using ZentaRo.Model.VM.VM_Info_RT24;
+using ZentaRo.Services;
+using System.Net.Http.Headers;
+
+namespace ZentaRo.Pages.RT24
+{
+    /// <summary>
+    /// Settings page for RT24. It declares its injected services but has no content.
+    /// </summary>
+    [Route("/RT24/Settings")]
+    public class Settings : ProComponentBase
+    {
+        [Inject]
+        private UtilService UtilSer { get; set; }
+
+        [Inject]
+        private AvaloniaFileService FileService { get; set; }
+
+        [Inject]
+        private IPopupService PopupService { get; set; }
+
+        [Inject]
+        private IDispatchService<VMMsgData> DispatchService { get; set; }
+
+        [Inject]
+        private NavigationManager NavMan { get; set; }
+
+        [Inject]
+        private ISessionStorageService SessionStorageSer { get; set; }
+
+        [Inject]
+        private ILocalStorageService LocalStorageSer { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using Microsoft.AspNetCore.Components;
+using Mxl.Web.Global;
+using ZentaRo.Model.Spec;
+using ZentaRo.Services;
+
+namespace ZentaRo.Pages.RT29
+{
+    [Microsoft.AspNetCore.Components.Route("/RT29/Settings")]
+    public partial class Settings : ProComponentBase
+    {
+        [Microsoft.AspNetCore.Components.Inject] UtilService UtilSer { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] AvaloniaFileService FileService { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] Mxl.Blazor.IPopupService PopupService { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] Mxl.Web.Services.IDispatchService<Model.VM.VMMsgData> DispatchService { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] Microsoft.AspNetCore.Components.NavigationManager NavMan { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] ISessionStorageService SessionStorageSer { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] ILocalStorageService LocalStorageSer { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Mxl.Blazor;
+using Mxl.Web.Services;
+using System.Threading.Tasks;
+using ZentaRo.Model.VM;
+using ZentaRo.Services;
+using Mxl.Web.Global;
+
+namespace ZentaRo.Shared
+{
+    [Route("/Trans")]
+    public class TrasitionPage:ProComponentBase
+    {
+        [Parameter] public string oriPageUrl { get; set; }
+
+        [Inject] private UtilService UtilSer { get; set; }
+        [Inject] private AvaloniaFileService FileService { get; set; }
+        [Inject] private IPopupService PopupService { get; set; }
+        [Inject] private IDispatchService<VMMsgData> DispatchService { get; set; }
+        [Inject] private NavigationManager NavMan { get; set; }
+        [Inject] private ISessionStorageService SessionStorageSer { get; set; }
+        [Inject] private ILocalStorageService LocalStorageSer { get; set; }
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            // Placeholder shown until the redirect takes effect.
+            builder.AddMarkupContent(0, "1\r\n");
+        }
+
+        protected override async Task OnInitializedAsync()
+        {
+            // The target comes only from the "ReturnUrl" session entry, which must be set before
+            // navigating here.
+            string url = await SessionStorageSer.GetItem<string>("ReturnUrl");
+            // replace: false keeps /Trans in history, so going back lands here and redirects
+            // forward again.
+            NavMan.NavigateTo(url, forceLoad: false, replace: false);
+        }
+    }
+}
