@@ -1,0 +1,34 @@
+using Microsoft.AspNetCore.Components.Web;
+
+namespace ZentaRo.Host
+{
+    /// <summary>
+    /// The start: hosts the app's Razor components with ASP.NET Core on 127.0.0.1 (interactive
+    /// server rendering) in place of the Windows-only WebView; any browser shows them.
+    /// Port: argument <c>--port N</c>, else the setting ZENTARO_PORT, else 5080.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var port = PortFrom(args) ?? Environment.GetEnvironmentVariable("ZENTARO_PORT") ?? "5080";
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ApplicationName = typeof(Program).Assembly.GetName().Name });
+            builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
+            builder.Services.AddServerSideBlazor(o => o.RootComponents.RegisterForJavaScript<App>("app"));
+
+            var app = builder.Build();
+            var files = new ZentaRo.BlazorView.AppWebView().CreateFileProvider(AppContext.BaseDirectory);
+            app.UseDefaultFiles(new DefaultFilesOptions { FileProvider = files });
+            app.UseStaticFiles(new StaticFileOptions { FileProvider = files });
+            app.MapStaticAssets();
+            app.MapBlazorHub();
+            app.Run();
+        }
+
+        private static string PortFrom(string[] args)
+        {
+            var i = Array.IndexOf(args, "--port");
+            return i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
+        }
+    }
+}
