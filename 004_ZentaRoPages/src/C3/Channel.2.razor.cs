@@ -2,20 +2,10 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Mxl.Blazor.DynamicTable;
 using Mxl.Web.Global;
-using ZentaRo.CpsState;
-using ZentaRo.CpsUI.ELT.GlobalVariables;
-using ZentaRo.Language;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.C3.Controls;
-using ZentaRo.Pages.CodeData;
-using ZentaRo.Store;
-using ZentaRo.Store.CpsState;
-using ZentaRo.Store.DataHandler;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Extensions;
-using ZentaRo.Utils.NamedPipe;
 using System.Collections.Generic;
 
 namespace ZentaRo.Pages.C3

@@ -1,6 +1,6 @@
 namespace ZentaRo.Pages.C3
 {
-    public partial class Channel : Selnovia.Web.Global.ProComponentBase
+    public partial class Channel : Mxl.Web.Global.ProComponentBase
     {
         /// <summary>
         /// Fills every option list the channel table offers, then loads the channel, settings and

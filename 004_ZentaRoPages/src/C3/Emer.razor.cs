@@ -1,7 +1,5 @@
 using CpsHelper.Comm;
-using ZentaRo.Comm;
 using ZentaRo.Model;
-using ZentaRo.Model.Local;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Mxl.Web;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using ZentaRo.Pages.Layout;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

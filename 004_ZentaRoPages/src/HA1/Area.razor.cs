@@ -7,11 +7,9 @@ using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model;
-using ZentaRo.Model.MyResource;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using static ZentaRo.Utils.ProtogenUtilInternal;
 
 namespace ZentaRo.Pages.HA1
 {

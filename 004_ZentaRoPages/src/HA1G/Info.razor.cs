@@ -7,7 +7,6 @@ using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model;
-using ZentaRo.Model.IService;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

@@ -3,17 +3,12 @@ using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Core.Formats;
 using BlazorDatasheet.Core.Interfaces;
 using BlazorDatasheet.Core.Validation;
-using CpsHelper.EntityStyle;
-using CpsHelper.Global;
 using System;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Threading.Tasks;
 using CpsHelper;
 using Microsoft.AspNetCore.Components;
 using Mxl.Web.Global;
-using Mxl.Web.Models.Spec.HA1G;
-using Mxl.Web.Models.Spec.HA1G.Eeprom;
 using static System.Net.Mime.MediaTypeNames;
 using ZentaRo.Services;
 

@@ -1,14 +1,11 @@
 using BlazorComponent;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
-using ZentaRo.Model.Device;
-using ZentaRo.Model.Radio;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using ZentaRo.Model;
-using static ZentaRo.Utils.WebUtils;
 using Mxl.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

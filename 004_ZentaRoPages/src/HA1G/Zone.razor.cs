@@ -9,8 +9,6 @@ using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Mxl.Blazor;
-using ZentaRo.CpsBiz;
-using ZentaRo.Model.Const;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

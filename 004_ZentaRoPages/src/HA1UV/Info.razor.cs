@@ -2,8 +2,8 @@ using System.Linq.Expressions;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Selnovia.Blazor;
-using Selnovia.Web.Components;
+using Mxl.Blazor;
+using Mxl.Web.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
@@ -11,7 +11,7 @@ using ZentaRo.Utils;
 namespace ZentaRo.Pages.HA1UV
 {
     [Route("/HA1UV/Info")]
-    public class Info : Selnovia.Web.Global.ProComponentBase
+    public class Info : Mxl.Web.Global.ProComponentBase
     {
         private string ProductImage { get; set; }
         private IEnumerable<Func<decimal?, StringBoolean>> Rules { get; set; }
@@ -377,7 +377,7 @@ namespace ZentaRo.Pages.HA1UV
         [Inject] private UtilService UtilSer { get; set; }
         [Inject] private AvaloniaFileService FileService { get; set; }
         [Inject] private IPopupService PopupService { get; set; }
-        [Inject] private Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
+        [Inject] private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject] private NavigationManager NavMan { get; set; }
         [Inject] private ISessionStorageService SessionStorageSer { get; set; }
         [Inject] private ILocalStorageService LocalStorageSer { get; set; }

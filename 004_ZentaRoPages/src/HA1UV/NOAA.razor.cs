@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Avalonia.Threading;
 using Microsoft.AspNetCore.Components;

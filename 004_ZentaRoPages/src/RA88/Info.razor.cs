@@ -10,13 +10,10 @@ using Mxl.Web.Services;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Resources;
 using ZentaRo.Services;
-using ZentaRo.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using System.Reactive.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
 

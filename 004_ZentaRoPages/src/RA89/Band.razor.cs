@@ -6,8 +6,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Constant;
-using CpsHelper.Encrypt;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 

@@ -4,8 +4,6 @@ using Mxl.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using ZentaRo.Model.Enums;
-using ZentaRo.Model.ModelsDefine;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using System.Linq.Expressions;

@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Mxl.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using ZentaRo.GlobalData;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

@@ -13,7 +13,6 @@ using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Model.VM.MsgData;
 using ZentaRo.Services;
 using Toolbelt.Blazor.HotKeys2;
 

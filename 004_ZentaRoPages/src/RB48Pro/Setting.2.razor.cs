@@ -11,16 +11,12 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Helper;
-using CpsHelper.Encrypt;
 
 using Toolbelt.Blazor.HotKeys2;
 using System.Text;
 using Mxl.Blazor;
-using Mxl.Web.Common;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using ZentaRo.Utils.Constant;
 
 namespace ZentaRo.Pages.RB48Pro;
 

@@ -10,7 +10,6 @@ using CpsHelper;
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Resources;
 using Mxl.Web.Global;
 using Microsoft.JSInterop;
 

@@ -1,17 +1,15 @@
 using BlazorComponent;
-using Selnovia.Blazor;
-using Selnovia.Web.Services;
+using Mxl.Blazor;
+using Mxl.Web.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Selnovia.Web.Components;
-using Selnovia.Web.Global;
-using Selnovia.Web.Utils;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Linq.Expressions;
-using static ZentaRo.Model.Constant.Constant;
 using NavigationManager = Microsoft.AspNetCore.Components.NavigationManager;
 
 namespace ZentaRo.Pages.RB58

@@ -1,13 +1,10 @@
 using BlazorComponent;
-using CpsHelper.Common;
 using CpsHelper.Spec;
-using CpsHelper.Spec.CpsStructural;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Mxl.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Model.Spec;
-using ZentaRo.Model.Support;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;

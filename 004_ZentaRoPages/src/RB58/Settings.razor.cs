@@ -16,8 +16,6 @@ using BlazorDatasheet.Core.Commands;
 using BlazorDatasheet.Core.Events;
 using BlazorDatasheet.DataStructures.Geometry;
 using BlazorDatasheet.Formula.Core;
-using Mxl.Datasheet.x.AntDesign;
-using Mxl.Datasheet.x;
 using Avalonia.Layout;
 using Avalonia.Controls;
 using Mxl.Web;

@@ -8,13 +8,10 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using ZentaRo.Model.VM;
-using ZentaRo.ViewModels;
-using ZentaRo.Views;
 using Toolbelt.Blazor.HotKeys2;
 using Mxl.Web.Global;
 using Mxl.Web.Components;
 using BlazorDatasheet.Core.Data;
-using ZentaRo.Model.Extention;
 
 namespace ZentaRo.Pages.RM15
 {

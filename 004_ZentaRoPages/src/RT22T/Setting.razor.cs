@@ -107,9 +107,9 @@ namespace ZentaRo.Pages.RT22T
         [Inject]
         private AvaloniaFileService FileService { get; set; }
         [Inject]
-        Selnovia.Blazor.IPopupService PopupService { get; set; }
+        Mxl.Blazor.IPopupService PopupService { get; set; }
         [Inject]
-        Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
+        Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]
         NavigationManager NavMan { get; set; }
         [Inject]

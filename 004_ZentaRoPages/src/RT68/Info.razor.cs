@@ -1,17 +1,12 @@
 using Microsoft.AspNetCore.Components;
 
-using Selnovia.Blazor;
-using Selnovia.Utils;
+using Mxl.Blazor;
 
-using Selnovia.Web.Extensions.Notification;
-using Selnovia.Web.Extensions.UploadDownload;
-using Selnovia.Web.Global;
-using Selnovia.Web.Services;
+using Mxl.Web.Global;
+using Mxl.Web.Services;
 
-using ZentaRo.Listener;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Services.Radio1i;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.RT68

@@ -6,14 +6,11 @@ using Mxl.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.CPSData;
 using ZentaRo.Model.Enum;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Widget;
-using ZentaRo.Widget.View;
 using System.Security.Cryptography;
 using System.Security.Policy;
 

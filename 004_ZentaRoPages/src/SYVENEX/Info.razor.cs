@@ -18,7 +18,6 @@ using System.ComponentModel.DataAnnotations;
 using Avalonia.Controls;
 using Mxl.Web.Services;
 using static System.Formats.Asn1.AsnWriter;
-using ZentaRo.Utils.I18N;
 using BlazorDatasheet.Core.Formats;
 
 namespace ZentaRo.Pages.SYVENEX

@@ -8,7 +8,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.I18N;
 using Microsoft.AspNetCore.Components;
 using BlazorComponent;
 using System.Collections.Generic;

@@ -16,7 +16,6 @@ using ZentaRo.Model.VM;
 using ZentaRo.Model.Spec.H1.CSVMap.Channel;
 using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Win;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

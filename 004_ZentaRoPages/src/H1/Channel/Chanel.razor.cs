@@ -2,13 +2,10 @@ using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Model;
-using Selnovia.Blazor.Enums;
-using Selnovia.Web.Global;
+using Mxl.Blazor.Enums;
+using Mxl.Web.Global;
 using System.Runtime.Intrinsics.X86;
 using System.Security.Policy;
-using static Selnovia.Blazor.Components.ProTable.ProTableViewModel;
-using static ZentaRo.Model.ViewModel;
 
 namespace ZentaRo.Pages.H1.Channel
 {

@@ -11,7 +11,6 @@ using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Shard;
 using ZentaRo.Utils;
 using System;
 using System.Collections.Generic;

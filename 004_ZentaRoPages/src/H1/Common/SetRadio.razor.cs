@@ -13,15 +13,12 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
 using ZentaRo.Model.VM;
-using ZentaRo.Model.VM.Common;
-using ZentaRo.Model.VM.Common.MainNav;
 using ZentaRo.Services;
 using System.Text.RegularExpressions;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.List;
 using BlazorComponent.Web;
 using Toolbelt.Blazor.HotKeys2;
-using ZentaRo.Model.VM.Common.Keys;
 using BlazorComponent.I18n;
 using Type = System.Type;
 

@@ -478,9 +478,9 @@ public class HSelect<TItem, TValue, TItemValue> : ComponentBase
     [Inject]
     private AvaloniaFileService FileService { get; set; }
     [Inject]
-    private Selnovia.Blazor.IPopupService PopupService { get; set; }
+    private Mxl.Blazor.IPopupService PopupService { get; set; }
     [Inject]
-    private Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
+    private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
     [Inject]
     private NavigationManager NavMan { get; set; }
     [Inject]

@@ -1,5 +1,4 @@
 using BlazorComponent;
-using CpsHelper.Model;
 using CpsHelper.Spec;
 using CsvHelper;
 using Microsoft.AspNetCore.Components;

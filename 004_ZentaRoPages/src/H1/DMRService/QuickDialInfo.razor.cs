@@ -10,7 +10,6 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Utils.Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;

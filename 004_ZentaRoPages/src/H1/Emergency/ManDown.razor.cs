@@ -2,7 +2,6 @@
 using Mxl.Blazor;
 using Avalonia.Controls;
 using BlazorComponent;
-using CpsHelper.GlobalData;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;

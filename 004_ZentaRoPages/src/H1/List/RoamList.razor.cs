@@ -6,17 +6,14 @@ using CsvHelper.TypeConversion;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Selnovia.Blazor;
-using Selnovia.Blazor.Core.Common;
-using Selnovia.Blazor.Presets;
-using Selnovia.Web.Components;
-using Selnovia.Web.Shared.Pages.Index.Tooltip;
+using Mxl.Blazor;
+using Mxl.Blazor.Presets;
+using Mxl.Web.Components;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.CSVMap.Roam;
 using ZentaRo.Model.Spec.H1.List;
-using ZentaRo.Model.Spec.H1.SpecItem;
 using ZentaRo.Model.VM;
 using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
@@ -36,7 +33,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace ZentaRo.Pages.H1.List
 {
     [Route("/H1/RoamList")]
-    public class RoamList : Selnovia.Web.Global.ProComponentBase
+    public class RoamList : Mxl.Web.Global.ProComponentBase
     {
         [Inject] private UtilService UtilSer { get; set; }
 
@@ -44,7 +41,7 @@ namespace ZentaRo.Pages.H1.List
 
         [Inject] private IPopupService PopupService { get; set; }
 
-        [Inject] private Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
+        [Inject] private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
 
         [Inject] private NavigationManager NavMan { get; set; }
 

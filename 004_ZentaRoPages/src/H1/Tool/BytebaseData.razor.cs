@@ -14,7 +14,6 @@ using ZentaRo.Core;
 using Mxl.Blazor.Presets;
 using ErrorEventArgs = BlazorComponent.ErrorEventArgs;
 using Mxl.Blazor.Enums;
-using ZentaRo.Model.Enums;
 
 namespace ZentaRo.Pages.H1.Tool
 {

@@ -1,19 +1,16 @@
 using System;
 using System.Threading.Tasks;
-using ZentaRo.Model.Radio;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.PubComponents;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using BlazorDatasheet;
 using BlazorDatasheet.Core.Data;
 using Microsoft.AspNetCore.Components;
-using Selnovia.Blazor;
-using Selnovia.CPSHelper;
-using Selnovia.Web.Components;
-using Selnovia.Web.Global;
-using Selnovia.Web;
-using Selnovia.Web.Services;
+using Mxl.Blazor;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
+using Mxl.Web;
+using Mxl.Web.Services;
 
 
 namespace ZentaRo.Pages.NR40.AnalogServices

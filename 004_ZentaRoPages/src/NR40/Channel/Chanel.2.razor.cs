@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using ZentaRo.Model.Output;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Pages.NR40.Components;

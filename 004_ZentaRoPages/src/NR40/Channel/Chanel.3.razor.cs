@@ -1,5 +1,5 @@
 using BlazorComponent;
-using Masa.Blazor;
+using Mxl.Blazor;
 using Microsoft.AspNetCore.Components;
 using Mxl.Blazor.Component;
 using Mxl.Blazor.Localization;

@@ -7,18 +7,14 @@ using Microsoft.AspNetCore.Components;
 using ZentaRo.Services;
 using Mxl.Blazor;
 using ZentaRo.Model.Spec;
-using Mxl.Web.CompModels;
 using ZentaRo.Model.VM;
 using Microsoft.Web.WebView2.Core;
 using Mxl.Web.Services;
-using ReactiveUI;
-using ZentaRo.Resources;
 using Mxl.Web.Global;
 using Avalonia.Platform.Storage;
 using static ZentaRo.Services.AvaloniaFileService;
 using ZentaRo.Utils;
 using System.Windows.Forms;
-using System.Reactive;
 using static CpsHelper.Spec.NR40Cps;
 namespace ZentaRo.Pages.NR40.Channel
 {

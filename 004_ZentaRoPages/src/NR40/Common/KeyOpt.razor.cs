@@ -6,8 +6,6 @@ using Mxl.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using Mxl.Web.Support;
-using ZentaRo.Controls;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;

@@ -1,4 +1,3 @@
-using ZentaRo.Global;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -10,13 +9,11 @@ using System.Globalization;
 using System.Linq.Expressions;
 using ZentaRo.Model.VM;
 using ZentaRo.Pages.NR40.Components;
-using ZentaRo.Pages.Yan.Components;
 using ZentaRo.Services;
 using Mxl.Blazor;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Toolbelt.Blazor.HotKeys2;
-using ZentaRo.Model.Spec.NR40.CSVMap.DMR.Confirm;
 using ZentaRo.Model.Spec.NR40;
 using CpsHelper.Spec;
 using ZentaRo.Model.Common;

@@ -14,7 +14,6 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.CSVMap.QuickText;
-using ZentaRo.Model.VM.DMR;
 using ZentaRo.Pages.NR40.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;

@@ -1,13 +1,9 @@
 using BlazorComponent;
 using CpsHelper;
-using CpsHelper.Attributes;
 using CpsHelper.Spec;
-using CpsHelper.Utils;
-using IodConfigure;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using Mxl.Blazor;
-using Mxl.Shared.Global;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model;

@@ -9,10 +9,6 @@ namespace ZentaRo.Pages.NR40.Tool
     using System.IO;
     using ZentaRo.Core;
     using ZentaRo.Model.Common;
-    using ZentaRo.Model.Constant;
-    using ZentaRo.Model.Device;
-    using ZentaRo.Model.MiscConfig;
-    using ZentaRo.Model.OperationKey;
     using ZentaRo.Model.VM;
     using ZentaRo.Services;
     using ZentaRo.Utils;

@@ -16,7 +16,6 @@ using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using ZentaRo.Dialogs;
 using CpsService = ZentaRo.Core.CpsService;
 using ZentaRo.Model;
 

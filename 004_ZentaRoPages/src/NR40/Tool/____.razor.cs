@@ -8,7 +8,6 @@ using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using Mxl.Web.Utilities;
 using ZentaRo.Core;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.VM;

@@ -12,7 +12,6 @@ using Mxl.Web.Global;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec.H1.CSVMap.DTMF;
 using ZentaRo.Model.Spec.H1.List;
-using ZentaRo.Model.Spec.H1.VM;
 using ZentaRo.Model.VM;
 using ZentaRo.Pages.H1.Common;
 using ZentaRo.Pages.H1.Components;

@@ -18,7 +18,6 @@ using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Microsoft.AspNetCore.Components.WebView;
 using Microsoft.JSInterop;
 
-using ReactiveUI;
 
 using ZentaRo.Model.Spec.H1.CSVMap.DTMF;
 using ZentaRo.Model.Spec.H1.List;

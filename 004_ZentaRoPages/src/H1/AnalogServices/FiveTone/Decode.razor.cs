@@ -10,7 +10,6 @@ namespace ZentaRo.Pages.H1.AnalogServices.FiveTone
     using Mxl.Web.Components;
     using Mxl.Web.Global;
     using Mxl.Web.Services;
-    using ZentaRo.Model.Dict;
     using ZentaRo.Model.Spec;
     using ZentaRo.Model.VM;
     using ZentaRo.Services;

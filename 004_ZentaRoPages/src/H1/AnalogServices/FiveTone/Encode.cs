@@ -4,42 +4,29 @@ using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Spec;
 
 namespace ZentaRo.Pages.H1.AnalogServices.FiveTone;
 
-using Architecture;
 using Services;
 using BlazorDatasheet;
-using Components.Layout;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Mxl.Blazor;
-using Mxl.Extend.Utils;
-using Mxl.Models.Common;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using Mxl.Web.Models.Events;
 using Mxl.Web.Services;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Web.SignalR;
 using Avalonia.Controls;
-using Mxl.Web.Models.Enums;
-using ZentaRo.Components.AvaloniaWindows;
 using Avalonia.Threading;
 using BlazorComponent;
 using BlazorDatasheet.Core.Commands.DSCell;
 using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Formula.Core.Interpreter.References;
-using ZentaRo.Model.Dto;
-using ZentaRo.Utils.Csv;
-using ZentaRo.Utils.Csv.Dmr;
-using ZentaRo.Utils.Struct.DMR;
 
 [Route("/H1/Encode")]
 public class Encode : ProComponentBase

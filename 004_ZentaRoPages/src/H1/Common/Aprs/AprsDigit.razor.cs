@@ -6,10 +6,9 @@ using BlazorDatasheet.Core.Data;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
-using Selnovia.Web.Components;
-using Selnovia.Web.Global;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
 
-using ZentaRo.Model.Resx;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Model.VM;
@@ -44,10 +43,10 @@ namespace ZentaRo.Pages.H1.Common.Aprs
         private AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Selnovia.Blazor.IPopupService PopupService { get; set; }
+        private Mxl.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
-        private Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
+        private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
 
         [Inject]
         private NavigationManager NavMan { get; set; }

@@ -1,8 +1,8 @@
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Selnovia.Web.Components;
-using Selnovia.Web.Global;
+using Mxl.Web.Components;
+using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
@@ -22,9 +22,9 @@ namespace ZentaRo.Pages.H1.Common.Others
         [Inject]
         private AvaloniaFileService FileService { get; set; } = default!;
         [Inject]
-        private Selnovia.Blazor.IPopupService PopupService { get; set; } = default!;
+        private Mxl.Blazor.IPopupService PopupService { get; set; } = default!;
         [Inject]
-        private Selnovia.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = default!;
+        private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = default!;
         [Inject]
         private Microsoft.AspNetCore.Components.NavigationManager NavMan { get; set; } = default!;
         [Inject]

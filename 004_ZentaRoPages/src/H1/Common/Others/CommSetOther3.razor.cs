@@ -12,7 +12,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,11 +9,8 @@ using Mxl.Web.Models;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.H1.List;
-using ZentaRo.Model.Spec.LocalStorageParameters;
-using ZentaRo.Model.Spec.SessionStrorageParameters;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Utils.Common;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 
 namespace ZentaRo.Pages.H1.Common.UserDefinedTone

@@ -1,4 +1,3 @@
-using CpsHelper.ResultModel;
 using Microsoft.AspNetCore.Components;
 using Mxl.Blazor;
 using Mxl.Web.Components;

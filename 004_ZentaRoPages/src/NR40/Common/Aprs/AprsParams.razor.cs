@@ -11,7 +11,6 @@ using Mxl.Web.Global;
 using Mxl.Web.Models;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Services.ServiceModel;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.NR40.Common.Aprs

@@ -3,7 +3,6 @@ using ZentaRo.Model.VM;
 using Mxl.Blazor;
 using BlazorComponent;
 using Mxl.Web.Services;
-using ZentaRo.Model.UI;
 using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.Menu;
 using ZentaRo.Services;

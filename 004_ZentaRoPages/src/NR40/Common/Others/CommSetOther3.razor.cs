@@ -14,7 +14,6 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using BlazorComponent;
-using ZentaRo.Extensions;
 
 namespace ZentaRo.Pages.NR40.Common.Others
 {

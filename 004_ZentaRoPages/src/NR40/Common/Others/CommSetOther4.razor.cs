@@ -11,7 +11,6 @@ using Mxl.Web.Global;
 
 using CpsHelper.Spec;
 using ZentaRo.Model.Spec;
-using ZentaRo.Model.Menu;
 using ZentaRo.Utils;
 using ZentaRo.Model.VM;
 

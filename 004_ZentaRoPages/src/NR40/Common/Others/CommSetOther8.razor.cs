@@ -1,12 +1,11 @@
 using BlazorComponent;
-using CpsHelper.CustomException;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Selnovia.Blazor;
-using Selnovia.Web.Components;
-using Selnovia.Web.Services;
+using Mxl.Blazor;
+using Mxl.Web.Components;
+using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
@@ -19,7 +18,7 @@ using System.Threading.Tasks;
 namespace ZentaRo.Pages.NR40.Common.Others
 {
     [Route("/NR40/CommSetOther8")]
-    public class CommSetOther8:Selnovia.Web.Global.ProComponentBase
+    public class CommSetOther8:Mxl.Web.Global.ProComponentBase
     {
         [Inject] private UtilService UtilSer { get; set; }
         [Inject] private AvaloniaFileService FileService { get; set; }

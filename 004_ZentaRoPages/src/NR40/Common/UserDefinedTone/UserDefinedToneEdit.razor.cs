@@ -1,5 +1,4 @@
 using Mxl.Blazor.Miscellaneous;
-using Mxl.Extensions;
 using Mxl.Web.Global;
 using BlazorComponent;
 using Mxl.Blazor.Presets;

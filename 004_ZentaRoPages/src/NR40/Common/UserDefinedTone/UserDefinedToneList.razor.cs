@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Mxl.Blazor;
-using Mxl.Web.Common;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
