@@ -15,7 +15,6 @@ using Microsoft.JSInterop;
 
 namespace ZentaRo.Pages.RB58;
 
-[Route("/RB58/Channel")]
 public partial class Channel : ProComponentBase
 {
     /// <summary>

@@ -11,7 +11,6 @@ namespace ZentaRo.Pages.RB58;
 
 public partial class Settings : ProComponentBase
 {
-    public RB58_Settings Model { get; set; }
     private string DPLLeftStr = "D";
     private string DPLRightStr = "N";
 

@@ -14,7 +14,6 @@ using VM = ZentaRo.Model.VM;
 
 namespace ZentaRo.Pages.H1.Channel;
 
-[Route("/H1/Chanel")]
 public partial class Chanel : ProComponentBase
 {
     #region 初始化

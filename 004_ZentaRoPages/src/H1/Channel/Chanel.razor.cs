@@ -12,7 +12,6 @@ namespace ZentaRo.Pages.H1.Channel
     /// <summary>
     /// H1信道
     /// </summary>
-    [Route("/H1/Chanel")]
     public partial class Chanel : ProComponentBase
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using System;
 using System.Collections.Generic;
 using System.Linq;

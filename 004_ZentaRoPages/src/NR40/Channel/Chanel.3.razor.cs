@@ -6,7 +6,7 @@ using Mxl.Blazor.Localization;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Utils;
 using Mxl.Web.Global;
 

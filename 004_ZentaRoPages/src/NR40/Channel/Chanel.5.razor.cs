@@ -15,7 +15,6 @@ using System.Text.Unicode;
 
 namespace ZentaRo.Pages.NR40.Channel
 {
-    [Route("/NR40/Chanel")]
     public partial class Chanel
     {
         string? downloadPath;

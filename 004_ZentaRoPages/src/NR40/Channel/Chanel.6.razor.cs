@@ -15,7 +15,7 @@ namespace ZentaRo.Pages.NR40.Channel
         /// <summary>
         /// 初始化后
         /// </summary>
-        protected override async Task OnInitializedAsync()
+        private async Task SetEnumDataCompleted()
         {
             try
             {

@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq.Expressions;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using Mxl.Blazor;
 using Mxl.Blazor.Presets;

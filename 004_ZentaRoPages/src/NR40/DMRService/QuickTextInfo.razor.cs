@@ -14,7 +14,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.CSVMap.QuickText;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Globalization;

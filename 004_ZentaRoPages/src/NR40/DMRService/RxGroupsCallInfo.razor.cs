@@ -13,7 +13,7 @@ using ZentaRo.Utils;
 using ZentaRo.Model.VM;
 using ZentaRo.Model.Spec.NR40.CSVMap.RxGroup;
 using ZentaRo.Model.Spec.NR40.List;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using System.IO;
 using ZentaRo.Model.Common;
 using Microsoft.AspNetCore.Components;

@@ -26,7 +26,7 @@ using System.Reflection;
 using ZentaRo.Model.Common;
 using CpsHelper;
 using System.IO;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 namespace ZentaRo.Pages.NR40.List;
 
 [Route("/NR40/RoamList")]

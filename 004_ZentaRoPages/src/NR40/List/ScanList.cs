@@ -13,7 +13,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.CSVMap.Scan;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using System;

@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Mxl.Web.Global;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using BlazorComponent;

@@ -16,7 +16,7 @@ using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.CSVMap.DTMF;
 using ZentaRo.Model.Spec.NR40.List;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Collections.Generic;

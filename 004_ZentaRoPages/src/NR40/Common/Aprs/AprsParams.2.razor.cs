@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 
 namespace ZentaRo.Pages.NR40.Common.Aprs;
 
-[Route("/NR40/AprsParams")]
 
 public partial class AprsParams : ProComponentBase
 {
