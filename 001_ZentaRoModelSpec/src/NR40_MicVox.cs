@@ -1,5 +1,4 @@
 using ZentaRo.Model.Common;
-using static ZentaRo.Model.DirtyInfo;
 
 namespace ZentaRo.Model.Spec
 {

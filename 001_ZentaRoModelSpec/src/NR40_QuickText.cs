@@ -1,6 +1,4 @@
-using ZentaRo.Model.Base;
 using ZentaRo.Model.Common;
-using static ZentaRo.Model.DirtyInfo;
 
 namespace ZentaRo.Model.Spec
 {

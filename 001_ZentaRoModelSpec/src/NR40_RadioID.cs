@@ -1,4 +1,3 @@
-using ZentaRo.Model.Base;
 using ZentaRo.Model.Common;
 
 namespace ZentaRo.Model.Spec

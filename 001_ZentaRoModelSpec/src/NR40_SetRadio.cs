@@ -1,4 +1,3 @@
-using ZentaRo.Model.BaseType;
 
 namespace ZentaRo.Model.Spec
 {

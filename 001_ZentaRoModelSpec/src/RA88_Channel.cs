@@ -1,6 +1,5 @@
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.DataConversion;
 
 namespace ZentaRo.Model.Spec
 {

@@ -1,7 +1,6 @@
 using System;
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.DataConversion;
 
 namespace ZentaRo.Model.Spec
 {

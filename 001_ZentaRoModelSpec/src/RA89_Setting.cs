@@ -1,6 +1,5 @@
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.DataConversion;
 using System.Collections.Generic;
 
 namespace ZentaRo.Model.Spec

@@ -1,6 +1,5 @@
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.DataConversion;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace ZentaRo.Model.Spec

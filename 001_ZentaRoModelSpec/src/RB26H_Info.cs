@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.DataConversion;
 
 namespace ZentaRo.Model.Spec
 {

@@ -1,11 +1,8 @@
 using ZentaRo.Model.Common;
-using ZentaRo.Model.Spec.GP68;
 using CsvHelper.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZentaRo.Model.Spec.KT230;
-using ZentaRo.Model.Spec.FXF50;
 
 namespace ZentaRo.Model.Spec.HA1G
 {

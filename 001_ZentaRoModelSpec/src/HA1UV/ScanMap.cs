@@ -1,5 +1,4 @@
 using ZentaRo.Model.Common;
-using ZentaRo.Model.Spec.GP68;
 using CsvHelper.Configuration;
 using System;
 using System.Collections.Generic;

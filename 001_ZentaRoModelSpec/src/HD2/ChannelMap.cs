@@ -129,5 +129,9 @@ namespace ZentaRo.Model.Spec.HD2
             Map(m => m.RxGPSInfoName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("RxGPS"))?.ExportName ?? "RxGPS");
             Map(m => m.GpsInfoTxIntervalName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("TxInterval"))?.ExportName ?? "TxInterval");
         }
+
+        // CsvHelper's Map has no useParameterConstructor; the flag is its second argument,
+        // useExistingMap, as the other maps pass it (Map(m => ..., true)).
+        MemberMap<HD2_Channel, TMember> Map<TMember>(System.Linq.Expressions.Expression<Func<HD2_Channel, TMember>> expression, bool useParameterConstructor) => base.Map(expression, useParameterConstructor);
     }
 }

@@ -1,6 +1,5 @@
 using CsvHelper.Configuration;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.MyMapHelper;
 
 namespace ZentaRo.Model.Spec.HD2
 {

@@ -2,7 +2,6 @@ using CsvHelper;
 using CsvHelper.Configuration;
 using CsvHelper.TypeConversion;
 using ZentaRo.Model.Common;
-using ZentaRo.Model.MyMapHelper;
 
 namespace ZentaRo.Model.Spec.HD2
 {

@@ -1,5 +1,4 @@
 using CsvHelper.Configuration;
-using ZentaRo.Model.MyMapHelper;
 using ZentaRo.Model.Common;
 
 namespace ZentaRo.Model.Spec.HD2

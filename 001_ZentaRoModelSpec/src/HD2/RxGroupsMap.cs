@@ -1,7 +1,6 @@
 using CsvHelper;
 using CsvHelper.Configuration;
 using CsvHelper.TypeConversion;
-using ZentaRo.Model.MyMapHelper;
 using ZentaRo.Model.Common;
 
 namespace ZentaRo.Model.Spec.HD2

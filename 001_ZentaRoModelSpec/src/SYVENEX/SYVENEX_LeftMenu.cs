@@ -1,5 +1,4 @@
 using ZentaRo.Model.Abstract;
-using ZentaRo.Model.Internationalization;
 using ZentaRo.Model.VM;
 using System.Collections.Generic;
 

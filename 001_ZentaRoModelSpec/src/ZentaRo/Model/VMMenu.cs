@@ -47,9 +47,9 @@ namespace ZentaRo.Model
         {
         }
         /// <summary>
-        /// NamePlus and UrlParam default to empty, so a node built here has no index suffix.
+        /// Icon, NamePlus and UrlParam default to empty, so a node built here has no index suffix.
         /// </summary>
-        public VMMenu(string name, string pageUrl, string icon, int contextmenu = 0,string nameplus="",string urlparam="")
+        public VMMenu(string name, string pageUrl, string icon = "", int contextmenu = 0,string nameplus="",string urlparam="")
         {
             Name = name;
             PageUrl = pageUrl;

@@ -1,7 +1,6 @@
 using CsvHelper.Configuration;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec.H1.List;
-using ZentaRo.Model.Spec.H10.List;
 using System;
 using System.Collections.Generic;
 using System.Linq;

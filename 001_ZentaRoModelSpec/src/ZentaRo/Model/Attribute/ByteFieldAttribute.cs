@@ -430,5 +430,22 @@ namespace ZentaRo.Model.Attribute
             ByteLen = byteLen;
             DataType = dataType;
         }
+
+        /// <summary>
+        /// 构建byte属性映射
+        /// </summary> 
+        public ByteFieldAttribute(int offSet, int length, EncodingType encoding = EncodingType.UTF8, int trimStart = 0, int trimLength = 0, bool isSheetNum = false, int sheetAmount = 0, int index = -1)
+        {
+            // The named-argument form: offSet and length are the byte range, trimStart/trimLength
+            // the bit range (left null unless trimLength is given), isSheetNum/sheetAmount the index
+            // mapping, and index the DataType that picks the matching ByteModel layout.
+            ByteStartIndex = offSet;
+            ByteLen = length;
+            Encoding = encoding;
+            if (trimLength > 0) { BitStartPosition = trimStart; BitLen = trimLength; }
+            IsIndex = isSheetNum;
+            IndexDataCount = sheetAmount;
+            if (index >= 0) DataType = index;
+        }
     }
 }
