@@ -44,5 +44,16 @@ namespace ZentaRo.Model.VM
         /// 跳转正反面
         /// </summary>
         SwicthSide,
+
+        // The names the senders and MainLayout.Notify use, each on the kind it means.
+        Connected = ConnectSuccess, FrequencyChange = ConnectSuccess, ChgRadio = ConnectSuccess, None = ConnectSuccess,
+        RefreshMenu = RefreshProjectLeftMenu,
+        Connect = ConnectDevice, Conn = ConnectDevice, CpsWizard = ConnectDevice, NeedConnect = ConnectDevice, NoConnect = ConnectDevice,
+        Write = WriteDevice, FactoryNewCps = WriteDevice,
+        Disconnect = DisconnectDevice, DisConnect = DisconnectDevice,
+        PowerOn = SelectSpec, NewCps = SelectSpec,
+        SpecChanged = RefreshSpecName,
+        Send, Trans, Back, Home, ConfigUnloaded, Confirmation, HandSuccess, HideMenu, ReadSuccess, Ready,
+        RefereshTheme, Success, WriteFail, WriteSuccess, XmlValid,
     }
 }
