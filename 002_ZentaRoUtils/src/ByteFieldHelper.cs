@@ -1127,11 +1127,11 @@ public static class ByteFieldHelper
          var data = byteArray.Skip(attribute.ByteStartIndex).Take(attribute.ByteLen).ToArray();
          string? str = attribute.Encoding switch
          {
-            EncodingType.Ascii => data.GetAsciiStrByBytes(),
+            EncodingType.ASCII => data.GetAsciiStrByBytes(),
             EncodingType.UTF8 => data.GetStringByUTF8En(),
             EncodingType.UTF32 => data.GetStringByUTF32En(),
-            EncodingType.ANSI => data.GetStringByGB2312En(),
-            EncodingType.HexStr => data.BytesToHexStr(),
+            EncodingType.GB2312 => data.GetStringByGB2312En(),
+            EncodingType.HEX => data.BytesToHexStr(),
             _ => null
          };
          if (!string.IsNullOrEmpty(str))
@@ -1177,15 +1177,15 @@ public static class ByteFieldHelper
       }
       else
       {
-         // ANSI text is encoded with the ASCII encoder here while reading uses GB2312, so
+         // GB2312 text is encoded with the ASCII encoder here while reading uses GB2312, so
          // non-ASCII text does not survive a round trip.
          byte[] resultBytes = value switch
          {
-            _ when attribute.Encoding == EncodingType.Ascii => value.GetAsciiBytesByStr(attribute.ByteLen),
+            _ when attribute.Encoding == EncodingType.ASCII => value.GetAsciiBytesByStr(attribute.ByteLen),
             _ when attribute.Encoding == EncodingType.UTF8 => value.GetBytesByUTF8En(attribute.ByteLen),
             _ when attribute.Encoding == EncodingType.UTF32 => value.GetBytesByUTF32En(attribute.ByteLen),
-            _ when attribute.Encoding == EncodingType.ANSI => value.GetAsciiBytesByStr(attribute.ByteLen),
-            _ when attribute.Encoding == EncodingType.HexStr => DataConvertUtil.HexStrTobyte(value,
+            _ when attribute.Encoding == EncodingType.GB2312 => value.GetAsciiBytesByStr(attribute.ByteLen),
+            _ when attribute.Encoding == EncodingType.HEX => DataConvertUtil.HexStrTobyte(value,
                attribute.ByteLen),
             _ => new byte[attribute.ByteLen]
          };

@@ -547,5 +547,35 @@ namespace ZentaRo.Utils
             // Accepts only ASCII hex digits, in either case.
             return (c >= '0' && c <= '9') || (c >= 'A' && c <= 'F') || (c >= 'a' && c <= 'f');
         }
+
+        public static string GetAsciiStrByBytes(this byte[] bytes) => Encoding.ASCII.GetString(bytes);
+
+        public static string GetStringByUTF8En(this byte[] bytes) => Encoding.UTF8.GetString(bytes);
+
+        public static string GetStringByUTF32En(this byte[] bytes) => Encoding.UTF32.GetString(bytes);
+
+        public static string GetStringByGB2312En(this byte[] bytes) => GB2312().GetString(bytes);
+
+        /// <summary>
+        /// The text as a field of exactly len bytes: cut at len, or padded with 0x00.
+        /// </summary>
+        public static byte[] GetAsciiBytesByStr(this string str, int len) => ToFieldBytes(Encoding.ASCII.GetBytes(str), len);
+
+        public static byte[] GetBytesByUTF8En(this string str, int len) => ToFieldBytes(Encoding.UTF8.GetBytes(str), len);
+
+        public static byte[] GetBytesByUTF32En(this string str, int len) => ToFieldBytes(Encoding.UTF32.GetBytes(str), len);
+
+        private static byte[] ToFieldBytes(byte[] bytes, int len)
+        {
+            var field = new byte[len];
+            Array.Copy(bytes, field, Math.Min(bytes.Length, len));
+            return field;
+        }
+
+        private static Encoding GB2312()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            return Encoding.GetEncoding("GB2312");
+        }
     }
 }

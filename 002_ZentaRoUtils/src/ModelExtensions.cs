@@ -2,6 +2,7 @@ using ZentaRo.Model.VM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace ZentaRo.Utils
 {
@@ -33,6 +34,14 @@ namespace ZentaRo.Utils
                 return translator("No");
 
             return translator("Yes");
+        }
+
+        /// <summary>
+        /// The public properties of the type that carry the attribute TAttribute.
+        /// </summary>
+        public static IEnumerable<PropertyInfo> GetPropertiesWithAttribute<TAttribute>(this Type type) where TAttribute : Attribute
+        {
+            return type.GetProperties().Where(p => p.IsDefined(typeof(TAttribute), true));
         }
     }
 }

@@ -1,4 +1,3 @@
-using ZentaRo.Model.Model;
 using ZentaRo.Model.Spec;
 using System;
 using System.Collections.Generic;
@@ -20,12 +19,86 @@ namespace ZentaRo.Utils
             Writing = 6,
             HandShake = 7,
             None = 8,
+            // The names the Cps families use. Two names given to one state (one set when a
+            // transfer ends, the other waited for) are joined to one value.
+            OPENCOM = 9,
+            OPENWRITE = 10,
+            CONNECTSOFTWARE = 11,
+            CLOSEREAD = 12,
+            CLOSEWRITE = 13,
+            NULL = 14,
+            Connect = 15,
+            Read = 16,
+            Write = 17,
+            Default = 18,
+            Close = 19,
+            Command = 20,
+            WriteFinish = 21,
+            Closing = 22,
+            OPERATION_HANDSHAKE = 23,
+            OPERATION_READ = 24,
+            OPERATION_WRITE = 25,
+            OPERATION_CLOSE = 26,
+            OPERATION_HOST_RESET = 27,
+            Contact = OPERATION_HOST_RESET,
+            NONE = 28,
+            finsh = NONE,
+            ClearWriteStep3 = 29,
+            hand = 30,
+            read = 31,
+            write = 32,
+            close = 33,
+            success = 34,
+            SerialClose = success,
+            writeSuccess = 35,
+            writed = writeSuccess,
+            正在连接 = 36,
+            起始握手 = 37,
+            收取信息 = 38,
+            写频进度 = 39,
+            写频成功 = 40,
+            Success = 写频成功,
+            写频失败 = 41,
+            Error = 写频失败,
+            写频完成 = 42,
+            Null = 43,
+            Handshake = 44,
+            Idle = 45,
+            IDLE = 46,
+            WRITE = 47,
+            写 = 48,
+            WritingPos = 49,
+            Finish = 50,
         }
         public enum SerialFeedbackStatus
         {
             Normal = 0,
             NoResponse = 1,
             Wrong = 2,
+            Successful = 3,
+            Exception = 4,
+            Success = 5,
+            Fail = 6,
+            Connecting = 7,
+            SUCCESS = 8,
+            FAIL = 9,
+            IDLE = 10,
+            Optimal = 11,
+            Step1 = 12,
+            Default = 13,
+            DecodeMac = 14,
+            sended = 15,
+            recived = 16,
+            success = 17,
+            error = 18,
+            下发中空闲状态 = 19,
+            下发中接受失败状态 = 20,
+            接受中空闲状态 = 21,
+            接受中接受失败状态 = 22,
+            等待响应 = 23,
+            握手成功 = 24,
+            握手失败 = 25,
+            Handshake = 26,
         }
         public SerialFeedbackStatus serialFeedbackStatus;
         public bool IsFinish;
@@ -65,11 +138,11 @@ namespace ZentaRo.Utils
         /// Reads the static stream, so at least one instance must have been constructed before this
         /// is called.
         /// </summary>
-        public static List<string> SerialCheck()
+        public static string[] SerialCheck()
         {
             List<string> list = new List<string>();
             list.AddRange(stream.GetPortNames());
-            return list;
+            return list.ToArray();
 
         }
 
@@ -189,9 +262,9 @@ namespace ZentaRo.Utils
                 // read.
                 resultBytes.Clear();
                 LogsUtil.Info("接收数据" +  DataConvertUtil.ByteToHexStr(tempResult));
-                // HandShake and HandShakeDone go to ConnectFunc. Reading, Writing, ReadDone and
-                // WriteDone go to ReciverFeedbackFunc. ReadError, WriteError and None drop the
-                // data.
+                // The handshake statuses of each family go to ConnectFunc. The statuses a family
+                // reads, writes or downloads under go to ReciverFeedbackFunc. The idle, finished,
+                // error and closing statuses drop the data.
                 switch (serialStatus)
                 {
 
@@ -201,6 +274,12 @@ namespace ZentaRo.Utils
                         ConnectFunc.Invoke(tempResult);
                         break;
                     case SerialStatus.HandShakeDone:
+                    case SerialStatus.CONNECTSOFTWARE:
+                    case SerialStatus.Connect:
+                    case SerialStatus.Command:
+                    case SerialStatus.OPERATION_HANDSHAKE:
+                    case SerialStatus.hand:
+                    case SerialStatus.起始握手:
                         ConnectFunc?.Invoke(tempResult);
                         break;
                     case SerialStatus.Reading:
@@ -214,6 +293,25 @@ namespace ZentaRo.Utils
                         ReciverFeedbackFunc?.Invoke(tempResult);
                         break;
                     case SerialStatus.WriteDone:
+                        ReciverFeedbackFunc?.Invoke(tempResult);
+                        break;
+                    case SerialStatus.OPENCOM:
+                    case SerialStatus.OPENWRITE:
+                    case SerialStatus.NULL:
+                    case SerialStatus.Read:
+                    case SerialStatus.Write:
+                    case SerialStatus.OPERATION_READ:
+                    case SerialStatus.OPERATION_WRITE:
+                    case SerialStatus.ClearWriteStep3:
+                    case SerialStatus.read:
+                    case SerialStatus.write:
+                    case SerialStatus.正在连接:
+                    case SerialStatus.收取信息:
+                    case SerialStatus.写频进度:
+                    case SerialStatus.Handshake:
+                    case SerialStatus.WRITE:
+                    case SerialStatus.写:
+                    case SerialStatus.WritingPos:
                         ReciverFeedbackFunc?.Invoke(tempResult);
                         break;
                     default:
@@ -318,7 +416,7 @@ namespace ZentaRo.Utils
         }
         public static async Task SendBytes(byte[] byts)
         {
-            stream.Write(byts, 0, byts.Length / 2);
+            stream.Write(byts, 0, byts.Length);
             await Task.CompletedTask;
         }
     }
