@@ -1,0 +1,9 @@
+namespace Mxl.Web.Components
+{
+    /// <summary>
+    /// The same field as MxInput.
+    /// </summary>
+    public class MxTextField<TValue> : MxInput<TValue>
+    {
+    }
+}

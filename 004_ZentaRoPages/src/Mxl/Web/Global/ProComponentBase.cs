@@ -1,0 +1,23 @@
+using Microsoft.AspNetCore.Components;
+
+namespace Mxl.Web.Global
+{
+    /// <summary>
+    /// Base of the app's pages and dialogs: T(key) gives the text of a translation key in the
+    /// current language (the key itself when no table holds it). MainLayout cascades
+    /// "CultureName", so a language switch renders the pages again in the new language.
+    /// </summary>
+    public abstract class ProComponentBase : ComponentBase
+    {
+        [Inject]
+        private BlazorComponent.I18n.I18n I18n { get; set; }
+
+        [CascadingParameter(Name = "CultureName")]
+        private string CultureName { get; set; }
+
+        public string T(string key)
+        {
+            return I18n.T(key);
+        }
+    }
+}
