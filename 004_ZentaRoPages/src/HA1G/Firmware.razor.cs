@@ -68,7 +68,7 @@ namespace ZentaRo.Pages.HA1G
         /// <summary>
         /// 进度条
         /// </summary>
-        private bool ShowProgress { get; set; } = false;
+        protected bool ShowProgress { get; set; } = false;
 
         /// <summary>
         /// 进度条的数值

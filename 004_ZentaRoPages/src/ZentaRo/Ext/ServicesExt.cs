@@ -24,6 +24,7 @@ namespace ZentaRo.Ext
             services.AddScoped<DataService>();
             services.AddScoped<LangService>();
             services.AddScoped<UtilService>();
+            services.AddScoped<AvaloniaFileService>();
 
             services.AddScoped<ILocalStorageService, LocalStorageService>();
             services.AddScoped<ISessionStorageService, SessionStorageService>();

@@ -13,7 +13,6 @@ using Mxl.Blazor;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using Mxl.Web.Manager;
 using Mxl.Web.Services;
 using ZentaRo.Core;
 using ZentaRo.Model;
@@ -91,6 +90,11 @@ namespace ZentaRo.Shared
 
         public IEnumerable<Func<string, StringBoolean>> Rules { get; set; }
         public bool IsErrorPwd { set; get; } = false;
+
+        /// <summary>
+        /// After the handshake the radio's memory is read; WriteDevice writes it instead.
+        /// </summary>
+        protected virtual bool IsWrite => false;
 
         /// <summary>
         /// The sequence numbers passed to the builder are fixed literals that the renderer's diff
@@ -236,7 +240,7 @@ namespace ZentaRo.Shared
         {
             builder.OpenComponent<MxModal>(85);
             builder.AddComponentParameter(86, "Width", (StringNumber)500);
-            builder.AddComponentParameter(87, "Title", T("Read"));
+            builder.AddComponentParameter(87, "Title", T(IsWrite ? "Write" : "Read"));
             builder.AddComponentParameter(88, "SaveText", "OK");
             builder.AddComponentParameter(89, "OnSave", EventCallback.Factory.Create<ModalActionEventArgs>(this, OnSavePwd));
             builder.AddComponentParameter(90, "OnCancel", EventCallback.Factory.Create<ModalActionEventArgs>(this, OnCancelPwd));
@@ -434,7 +438,7 @@ namespace ZentaRo.Shared
                     }
                     else
                     {
-                        ProgressTip = T("Reading");
+                        ProgressTip = T(IsWrite ? "Writing" : "Reading");
                         string pwd = PasswordUtil.GetPwd(ReadAndWritePwd, ReadAndWritePwd, true);
                         ReturnResult result = CpsService.HandShake(Com, Spec, pwd);
                         //握手成功，读取并显示
@@ -457,7 +461,14 @@ namespace ZentaRo.Shared
                             await SessionStorageSer.SetItem<bool>("IsNeedPwd", spec.IsNeedPwd);
                             await SessionStorageSer.SetItem<bool>("IsSupportNewCps", spec.IsSupportNewCps);
                             await SessionStorageSer.SetItem<bool>("GenerateBinFileNeedSelTest", spec.GenerateBinFileNeedSelTest);
-                            CpsService.Read(Com, Spec, ShowReadProgress);
+                            if (IsWrite)
+                            {
+                                CpsService.Write(Com, Spec, ShowReadProgress);
+                            }
+                            else
+                            {
+                                CpsService.Read(Com, Spec, ShowReadProgress);
+                            }
                             // A missing stored list is treated as empty. Entries are only ever
                             // appended, and an existing key is left untouched rather than moved.
                             var v = await LocalStorageSer.GetItem<List<VMRecentDevice>?>("UserRecentDevice");
@@ -579,7 +590,7 @@ namespace ZentaRo.Shared
                         // Navigation happens before the success message and the dispatch, so the
                         // info page for this spec is already open when they arrive.
                         NavMan.NavigateTo($"/{Spec}/Info", false);
-                        await ShowMsgInfo(T("ReadSuccessfully"), AlertTypes.Success);
+                        await ShowMsgInfo(T(IsWrite ? "WriteSuccess" : "ReadSuccessfully"), AlertTypes.Success);
                         // A FrequencyChange message tells subscribers that new radio data has been
                         // loaded.
                         DispatchService.Dispatch(new DispatchEntry<VMMsgData>()
@@ -595,7 +606,7 @@ namespace ZentaRo.Shared
                     {
                         Progress = 0;
                         await InvokeAsync(StateHasChanged);
-                        await ShowMsgInfo(T("ReadFail"), AlertTypes.Error);
+                        await ShowMsgInfo(T(IsWrite ? "WriteFail" : "ReadFail"), AlertTypes.Error);
                         ResetProgress();
                     }
                     break;

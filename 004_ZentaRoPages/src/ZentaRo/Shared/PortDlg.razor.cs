@@ -11,13 +11,9 @@ using Mxl.Web.Services;
 using System.Linq.Expressions;
 using System.Net.Http.Json;
 using ZentaRo.Model;
-using ZentaRo.Model.Case;
 using ZentaRo.Model.Enum;
-using ZentaRo.Model.FreqDisLine;
-using ZentaRo.Model.Helper;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.StoreDb;
 
 namespace ZentaRo.Shared
 {
@@ -56,5 +52,16 @@ namespace ZentaRo.Shared
             StateHasChanged();
         }
         #endregion
+    }
+
+    /// <summary>
+    /// The About dialog is this markup; MainLayout opens it with ShowAbout.
+    /// </summary>
+    public class AboutDlg : PortDlg
+    {
+        public void ShowAbout()
+        {
+            ShowPort();
+        }
     }
 }

@@ -5,7 +5,6 @@ using Mxl.Blazor;
 using Mxl.Web;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
-using Mxl.Web.Utils;
 using ZentaRo.Model;
 using ZentaRo.Model.Abstract;
 using ZentaRo.Model.VM;
