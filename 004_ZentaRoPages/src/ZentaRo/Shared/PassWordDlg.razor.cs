@@ -12,13 +12,10 @@ using System.Linq.Expressions;
 using System.Net.Http.Json;
 using System.Text.RegularExpressions;
 using ZentaRo.Model;
-using ZentaRo.Model.Case;
 using ZentaRo.Model.Enum;
 using ZentaRo.Model.Password;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Model.Helper;
-using ZentaRo.StoreDb;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Shared

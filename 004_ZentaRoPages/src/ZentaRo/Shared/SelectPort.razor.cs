@@ -11,7 +11,6 @@ using Mxl.Web.Components;
 using Mxl.Web.Services;
 using Microsoft.AspNetCore.Components.Forms;
 using Mxl.Blazor;
-using Mxl.Blazor.Enums;
 using Mxl.Web.Global;
 using ZentaRo.Model;
 using ZentaRo.Model.Common;

@@ -7,13 +7,21 @@ namespace Mxl.Web.Components
     /// <summary>
     /// Base of the app's Mx* wrapper components: they render plain HTML with the class names of the
     /// UI library (css/app.css styles them). A parameter a component doesn't use is absorbed into
-    /// Attributes and lands on its outer element.
+    /// Attributes; what of it an HTML element can carry lands on its outer element.
     /// </summary>
     public abstract class MxComponentBase : ComponentBase
     {
         [Parameter] public string Class { get; set; }
         [Parameter] public string Style { get; set; }
         [Parameter(CaptureUnmatchedValues = true)] public IDictionary<string, object> Attributes { get; set; }
+
+        /// <summary>
+        /// The absorbed parameters an HTML element can carry: text, numbers, flags and event
+        /// handlers (a menu's onclick); fragments and other objects are left out.
+        /// </summary>
+        protected IDictionary<string, object> HtmlAttributes => Attributes?
+            .Where(a => a.Value is string or bool or int or long or double or decimal || (a.Value is not RenderFragment && a.Key.StartsWith("on", StringComparison.Ordinal)))
+            .ToDictionary(a => a.Key, a => a.Value);
 
         /// <summary>
         /// A number is a size in px; other text ("50%", "auto") is taken as it is.
