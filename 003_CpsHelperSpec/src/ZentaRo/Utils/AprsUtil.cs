@@ -1,0 +1,46 @@
+using System.Text;
+
+namespace ZentaRo.Utils
+{
+    /// <summary>
+    /// APRS text fields (call signs, paths, beacon texts) between strings and fixed byte fields.
+    /// </summary>
+    public static class AprsUtil
+    {
+        /// <summary>
+        /// A call sign or path code in its 8-byte field, padded with 0x00.
+        /// </summary>
+        public static byte[] CallSignStrToData(string str)
+        {
+            return StringToData(str, 8);
+        }
+
+        public static string AprsPathCodeToString(byte[] data)
+        {
+            return DataToString(data);
+        }
+
+        /// <summary>
+        /// str as ASCII in a field of len bytes, cut or padded with 0x00.
+        /// </summary>
+        public static byte[] StringToData(string str, int len)
+        {
+            byte[] result = new byte[len];
+            byte[] bytes = Encoding.ASCII.GetBytes(str ?? "");
+            Array.Copy(bytes, result, Math.Min(len, bytes.Length));
+            return result;
+        }
+
+        /// <summary>
+        /// The text of a field up to its first 0x00 or 0xFF.
+        /// </summary>
+        public static string DataToString(byte[] data)
+        {
+            if (data == null)
+            {
+                return "";
+            }
+            return Encoding.ASCII.GetString(data.TakeWhile(b => b != 0x00 && b != 0xFF).ToArray());
+        }
+    }
+}
