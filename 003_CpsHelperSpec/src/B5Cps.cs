@@ -1,11 +1,6 @@
 using Newtonsoft.Json;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
-using ZentaRo.Model.Spec.G1.List;
-using ZentaRo.Model.Spec.G2.Menu;
-using Util.Helpers;
-using static ZentaRo.Model.Spec.G2.AptRecode_Struct;
-using static ZentaRo.Model.Spec.G2.G2RecType_Struct;
 
 namespace CpsHelper.Spec
 {

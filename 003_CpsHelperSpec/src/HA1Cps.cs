@@ -1,6 +1,5 @@
 using CpsHelper.Abstract;
 using CpsHelper.Comm;
-using CpsHelper.PackEntity;
 
 namespace CpsHelper.Spec
 {

@@ -7,7 +7,6 @@ using CpsHelper.Abstract;
 using System.Reflection.Metadata;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
-using ZentaRo.Model.Radio;
 using System.Reflection.Metadata.Ecma335;
 
 namespace CpsHelper.Spec

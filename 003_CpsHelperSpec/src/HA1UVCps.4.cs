@@ -7,7 +7,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 using System.Data;
-using ZentaRo.Utils.Interface;
 
 namespace CpsHelper.Spec
 {

@@ -6,7 +6,6 @@ using System.Text.Json;
 using System.Threading.Channels;
 using Newtonsoft.Json;
 using System.Reflection.PortableExecutable;
-using BlazorComponent;
 using CpsHelper.Abstract;
 using ZentaRo.Utils;
 using ZentaRo.Model;

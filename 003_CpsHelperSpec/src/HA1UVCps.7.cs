@@ -1,6 +1,5 @@
 using CpsHelper.Abstract;
 using CpsHelper.Comm;
-using CpsHelper.PackEntity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZentaRo.Model;
@@ -11,7 +10,6 @@ using System.Collections;
 using System.Linq;
 using System.Runtime.InteropServices.JavaScript;
 using System.Threading.Tasks;
-using static CpsHelper.Comm.PackageUtil;
 using static ZentaRo.Utils.SerialOperationStreamUtil;
 
 namespace CpsHelper.Spec

@@ -114,9 +114,9 @@ namespace CpsHelper.Spec
         public async Task<ReturnResult> Handshake(string com, string pwd = "00")
         {
             if (StartHandshake(pwd))
-                return new ReturnResult(true, "");
+                return new ReturnResult() { Success = true, Msg = "" };
             else
-                return new ReturnResult(false, "Handshake Fail!");
+                return new ReturnResult() { Success = false, Msg = "Handshake Fail!" };
         }
 
         private bool StartHandshake(string pwd)
@@ -216,7 +216,7 @@ namespace CpsHelper.Spec
                     serial.IsFinish = false;
 
 
-                } while (serial.serialStatus != SerialStatus.NONE);
+                } while (serial.serialStatus != SerialStatus.finsh);
 
                 UpdateProgress?.Invoke("Analyzing", 1, 1);
                 ClosePort();
@@ -290,7 +290,7 @@ namespace CpsHelper.Spec
                                 }
                                 serial.IsFinish = false;
 
-                            } while (serial.serialStatus != SerialStatus.OPERATION_HOST_RESET);
+                            } while (serial.serialStatus != SerialStatus.Contact);
 
                             UpdateProgress?.Invoke("Success", 1, 1);
                             ClosePort();

@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
 using static ZentaRo.Utils.SerialOperationStreamUtil;
-using BlazorComponent;
 using ZentaRo.Model.Enum;
 
 namespace CpsHelper.Spec

@@ -1,5 +1,4 @@
 using CpsHelper.Comm;
-using BlazorComponent;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZentaRo.Model.Spec;

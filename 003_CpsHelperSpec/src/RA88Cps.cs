@@ -635,7 +635,7 @@ namespace CpsHelper.Spec
                             {
                                 finalValue = "0" + finalValue;
                             }
-                            finalValue = "D" + finalValue + "N";
+                            finalValue = "D" + finalValue + "I";
                             Channel.ValueType = RA88_Array.CTCSS_DCSArray.ToList().FindIndex(x => x.dmiitem2 == finalValue);
                             break;
                     }

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using BlazorComponent;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZentaRo.Model.Spec;

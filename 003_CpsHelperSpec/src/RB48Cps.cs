@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using Util.Reflection;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using ZentaRo.Utils;
@@ -151,7 +150,7 @@ namespace CpsHelper.Spec
             {
                 // Only keys that are still absent get defaults, so a channel list already added
                 // before the failure is kept.
-                SetTable(this.hashTable);
+                SetTable(hashTable);
             }
         }
 

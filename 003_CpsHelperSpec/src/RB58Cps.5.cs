@@ -2,7 +2,6 @@ using CpsHelper.Abstract;
 using CpsHelper.Spec.RB58;
 using Newtonsoft.Json.Linq;
 using ZentaRo.Model;
-using ZentaRo.Model.DM320;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
 using System.Buffers.Binary;

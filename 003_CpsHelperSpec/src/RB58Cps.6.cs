@@ -1,5 +1,4 @@
 using CpsHelper.Abstract;
-using CpsHelper.Base;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
@@ -7,7 +6,6 @@ using Serilog;
 using System;
 using System.Collections;
 using System.Threading.Tasks;
-using Util.Extensions.Other;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 
 namespace CpsHelper.Spec

@@ -11,7 +11,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.RB58;
 using ZentaRo.Utils;
 using System.Linq;
-using BlazorComponent;
 using System.Text;
 using ZentaRo.Model;
 using System.Collections.Concurrent;
@@ -360,8 +359,8 @@ namespace CpsHelper.Spec
             RB58_Settings setData = ByteFieldHelper.FromByteArray<RB58_Settings>(data);
             // Plain channels and group channels are decoded from their own offsets, and the
             // groupCh flag tells the two kinds apart.
-            List<RB58_Channel> ch_Data = ByteFieldHelper.ToListFromByteArray<RB58_Channel>(DataByteArray.ToList().Skip(1376).Take(8450).ToArray(), groupCh: 0);
-            List<RB58_Channel> groupChData = ByteFieldHelper.ToListFromByteArray<RB58_Channel>(DataByteArray.ToList().Skip(9894).Take(8450).ToArray(),groupCh:1);
+            List<RB58_Channel> ch_Data = ByteFieldHelper.ToListFromByteArray<RB58_Channel>(DataByteArray.ToList().Skip(1376).Take(8450).ToArray(), dataType: 0);
+            List<RB58_Channel> groupChData = ByteFieldHelper.ToListFromByteArray<RB58_Channel>(DataByteArray.ToList().Skip(9894).Take(8450).ToArray(),dataType: 1);
             if (setData!=null)
             {
                 setData.Password_ReadFrequency = setData.Password_ReadFrequency?.Replace("\0", "")??"";

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 using CpsHelper.Comm;
+using CpsHelper.Spec.RM15;
 using CpsHelper.Spec.RM15.Model;
 using ZentaRo.Model;
 using ZentaRo.Model.Common;

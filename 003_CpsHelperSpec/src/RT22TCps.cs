@@ -197,7 +197,7 @@ namespace CpsHelper.Spec
                     }
 
                     adminPwdBytes.CopyTo(settingDataBytes, 40); //RT22T_Setting的40偏移量处设置管理员密码
-                    Array.Copy(settingDataBytes, 0, this.Allbytes, 832, settingDataBytes.Length);
+                    Array.Copy(settingDataBytes, 0, Allbytes, 832, settingDataBytes.Length);
                 }
 
                 //RT22T_ChannelData     128~479字节

@@ -1,8 +1,6 @@
-using BlazorComponent;
 using CpsHelper.Comm;
 using CpsHelper.Spec.SYVENEX5;
 using CpsHelper.Spec.SYVENEX5.Enum;
-using DeepCloner.Core;
 using ZentaRo.Model.Enum;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.Comm;

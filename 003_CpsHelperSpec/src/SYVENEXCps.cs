@@ -1,4 +1,3 @@
-using BlazorComponent;
 using CpsHelper.Comm;
 using CpsHelper.Spec.SYVENEX;
 using CpsHelper.Spec.SYVENEX.Model;

@@ -1,4 +1,3 @@
-using BlazorComponent;
 using CpsHelper.Spec.H1.Enum;
 using CpsHelper.Spec.H1.Model;
 using CpsHelper.Spec.H1.Util;

@@ -1169,7 +1169,7 @@ namespace CpsHelper.Spec.H1
                 }
 
                 currSetInfo.RadioInfo.RADIO4 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.IsUseBootPwd,
-                    currSetInfo.RadioInfo.RADIO4, H1NewDataModel.BIT2);
+                    currSetInfo.RadioInfo.RADIO4, H1NewDataModel.BIT2, 0);
                 if (!string.IsNullOrEmpty(powerOption.BootPwd))
                 {
                     currSetInfo.CommSetOther.PowerOnPassWord =
@@ -1177,11 +1177,11 @@ namespace CpsHelper.Spec.H1
                 }
 
                 currSetInfo.RadioType.OPTION2 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading,
-                    currSetInfo.RadioType.OPTION2, H1NewDataModel.BIT5);
+                    currSetInfo.RadioType.OPTION2, H1NewDataModel.BIT5, 0);
                 currSetInfo.CommSetOther.WritePassWord =
                     H1CpsUtil.ConvertBytesArray(CommUtil.GetBytesByGB2312En(powerOption.F_Writing_Pwd ?? ""), 8);
                 currSetInfo.RadioType.OPTION2 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Writing,
-                    currSetInfo.RadioType.OPTION2, H1NewDataModel.BIT6);
+                    currSetInfo.RadioType.OPTION2, H1NewDataModel.BIT6, 0);
                 currSetInfo.CommSetOther.ReadPassWord =
                     H1CpsUtil.ConvertBytesArray(CommUtil.GetBytesByGB2312En(powerOption.F_Reading_Pwd ?? ""), 8);
 

@@ -841,7 +841,7 @@ namespace CpsHelper.Spec.H1
             }
 
             // 是否启用开机密码
-            currSetInfo.RadioInfo.RADIO4 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.IsUseBootPwd, currSetInfo.RadioInfo.RADIO4, H1DataModel.BIT2);
+            currSetInfo.RadioInfo.RADIO4 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.IsUseBootPwd, currSetInfo.RadioInfo.RADIO4, H1DataModel.BIT2, 0);
 
             //  开机密码信息
             if (!string.IsNullOrEmpty(powerOption.BootPwd))
@@ -850,9 +850,9 @@ namespace CpsHelper.Spec.H1
             }
 
             // F键读频
-            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT5);
+            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT5, 0);
             // F键写频
-            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Writing, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT6);
+            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Writing, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT6, 0);
             // 默认开机信道
             currSetInfo.RadioInfo.RADIO4 = (byte)(powerOption.DefaultBootChannel ? currSetInfo.RadioInfo.RADIO4 & ~H1DataModel.BIT3 : currSetInfo.RadioInfo.RADIO4 | H1DataModel.BIT3);
 

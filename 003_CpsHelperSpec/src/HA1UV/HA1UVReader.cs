@@ -1,4 +1,3 @@
-using BlazorComponent;
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,3 @@
-using BlazorComponent;
 using ZentaRo.Model;
 using ZentaRo.Model.Enum;
 using ZentaRo.Model.Spec;

@@ -7,6 +7,8 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Input;
 using ZentaRo.Model.Spec.NR40.List;
+using NR40_Channel = ZentaRo.Model.Spec.NR40_Channel;
+using NR40_Zone = ZentaRo.Model.Spec.NR40_Zone;
 using ZentaRo.Model.Spec.NR40.Menu;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;

@@ -4,6 +4,8 @@ using CpsHelper.Spec.NR40.Model;
 using Force.DeepCloner;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.List;
+using NR40_Channel = ZentaRo.Model.Spec.NR40_Channel;
+using NR40_Zone = ZentaRo.Model.Spec.NR40_Zone;
 using ZentaRo.Model.Spec.NR40.Menu;
 using ZentaRo.Utils;
 using System;

@@ -6,13 +6,13 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Security.Policy;
 using System.Text;
-using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.SYVENEX;
 using ZentaRo.Utils;
+using Microsoft.Extensions.Configuration;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 
 namespace CpsHelper.Spec.SYVENEX

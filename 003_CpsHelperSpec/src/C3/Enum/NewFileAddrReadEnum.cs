@@ -1,4 +1,3 @@
-using ZentaRo.Model.C3;
 
 namespace CpsHelper.Spec.C3.Enum;
 

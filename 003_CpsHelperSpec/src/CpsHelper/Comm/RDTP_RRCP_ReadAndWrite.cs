@@ -58,7 +58,7 @@ namespace CpsHelper.Comm
         /// <summary>
         /// The item bytes to write, keyed by item type.
         /// </summary>
-        public Dictionary<int, byte[]> MemoryDictionary { get; set; } = new Dictionary<int, byte[]>();
+        public Dictionary<int, Memory<byte>> MemoryDictionary { get; set; } = new Dictionary<int, Memory<byte>>();
 
         public Func<string, int, int, Task> UpdateProgress { get; set; }
 
@@ -504,7 +504,12 @@ namespace CpsHelper.Comm
         /// <summary>
         /// Writes each item (type → bytes) in pages of pageSize bytes.
         /// </summary>
-        public async Task<bool> WriteDataByOperationType(Dictionary<int, byte[]> items, int pageSize)
+        public async Task<bool> WriteDataByOperationType(Dictionary<int, Memory<byte>> items, int pageSize)
+        {
+            return await WriteByOperationType(items.ToDictionary(l => l.Key, l => l.Value.ToArray()), pageSize);
+        }
+
+        public async Task<bool> WriteByOperationType(Dictionary<int, byte[]> items, int pageSize)
         {
             serial.serialStatus = SerialStatus.Write;
             int done = 0;
@@ -529,11 +534,6 @@ namespace CpsHelper.Comm
             return true;
         }
 
-        public async Task<bool> WriteByOperationType(Dictionary<int, byte[]> items, int pageSize)
-        {
-            return await WriteDataByOperationType(items, pageSize);
-        }
-
         /// <summary>
         /// Writes the members of data named by the operations, each as the item of that type.
         /// A member the struct lacks is skipped.
@@ -550,7 +550,7 @@ namespace CpsHelper.Comm
                     items[Convert.ToInt32(op)] = value as byte[] ?? CommUtil.StructureToByteArray(value);
                 }
             }
-            return await WriteDataByOperationType(items, pageSize);
+            return await WriteByOperationType(items, pageSize);
         }
         #endregion
 

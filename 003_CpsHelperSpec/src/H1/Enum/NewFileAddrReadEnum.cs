@@ -1,4 +1,3 @@
-using ZentaRo.Model.C3;
 namespace CpsHelper.Spec.H1.Enum;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ZentaRo.Model.H1;
 
 namespace CpsHelper.Spec.HA2.Enum;
 

@@ -1,4 +1,3 @@
-using ZentaRo.Model.HD2;
 
 namespace CpsHelper.Spec.HD2.Enum;
 

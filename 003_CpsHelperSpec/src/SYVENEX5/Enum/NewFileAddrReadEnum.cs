@@ -1,4 +1,3 @@
-using ZentaRo.Model.SYVENEX5;
 
 namespace CpsHelper.Spec.SYVENEX5.Enum;
 

@@ -88,7 +88,7 @@ namespace ZentaRo.Utils
         /// Puts the section key of a saved file into table as T. A key the file lacks is left out;
         /// a section that does not convert throws.
         /// </summary>
-        public static Hashtable GetItem<T>(Hashtable table, string key, JObject jObject)
+        public static Hashtable GetItem<T>(this Hashtable table, string key, JObject jObject)
         {
             if (jObject != null && jObject.TryGetValue(key, out JToken token) && token.Type != JTokenType.Null)
             {
@@ -179,6 +179,17 @@ namespace ZentaRo.Utils
         public static byte[] GetBytesByGB2312En(string str)
         {
             return GetGB2312Encoding().GetBytes(str ?? "");
+        }
+
+        /// <summary>
+        /// The GB2312 bytes of str in a field of len bytes, cut or padded with 0x00.
+        /// </summary>
+        public static byte[] GetBytesByGB2312En(string str, int len)
+        {
+            byte[] result = new byte[len];
+            byte[] bytes = GetBytesByGB2312En(str);
+            Array.Copy(bytes, result, Math.Min(len, bytes.Length));
+            return result;
         }
 
         public static string GetStringByGB2312En(byte[] bytes)
