@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor.DynamicTable;
 using Mxl.Web.Global;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;

@@ -14,7 +14,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using LocalFile = CpsHelper.FileService;
 
 namespace ZentaRo.Pages.RA89
 {

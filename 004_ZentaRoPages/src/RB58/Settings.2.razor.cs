@@ -1,4 +1,3 @@
-using Mxl.Blazor.Components.Button;
 using Mxl.Web.Global;
 using ZentaRo.Services;
 using ZentaRo.Utils;

@@ -11,7 +11,6 @@ using System.Resources;
 using Mxl.Web.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using OutlineStyle = Mxl.Blazor.OutlineStyle;
 using Mxl.Blazor;
 using ZentaRo.Model;
 using ZentaRo.Services;
@@ -19,7 +18,6 @@ using CpsHelper.Spec;
 
 using ZentaRo.Model.VM;
 using BlazorComponent;
-using MenuItem = ZentaRo.Model.MenuItem;
 using Mxl.Web.Components;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.AspNetCore.Components.Rendering;

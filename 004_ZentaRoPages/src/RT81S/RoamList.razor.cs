@@ -1,6 +1,5 @@
 using Avalonia.Media;
 using BlazorComponent;
-using BlazorComponent.Web;
 using CpsHelper.Comm;
 using Mxl.Blazor;
 using Mxl.Blazor.Presets;

@@ -13,7 +13,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Services;
-using MessageBox = Mxl.Blazor.MessageBox;
 using BlazorComponent;
 using static System.Reflection.Metadata.BlobBuilder;
 using System.Text;

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using Mxl.Blazor.Enums;
 using Mxl.Web.Global;
 using System.Runtime.Intrinsics.X86;
 using System.Security.Policy;

@@ -17,7 +17,6 @@ using ZentaRo.Services;
 using System.Text.RegularExpressions;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.List;
-using BlazorComponent.Web;
 using Toolbelt.Blazor.HotKeys2;
 using BlazorComponent.I18n;
 using Type = System.Type;

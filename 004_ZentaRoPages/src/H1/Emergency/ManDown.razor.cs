@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.JSInterop;
-using Mxl.Blazor.Controls;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -12,8 +12,6 @@ using Mxl.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Core;
 using Mxl.Blazor.Presets;
-using ErrorEventArgs = BlazorComponent.ErrorEventArgs;
-using Mxl.Blazor.Enums;
 
 namespace ZentaRo.Pages.H1.Tool
 {

@@ -1,8 +1,6 @@
 using BlazorComponent;
 using Mxl.Blazor;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor.Component;
-using Mxl.Blazor.Localization;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;

@@ -7,6 +7,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.List;
+using ZentaRo.Model.Spec.NR40.Data;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;

@@ -8,13 +8,11 @@ using ZentaRo.Services;
 using Mxl.Blazor;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using Microsoft.Web.WebView2.Core;
 using Mxl.Web.Services;
 using Mxl.Web.Global;
 using Avalonia.Platform.Storage;
 using static ZentaRo.Services.AvaloniaFileService;
 using ZentaRo.Utils;
-using System.Windows.Forms;
 using static CpsHelper.Spec.NR40Cps;
 namespace ZentaRo.Pages.NR40.Channel
 {

@@ -1,5 +1,4 @@
 using BlazorComponent;
-using BlazorComponent.Web;
 using CpsHelper.Spec;
 using CsvHelper;
 using Microsoft.AspNetCore.Components;

@@ -5,7 +5,6 @@ using Microsoft.Extensions.FileProviders;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using Mxl.Web.Models;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.H1.List;

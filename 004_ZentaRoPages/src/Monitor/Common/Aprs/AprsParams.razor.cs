@@ -1,8 +1,6 @@
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor.Global.Extensions;
 using Mxl.Web.Global;
-using Mxl.Web.Models;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;

@@ -11,6 +11,7 @@ using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40;
+using ZentaRo.Model.Spec.NR40.Data;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;

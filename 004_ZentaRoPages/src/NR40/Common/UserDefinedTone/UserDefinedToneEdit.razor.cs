@@ -1,4 +1,3 @@
-using Mxl.Blazor.Miscellaneous;
 using Mxl.Web.Global;
 using BlazorComponent;
 using Mxl.Blazor.Presets;
