@@ -17,7 +17,7 @@ namespace ZentaRo.Core
             ICps cps = NewCps(spec);
             if (cps != null)
             {
-                return cps.Handshake(com, pwd);
+                return cps.Handshake(com, pwd).GetAwaiter().GetResult();
             }
             // An unknown spec gives a failed result instead of an exception.
             return new ReturnResult() { Success = false, Msg = "Fail" };
@@ -186,7 +186,7 @@ namespace ZentaRo.Core
         {
             var cps = FirmwareNewCps(spec, BaudRate);
             if (cps != null)
-                return cps.Handshake(com,pwd).Success;
+                return cps.Handshake(com,pwd).GetAwaiter().GetResult().Success;
             return false;
         }
         /// <summary>

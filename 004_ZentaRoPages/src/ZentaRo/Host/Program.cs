@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Web;
+using ZentaRo.Ext;
 
 namespace ZentaRo.Host
 {
@@ -14,7 +15,11 @@ namespace ZentaRo.Host
             var port = PortFrom(args) ?? Environment.GetEnvironmentVariable("ZENTARO_PORT") ?? "5080";
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ApplicationName = typeof(Program).Assembly.GetName().Name });
             builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
+            // The framework scripts are static web assets: from the build output they are found
+            // through its manifest in any environment, not only Development.
+            builder.WebHost.UseStaticWebAssets();
             builder.Services.AddServerSideBlazor(o => o.RootComponents.RegisterForJavaScript<App>("app"));
+            builder.Services.AddAppServices();
 
             var app = builder.Build();
             var files = new ZentaRo.BlazorView.AppWebView().CreateFileProvider(AppContext.BaseDirectory);

@@ -12,6 +12,6 @@ namespace ZentaRo.Model.VM
         /// <summary>
         /// 端口号 和 机型名称
         /// </summary>
-        public (string, string, string) ComAndSpec { get; set; }
+        public (string, string) ComAndSpec { get; set; }
     }
 }
