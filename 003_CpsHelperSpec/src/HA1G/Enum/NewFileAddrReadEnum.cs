@@ -38,6 +38,6 @@ public enum NewFileAddrReadEnum
     nOAAData = 0xCB92,
 
     //clear setting
-    outFactotyData = 0xCCB4,
+    outFactoryData = 0xCCB4,
 
 }

@@ -25,10 +25,7 @@ namespace ZentaRo.Utils
         /// </summary>
         public static byte[] StringToData(string str, int len)
         {
-            byte[] result = new byte[len];
-            byte[] bytes = Encoding.ASCII.GetBytes(str ?? "");
-            Array.Copy(bytes, result, Math.Min(len, bytes.Length));
-            return result;
+            return (str ?? "").GetAsciiBytesByStr(len);
         }
 
         /// <summary>

@@ -143,10 +143,7 @@ namespace ZentaRo.Utils
         /// </summary>
         public static byte[] GetAsciiBytesByStr(string str, int len)
         {
-            byte[] result = new byte[len];
-            byte[] bytes = Encoding.ASCII.GetBytes(str ?? "");
-            Array.Copy(bytes, result, Math.Min(len, bytes.Length));
-            return result;
+            return (str ?? "").GetAsciiBytesByStr(len);
         }
 
         /// <summary>
@@ -159,10 +156,7 @@ namespace ZentaRo.Utils
 
         public static byte[] GetPwdByteByUTF8Str(string pwd, int len)
         {
-            byte[] result = new byte[len];
-            byte[] bytes = Encoding.UTF8.GetBytes(pwd ?? "");
-            Array.Copy(bytes, result, Math.Min(len, bytes.Length));
-            return result;
+            return (pwd ?? "").GetBytesByUTF8En(len);
         }
 
         public static byte[] UInt16ToBytesBigEndian(ushort value)
@@ -194,7 +188,7 @@ namespace ZentaRo.Utils
 
         public static string GetStringByGB2312En(byte[] bytes)
         {
-            return GetGB2312Encoding().GetString(bytes);
+            return bytes.GetStringByGB2312En();
         }
 
         /// <summary>
