@@ -8,11 +8,11 @@ namespace ZentaRo.Utils
     public static class AprsUtil
     {
         /// <summary>
-        /// A call sign or path code in its 8-byte field, padded with 0x00.
+        /// A call sign or path code in its field (8 bytes), padded with 0x00.
         /// </summary>
-        public static byte[] CallSignStrToData(string str)
+        public static byte[] CallSignStrToData(string str, int len = 8)
         {
-            return StringToData(str, 8);
+            return StringToData(str, len);
         }
 
         public static string AprsPathCodeToString(byte[] data)

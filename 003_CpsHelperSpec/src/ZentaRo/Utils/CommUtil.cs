@@ -88,7 +88,7 @@ namespace ZentaRo.Utils
         /// Puts the section key of a saved file into table as T. A key the file lacks is left out;
         /// a section that does not convert throws.
         /// </summary>
-        public static Hashtable GetItem<T>(this Hashtable table, string key, JObject jObject)
+        public static Hashtable GetItem<T>(Hashtable table, string key, JObject jObject)
         {
             if (jObject != null && jObject.TryGetValue(key, out JToken token) && token.Type != JTokenType.Null)
             {
