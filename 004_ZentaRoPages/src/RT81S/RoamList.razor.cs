@@ -1,6 +1,7 @@
 using Avalonia.Media;
 using BlazorComponent;
 using CpsHelper.Comm;
+using Microsoft.AspNetCore.Components;
 using Mxl.Blazor;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;

@@ -5,6 +5,7 @@ using Mxl.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.List;
+using NR40_Channel = ZentaRo.Model.Spec.NR40_Channel;
 using ZentaRo.Model.VM;
 using ZentaRo.Utils;
 using System.Text.RegularExpressions;
