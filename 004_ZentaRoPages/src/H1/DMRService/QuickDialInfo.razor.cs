@@ -1,3 +1,4 @@
+using BlazorDatasheet;
 using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Core.Interfaces;
 using BlazorDatasheet.Core.Validation;
