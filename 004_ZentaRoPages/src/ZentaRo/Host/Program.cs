@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Web;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
 using ZentaRo.Ext;
 
 namespace ZentaRo.Host
@@ -20,6 +21,7 @@ namespace ZentaRo.Host
             builder.WebHost.UseStaticWebAssets();
             builder.Services.AddServerSideBlazor(o => o.RootComponents.RegisterForJavaScript<App>("app"));
             builder.Services.AddAppServices();
+            builder.Services.AddHotKeys2();
 
             var app = builder.Build();
             var files = new ZentaRo.BlazorView.AppWebView().CreateFileProvider(AppContext.BaseDirectory);
