@@ -1,5 +1,5 @@
 // Stand-in for BlazorDatasheet's component (BlazorDatasheet.Datasheet), not served: shows its
-// Sheet as an editable HTML table. Click selects (shift/drag extends), double-click, Enter, F2 or
+// Sheet as an editable HTML table. Click selects (shift+click extends), double-click, Enter, F2 or
 // typing edits a cell, Enter/leaving the input accepts (the page's InputBlur when it has one),
 // Escape cancels, Delete clears the selection (the page's DeleteRegions when it has one), Ctrl+Z
 // undoes. Boolean cells are checkboxes, select cells offer their SourceValidator's choices,
@@ -24,7 +24,6 @@ namespace BlazorDatasheet
         private ElementReference _editor;
         private bool _focusEditor;
         private bool _focusRoot;
-        private bool _dragging;
         private int _renderQueued;
 
         [Parameter] public Sheet Sheet { get; set; }
@@ -95,7 +94,6 @@ namespace BlazorDatasheet
             builder.AddAttribute(2, "style", Style);
             builder.AddAttribute(3, "tabindex", "0");
             builder.AddAttribute(4, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyDown));
-            builder.AddAttribute(5, "onmouseup", EventCallback.Factory.Create<MouseEventArgs>(this, () => _dragging = false));
             AddHtmlAttributes(builder, 6);
             builder.AddElementReferenceCapture(7, r => _root = r);
             builder.OpenElement(8, "table");
@@ -191,10 +189,6 @@ namespace BlazorDatasheet
             }
             builder.AddAttribute(6, "onmousedown", EventCallback.Factory.Create<MouseEventArgs>(this, e => MouseDown(row, col, e)));
             builder.AddAttribute(7, "ondblclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => BeginEdit(row, col, null)));
-            if (_dragging)
-            {
-                builder.AddAttribute(8, "onmouseover", EventCallback.Factory.Create<MouseEventArgs>(this, e => MouseOver(row, col, e)));
-            }
 
             if (editing && Editable(type, false))
             {
@@ -308,17 +302,6 @@ namespace BlazorDatasheet
             {
                 sheet.Selection.Set(row, col);
             }
-            _dragging = true;
-        }
-
-        private void MouseOver(int row, int col, MouseEventArgs e)
-        {
-            if ((e.Buttons & 1) == 0)
-            {
-                _dragging = false;
-                return;
-            }
-            Sheet.Selection.ExtendTo(row, col);
         }
 
         private void BeginEdit(int row, int col, string text)
@@ -398,7 +381,6 @@ namespace BlazorDatasheet
                     Move(sheet, at.row, at.col - 1);
                     return;
                 case "ArrowRight":
-                case "Tab":
                     Move(sheet, at.row, at.col + 1);
                     return;
             }
