@@ -1,4 +1,3 @@
-using ZentaRo.Model.H1;
 
 namespace CpsHelper.Spec.HA1G.Enum;
 
@@ -39,6 +38,6 @@ public enum NewFileAddrReadEnum
     nOAAData = 0xCB92,
 
     //clear setting
-    outFactotyData = 0xCCB4,
+    outFactoryData = 0xCCB4,
 
 }
