@@ -236,10 +236,11 @@ public static class ByteFieldHelper
    /// <param name="list"></param>
    /// <param name="radioType">因为有些机型公用一套数据解析（保留属性） 需要使用radioType 指定</param>
    /// <param name="dataType">因为有些机型公用一套数据解析（保留属性） 需要使用radioType 指定</param>
+   /// <param name="defineValue">Fill byte of unused bytes and empty slots.</param>
    /// <typeparam name="T"></typeparam>
    /// <returns></returns>
    public static byte[] ToByteArrayFromList<T>(this List<T> list, RadioTypeEnum? radioType = null,
-      int? dataType = null) where T : new()
+      int? dataType = null, byte defineValue = 0xFF) where T : new()
    {
       //根据radioType DataType 查找对应的 ModelAttribute
       ByteModelAttribute? byteModelAttribute = null;
@@ -273,9 +274,9 @@ public static class ByteFieldHelper
       }
       if (byteModelAttribute != null)
       {
-         // Unused bytes and empty slots are left as 0xFF.
+         // Unused bytes and empty slots are left as defineValue (0xFF unless given).
          var byteArray = new byte[byteModelAttribute.ByteOverallLen];
-         new Span<byte>(byteArray).Fill(0xFF); // 初始化全部值都为FF 
+         new Span<byte>(byteArray).Fill(defineValue); // 初始化全部值都为FF 
          try
          {
             //设置有效item数量
@@ -311,7 +312,7 @@ public static class ByteFieldHelper
                   if (byteArray.Length > byteModelAttribute.ItemStartIndex + i * (byteModelAttribute.ByteItemLen))
                   {
                      // Each item is encoded into a copy of its current slot, so bits not covered
-                     // by a field keep 0xFF.
+                     // by a field keep the fill byte.
                      var byteArry = byteArray.Skip(byteModelAttribute.ItemStartIndex +
                                                    i * (byteModelAttribute.ByteItemLen))
                         .Take(byteModelAttribute.ByteItemLen).ToArray();
@@ -1305,14 +1306,14 @@ public static class ByteFieldHelper
    /// <returns></returns>
    private static byte[] InvokeGenericGetBytesFromList(object list, Type elementType)
    {
-      // This picks the public three-parameter ToByteArrayFromList, the one without a fixed length,
-      // to encode nested lists.
+      // This picks the public ToByteArrayFromList without a fixed length (radioType second) to
+      // encode nested lists, with the default fill byte.
       var method = typeof(ByteFieldHelper)
          .GetMethods(BindingFlags.Public | BindingFlags.Static)
-         .FirstOrDefault(m => m.Name == nameof(ToByteArrayFromList) && m.GetParameters().Length == 3)
+         .FirstOrDefault(m => m.Name == nameof(ToByteArrayFromList) && m.GetParameters()[1].ParameterType == typeof(RadioTypeEnum?))
          ?.MakeGenericMethod(elementType);
       // Null when the element type has no model attribute or the method is not found.
-      return (byte[]?)method?.Invoke(null, new object[] { list, null, null });
+      return (byte[]?)method?.Invoke(null, new object[] { list, null, null, Type.Missing });
    }
 
    /// <summary>

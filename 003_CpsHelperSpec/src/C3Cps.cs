@@ -599,7 +599,8 @@ namespace CpsHelper.Spec
                     data.settingData.IsSpreadSpectrum = (byte)(para.SpreadSpectrumMode ? 1 : 0);
                 }
 
-                var enabled = channelList.Where(l => l.ChannelStatus && l.ChNum < data.chData.CHInfo.Length).ToList();
+                int chInfoLen = data.chData.CHInfo.Length;
+                var enabled = channelList.Where(l => l.ChannelStatus && l.ChNum < chInfoLen).ToList();
                 data.chData.CHNum = (ushort)Math.Min(enabled.Count, data.chData.CHList.Length);
                 for (int i = 0; i < data.chData.CHNum; i++)
                 {
@@ -610,7 +611,8 @@ namespace CpsHelper.Spec
 
                 if (hashTable["C3_VFOChannelData"] is List<C3_Channel> vfoList)
                 {
-                    var vfo = vfoList.Where(l => l.ChNum < data.vfoCHData.CHInfo.Length).ToList();
+                    int vfoChInfoLen = data.vfoCHData.CHInfo.Length;
+                    var vfo = vfoList.Where(l => l.ChNum < vfoChInfoLen).ToList();
                     data.vfoCHData.CHNum = (ushort)Math.Min(vfo.Count, data.vfoCHData.CHList.Length);
                     for (int i = 0; i < data.vfoCHData.CHNum; i++)
                     {
@@ -631,7 +633,8 @@ namespace CpsHelper.Spec
 
                 if (hashTable["C3_VFOScanData"] is List<C3_Scan> vfoScanList)
                 {
-                    var vfoScans = vfoScanList.Where(l => l.ScanSheetIndex < data.vfoScanData.scanInfo.Length).ToList();
+                    int vfoScanInfoLen = data.vfoScanData.scanInfo.Length;
+                    var vfoScans = vfoScanList.Where(l => l.ScanSheetIndex < vfoScanInfoLen).ToList();
                     data.vfoScanData.ScanNum = (ushort)Math.Min(vfoScans.Count, data.vfoScanData.ScanList.Length);
                     for (int i = 0; i < data.vfoScanData.ScanNum; i++)
                     {

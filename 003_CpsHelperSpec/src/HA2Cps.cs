@@ -262,8 +262,9 @@ namespace CpsHelper.Spec
                 var factoryData = new OutFactoryData();
                 var channelList = table["HA2_ChannelData"] as List<HA2_Channel> ?? new List<HA2_Channel>();
                 var zoneList = table["HA2_ZoneData"] as List<HA2_Zone> ?? new List<HA2_Zone>();
-                var memList = channelList.Where(l => (l.ChNum ?? 0) < data.chData.ChList.Length).ToList();
-                var vfoList = channelList.Where(l => (l.ChNum ?? 0) >= data.chData.ChList.Length).ToList();
+                int chListLen = data.chData.ChList.Length;
+                var memList = channelList.Where(l => (l.ChNum ?? 0) < chListLen).ToList();
+                var vfoList = channelList.Where(l => (l.ChNum ?? 0) >= chListLen).ToList();
                 factoryData.chNum = (byte)Math.Min(memList.Count, factoryData.channelInfo.Length);
                 for (int i = 0; i < factoryData.chNum; i++)
                 {

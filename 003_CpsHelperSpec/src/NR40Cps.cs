@@ -86,7 +86,7 @@ namespace CpsHelper.Spec
                         // follows with the right version; the later items follow in enum order.
                         var steps = Enum.GetValues(typeof(NewCloneTypeEnum)).Cast<NewCloneTypeEnum>()
                             .Where(l => l >= NewCloneTypeEnum.VerInfo && (int)l < 95);
-                        MemoryDictionary = new Dictionary<int, byte[]>();
+                        MemoryDictionary = new Dictionary<int, Memory<byte>>();
                         foreach (var step in steps)
                         {
                             var len = NR40NewWriteUtil.GetCurrentStepPageCount(ref NR40ConfigModel, step.ToString());

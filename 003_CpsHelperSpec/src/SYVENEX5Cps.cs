@@ -528,7 +528,7 @@ namespace CpsHelper.Spec
 
                 {
                     var syveNex5_信道 = DataByteArray.Skip(1363).Take(8450).ToArray();
-                    chData = ByteFieldHelper.ToListFromByteArray<SYVENEX5_Channel>(syveNex5_信道, defineValue: 0x00);
+                    chData = ByteFieldHelper.ToListFromByteArray<SYVENEX5_Channel>(syveNex5_信道);
                 }
 
                 {

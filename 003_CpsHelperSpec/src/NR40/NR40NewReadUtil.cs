@@ -224,7 +224,7 @@ namespace CpsHelper.Spec.NR40
                     ColumnCallMode = oneTouchCallMenu.SystemFlag & 3,
                     ColumnCallType = oneTouchCallMenu.CallType,
                     ColumnQuickText = oneTouchCallMenu.QuickText,
-                    CallList = oneTouchCallMenu.CallList,
+                    CallList = (int)oneTouchCallMenu.CallList,
                 });
             }
             return Data_List;
