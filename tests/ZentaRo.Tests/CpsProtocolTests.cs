@@ -144,6 +144,12 @@ namespace ZentaRo.Tests
         [InlineData("RT97P")]
         [InlineData("RT22T")]
         [InlineData("RT81S")]
+        [InlineData("HA2")]
+        [InlineData("SYVENEX5")]
+        [InlineData("C3")]
+        [InlineData("PR33")]
+        [InlineData("RT668")]
+        [InlineData("RT68")]
         public void CpsClass_IsCreatedByItsSpecName(string id)
         {
             var type = Type.GetType("CpsHelper.Spec." + id + "Cps,CpsHelper");

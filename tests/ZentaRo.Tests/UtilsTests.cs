@@ -22,6 +22,22 @@ namespace ZentaRo.Tests
             Assert.Equal("1234567890123456", back.SerialNumber);
         }
 
+        [Fact]
+        public void ByteField_ListImage_FillsUnusedChannelRecordsWithTheGivenByte()
+        {
+            var list = new List<SYVENEX5_Channel> { new SYVENEX5_Channel { ChNum = 0, ChannelSheetName = "CH1" } };
+
+            var zeroFilled = list.ToByteArrayFromList(defineValue: 0x00); // as SYVENEX5Cps writes its channels
+            var ffFilled = list.ToByteArrayFromList();
+
+            Assert.Equal(8450, zeroFilled.Length);
+            Assert.Equal(1, zeroFilled[0]); // valid count
+            Assert.Equal((byte)'C', zeroFilled[514]);
+            Assert.Equal(0x00, zeroFilled[514 + 31]);
+            Assert.Equal(0xFF, ffFilled[514 + 31]);
+            Assert.Equal((byte)'C', ffFilled[514]);
+        }
+
         [Theory]
         [InlineData("zh-CN")]
         [InlineData("en-US")]
