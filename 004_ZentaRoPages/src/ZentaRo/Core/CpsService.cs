@@ -42,7 +42,7 @@ namespace ZentaRo.Core
             }
             return null;
         }
-        public static void Read(string com, string spec, Func<string, int, int, Task> progress)
+        public static async Task Read(string com, string spec, Func<string, int, int, Task> progress)
         {
             var type = Type.GetType("CpsHelper.Spec." + spec + "Cps,CpsHelper");
             if (type != null)
@@ -52,11 +52,11 @@ namespace ZentaRo.Core
                 // Progress is assigned before Read so that every update from the radio reaches the
                 // caller.
                 cps.UpdateProgress = progress;
-                cps!.Read(com);
+                await cps!.Read(com);
 
             }
         }
-        public static void Write(string com, string spec, Func<string, int, int, Task> progress)
+        public static async Task Write(string com, string spec, Func<string, int, int, Task> progress)
         {
             var type = Type.GetType("CpsHelper.Spec." + spec + "Cps,CpsHelper");
             if (type != null)
@@ -64,7 +64,7 @@ namespace ZentaRo.Core
                 var cps = Activator.CreateInstance(type) as ICps;
                 cps!.InitSerialOperationStream();
                 cps.UpdateProgress = progress;
-                cps!.Write(com);
+                await cps!.Write(com);
             }
         }
         public static bool Save(string filePath, string spec)
@@ -149,7 +149,7 @@ namespace ZentaRo.Core
             var cps = new CpsHelper.Spec.H1Cps();
             cps.InitSerialOperationStream();
             cps.UpdateProgress = progress;
-            cps.WriteDataByTypeNum(com, type);
+            cps.WriteDataByTypeNum(com);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace ZentaRo.Core
                 {
                     cps!.InitSerialOperationStream();
                     cps.UpdateProgress = progress;
-                    cps!.WriteBytebaseData(com, filePath, stepCode);
+                    await cps!.WriteBytebaseData(com, filePath, stepCode);
                 }
             }
         }
@@ -221,7 +221,7 @@ namespace ZentaRo.Core
             try
             {
                 if (cps != null)
-                    return cps.DownFirawareHandshake(com, pwd);
+                    return cps.DownFirawareHandshake(com, pwd).GetAwaiter().GetResult();
             }
             catch (Exception e)
             {

@@ -26,8 +26,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reactive.Linq;
-using System.Reactive.Subjects;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -463,11 +461,11 @@ namespace ZentaRo.Shared
                             await SessionStorageSer.SetItem<bool>("GenerateBinFileNeedSelTest", spec.GenerateBinFileNeedSelTest);
                             if (IsWrite)
                             {
-                                CpsService.Write(Com, Spec, ShowReadProgress);
+                                await CpsService.Write(Com, Spec, ShowReadProgress);
                             }
                             else
                             {
-                                CpsService.Read(Com, Spec, ShowReadProgress);
+                                await CpsService.Read(Com, Spec, ShowReadProgress);
                             }
                             // A missing stored list is treated as empty. Entries are only ever
                             // appended, and an existing key is left untouched rather than moved.

@@ -722,7 +722,7 @@ namespace ZentaRo.Shared
                             });
                             // Closing the dialog and navigating after a read happen in
                             // ShowReadProgress, not here.
-                            CpsService.Read(Com, Spec, ShowReadProgress);
+                            await CpsService.Read(Com, Spec, ShowReadProgress);
 
                         }
                         else
@@ -732,7 +732,7 @@ namespace ZentaRo.Shared
                             {
                                 StateHasChanged();
                             });
-                            CpsService.Write(Com, Spec, ShowWriteProgress);
+                            await CpsService.Write(Com, Spec, ShowWriteProgress);
                             // The RM15 prompt appears once Write has returned, after the write
                             // path has been started.
                             if (Spec == "RM15")
