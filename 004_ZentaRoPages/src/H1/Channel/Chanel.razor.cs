@@ -2,20 +2,16 @@ using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Utils.Model;
-using Selnovia.Blazor.Enums;
-using Selnovia.Web.Global;
+using Mxl.Blazor.Enums;
+using Mxl.Web.Global;
 using System.Runtime.Intrinsics.X86;
 using System.Security.Policy;
-using static Selnovia.Blazor.Components.ProTable.ProTableViewModel;
-using static ZentaRo.Model.ViewModel;
 
 namespace ZentaRo.Pages.H1.Channel
 {
     /// <summary>
     /// H1信道
     /// </summary>
-    [Route("/H1/Chanel")]
     public partial class Chanel : ProComponentBase
     {
         /// <summary>

@@ -1,12 +1,12 @@
 using BlazorComponent;
-using Masa.Blazor;
+using Mxl.Blazor;
 using Microsoft.AspNetCore.Components;
 using Mxl.Blazor.Component;
 using Mxl.Blazor.Localization;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Utils;
 using Mxl.Web.Global;
 
