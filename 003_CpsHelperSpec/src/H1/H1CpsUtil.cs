@@ -299,7 +299,58 @@ public static class H1CpsUtil
 		return InputData;
 	}
 
-	public static byte[] ConvertBytesArray(byte[] inputArray, int formatLen)
+	/// <summary>
+	/// The old (H1DataModel) and the new (H1NewDataModel) layouts keep their blocks under the same
+	/// field names; some differ in width or count. Copies source's public fields into target's fields
+	/// of the same name: structs and arrays field by field, arrays up to the shorter one, a wider number
+	/// saturated to the narrower type (so an all-set 0xFFFFFFFF stays all set). Fields only one side
+	/// has keep target's value. Returns target (boxed when a struct).
+	/// </summary>
+	public static object CopyFieldsByName(object target, object source)
+	{
+		if (target == null || source == null)
+		{
+			return target;
+		}
+		Type type = target.GetType();
+		if (target is Array to)
+		{
+			Array from = (Array)source;
+			int count = Math.Min(from.Length, to.Length);
+			if (from.GetType() == type)
+			{
+				Array.Copy(from, to, count);
+			}
+			else
+			{
+				for (int i = 0; i < count; i++)
+				{
+					to.SetValue(CopyFieldsByName(to.GetValue(i), from.GetValue(i)), i);
+				}
+			}
+			return to;
+		}
+		if (source.GetType() == type)
+		{
+			return source;
+		}
+		if (type.IsPrimitive)
+		{
+			return Convert.ChangeType(Math.Min(Convert.ToUInt64(source), Convert.ToUInt64(type.GetField("MaxValue").GetValue(null))), type);
+		}
+		System.Reflection.BindingFlags instance = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public;
+		foreach (System.Reflection.FieldInfo field in type.GetFields(instance))
+		{
+			System.Reflection.FieldInfo from = source.GetType().GetField(field.Name, instance);
+			if (from != null && from.FieldType.IsArray == field.FieldType.IsArray)
+			{
+				field.SetValue(target, CopyFieldsByName(field.GetValue(target), from.GetValue(source)));
+			}
+		}
+		return target;
+	}
+
+	public static byte[] ConvertBytesArray(byte[] inputArray, int formatLen = 16)
 	{
 		byte[] array = new byte[formatLen];
 		int num = formatLen - 1;

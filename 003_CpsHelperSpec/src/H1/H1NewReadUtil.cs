@@ -11,7 +11,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using static CpsHelper.Spec.H1.Model.H1NewDataModel;
-using static ZentaRo.Model.Spec.H1.H1_DMRSetting;
+using static ZentaRo.Model.Spec.H1_DMRSetting;
+using ZentaRo.Model.Spec.H1;
+using ZentaRo.Model.Spec.H1.List;
+using ZentaRo.Model.Spec.H1.Menu;
 
 namespace CpsHelper.Spec.H1
 {
@@ -345,7 +348,7 @@ namespace CpsHelper.Spec.H1
 
             H1_SetRadio.Mic_Gain = currfeedbackEvent.RadioInfo.MicGain;
 
-            H1_SetRadio.MachineID = currfeedbackEvent.BasicDMR.RadioID;
+            H1_SetRadio.MachineID = (int)currfeedbackEvent.BasicDMR.RadioID;
             H1_SetRadio.NumericUpDown1 = currfeedbackEvent.BasicDMR.TxPreambleDuration;
             H1_SetRadio.NumericUpDown2 = currfeedbackEvent.BasicDMR.GroupCallHangTime;
             H1_SetRadio.NumericUpDown3 = currfeedbackEvent.BasicDMR.PrivateCallHangTime;

@@ -984,8 +984,8 @@ namespace CpsHelper.Spec.H1
                 currSetInfo.AprsInfo.CallSign.Ssid = Convert.ToByte(model.AprsCommon_CallsignSsId ?? 0);
                 currSetInfo.AprsInfo.FixSymbol = (ushort)(model.MySymbol ?? 0);
                 currSetInfo.AprsInfo.PosCommentType = Convert.ToByte(model.AprsCommon_PositionComment ?? 0);
-                currSetInfo.AprsInfo.BeaconStatusText = ZentaRo.Utils.AprsUtil.StringToData(model.BeaconStatusText);
-                currSetInfo.AprsInfo.BeaconCommentText = ZentaRo.Utils.AprsUtil.StringToData(model.CommentText);
+                currSetInfo.AprsInfo.BeaconStatusText = ZentaRo.Utils.AprsUtil.StringToData(model.BeaconStatusText, 64);
+                currSetInfo.AprsInfo.BeaconCommentText = ZentaRo.Utils.AprsUtil.StringToData(model.CommentText, 64);
                 currSetInfo.AprsInfo.SysFlag_5 = currSetInfo.AprsInfo.SysFlag_5.SetBits(0, 0, Convert.ToByte(model.AprsFilter_MicE ));
                 currSetInfo.AprsInfo.SysFlag_5 = currSetInfo.AprsInfo.SysFlag_5.SetBits(1, 1, Convert.ToByte(model.AprsFilter_Position ));
                 currSetInfo.AprsInfo.SysFlag_5 = currSetInfo.AprsInfo.SysFlag_5.SetBits(2, 2, Convert.ToByte(model.AprsFilter_Weather ));
@@ -1173,7 +1173,7 @@ namespace CpsHelper.Spec.H1
                 if (!string.IsNullOrEmpty(powerOption.BootPwd))
                 {
                     currSetInfo.CommSetOther.PowerOnPassWord =
-                        H1CpsUtil.ConvertBytesArray(CommUtil.GetBytesByGB2312En(powerOption.BootPwd));
+                        H1CpsUtil.ConvertBytesArray(CommUtil.GetBytesByGB2312En(powerOption.BootPwd), 8);
                 }
 
                 currSetInfo.RadioType.OPTION2 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading,

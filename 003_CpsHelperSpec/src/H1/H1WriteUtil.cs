@@ -972,6 +972,15 @@ namespace CpsHelper.Spec.H1
             return currSetInfo;
         }
 
+        /// <summary>
+        /// The old-layout StChanel of a channel: the new layout's record
+        /// (ChannelUtil.GetNewWriteChannelInfo) carried over by field name.
+        /// </summary>
+        public static StChanel GetWriteChannelInfo(this H1_Channel model)
+        {
+            return (StChanel)H1CpsUtil.CopyFieldsByName(new StChanel(1), ChannelUtil.GetNewWriteChannelInfo(model));
+        }
+
         public static ProgramData WriteChannelInfo(this ProgramData currSetInfo, List<H1_Channel> channelList)
         {
             // The list must not be null. Entries 0 and 1 are the A and B VFO channels, and the

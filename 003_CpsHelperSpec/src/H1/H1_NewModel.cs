@@ -1,7 +1,5 @@
-using CpsHelper.Common;
 using ZentaRo.Model;
 using ZentaRo.Utils;
-using static CpsHelper.Spec.H1.H1_Values_Chirp;
 
 namespace CpsHelper.Spec.H1
 {

@@ -9,7 +9,7 @@ namespace CpsHelper.Spec.H1.Model;
 /// fields are mutable, but BitAry copies their values once, when the type initialises. A later
 /// change to a BITn field is not reflected in BitAry.
 /// </summary>
-public class H1DataModel
+public partial class H1DataModel
 {
     /// <summary>
     ///     TypeMode Name

@@ -1,4 +1,4 @@
-using CpsHelper.Spec.H1.H1DataModel;
+using static CpsHelper.Spec.H1.Model.H1DataModel;
 using System.Collections.Generic;
 
 namespace CpsHelper.Spec.H1.Model

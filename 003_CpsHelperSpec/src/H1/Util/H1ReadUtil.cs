@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -94,6 +95,31 @@ public static class H1ReadUtil
     {
         object value = typeof(H1CpsModel).GetField(name)?.GetValue(model) ?? typeof(H1CpsModel).GetProperty(name)?.GetValue(model);
         return value == null ? null : Convert.ToInt32(value);
+    }
+
+    /// <summary>
+    /// The old-protocol image into the table. The old ProgramData keeps the new layout's blocks
+    /// under the same names, so it is carried over into a NewProgramData (an old band gives both
+    /// the receive and the transmit range) and H1NewReadUtil decodes it; the contacts, which the
+    /// old protocol keeps outside the image, go through the new contact decoder.
+    /// </summary>
+    public static void GetDataByByteAry(H1CpsModel model, List<H1DataModel.StContactDMR> contactDmrList,
+        ref H1DataModel.ProgramData currSetInfo, ref Hashtable h1Table)
+    {
+        var data = (H1NewDataModel.NewProgramData)H1CpsUtil.CopyFieldsByName(new H1NewDataModel.NewProgramData(), currSetInfo);
+        for (int i = 0; i < data.FreqRang.Length && i < currSetInfo.FreqRang.Length; i++)
+        {
+            data.FreqRang[i].RX_LOFREQ = data.FreqRang[i].TX_LOFREQ = currSetInfo.FreqRang[i].LoFreqRang;
+            data.FreqRang[i].RX_HIFREQ = data.FreqRang[i].TX_HIFREQ = currSetInfo.FreqRang[i].HiFreqRang;
+        }
+        foreach (DictionaryEntry entry in H1NewReadUtil.GetDataByByteAry(data))
+            h1Table[entry.Key] = entry.Value;
+        var contacts = contactDmrList ?? new List<H1DataModel.StContactDMR>();
+        h1Table["H1_DMRContact"] = H1NewReadUtil.GetContactList(new H1NewDataModel.ContactBookData
+        {
+            ContactInfoList = contacts.Select(c => (H1NewDataModel.StContactDMR)H1CpsUtil.CopyFieldsByName(new H1NewDataModel.StContactDMR(1), c)).ToArray(),
+            Contact_Num = (uint)contacts.Count
+        });
     }
 
     /// <summary>
