@@ -459,7 +459,7 @@ namespace ZentaRo.Shared
             // Saves with no dialog into the working directory, named
             // "<Spec>_<yyyyMMdd>_<HHmmss>.json". Two saves within the same second produce the same
             // name. When no model is stored, nothing is written and no message appears.
-            string selectedFile = $"{Environment.CurrentDirectory}\\{Spec}_{DateTime.Now.ToString("yyyyMMdd_HHmmss")}.json";
+            string selectedFile = Path.Combine(Environment.CurrentDirectory, $"{Spec}_{DateTime.Now.ToString("yyyyMMdd_HHmmss")}.json");
             var specname = await SessionStorageSer.GetItem<string>("Spec");
             if (!string.IsNullOrEmpty(specname))
             {
