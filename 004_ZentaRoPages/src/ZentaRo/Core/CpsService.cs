@@ -17,7 +17,9 @@ namespace ZentaRo.Core
             ICps cps = NewCps(spec);
             if (cps != null)
             {
-                return cps.Handshake(com, pwd).GetAwaiter().GetResult();
+                // Pages call this from the renderer's context: the radio talk runs off it, so its
+                // awaits don't wait for the blocked context.
+                return Task.Run(() => cps.Handshake(com, pwd)).GetAwaiter().GetResult();
             }
             // An unknown spec gives a failed result instead of an exception.
             return new ReturnResult() { Success = false, Msg = "Fail" };
@@ -186,7 +188,7 @@ namespace ZentaRo.Core
         {
             var cps = FirmwareNewCps(spec, BaudRate);
             if (cps != null)
-                return cps.Handshake(com,pwd).GetAwaiter().GetResult().Success;
+                return Task.Run(() => cps.Handshake(com,pwd)).GetAwaiter().GetResult().Success;
             return false;
         }
         /// <summary>
@@ -221,7 +223,7 @@ namespace ZentaRo.Core
             try
             {
                 if (cps != null)
-                    return cps.DownFirawareHandshake(com, pwd).GetAwaiter().GetResult();
+                    return Task.Run(() => cps.DownFirawareHandshake(com, pwd)).GetAwaiter().GetResult();
             }
             catch (Exception e)
             {
