@@ -150,6 +150,9 @@ namespace ZentaRo.Tests
         [InlineData("PR33")]
         [InlineData("RT668")]
         [InlineData("RT68")]
+        [InlineData("H1")]
+        [InlineData("NR40")]
+        [InlineData("RA89")]
         public void CpsClass_IsCreatedByItsSpecName(string id)
         {
             var type = Type.GetType("CpsHelper.Spec." + id + "Cps,CpsHelper");

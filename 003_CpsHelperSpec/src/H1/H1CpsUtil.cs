@@ -304,7 +304,8 @@ public static class H1CpsUtil
 	/// field names; some differ in width or count. Copies source's public fields into target's fields
 	/// of the same name: structs and arrays field by field, arrays up to the shorter one, a wider number
 	/// saturated to the narrower type (so an all-set 0xFFFFFFFF stays all set). Fields only one side
-	/// has keep target's value. Returns target (boxed when a struct).
+	/// has, or holds as a number on one side and a record on the other, keep target's value.
+	/// Returns target (boxed when a struct).
 	/// </summary>
 	public static object CopyFieldsByName(object target, object source)
 	{
@@ -336,7 +337,7 @@ public static class H1CpsUtil
 		}
 		if (type.IsPrimitive)
 		{
-			return Convert.ChangeType(Math.Min(Convert.ToUInt64(source), Convert.ToUInt64(type.GetField("MaxValue").GetValue(null))), type);
+			return !source.GetType().IsPrimitive ? target : Convert.ChangeType(Math.Min(Convert.ToUInt64(source), Convert.ToUInt64(type.GetField("MaxValue").GetValue(null))), type);
 		}
 		System.Reflection.BindingFlags instance = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public;
 		foreach (System.Reflection.FieldInfo field in type.GetFields(instance))

@@ -112,6 +112,17 @@ public static class H1ReadUtil
             data.FreqRang[i].RX_LOFREQ = data.FreqRang[i].TX_LOFREQ = currSetInfo.FreqRang[i].LoFreqRang;
             data.FreqRang[i].RX_HIFREQ = data.FreqRang[i].TX_HIFREQ = currSetInfo.FreqRang[i].HiFreqRang;
         }
+        // The old model flags and the old CommSetOther.RADIO1..5 hold what the new layout keeps in
+        // RadioType.OPTION1..4 and CommSetOther.RADIO7..11.
+        data.RadioType.OPTION1 = currSetInfo.ModeInfo.Option1_FLAG;
+        data.RadioType.OPTION2 = currSetInfo.ModeInfo.Option2_FLAG;
+        data.RadioType.OPTION3 = currSetInfo.ModeInfo.Option3_FLAG;
+        data.RadioType.OPTION4 = currSetInfo.ModeInfo.Option4_FLAG;
+        data.CommSetOther.RADIO7 = currSetInfo.CommSetOther.RADIO1;
+        data.CommSetOther.RADIO8 = currSetInfo.CommSetOther.RADIO2;
+        data.CommSetOther.RADIO9 = currSetInfo.CommSetOther.RADIO3;
+        data.CommSetOther.RADIO10 = currSetInfo.CommSetOther.RADIO4;
+        data.CommSetOther.RADIO11 = currSetInfo.CommSetOther.RADIO5;
         foreach (DictionaryEntry entry in H1NewReadUtil.GetDataByByteAry(data))
             h1Table[entry.Key] = entry.Value;
         var contacts = contactDmrList ?? new List<H1DataModel.StContactDMR>();
