@@ -1,8 +1,6 @@
-using BlazorComponent;
 using CpsHelper.Comm;
 using CpsHelper.Spec.SYVENEX5;
 using CpsHelper.Spec.SYVENEX5.Enum;
-using DeepCloner.Core;
 using ZentaRo.Model.Enum;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.Comm;
@@ -530,7 +528,7 @@ namespace CpsHelper.Spec
 
                 {
                     var syveNex5_信道 = DataByteArray.Skip(1363).Take(8450).ToArray();
-                    chData = ByteFieldHelper.ToListFromByteArray<SYVENEX5_Channel>(syveNex5_信道, defineValue: 0x00);
+                    chData = ByteFieldHelper.ToListFromByteArray<SYVENEX5_Channel>(syveNex5_信道);
                 }
 
                 {

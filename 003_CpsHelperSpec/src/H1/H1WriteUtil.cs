@@ -841,7 +841,7 @@ namespace CpsHelper.Spec.H1
             }
 
             // 是否启用开机密码
-            currSetInfo.RadioInfo.RADIO4 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.IsUseBootPwd, currSetInfo.RadioInfo.RADIO4, H1DataModel.BIT2);
+            currSetInfo.RadioInfo.RADIO4 = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.IsUseBootPwd, currSetInfo.RadioInfo.RADIO4, H1DataModel.BIT2, 0);
 
             //  开机密码信息
             if (!string.IsNullOrEmpty(powerOption.BootPwd))
@@ -850,9 +850,9 @@ namespace CpsHelper.Spec.H1
             }
 
             // F键读频
-            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT5);
+            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Reading, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT5, 0);
             // F键写频
-            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Writing, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT6);
+            currSetInfo.ModeInfo.Option2_FLAG = H1CpsUtil.GetDataFromCheckboxWithByte(powerOption.F_Writing, currSetInfo.ModeInfo.Option2_FLAG, H1DataModel.BIT6, 0);
             // 默认开机信道
             currSetInfo.RadioInfo.RADIO4 = (byte)(powerOption.DefaultBootChannel ? currSetInfo.RadioInfo.RADIO4 & ~H1DataModel.BIT3 : currSetInfo.RadioInfo.RADIO4 | H1DataModel.BIT3);
 
@@ -970,6 +970,15 @@ namespace CpsHelper.Spec.H1
                 LogsUtil.Error("H1WriteUtil:WriteZoneList 报错信息：" + ex.StackTrace);
             }
             return currSetInfo;
+        }
+
+        /// <summary>
+        /// The old-layout StChanel of a channel: the new layout's record
+        /// (ChannelUtil.GetNewWriteChannelInfo) carried over by field name.
+        /// </summary>
+        public static StChanel GetWriteChannelInfo(this H1_Channel model)
+        {
+            return (StChanel)H1CpsUtil.CopyFieldsByName(new StChanel(1), ChannelUtil.GetNewWriteChannelInfo(model));
         }
 
         public static ProgramData WriteChannelInfo(this ProgramData currSetInfo, List<H1_Channel> channelList)

@@ -4,6 +4,8 @@ using CpsHelper.Spec.NR40.Model;
 using Force.DeepCloner;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.List;
+using NR40_Channel = ZentaRo.Model.Spec.NR40_Channel;
+using NR40_Zone = ZentaRo.Model.Spec.NR40_Zone;
 using ZentaRo.Model.Spec.NR40.Menu;
 using ZentaRo.Utils;
 using System;
@@ -222,7 +224,7 @@ namespace CpsHelper.Spec.NR40
                     ColumnCallMode = oneTouchCallMenu.SystemFlag & 3,
                     ColumnCallType = oneTouchCallMenu.CallType,
                     ColumnQuickText = oneTouchCallMenu.QuickText,
-                    CallList = oneTouchCallMenu.CallList,
+                    CallList = (int)oneTouchCallMenu.CallList,
                 });
             }
             return Data_List;

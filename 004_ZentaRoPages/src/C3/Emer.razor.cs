@@ -1,13 +1,9 @@
 using CpsHelper.Comm;
-using ZentaRo.Comm;
 using ZentaRo.Model;
-using ZentaRo.Model.Local;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using BlazorComponent;
-using BlazorComponent.Extensions;
-using BlazorComponent.Web;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -10,13 +10,11 @@ using CpsHelper;
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
-using ZentaRo.Resources;
 using Mxl.Web.Global;
 using Microsoft.JSInterop;
 
 namespace ZentaRo.Pages.RB58;
 
-[Route("/RB58/Channel")]
 public partial class Channel : ProComponentBase
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Mxl.Blazor.Components.Button;
 using Mxl.Web.Global;
 using ZentaRo.Services;
 using ZentaRo.Utils;
@@ -11,7 +10,6 @@ namespace ZentaRo.Pages.RB58;
 
 public partial class Settings : ProComponentBase
 {
-    public RB58_Settings Model { get; set; }
     private string DPLLeftStr = "D";
     private string DPLRightStr = "N";
 

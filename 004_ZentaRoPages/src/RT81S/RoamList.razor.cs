@@ -1,7 +1,7 @@
 using Avalonia.Media;
 using BlazorComponent;
-using BlazorComponent.Web;
 using CpsHelper.Comm;
+using Microsoft.AspNetCore.Components;
 using Mxl.Blazor;
 using Mxl.Blazor.Presets;
 using Mxl.Web.Components;
@@ -13,9 +13,6 @@ using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using ZentaRo.Pages.RT82;
-using ZentaRo.Model.HD58;
-using Mxl.Web.Utils;
 using System.ComponentModel.DataAnnotations;
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations.Schema;

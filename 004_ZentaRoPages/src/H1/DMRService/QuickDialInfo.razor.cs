@@ -1,3 +1,4 @@
+using BlazorDatasheet;
 using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Core.Interfaces;
 using BlazorDatasheet.Core.Validation;
@@ -10,7 +11,6 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Utils.Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,12 +2,10 @@
 using Mxl.Blazor;
 using Avalonia.Controls;
 using BlazorComponent;
-using CpsHelper.GlobalData;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.JSInterop;
-using Mxl.Blazor.Controls;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

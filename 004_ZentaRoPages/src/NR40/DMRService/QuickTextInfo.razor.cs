@@ -1,5 +1,4 @@
 using BlazorComponent;
-using BlazorComponent.Web;
 using CpsHelper.Spec;
 using CsvHelper;
 using Microsoft.AspNetCore.Components;
@@ -14,8 +13,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.CSVMap.QuickText;
-using ZentaRo.Model.VM.DMR;
-using ZentaRo.Pages.NR40.Components;
+using ZentaRo.Pages.H1.Components;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Globalization;

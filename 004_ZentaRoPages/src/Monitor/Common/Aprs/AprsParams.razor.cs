@@ -1,11 +1,8 @@
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor.Global.Extensions;
 using Mxl.Web.Global;
-using Mxl.Web.Models;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Services.ServiceModel;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.Monitor.Common.Aprs;

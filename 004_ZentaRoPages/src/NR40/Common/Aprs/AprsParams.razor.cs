@@ -5,13 +5,10 @@ using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor.Global.Extensions;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
-using Mxl.Web.Models;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
-using ZentaRo.Services.ServiceModel;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.NR40.Common.Aprs

@@ -1,5 +1,3 @@
-using Mxl.Blazor.Miscellaneous;
-using Mxl.Extensions;
 using Mxl.Web.Global;
 using BlazorComponent;
 using Mxl.Blazor.Presets;

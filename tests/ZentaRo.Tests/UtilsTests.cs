@@ -1,0 +1,65 @@
+using BlazorComponent.I18n;
+using Xunit;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    public class UtilsTests
+    {
+        [Fact]
+        public void ByteField_AsciiTextFields_RoundTripThroughTheImage()
+        {
+            var para = new RB58_Para { MachineCode = "LM-55001", SerialNumber = "1234567890123456" };
+
+            var image = para.ToByteArrayByModel();
+            var back = image.FromByteArray<RB58_Para>();
+
+            Assert.Equal(78, image.Length);
+            Assert.Equal((byte)'L', image[0]);
+            Assert.Equal(0, image[8]); // the 16-byte field is padded with zeros
+            Assert.Equal("LM-55001", back.MachineCode);
+            Assert.Equal("1234567890123456", back.SerialNumber);
+        }
+
+        [Fact]
+        public void ByteField_ListImage_FillsUnusedChannelRecordsWithTheGivenByte()
+        {
+            var list = new List<SYVENEX5_Channel> { new SYVENEX5_Channel { ChNum = 0, ChannelSheetName = "CH1" } };
+
+            var zeroFilled = list.ToByteArrayFromList(defineValue: 0x00); // as SYVENEX5Cps writes its channels
+            var ffFilled = list.ToByteArrayFromList();
+
+            Assert.Equal(8450, zeroFilled.Length);
+            Assert.Equal(1, zeroFilled[0]); // valid count
+            Assert.Equal((byte)'C', zeroFilled[514]);
+            Assert.Equal(0x00, zeroFilled[514 + 31]);
+            Assert.Equal(0xFF, ffFilled[514 + 31]);
+            Assert.Equal((byte)'C', ffFilled[514]);
+        }
+
+        [Theory]
+        [InlineData("zh-CN")]
+        [InlineData("en-US")]
+        [InlineData("zh-TW")]
+        [InlineData("it-IT")]
+        [InlineData("ru-RU")]
+        [InlineData("fr-FR")]
+        [InlineData("es-ES")]
+        [InlineData("ja-JP")]
+        [InlineData("pt-PT")]
+        [InlineData("de-DE")]
+        public void EmbededUtil_HasATableForEachCultureTheAppLists(string culture)
+        {
+            // A culture with no table throws here. Once the app has loaded a table, the string
+            // comes back empty (cached); otherwise it is the JSON table.
+            var text = EmbededUtil.GetSpecifiedLocaleString(culture);
+
+            Assert.NotNull(text);
+            if (text.Length > 0)
+            {
+                Assert.NotNull(I18nReader.Read(text));
+            }
+        }
+    }
+}
