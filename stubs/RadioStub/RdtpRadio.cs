@@ -14,7 +14,7 @@ namespace RadioStub;
 /// </summary>
 internal sealed class RdtpRadio : Radio
 {
-    /// <param name="Names">the radio's model name(s); the first is what it calls itself</param>
+    /// <param name="Names">the radio's model name(s); it calls itself by the first unless --name picks another</param>
     /// <param name="Size">memory size; 0 = the highest item address + 1024</param>
     /// <param name="Page">data bytes per whole-image read page</param>
     /// <param name="Items">where the item ids and addresses are (folder with Enum/, or one file), under 003_CpsHelperSpec/src</param>
@@ -26,11 +26,11 @@ internal sealed class RdtpRadio : Radio
         ["HA1UV"] = new(["HA1UV"], 55134),
         ["RA88"] = new(["RA88"], 792, 250),
         ["RB58"] = new(["RB58", "RB658"], 16466),
-        // Marshal.SizeOf of SYVENEX ProgramData and RM15 ProgramData.
-        ["SYVENEX"] = new(["SYVENEX4S"], 2045),
-        ["B5"] = new(["MateTalk B5", "MateTalk B65"], 2045),
-        ["PR33"] = new(["PR33"], 2045),
-        ["RM15"] = new(["RM15"], 9682),
+        // Marshal.SizeOf of SYVENEX ProgramData and RM15 ProgramData; pages of the RDTP base's PageLength.
+        ["SYVENEX"] = new(["SYVENEX4S"], 2045, 250),
+        ["B5"] = new(["MateTalk B5", "MateTalk B65"], 2045, 250),
+        ["PR33"] = new(["PR33"], 2045, 250),
+        ["RM15"] = new(["RM15"], 9682, 250),
         ["HA1G"] = new(["HA1G"], 55572, Items: "HA1G"),
         ["HD2"] = new(["HD2"], 1065300, Items: "HD2"),
         ["RB48D"] = new(["RB48D"], 1065300, Items: "HD2"),
@@ -236,13 +236,12 @@ internal sealed class RdtpRadio : Radio
     void Handshake(byte[] f, int len)
     {
         int end = 14 + len;
-        var field = f.AsSpan(20, Math.Clamp(end - 20, 0, 32)).ToArray();
-        var asked = Encoding.ASCII.GetString(field).TrimEnd('\0', ' ');
+        var asked = Encoding.ASCII.GetString(f.AsSpan(20, Math.Clamp(end - 20, 0, 32))).TrimEnd('\0', ' ');
         var sentPwd = end > 53 ? Encoding.ASCII.GetString(f.AsSpan(53, Math.Min(8, end - 53))).TrimEnd('\0') : "";
         var data = new byte[32];
         bool pwdOk = string.IsNullOrEmpty(O.Pwd) || O.Pwd == sentPwd;
+        // The radio answers with its own name; the program checks it against the model it expects.
         if (!pwdOk) data[0] = 0x01;
-        else if (asked.Length == 0 || asked.StartsWith(name, StringComparison.OrdinalIgnoreCase)) field.CopyTo(data, 0);
         else Encoding.ASCII.GetBytes(name).CopyTo(data, 0);
         Reply(Frame(0x00, 0x01, 0, 0, data), pwdOk ? $"handshake \"{asked}\": answered as {name}" : "handshake: wrong password");
         if (booting && m.Boot == 'Y') Reply(Encoding.ASCII.GetBytes(Bootloader.Menu), "bootloader: menu");
