@@ -113,10 +113,7 @@ namespace CpsHelper.Spec
         }
         public async Task<ReturnResult> Handshake(string com, string pwd = "00")
         {
-            if (StartHandshake(pwd))
-                return new ReturnResult() { Success = true, Msg = "" };
-            else
-                return new ReturnResult() { Success = false, Msg = "Handshake Fail!" };
+            return await Handshack(com, pwd);
         }
 
         private bool StartHandshake(string pwd)

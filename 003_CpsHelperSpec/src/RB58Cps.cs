@@ -140,7 +140,7 @@ namespace CpsHelper.Spec
         //主机发送->RDTP ff 00 手台回复->0403开头数据部分无数据
         public async Task<ZentaRo.Model.Common.ReturnResult> Handshake(string com, string pwd = "00")
         {
-            return StartHandshake(pwd) ? new ZentaRo.Model.Common.ReturnResult() { Success = true, Msg = "Success" } : new ZentaRo.Model.Common.ReturnResult() { Success = false, Msg = "Fail" };
+            return await Identification(com, pwd);
         }
 
         //RDTP+100000000000000+Len+RB58+密码数据+CRC+FF 密码明文数据 方式发送密码，如果仅仅发送RDTP+100000000000+0c000001000000042052424331+CRC+FF开启软件会报错开不了机
