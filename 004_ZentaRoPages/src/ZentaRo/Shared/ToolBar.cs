@@ -119,6 +119,7 @@ namespace ZentaRo.Shared
                     {
                         list.AddContent(1, MenuItem(T("Disconnect"), EventCallback.Factory.Create<MouseEventArgs>(this, Disconnect)));
                     }
+                    list.AddContent(7, MenuItem(T("New"), EventCallback.Factory.Create<MouseEventArgs>(this, NewCps)));
                     // The shortcut text goes in as markup (see MenuItem), so the &nbsp; entities
                     // render as spaces. Only Ctrl+O is registered, in OnInitializedAsync.
                     list.AddContent(2, MenuItem(T("Open"), EventCallback.Factory.Create<MouseEventArgs>(this, OpenFile), shortcut: " &nbsp;&nbsp; Ctrl+O"));
