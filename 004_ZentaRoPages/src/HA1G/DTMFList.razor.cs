@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using ZentaRo.Model.Spec;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using CpsHelper;
+using Spec = CpsHelper.Spec;
 using ZentaRo.Model.VM;
 using Mxl.Blazor;
 
@@ -238,11 +238,11 @@ namespace ZentaRo.Pages.HA1G
                     // DTMFCodeLength is used directly as a position in the option list, so 0 shows
                     // "30", 1 shows "40" and 17 shows "200". A stored value outside 0..17 throws
                     // here.
-                    Sheet.Cells[i, 2].Value = arr.ValidationSource[List_Model.DTMFSheetList[i].DTMFCodeLength];
+                    Sheet.Cells[i, 2].Value = arr.ValidationSource[(int)List_Model.DTMFSheetList[i].DTMFCodeLength];
                     // GroupCode indexes the group-code options in the same way, so 0 is the
                     // translated "None", 1 is "A" and 6 is "#". A stored value outside 0..6
                     // throws.
-                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[List_Model.DTMFSheetList[i].GroupCode];
+                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
 
                     Sheet.Cells[i, 4].Value = (string)List_Model.DTMFSheetList[i].FastCall1;
                     Sheet.Cells[i, 5].Value = (string)List_Model.DTMFSheetList[i].FastCall2;

@@ -273,9 +273,9 @@ namespace ZentaRo.Pages.HA1G
             // length rule. Null fails every rule.
             Rules = new List<Func<string, StringBoolean>>()
             {
-                value => value is not null || T("Required"),
-                value => value is not null && Regex.IsMatch(value, @"^[0-9A-D\#\*]+$") || T("InputIsWrong"),
-                value => value is not null && value.Length <= 16|| T("InputIsLessThan16")
+                value => value is not null ? true : T("Required"),
+                value => value is not null && Regex.IsMatch(value, @"^[0-9A-D\#\*]+$") ? true : T("InputIsWrong"),
+                value => value is not null && value.Length <= 16 ? true : T("InputIsLessThan16")
             };
 
             return base.OnInitializedAsync();

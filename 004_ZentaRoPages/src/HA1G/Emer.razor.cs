@@ -20,6 +20,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Sheet = BlazorDatasheet.Core.Data.Sheet;
+using LanguageResource = ZentaRo.Pages.HA1G.Language;
 
 namespace ZentaRo.Pages.HA1G;
 
@@ -273,15 +274,15 @@ public class Emer : ProComponentBase
                     List_Model.EmerSheetList[i].AlarmSheetIndex = i;
                     this.Sheet.Cells[i, 0].Value = List_Model.EmerSheetList[i].AlarmStatus;
                     this.Sheet.Cells[i, 1].Value = List_Model.EmerSheetList[i].EmerSheetName;
-                    this.Sheet.Cells[i, 2].Value = AlarmType.ValidationSource[List_Model.EmerSheetList[i].AlarmType];
-                    this.Sheet.Cells[i, 3].Value = AlarmMode.ValidationSource[List_Model.EmerSheetList[i].AlarmMode];
-                    this.Sheet.Cells[i, 4].Value = AlarmRevertCh.ValidationSource[List_Model.EmerSheetList[i].AlarmRevertCh];
+                    this.Sheet.Cells[i, 2].Value = AlarmType.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmType];
+                    this.Sheet.Cells[i, 3].Value = AlarmMode.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMode];
+                    this.Sheet.Cells[i, 4].Value = AlarmRevertCh.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmRevertCh];
                     this.Sheet.Cells[i, 5].Value = List_Model.EmerSheetList[i].LocalAlarmTone;
-                    this.Sheet.Cells[i, 6].Value = AlarmToneMode.ValidationSource[List_Model.EmerSheetList[i].AlarmToneMode];
-                    this.Sheet.Cells[i, 7].Value = AlarmCycle.ValidationSource[List_Model.EmerSheetList[i].AlarmCycle];
-                    this.Sheet.Cells[i, 8].Value = AlarmTime.ValidationSource[List_Model.EmerSheetList[i].AlarmDuration];
-                    this.Sheet.Cells[i, 9].Value = AlarmTime.ValidationSource[List_Model.EmerSheetList[i].AlarmInterval];
-                    this.Sheet.Cells[i, 10].Value = AlarmTime.ValidationSource[List_Model.EmerSheetList[i].AlarmMICTime];
+                    this.Sheet.Cells[i, 6].Value = AlarmToneMode.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmToneMode];
+                    this.Sheet.Cells[i, 7].Value = AlarmCycle.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmCycle];
+                    this.Sheet.Cells[i, 8].Value = AlarmTime.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmDuration];
+                    this.Sheet.Cells[i, 9].Value = AlarmTime.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmInterval];
+                    this.Sheet.Cells[i, 10].Value = AlarmTime.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMICTime];
                     #endregion
                 }
                 else

@@ -212,10 +212,10 @@ namespace ZentaRo.Pages.HA1G
             // with a start of 150 fails with EndIsLessThanStart.
             Rules = new List<Func<decimal?, StringBoolean>>()
             {
-                value => value.HasValue || T("Required") ,
-                value => value >= Model.FrequencyStart && value.HasValue || T("EndIsLessThanStart") ,
-                value => value <= Model.FrequencyEnd && value.HasValue || T("StartIsGreaterThanEnd") ,
-                value=> ((value >= 136 && value <= 174) || (value >= 400 && value <=480)) || T("InputIsOutofRange"),
+                value => value.HasValue ? true : T("Required") ,
+                value => value >= Model.FrequencyStart && value.HasValue ? true : T("EndIsLessThanStart") ,
+                value => value <= Model.FrequencyEnd && value.HasValue ? true : T("StartIsGreaterThanEnd") ,
+                value=> ((value >= 136 && value <= 174) || (value >= 400 && value <=480)) ? true : T("InputIsOutofRange"),
             };
             await base.OnInitializedAsync();
         }

@@ -233,10 +233,10 @@ public class DTMFList : ProComponentBase
                 // The stored value is used directly as an index. A value outside 0 to 15 throws
                 // here.
                 Sheet.Cells[i, 2].Value = DTMFCodeLengthValidator.ValidationSource[
-                    List_Model.DTMFSheetList[i].DTMFCodeLength];
+                    (int)List_Model.DTMFSheetList[i].DTMFCodeLength];
                 // The stored value is used directly as an index. A value outside 0 to 6 throws
                 // here.
-                Sheet.Cells[i, 3].Value = GroupCodeValidator.ValidationSource[List_Model.DTMFSheetList[i].GroupCode];
+                Sheet.Cells[i, 3].Value = GroupCodeValidator.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
                 Sheet.Cells[i, 4].Value = List_Model.DTMFSheetList[i].FastCall1;
                 Sheet.Cells[i, 5].Value = List_Model.DTMFSheetList[i].FastCall2;
                 Sheet.Cells[i, 6].Value = List_Model.DTMFSheetList[i].FastCall3;

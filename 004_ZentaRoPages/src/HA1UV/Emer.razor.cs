@@ -219,15 +219,15 @@ public class Emer : ProComponentBase
                 // Each stored enum index is used directly as a position in the translated option
                 // list, so it must lie within that list's range. Here there is no bounds check as
                 // there is for the return channel, and an out-of-range value throws.
-                Sheet.Cells[i, 2].Value = AlarmTypeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmType];
-                Sheet.Cells[i, 3].Value = AlarmModeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmMode];
+                Sheet.Cells[i, 2].Value = AlarmTypeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmType];
+                Sheet.Cells[i, 3].Value = AlarmModeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMode];
                 // Stored AlarmRevertCh is offset from list positions: the list starts with "None"
                 // at 0 and the first active channel at position 1, so model value v maps to
                 // position v - 3 + 1. Example: v = 3 gives position 1. Any value outside the list,
                 // including the 65535 written for "None", falls back to position 0.
                 if (List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1 >= 0 && (List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1) < aRChValidator.ValidationSource.Count)
                 {
-                    Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1];
+                    Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1];
 
                 }
                 else
@@ -235,11 +235,11 @@ public class Emer : ProComponentBase
                     Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[0];
                 }
                 Sheet.Cells[i, 5].Value = List_Model.EmerSheetList[i].LocalAlarmTone;
-                Sheet.Cells[i, 6].Value = AlarmToneModeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmToneMode];
-                Sheet.Cells[i, 7].Value = AlarmCycleValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmCycle];
-                Sheet.Cells[i, 8].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmDuration];
-                Sheet.Cells[i, 9].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmInterval];
-                Sheet.Cells[i, 10].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmMICTime];
+                Sheet.Cells[i, 6].Value = AlarmToneModeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmToneMode];
+                Sheet.Cells[i, 7].Value = AlarmCycleValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmCycle];
+                Sheet.Cells[i, 8].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmDuration];
+                Sheet.Cells[i, 9].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmInterval];
+                Sheet.Cells[i, 10].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMICTime];
 
             }
             else

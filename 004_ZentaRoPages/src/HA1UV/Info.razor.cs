@@ -231,15 +231,15 @@ namespace ZentaRo.Pages.HA1UV
             // so each check sees the latest values of both fields.
             Rules = new List<Func<decimal?, StringBoolean>>
             {
-                value => value.HasValue || T("Required"),
+                value => value.HasValue ? true : T("Required"),
                 value =>
-                    (value.HasValue && value >= Model.FrequencyStart) || T("EndIsLessThanStart"),
+                    (value.HasValue && value >= Model.FrequencyStart) ? true : T("EndIsLessThanStart"),
                 value =>
-                    (value.HasValue && value <= Model.FrequencyEnd) || T("StartIsGreaterThanEnd"),
+                    (value.HasValue && value <= Model.FrequencyEnd) ? true : T("StartIsGreaterThanEnd"),
                 value =>
                     (value >= 136 && value <= 174) ||
                     (value >= 400 && value <= 480)
-                    || T("InputIsOutofRange"),
+                    ? true : T("InputIsOutofRange"),
             };
             await base.OnInitializedAsync();
         }

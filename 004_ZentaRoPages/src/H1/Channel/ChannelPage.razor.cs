@@ -5,7 +5,7 @@ using ZentaRo.Model.VM;
 using CpsHelper;
 using CpsHelper.Spec;
 using ZentaRo.Pages.H1.Components;
-using ZentaRo.Model.Spec.H1.Data;
+using ZentaRo.Model.Spec.NR40.Data;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
 using System;

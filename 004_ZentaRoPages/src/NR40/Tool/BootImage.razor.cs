@@ -572,8 +572,8 @@ namespace ZentaRo.Pages.NR40.Tool
         {
             Rules = new List<Func<string, StringBoolean>>()
             {
-                value => value != null && Regex.IsMatch(value, "^(?:[0-9\\s]*)$") || T("InputIsNumber"),
-                value => value != null && value.Length <= 8|| T("Pwd_IsLessThan8")
+                value => value != null && Regex.IsMatch(value, "^(?:[0-9\\s]*)$") ? true : T("InputIsNumber"),
+                value => value != null && value.Length <= 8 ? true : T("Pwd_IsLessThan8")
             };
             // Restores the port chosen earlier in this session. The value may not appear in
             // comList if that port has since disappeared.

@@ -9,7 +9,7 @@ using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Text;
 using System.Text.RegularExpressions;
-using H1Data = ZentaRo.Model.Spec.H1.Data;
+using H1Data = ZentaRo.Model.Spec.NR40.Data;
 
 namespace ZentaRo.Pages.H1.Common.Aprs
 {
