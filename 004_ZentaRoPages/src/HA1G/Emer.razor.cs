@@ -20,7 +20,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Sheet = BlazorDatasheet.Core.Data.Sheet;
-using LanguageResource = ZentaRo.Pages.HA1G.Language;
+using LanguageResource = ZentaRo.Pages.Language;
 
 namespace ZentaRo.Pages.HA1G;
 

@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;
+using static ZentaRo.Model.Spec.DataKeyName;
 using ZentaRo.Model.VM;
 using ZentaRo.Pages.RA88;
 using ZentaRo.Services;

@@ -225,9 +225,9 @@ namespace ZentaRo.Pages.RB58
         /// The value, setter and expression are passed in so the same number field can bind to
         /// either FrequencyStart or FrequencyEnd.
         /// </summary>
-        private void AddFrequencyInput(RenderTreeBuilder builder, decimal? value, Action<decimal?> setValue, Expression<Func<decimal?>> valueExpression)
+        private void AddFrequencyInput(RenderTreeBuilder builder, double? value, Action<double?> setValue, Expression<Func<double?>> valueExpression)
         {
-            builder.OpenComponent<MxInput<decimal?>>(0);
+            builder.OpenComponent<MxInput<double?>>(0);
             builder.AddComponentParameter(1, "Label", "");
             builder.AddComponentParameter(2, "Type", "number");
             builder.AddComponentParameter(3, "Dense", true);
@@ -247,7 +247,7 @@ namespace ZentaRo.Pages.RB58
             // Frequencies are always read-only here. They change only through the region mapping.
             builder.AddComponentParameter(7, "Disabled", true);
             builder.AddComponentParameter(8, "Value", value);
-            builder.AddComponentParameter(9, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, setValue));
+            builder.AddComponentParameter(9, "ValueChanged", EventCallback.Factory.Create<double?>(this, setValue));
             builder.AddComponentParameter(10, "ValueExpression", valueExpression);
             builder.CloseComponent();
         }

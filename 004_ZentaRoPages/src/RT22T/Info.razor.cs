@@ -5,6 +5,7 @@ using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
+using Mxl.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;

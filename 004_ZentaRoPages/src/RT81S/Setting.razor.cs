@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Mxl.Web.Components;
+using Mxl.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Utils;
 using ZentaRo.Model.Spec;

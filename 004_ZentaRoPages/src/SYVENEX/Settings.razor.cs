@@ -6,6 +6,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
+using TK = ZentaRo.Pages.Language;
 
 namespace ZentaRo.Pages.SYVENEX
 {

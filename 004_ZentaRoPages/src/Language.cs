@@ -1,8 +1,9 @@
-namespace ZentaRo.Pages.HA1G
+namespace ZentaRo.Pages
 {
     /// <summary>
-    /// Translation keys of the HA1G pages: each member gives its own name, the key that T()
-    /// translates (the Settings page puts them in its option lists, the Emer page takes nameof).
+    /// Translation keys of the pages: each member gives its own name, the key that T() translates
+    /// (HA1G Settings puts them in its option lists; HA1G Emer, as LanguageResource, and SYVENEX
+    /// Settings, as TK, take nameof).
     /// </summary>
     public static class Language
     {
@@ -13,6 +14,8 @@ namespace ZentaRo.Pages.HA1G
         public static string AlarmMode => nameof(AlarmMode);
         public static string AlarmMode_Alarm => nameof(AlarmMode_Alarm);
         public static string AlarmMode_Call => nameof(AlarmMode_Call);
+        public static string AlarmMode_Distant => nameof(AlarmMode_Distant);
+        public static string AlarmMode_Local => nameof(AlarmMode_Local);
         public static string AlarmRevertCh => nameof(AlarmRevertCh);
         public static string AlarmRevertCh_None => nameof(AlarmRevertCh_None);
         public static string AlarmToneMode => nameof(AlarmToneMode);
@@ -22,6 +25,7 @@ namespace ZentaRo.Pages.HA1G
         public static string AlarmType_Regular => nameof(AlarmType_Regular);
         public static string AlarmType_Silent => nameof(AlarmType_Silent);
         public static string AlarmType_Siren => nameof(AlarmType_Siren);
+        public static string BacklightTime_Close => nameof(BacklightTime_Close);
         public static string BacklightTime_Open => nameof(BacklightTime_Open);
         public static string BandSelection_BandA => nameof(BandSelection_BandA);
         public static string BandSelection_BandB => nameof(BandSelection_BandB);
