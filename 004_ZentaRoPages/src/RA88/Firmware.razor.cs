@@ -391,7 +391,7 @@ namespace ZentaRo.Pages.RA88
             // the single password sent with the handshake.
             var pwd = PasswordUtil.GetPwd(pwd_read, pwd_write, true);
             Cps = CpsService.NewCps(Spec); ;
-            var result = Cps.Handshake(Com, pwd);
+            var result = await Cps.Handshake(Com, pwd);
             if (result != null)
             {
                 var res = result.Success;

@@ -44,7 +44,7 @@ namespace ZentaRo.Pages.H1.Common
         /// Not set until OnInitializedAsync, and that method always assigns it. It may be null
         /// before that point.
         /// </summary>
-        public ZentaRo.Model.Spec.H1_FuncCtrl Model { set; get; }
+        public ZentaRo.Model.Spec.H1_SetRadio Model { set; get; }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -101,16 +101,16 @@ namespace ZentaRo.Pages.H1.Common
 
         protected override Task OnInitializedAsync()
         {
-            ZentaRo.Model.Spec.H1_FuncCtrl FuncCtrl_Spec = null;
+            ZentaRo.Model.Spec.H1_SetRadio FuncCtrl_Spec = null;
             // A null table, a missing key or an entry of the wrong type all leave FuncCtrl_Spec
             // null.
-            if (H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_FuncCtrl"))
+            if (H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_SetRadio"))
             {
-                FuncCtrl_Spec = H1Cps.H1_Table["H1_FuncCtrl"] as ZentaRo.Model.Spec.H1_FuncCtrl;
+                FuncCtrl_Spec = H1Cps.H1_Table["H1_SetRadio"] as ZentaRo.Model.Spec.H1_SetRadio;
             }
             // Falls back to a new default object, so BuildRenderTree never dereferences a null
             // Model. Edits made to the fallback are not added to H1_Table.
-            this.Model = FuncCtrl_Spec == null ? new ZentaRo.Model.Spec.H1_FuncCtrl() : FuncCtrl_Spec;
+            this.Model = FuncCtrl_Spec == null ? new ZentaRo.Model.Spec.H1_SetRadio() : FuncCtrl_Spec;
             return base.OnInitializedAsync();
         }
 

@@ -43,7 +43,7 @@ public class MicVox : Mxl.Web.Global.ProComponentBase
     /// <summary>
     /// 附属页面
     /// </summary>
-    public H1_MicVox Model = new H1_MicVox();
+    public H1_SetRadio Model = new H1_SetRadio();
 
     /// <summary>
     /// 全局开关列表
@@ -233,12 +233,12 @@ public class MicVox : Mxl.Web.Global.ProComponentBase
       }
 
       //读取数据实例
-      H1_MicVox? instance = null;
+      H1_SetRadio? instance = null;
       // The shared table entry is used as is, so edits on this page go straight into it. A new
       // default model is only made when the table is null, lacks the key, or holds another type.
-      if (CpsHelper.Spec.H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_MicVox)))
+      if (CpsHelper.Spec.H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_SetRadio)))
       {
-        instance = CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_MicVox)] as H1_MicVox;
+        instance = CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_SetRadio)] as H1_SetRadio;
       }
 
       if (instance != null)
@@ -247,7 +247,7 @@ public class MicVox : Mxl.Web.Global.ProComponentBase
       }
       else
       {
-        Model = new H1_MicVox();
+        Model = new H1_SetRadio();
       }
 
 

@@ -19,6 +19,7 @@ using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.List;
 using Toolbelt.Blazor.HotKeys2;
 using BlazorComponent.I18n;
+using ZentaRo.Utils;
 using Type = System.Type;
 
 namespace ZentaRo.Pages.H1.Common
@@ -273,7 +274,7 @@ namespace ZentaRo.Pages.H1.Common
                 columns.AddContent(2, RenderLabel("省电模式延迟开启时间[秒]", "justify-content: flex-end;"));
                 columns.AddContent(3, RenderField(field =>
                 {
-                    field.OpenComponent<MxInput<decimal>>(0);
+                    field.OpenComponent<MxInput<int?>>(0);
                     field.AddComponentParameter(1, "Label", "");
                     field.AddComponentParameter(2, "Type", "number");
                     field.AddComponentParameter(3, "Dense", true);
@@ -290,8 +291,8 @@ namespace ZentaRo.Pages.H1.Common
                     field.AddComponentParameter(7, "Disabled", !Model.IsPowerSaving);
                     field.AddComponentParameter(8, "Style", "max-width:300px;min-width:150px;");
                     field.AddComponentParameter(9, "Value", Model.DelayedStartTime);
-                    field.AddComponentParameter(10, "ValueChanged", EventCallback.Factory.Create<decimal>(this, value => Model.DelayedStartTime = value));
-                    field.AddComponentParameter(11, "ValueExpression", (Expression<Func<decimal>>)(() => Model.DelayedStartTime));
+                    field.AddComponentParameter(10, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => Model.DelayedStartTime = value));
+                    field.AddComponentParameter(11, "ValueExpression", (Expression<Func<int?>>)(() => Model.DelayedStartTime));
                     field.CloseComponent();
                 }));
             }));

@@ -126,8 +126,8 @@ namespace ZentaRo.Pages.H1.DMRService
                         // Both columns take their starting choice from the same stored GroupCode,
                         // used as a position in each drop-down list. For example, a GroupCode of 2
                         // selects the third entry of each list.
-                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[data.GroupCode];
-                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[data.GroupCode];
+                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[(int)data.GroupCode];
+                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[(int)data.GroupCode];
                     }
                     else
                     {

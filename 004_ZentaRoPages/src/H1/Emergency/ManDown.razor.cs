@@ -38,7 +38,7 @@ public class ManDown : ProComponentBase
     [Inject] ILocalStorageService LocalStorageSer { get; set; }
 
 
-    public H1_Invert Model = new H1_Invert();
+    public H1_SingleWorker Model = new H1_SingleWorker();
 
     #region Config
 
@@ -216,14 +216,14 @@ public class ManDown : ProComponentBase
 
         #region model
 
-        H1_Invert? model = null;
+        H1_SingleWorker? model = null;
         // The shared table may be null or may lack this entry before a configuration is loaded; in
         // that case the page keeps its default empty model.
-        if(CpsHelper.Spec.H1Cps.H1_Table!=null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_Invert)))
+        if(CpsHelper.Spec.H1Cps.H1_Table!=null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_SingleWorker)))
         {
             // Taking the object from the table, rather than a copy, is what makes edits on this
             // page change the loaded configuration.
-            model= CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_Invert)] as H1_Invert; 
+            model= CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_SingleWorker)] as H1_SingleWorker; 
         }
 
         // A table entry of another type gives null from the cast and is treated like a missing

@@ -396,7 +396,7 @@ namespace ZentaRo.Pages.H1.Tool
             await InvokeAsync(StateHasChanged);
             // The password is built from WritePwd even on the first attempt, when WritePwd may
             // still be empty or null.
-            var pwd = PasswordUtil.GetPwd("",WritePwd);
+            var pwd = PasswordUtil.GetPwd("",WritePwd, false);
             var res = CpsService.HandShake(com, spec, pwd);
             if (res != null && res.Success)
             {

@@ -497,7 +497,7 @@ public class PowerOnImage : ProComponentBase
     private async Task Connect(string com, string spec, bool isNeedPwd)
     {
         //输入密码
-        var enterPwd = PasswordUtil.GetPwd("", WritePwd);
+        var enterPwd = PasswordUtil.GetPwd("", WritePwd, false);
 
         // HandShake is synchronous. Callers run Connect inside Task.Run so the handshake and write
         // do not block the render thread.

@@ -35,7 +35,7 @@ namespace ZentaRo.Pages.NR40.Common
         /// Initialized so the first render has a non-null model before OnInitializedAsync replaces
         /// it.
         /// </summary>
-        public ZentaRo.Model.Spec.NR40_MicVox Model = new ZentaRo.Model.Spec.NR40_MicVox();
+        public ZentaRo.Model.Spec.NR40_SetRadio Model = new ZentaRo.Model.Spec.NR40_SetRadio();
 
         private List<ZentaRo.Model.VM.ComBoboxType> CloseOpenList = new() { new ZentaRo.Model.VM.ComBoboxType { Name = "关闭", Id = 0 }, new ZentaRo.Model.VM.ComBoboxType { Name = "开启", Id = 1 }, };
 
@@ -304,12 +304,12 @@ namespace ZentaRo.Pages.NR40.Common
 };
 
        //去缓存查看 
-       if(CpsHelper.Spec.NR40Cps.NR40_Table["NR40_MicVox"] is ZentaRo.Model.Spec.NR40_MicVox  vm )
+       if(CpsHelper.Spec.NR40Cps.NR40_Table["NR40_SetRadio"] is ZentaRo.Model.Spec.NR40_SetRadio  vm )
 {
    Model = vm;
 }else
 {
-this.Model=new ZentaRo.Model.Spec.NR40_MicVox();
+this.Model=new ZentaRo.Model.Spec.NR40_SetRadio();
 }
 
             return base.OnInitializedAsync();

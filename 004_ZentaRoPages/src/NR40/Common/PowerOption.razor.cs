@@ -286,7 +286,7 @@ namespace ZentaRo.Pages.NR40.Common
         }
         public void GetZoneSelectData()
         {
-            var ZoneList = CpsHelper.Spec.NR40Cps.NR40_Table[nameof(NR40.NR40_Spec.NR40_ZoneList)] as List<NR40_Zone>;
+            var ZoneList = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_ZoneList"] as List<NR40_Zone>;
             var ChannelList = GetChannelData();
             if (ZoneList != null && ZoneList.Any())
             {
@@ -345,7 +345,7 @@ namespace ZentaRo.Pages.NR40.Common
         List<NR40_Channel> GetChannelData()
         {
             // A missing or mistyped table entry gives an empty list instead of null.
-            var data = CpsHelper.Spec.NR40Cps.NR40_Table[nameof(NR40.NR40_Spec.NR40_ChannelList)] as List<NR40_Channel>;
+            var data = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_ChannelList"] as List<NR40_Channel>;
             List<NR40_Channel> _data = new();
             if (data != null)
             {

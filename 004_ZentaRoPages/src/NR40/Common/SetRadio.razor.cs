@@ -372,7 +372,7 @@ namespace ZentaRo.Pages.NR40.Common
 
         private RenderFragment DelayedStartTimeInput() => builder =>
         {
-            builder.OpenComponent<MxInput<decimal>>(0);
+            builder.OpenComponent<MxInput<int?>>(0);
             builder.AddAttribute(1, "Label", "");
             builder.AddAttribute(2, "Type", "number");
             builder.AddAttribute(3, "Dense", true);
@@ -390,8 +390,8 @@ namespace ZentaRo.Pages.NR40.Common
             builder.AddAttribute(7, "Disabled", !Model.IsPowerSaving);
             builder.AddAttribute(8, "Style", InputStyle);
             builder.AddAttribute(9, "Value", Model.DelayedStartTime);
-            builder.AddAttribute(10, "ValueChanged", EventCallback.Factory.Create<decimal>(this, v => Model.DelayedStartTime = v));
-            builder.AddAttribute(11, "ValueExpression", (Expression<Func<decimal>>)(() => Model.DelayedStartTime));
+            builder.AddAttribute(10, "ValueChanged", EventCallback.Factory.Create<int?>(this, v => Model.DelayedStartTime = v));
+            builder.AddAttribute(11, "ValueExpression", (Expression<Func<int?>>)(() => Model.DelayedStartTime));
             builder.CloseComponent();
         };
 

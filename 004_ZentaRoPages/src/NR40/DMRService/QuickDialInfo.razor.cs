@@ -156,8 +156,8 @@ public class QuickDialInfo : ProComponentBase
                 {
                     // GroupCode indexes both option lists. Encoding has 11 entries but Decoding
                     // has 5, so only GroupCode 0 to 4 can be looked up in both.
-                    Sheet.Cells[i, 0].Value = Encoding.ValidationSource[Model.GroupCode];
-                    Sheet.Cells[i, 1].Value = Decoding.ValidationSource[Model.GroupCode];
+                    Sheet.Cells[i, 0].Value = Encoding.ValidationSource[(int)Model.GroupCode];
+                    Sheet.Cells[i, 1].Value = Decoding.ValidationSource[(int)Model.GroupCode];
                 }
                 else
                 {

@@ -41,7 +41,7 @@ namespace ZentaRo.Pages.NR40.DMRService
         /// <summary>
         /// Bound directly by the markup; the delay input limits entry to 0–5 seconds in 0.2 steps.
         /// </summary>
-        public NR40_Recode Model = new NR40_Recode();
+        public NR40_DMRSetting Model = new NR40_DMRSetting();
         #endregion
 
         #region 定义参数
@@ -56,10 +56,10 @@ namespace ZentaRo.Pages.NR40.DMRService
         #region 方法定义
         protected override Task OnInitializedAsync()
         {
-            // Reuses the NR40_Recode instance already held in the shared table, so the switch and
+            // Reuses the NR40_DMRSetting instance already held in the shared table, so the switch and
             // delay bindings edit the configuration that is later written to the radio; if the
             // entry is missing or of another type, edits stay on a private default object.
-            if (NR40Cps.NR40_Table[typeof(NR40_Recode).Name] is NR40_Recode Recode)
+            if (NR40Cps.NR40_Table[typeof(NR40_DMRSetting).Name] is NR40_DMRSetting Recode)
             {
                 Model = Recode;
             }

@@ -462,7 +462,7 @@ namespace ZentaRo.Pages.NR40.DMRService {
             // Aliases are limited to 16 bytes in GB2312. Two-byte characters therefore allow only
             // 8 of them; a longer alias is cut to fit.
             if (CommUtil.GetGB2312Encoding().GetByteCount(item.Alias) > 16) {
-                item.Alias = item.Alias.SubstringByBytes(16);
+                item.Alias = CommUtil.SubstringByBytes(item.Alias, 16);
             }
         }
         public async void OnExport() {
@@ -582,7 +582,7 @@ namespace ZentaRo.Pages.NR40.DMRService {
                 item.RxGroupsSheetIndex = count;
                 item.Index = (count + 1).ToString();
                 // Imported aliases are held to the same 16-byte limit as typed ones.
-                item.Alias = item.Alias.SubstringByBytes(16);
+                item.Alias = CommUtil.SubstringByBytes(item.Alias, 16);
                 var progress = (count * 100) / total;
                 if (progressDlg.CurrentProgress < progress) {
                     progressDlg.SetProgress(progress);

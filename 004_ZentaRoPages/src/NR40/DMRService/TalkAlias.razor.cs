@@ -42,17 +42,17 @@ public class TalkAlias : ProComponentBase
     /// <inheritdoc/>
     protected override Task OnInitializedAsync()
     {
-        // When the loaded table holds an NR40_TalkAlias under this key, the page edits that object
+        // When the loaded table holds an NR40_DMRSetting under this key, the page edits that object
         // directly, so changes land in the current radio settings with no save step. Otherwise the
         // empty default Model stays in place and edits never reach the table.
-        if (CpsHelper.Spec.NR40Cps.NR40_Table["NR40_TalkAlias"] is NR40_TalkAlias _dmrCalls)
+        if (CpsHelper.Spec.NR40Cps.NR40_Table["NR40_DMRSetting"] is NR40_DMRSetting _dmrCalls)
         {
             Model = _dmrCalls;
         }
         return base.OnInitializedAsync();
     }
 
-    public NR40_TalkAlias Model = new NR40_TalkAlias();
+    public NR40_DMRSetting Model = new NR40_DMRSetting();
 
 
     List<ComBoboxType> IsOpenList = new()

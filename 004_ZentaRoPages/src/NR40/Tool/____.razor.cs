@@ -115,7 +115,7 @@ public class VoiceData : ProComponentBase
     {
         // The password is taken from WritePwd at call time, so a value typed into the modal is
         // used on the retry path through EnterPwdHandle.
-        var pwd = PasswordUtil.GetPwd("", WritePwd);
+        var pwd = PasswordUtil.GetPwd("", WritePwd, false);
         // The handshake call is synchronous; it runs inside the Task.Run started by the callers,
         // which keeps the serial exchange off the render thread.
         var result = CpsService.HandShake(com, spec, pwd);

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components.Web;
+using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.H1.Common.Menu;
 

@@ -9,6 +9,7 @@ using ZentaRo.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BlazorComponent;
+using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.H1.Common.Menu;
 

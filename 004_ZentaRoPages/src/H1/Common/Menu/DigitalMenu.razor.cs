@@ -14,6 +14,7 @@ using Mxl.Web.Services;
 using ZentaRo.Services;
 using ZentaRo.Model.Spec.H1.Menu;
 using ZentaRo.Model.VM;
+using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.H1.Common.Menu
 {

@@ -27,7 +27,7 @@ public class CommSetOther2 : ProComponentBase
     private NavigationManager NavMan { get; set; }
     [Inject] private ISessionStorageService SessionStorageSer { get; set; }
     [Inject] private ILocalStorageService LocalStorageSer { get; set; }
-    public H1_CommSetOther Model = new H1_CommSetOther();
+    public H1_SetRadio Model = new H1_SetRadio();
 
     /// <summary>
     /// IsOpenList, StorageList and AreaList are not used by any row on this page.
@@ -147,10 +147,10 @@ public class CommSetOther2 : ProComponentBase
 
     protected override Task OnInitializedAsync()
     {
-        // Takes the shared H1_CommSetOther entry by reference, so edits on this page change the
+        // Takes the shared H1_SetRadio entry by reference, so edits on this page change the
         // loaded configuration itself; a missing table, missing key or entry of another type
         // leaves the default empty model.
-        var data = CpsHelper.Spec.H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_CommSetOther") ? CpsHelper.Spec.H1Cps.H1_Table["H1_CommSetOther"] as H1_CommSetOther : null;
+        var data = CpsHelper.Spec.H1Cps.H1_Table != null && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_SetRadio") ? CpsHelper.Spec.H1Cps.H1_Table["H1_SetRadio"] as H1_SetRadio : null;
         if (data != null)
         {
             // Replaces the field before the first render, so the value captures in BuildRenderTree

@@ -6,6 +6,7 @@ using Mxl.Web.Services;
 using ZentaRo.Model.Spec.NR40;
 using ZentaRo.Model.Spec.NR40.Menu;
 using ZentaRo.Services;
+using ZentaRo.Utils;
 
 namespace ZentaRo.Pages.NR40.Common.Menu
 {

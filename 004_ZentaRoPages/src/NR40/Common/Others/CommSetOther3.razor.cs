@@ -46,7 +46,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
 
 
 
-        public NR40_CommSetOther Model = new NR40_CommSetOther();
+        public NR40_SetRadio Model = new NR40_SetRadio();
 
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
         /// </summary>
         protected override Task OnInitializedAsync()
         {
-            var t = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_CommSetOther"] as NR40_CommSetOther;
+            var t = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_SetRadio"] as NR40_SetRadio;
             if (t != null)
             {
                 Model = t;

@@ -38,13 +38,13 @@ public class CommSetOther6 : ProComponentBase
     [Inject]
     private ILocalStorageService LocalStorageSer { get; set; }
 
-    public NR40_CommSetOther Model = new();
+    public NR40_SetRadio Model = new();
     protected override Task OnInitializedAsync()
     {
         // Reuses the record already held in the shared table so edits land in the data that was
         // loaded; if the key holds some other type, the page works on a fresh blank record that no
         // other code sees.
-        if (NR40Cps.NR40_Table["NR40_CommSetOther"] is NR40_CommSetOther temp)
+        if (NR40Cps.NR40_Table["NR40_SetRadio"] is NR40_SetRadio temp)
         {
             Model = temp;
         }
