@@ -37,7 +37,8 @@ namespace ZentaRo.Pages.H1.Common
         private ISessionStorageService SessionStorageSer { get; set; }
         [Inject]
         private ILocalStorageService LocalStorageSer { get; set; }
-        public H1_IndicateUI Model = new H1_IndicateUI(); 
+        public H1_PowerOption Model = new H1_PowerOption(); 
+        public H1_SetRadio SetRadioModel = new H1_SetRadio();
         private List<ComBoboxType> MaxVolumeList = new List<ComBoboxType>();
         private List<ComBoboxType> MinVolumeList = new List<ComBoboxType>();
         private List<ComBoboxType> TipVolumeList = new List<ComBoboxType>();
@@ -164,14 +165,15 @@ namespace ZentaRo.Pages.H1.Common
             // default model. Edits then go straight into the stored object and are not made on a
             // copy. If the key is missing or the entry is of another type, the page keeps the
             // fresh, empty model.
-            if (H1Cps.H1_Table != null && H1Cps.H1_Table.ContainsKey(nameof(H1_IndicateUI)))
+            if (H1Cps.H1_Table != null && H1Cps.H1_Table.ContainsKey(nameof(H1_PowerOption)))
             {
-                var model = H1Cps.H1_Table[nameof(H1_IndicateUI)] as H1_IndicateUI;
+                var model = H1Cps.H1_Table[nameof(H1_PowerOption)] as H1_PowerOption;
                 if (model != null)
                 {
                     this.Model = model;
                 }
             }
+            if (H1Cps.H1_Table[nameof(H1_SetRadio)] is H1_SetRadio setRadio) SetRadioModel = setRadio;
             return base.OnInitializedAsync();
         }
 
@@ -203,21 +205,21 @@ namespace ZentaRo.Pages.H1.Common
                         col.OpenComponent<MxCheckbox<bool>>(0);
                         col.AddComponentParameter(1, "Style", "min-width: 24px; width: 24px;");
                         col.AddComponentParameter(2, "Label", "");
-                        col.AddComponentParameter(3, "Value", Model.AllIndicatorLights);
-                        col.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, v => Model.AllIndicatorLights = v));
-                        col.AddComponentParameter(5, "ValueExpression", (Expression<Func<bool>>)(() => Model.AllIndicatorLights));
+                        col.AddComponentParameter(3, "Value", SetRadioModel.AllIndicatorLights);
+                        col.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, v => SetRadioModel.AllIndicatorLights = v));
+                        col.AddComponentParameter(5, "ValueExpression", (Expression<Func<bool>>)(() => SetRadioModel.AllIndicatorLights));
                         col.CloseComponent();
                     });
                     // This empty column fills the remaining grid width so that the backlight
                     // controls line up with the rows below.
                     AddCol(row, 2, 3, 8, null);
                     AddLabel(row, 3, "背光灯", 2, 4);
-                    AddSelect(row, 4, BacklightStatus, Model.Backlight, v => Model.Backlight = v, () => Model.Backlight, 4, 8);
+                    AddSelect(row, 4, BacklightStatus, SetRadioModel.Backlight, v => SetRadioModel.Backlight = v, () => SetRadioModel.Backlight, 4, 8);
                 });
                 AddRow(card, 1, row =>
                 {
                     AddLabel(row, 0, "背光灯亮度", 2, 4);
-                    AddSelect(row, 1, BacklightLevel, Model.BacklightBrightness, v => Model.BacklightBrightness = v, () => Model.BacklightBrightness, 4, 8);
+                    AddSelect(row, 1, BacklightLevel, SetRadioModel.BacklightBrightness, v => SetRadioModel.BacklightBrightness = v, () => SetRadioModel.BacklightBrightness, 4, 8);
                     AddLabel(row, 2, "背光灯时间[秒]", 2, 12);
                     AddCol(row, 3, 4, 12, col =>
                     {
@@ -236,9 +238,9 @@ namespace ZentaRo.Pages.H1.Common
                         }));
                         col.AddComponentParameter(6, "Outlined", true);
                         col.AddComponentParameter(7, "Style", "max-width:300px;min-width:150px;");
-                        col.AddComponentParameter(8, "Value", Model.BacklightTime);
-                        col.AddComponentParameter(9, "ValueChanged", EventCallback.Factory.Create<int>(this, v => Model.BacklightTime = v));
-                        col.AddComponentParameter(10, "ValueExpression", (Expression<Func<int>>)(() => Model.BacklightTime));
+                        col.AddComponentParameter(8, "Value", SetRadioModel.BacklightTime);
+                        col.AddComponentParameter(9, "ValueChanged", EventCallback.Factory.Create<int>(this, v => SetRadioModel.BacklightTime = v));
+                        col.AddComponentParameter(10, "ValueExpression", (Expression<Func<int>>)(() => SetRadioModel.BacklightTime));
                         col.CloseComponent();
                     });
                 });

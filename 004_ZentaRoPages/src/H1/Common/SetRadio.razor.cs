@@ -44,6 +44,7 @@ namespace ZentaRo.Pages.H1.Common
         private ILocalStorageService LocalStorageSer { get; set; }
 
         public H1_SetRadio Model = new H1_SetRadio();
+        public H1_PowerOption PowerOptionModel = new H1_PowerOption();
 
         List<ComBoboxType> NormallyOpen_LevelList = new List<ComBoboxType>();
         List<ComBoboxType> Normal_LevelList = new List<ComBoboxType>();
@@ -234,21 +235,21 @@ namespace ZentaRo.Pages.H1.Common
             builder.AddContent(0, RenderRow(columns =>
             {
                 columns.AddContent(0, RenderLabel("写频密码开关"));
-                columns.AddContent(1, RenderField(RenderCheckbox(Model.F_Writing,
-                    value => Model.F_Writing = value, () => Model.F_Writing)));
+                columns.AddContent(1, RenderField(RenderCheckbox(PowerOptionModel.F_Writing,
+                    value => PowerOptionModel.F_Writing = value, () => PowerOptionModel.F_Writing)));
                 columns.AddContent(2, RenderLabel("写频密码"));
-                columns.AddContent(3, RenderField(RenderPasswordInput(Model.F_Writing_Pwd,
-                    value => Model.F_Writing_Pwd = value, () => Model.F_Writing_Pwd, Writeing_PwdOnInput, !Model.F_Writing)));
+                columns.AddContent(3, RenderField(RenderPasswordInput(PowerOptionModel.F_Writing_Pwd,
+                    value => PowerOptionModel.F_Writing_Pwd = value, () => PowerOptionModel.F_Writing_Pwd, Writeing_PwdOnInput, !PowerOptionModel.F_Writing)));
             }));
 
             builder.AddContent(1, RenderRow(columns =>
             {
                 columns.AddContent(0, RenderLabel("读频密码开关"));
-                columns.AddContent(1, RenderField(RenderCheckbox(Model.F_Reading,
-                    value => Model.F_Reading = value, () => Model.F_Reading)));
+                columns.AddContent(1, RenderField(RenderCheckbox(PowerOptionModel.F_Reading,
+                    value => PowerOptionModel.F_Reading = value, () => PowerOptionModel.F_Reading)));
                 columns.AddContent(2, RenderLabel("读频密码"));
-                columns.AddContent(3, RenderField(RenderPasswordInput(Model.F_Reading_Pwd,
-                    value => Model.F_Reading_Pwd = value, () => Model.F_Reading_Pwd, Reading_PwdOnInput, !Model.F_Reading)));
+                columns.AddContent(3, RenderField(RenderPasswordInput(PowerOptionModel.F_Reading_Pwd,
+                    value => PowerOptionModel.F_Reading_Pwd = value, () => PowerOptionModel.F_Reading_Pwd, Reading_PwdOnInput, !PowerOptionModel.F_Reading)));
             }));
         }
 
@@ -461,6 +462,7 @@ namespace ZentaRo.Pages.H1.Common
                 // shared table without a copy. If nothing is loaded, a new blank model is used.
                 Model = radioModel;
             }
+            if (CpsHelper.Spec.H1Cps.H1_Table["H1_PowerOption"] is H1_PowerOption powerOption) PowerOptionModel = powerOption;
 
             // Rules must be set before the first render that shows the password fields. A null
             // value fails both rules, and whitespace passes the digit rule.
@@ -627,12 +629,12 @@ namespace ZentaRo.Pages.H1.Common
         {
             // Runs on every input event, so any character that is not a digit is removed as soon
             // as it is typed.
-            Model.F_Reading_Pwd = GetNumStr(Model.F_Reading_Pwd);
+            PowerOptionModel.F_Reading_Pwd = GetNumStr(PowerOptionModel.F_Reading_Pwd);
         }
 
         private void Writeing_PwdOnInput()
         {
-            Model.F_Writing_Pwd = GetNumStr(Model.F_Writing_Pwd);
+            PowerOptionModel.F_Writing_Pwd = GetNumStr(PowerOptionModel.F_Writing_Pwd);
         }
 
         public string GetNumStr(string str)

@@ -36,19 +36,20 @@ public class SetUI : Mxl.Web.Global.ProComponentBase
 	private ZentaRo.Services.ILocalStorageService LocalStorageSer { get; set; }
 
 
-	public ZentaRo.Model.Spec.H1_SetUI Model { get; set; }
+	public ZentaRo.Model.Spec.H1_KeyOpt Model { get; set; }
+	public ZentaRo.Model.Spec.H1_SetRadio SetRadioModel { get; set; } = new ZentaRo.Model.Spec.H1_SetRadio();
 
 	protected override Task OnInitializedAsync()
 	{
-        ZentaRo.Model.Spec.H1_SetUI memory  = null;
+        ZentaRo.Model.Spec.H1_KeyOpt memory  = null;
 	
-        // A missing table, a missing "H1_SetUI" key, or an entry of another type all fall through
+        // A missing table, a missing "H1_KeyOpt" key, or an entry of another type all fall through
         // to a fresh default model.
         if (CpsHelper.Spec.H1Cps.H1_Table != null
-            && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_SetUI"))
+            && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey("H1_KeyOpt"))
         {
-            object cfg = CpsHelper.Spec.H1Cps.H1_Table["H1_SetUI"];
-            memory = cfg as ZentaRo.Model.Spec.H1_SetUI;
+            object cfg = CpsHelper.Spec.H1Cps.H1_Table["H1_KeyOpt"];
+            memory = cfg as ZentaRo.Model.Spec.H1_KeyOpt;
         }
 
         if (memory != null)
@@ -61,8 +62,9 @@ public class SetUI : Mxl.Web.Global.ProComponentBase
         {
             // The default model is not put back into H1_Table, so changes made here stay only on
             // this page instance.
-            Model = new ZentaRo.Model.Spec.H1_SetUI();
+            Model = new ZentaRo.Model.Spec.H1_KeyOpt();
         }
+        if (CpsHelper.Spec.H1Cps.H1_Table?["H1_SetRadio"] is ZentaRo.Model.Spec.H1_SetRadio setRadio) SetRadioModel = setRadio;
 
         return base.OnInitializedAsync();
 	}
@@ -73,7 +75,7 @@ public class SetUI : Mxl.Web.Global.ProComponentBase
         {
             RenderRow(rows, 0, options =>
             {
-                RenderOption(options, 0, "隐蔽模式", () => Model.CovertMode, value => Model.CovertMode = value, () => Model.CovertMode);
+                RenderOption(options, 0, "隐蔽模式", () => SetRadioModel.CovertMode, value => SetRadioModel.CovertMode = value, () => SetRadioModel.CovertMode);
             });
         });
 

@@ -664,7 +664,7 @@ namespace ZentaRo.Pages.H1.DMRService
             {
                 if (H1Cps.H1_Table.ContainsKey("H1_FavoriteContact"))
                 {
-                    _ = H1Cps.H1_Table.Remove("H1_FavoriteContact");
+                    H1Cps.H1_Table.Remove("H1_FavoriteContact");
                 }
                 H1Cps.H1_Table.Add("H1_FavoriteContact", List_Model);
                 return true;

@@ -267,10 +267,10 @@ namespace ZentaRo.Pages.NR40.Common
         /// setValue, and ValueExpression names the bound model property, so both must point at the
         /// same property.
         /// </summary>
-        private void AddTimeInput(RenderTreeBuilder builder, int sequence, decimal value, Action<decimal> setValue, Expression<Func<decimal>> valueExpression)
+        private void AddTimeInput(RenderTreeBuilder builder, int sequence, int? value, Action<int?> setValue, Expression<Func<int?>> valueExpression)
         {
             AddComponent<MxCol>(builder, sequence, col =>
-                AddComponent<MxInput<decimal>>(col, 0, null,
+                AddComponent<MxInput<int?>>(col, 0, null,
                     ("Label", ""),
                     ("Type", "number"),
                     ("Dense", true),
@@ -286,7 +286,7 @@ namespace ZentaRo.Pages.NR40.Common
                     ("Outlined", true),
                     ("Style", "max-width:300px;min-width:150px;"),
                     ("Value", value),
-                    ("ValueChanged", EventCallback.Factory.Create<decimal>(this, setValue)),
+                    ("ValueChanged", EventCallback.Factory.Create<int?>(this, setValue)),
                     ("ValueExpression", valueExpression)),
                 ("Md", (StringNumber)4), ("Sm", (StringNumber)6));
         }

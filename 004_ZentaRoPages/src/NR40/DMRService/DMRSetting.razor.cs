@@ -236,13 +236,13 @@ namespace ZentaRo.Pages.NR40.DMRService
         /// <summary>
         /// 数字输入框（0 - 30，步长0.5）
         /// </summary>
-        private void RenderNumberInput(RenderTreeBuilder builder, int sequence, decimal? value, Action<decimal?> valueChanged, Expression<Func<decimal?>> valueExpression, Action onInput, Action onBlur)
+        private void RenderNumberInput(RenderTreeBuilder builder, int sequence, int? value, Action<int?> valueChanged, Expression<Func<int?>> valueExpression, Action onInput, Action onBlur)
         {
             builder.OpenRegion(sequence);
-            builder.OpenComponent<MxInput<decimal?>>(0);
+            builder.OpenComponent<MxInput<int?>>(0);
             builder.AddComponentParameter(1, "Label", "");
             builder.AddComponentParameter(2, "Type", "number");
-            builder.AddComponentParameter(3, "OnInput", EventCallback.Factory.Create<decimal?>(this, onInput));
+            builder.AddComponentParameter(3, "OnInput", EventCallback.Factory.Create<int?>(this, onInput));
             builder.AddComponentParameter(4, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, onBlur));
             builder.AddComponentParameter(5, "Dense", true);
             builder.AddComponentParameter(6, "SingleLine", true);
@@ -258,7 +258,7 @@ namespace ZentaRo.Pages.NR40.DMRService
             builder.AddComponentParameter(8, "Outlined", true);
             builder.AddComponentParameter(9, "Style", "max-width:200px;min-width:150px;");
             builder.AddComponentParameter(10, "Value", value);
-            builder.AddComponentParameter(11, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, valueChanged));
+            builder.AddComponentParameter(11, "ValueChanged", EventCallback.Factory.Create<int?>(this, valueChanged));
             builder.AddComponentParameter(12, "ValueExpression", valueExpression);
             builder.CloseComponent();
             builder.CloseRegion();
@@ -377,7 +377,7 @@ namespace ZentaRo.Pages.NR40.DMRService
             var str = GerNumStr(Model.NumericUpDown2.ToString());
             // Strips everything except digits and '.', then parses the rest. An empty result
             // becomes 0. A null value is left alone while typing and only becomes 0 on blur.
-            Model.NumericUpDown2 = string.IsNullOrEmpty(str) ? 0 : decimal.Parse(str);
+            Model.NumericUpDown2 = string.IsNullOrEmpty(str) ? 0 : (int)decimal.Parse(str);
         }
 
         /// <summary>
@@ -392,7 +392,7 @@ namespace ZentaRo.Pages.NR40.DMRService
             else
             {
                 var str = GerNumStr(Model.NumericUpDown2.ToString());
-                Model.NumericUpDown2 = string.IsNullOrEmpty(str) ? 0 : decimal.Parse(str);
+                Model.NumericUpDown2 = string.IsNullOrEmpty(str) ? 0 : (int)decimal.Parse(str);
             }
 
             await InvokeAsync(StateHasChanged);
@@ -407,7 +407,7 @@ namespace ZentaRo.Pages.NR40.DMRService
                 return;
 
             var str = GerNumStr(Model.NumericUpDown3.ToString());
-            Model.NumericUpDown3 = string.IsNullOrEmpty(str) ? 0 : decimal.Parse(str);
+            Model.NumericUpDown3 = string.IsNullOrEmpty(str) ? 0 : (int)decimal.Parse(str);
         }
 
         /// <summary>
@@ -421,7 +421,7 @@ namespace ZentaRo.Pages.NR40.DMRService
             else
             {
                 var str = GerNumStr(Model.NumericUpDown3.ToString());
-                Model.NumericUpDown3 = string.IsNullOrEmpty(str) ? 0 : decimal.Parse(str);
+                Model.NumericUpDown3 = string.IsNullOrEmpty(str) ? 0 : (int)decimal.Parse(str);
             }
 
             await InvokeAsync(StateHasChanged);

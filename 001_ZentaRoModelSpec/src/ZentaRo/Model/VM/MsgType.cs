@@ -46,9 +46,9 @@ namespace ZentaRo.Model.VM
         SwicthSide,
 
         // The names the senders and MainLayout.Notify use, each on the kind it means.
-        Connected = ConnectSuccess, FrequencyChange = ConnectSuccess, ChgRadio = ConnectSuccess, None = ConnectSuccess,
+        Connected = ConnectSuccess, H1_ConnectCOM = ConnectSuccess, FrequencyChange = ConnectSuccess, ChgRadio = ConnectSuccess, None = ConnectSuccess,
         RefreshMenu = RefreshProjectLeftMenu,
-        Connect = ConnectDevice, Conn = ConnectDevice, CpsWizard = ConnectDevice, NeedConnect = ConnectDevice, NoConnect = ConnectDevice,
+        Connect = ConnectDevice, Conn = ConnectDevice, CpsWizard = ConnectDevice, NeedConnect = ConnectDevice, NoConnect = ConnectDevice, H1_NoSelectCOM = ConnectDevice,
         Write = WriteDevice, FactoryNewCps = WriteDevice,
         Disconnect = DisconnectDevice, DisConnect = DisconnectDevice,
         PowerOn = SelectSpec, NewCps = SelectSpec,

@@ -41,6 +41,7 @@ public class CommSetOther4 : ProComponentBase
     private ZentaRo.Services.ILocalStorageService LocalStorageSer { get; set; }
 
     public NR40_CommSetOther Model = new NR40_CommSetOther();
+    public NR40_SetRadio SetRadioModel = new NR40_SetRadio();
 
     /// <summary>
     /// Id is the raw value stored in the radio field. Name is a translation key, not display text.
@@ -79,6 +80,7 @@ public class CommSetOther4 : ProComponentBase
             // binding below changes the table entry directly.
             Model = model;
         }
+        if (NR40Cps.NR40_Table[nameof(NR40_SetRadio)] is NR40_SetRadio setRadio) SetRadioModel = setRadio;
 
         return base.OnInitializedAsync();
     }
@@ -103,11 +105,11 @@ public class CommSetOther4 : ProComponentBase
                         col.OpenComponent<MxSwitch<bool>>(0);
                         col.AddAttribute(1, "Color", "blue darken-4");
                         col.AddAttribute(2, "BackgroundColor", "#E5E6EB");
-                        col.AddAttribute(3, "Value", Model.KeyPressTone);
+                        col.AddAttribute(3, "Value", SetRadioModel.KeyPressTone);
                         // The switch writes straight into the shared model; nothing else is
                         // notified.
-                        col.AddAttribute(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => Model.KeyPressTone = value));
-                        col.AddAttribute(5, "ValueExpression", (Expression<Func<bool>>)(() => Model.KeyPressTone));
+                        col.AddAttribute(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => SetRadioModel.KeyPressTone = value));
+                        col.AddAttribute(5, "ValueExpression", (Expression<Func<bool>>)(() => SetRadioModel.KeyPressTone));
                         col.CloseComponent();
                     });
                     // A spacer of width 3, so 2+1+3+2+4 fills the 12-unit row.
@@ -120,8 +122,8 @@ public class CommSetOther4 : ProComponentBase
                 AddRow(text, 1, row =>
                 {
                     AddCol(row, 0, 2, Caption("呼叫提示"));
-                    AddCol(row, 1, 4, col => AddSelect(col, 0, SMSTipsList, Model.CallPrompt,
-                        value => Model.CallPrompt = value, () => Model.CallPrompt));
+                    AddCol(row, 1, 4, col => AddSelect(col, 0, SMSTipsList, SetRadioModel.CallPrompt,
+                        value => SetRadioModel.CallPrompt = value, () => SetRadioModel.CallPrompt));
                     AddCol(row, 2, 2, Caption("通话提示音"));
                     AddCol(row, 3, 4, col => AddSelect(col, 0, CallRromptList, Model.CallRromptTone,
                         value => Model.CallRromptTone = value, () => Model.CallRromptTone));

@@ -28,6 +28,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
         [Inject] private ISessionStorageService SessionStorageSer { get; set; }
         [Inject] private ILocalStorageService LocalStorageSer { get; set; }
         public NR40_CommSetOther Model = new NR40_CommSetOther();
+        public NR40_SetRadio SetRadioModel = new NR40_SetRadio();
         /// <summary>
         /// 时间列表
         /// </summary>
@@ -81,6 +82,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
             // same object, so edits go straight into the loaded data; otherwise it edits a fresh
             // default model that nothing else holds.
             if(NR40Cps.NR40_Table["NR40_CommSetOther"] is NR40_CommSetOther commSetOther) { Model = commSetOther; }
+            if(NR40Cps.NR40_Table["NR40_SetRadio"] is NR40_SetRadio setRadio) { SetRadioModel = setRadio; }
             #region 保留时间
             // Clearing before refilling keeps the lists from doubling if initialization runs again
             // on the same instance.
@@ -137,10 +139,10 @@ namespace ZentaRo.Pages.NR40.Common.Others
                     //语言 / 步进频率
                     text.AddContent(0, FormRow(
                         ("语言", ComboField<MxSelect<ComBoboxType, int?, int?>>(LanguageList, Model.Language, v => Model.Language = v, () => Model.Language)),
-                        ("步进频率", ComboField<MxSelect<ComBoboxType, int?, int?>>(StepFrequencyList, Model.StepFrequency, v => Model.StepFrequency = v, () => Model.StepFrequency))));
+                        ("步进频率", ComboField<MxSelect<ComBoboxType, int?, int?>>(StepFrequencyList, SetRadioModel.StepFrequency, v => SetRadioModel.StepFrequency = v, () => SetRadioModel.StepFrequency))));
                     //单脉冲频率 / 保持时间
                     text.AddContent(1, FormRow(
-                        ("单脉冲频率", ComboField<MxSelect<ComBoboxType, int?, int?>>(SinglePulseList, Model.SinglePulse, v => Model.SinglePulse = v, () => Model.SinglePulse)),
+                        ("单脉冲频率", ComboField<MxSelect<ComBoboxType, int?, int?>>(SinglePulseList, SetRadioModel.SinglePulse, v => SetRadioModel.SinglePulse = v, () => SetRadioModel.SinglePulse)),
                         ("模拟通话保持时间[秒]", ComboField<MxAutocomplete<ComBoboxType, int?, int?>>(HoldingTimeList, Model.HoldingTime, v => Model.HoldingTime = v, () => Model.HoldingTime))));
                     //优先区域 / 定时静音
                     text.AddContent(2, FormRow(
