@@ -107,13 +107,13 @@ public partial class Channel : ProComponentBase
                 break;
             case 5:
                 // Text that does not parse leaves the previous frequency unchanged.
-                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && decimal.TryParse(((object)value.Data).ToString(), out decimal r_fre))
+                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && double.TryParse(((object)value.Data).ToString(), out double r_fre))
                 {
                     List_Model.ChannelSheetList[row].ReciverFre = r_fre;
                 }
                 break;
             case 6:
-                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && decimal.TryParse(((object)value.Data).ToString(), out decimal l_fre))
+                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && double.TryParse(((object)value.Data).ToString(), out double l_fre))
                 {
                     List_Model.ChannelSheetList[row].LaunchFre = l_fre;
                 }
