@@ -709,7 +709,7 @@ namespace CpsHelper.Spec
                 // "HA1UV_FMData" is not in the key check at the top. If it is absent, the indexer
                 // throws KeyNotFoundException and the method returns false after earlier sections
                 // have already been written.
-                HA1UV_FMList? fmList = HA1UV_Table["HA1UV_FMData"] as HA1UV_FMList;
+                HA1UV_FMList? fmList = HA1UV_Table["HA1UV_FMData"] is List<HA1UV_FM> fms ? new HA1UV_FMList { FMSheetList = fms } : null;
                 if (fmList != null)
                 {
                     byte[] tempFmIndex = DataConvertUtil.NumToDoubleBytes(fmList.FMSheetList.Count);
@@ -814,7 +814,7 @@ namespace CpsHelper.Spec
                 byte[] blockA52114_52403 = Allbytes.Skip(52114).Take(290).ToArray();
                 // "HA1UV_NOAAData" is not in the key check either, so its absence ends the method
                 // with false.
-                HA1UV_NOAAList? noaaList = HA1UV_Table["HA1UV_NOAAData"] as HA1UV_NOAAList;
+                HA1UV_NOAAList? noaaList = HA1UV_Table["HA1UV_NOAAData"] is List<HA1UV_NOAA> noaas ? new HA1UV_NOAAList { NOAASheetList = noaas } : null;
                 if (noaaList != null)
                 {
                     byte[] tempIndexNum = DataConvertUtil.NumToDoubleBytes(noaaList.NOAASheetList.Count);

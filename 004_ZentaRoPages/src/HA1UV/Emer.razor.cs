@@ -81,9 +81,9 @@ public class Emer : ProComponentBase
 
     protected override Task OnInitializedAsync()
     {
-        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is HA1UV_EmerList list)
+        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is List<HA1UV_Emer> list)
         {
-            List_Model = list;
+            List_Model = new HA1UV_EmerList { EmerSheetList = list, AlarmSheetCount = list.Count };
         }
         else
         {
@@ -93,18 +93,18 @@ public class Emer : ProComponentBase
         SourceValidator AlarmTypeValidator = new SourceValidator(new List<string> { T("AlarmType_Siren"), T("AlarmType_Regular"), T("AlarmType_Silent"), T("AlarmType_Silent&w/Voice") });
         SourceValidator AlarmModeValidator = new SourceValidator(new List<string> { T("AlarmMode_Alarm"), T("AlarmMode_Call"), T("AlarmMode_Alarm&Call"), });
         AlarmRevertChList.Add(T("AlarmRevertCh_None"));
-        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] is HA1UV_ChannelList listmodel)
+        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] is List<HA1UV_Channel> channelSheetList)
         {
             // Starts at channel index 3 and adds only channels whose ChannelStatus is set. Because
             // the loop runs up to Count inclusive, the Count > x check is what keeps it from
             // reading past the end.
-            for (int x = 3; x <= listmodel.ChannelSheetList.Count; x++)
+            for (int x = 3; x <= channelSheetList.Count; x++)
             {
-                if (listmodel.ChannelSheetList.Count > x)
+                if (channelSheetList.Count > x)
                 {
-                    if (listmodel.ChannelSheetList[x].ChannelStatus)
+                    if (channelSheetList[x].ChannelStatus)
                     {
-                        AlarmRevertChList.Add(listmodel.ChannelSheetList[x].ChannelSheetName);
+                        AlarmRevertChList.Add(channelSheetList[x].ChannelSheetName);
                     }
 
                 }
@@ -325,9 +325,9 @@ public class Emer : ProComponentBase
             // list still has no entries, so indexing [row] below would throw.
             if (List_Model == null || List_Model.EmerSheetList.Count() <= 0)
             {
-                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is HA1UV_EmerList list)
+                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is List<HA1UV_Emer> list)
                 {
-                    List_Model = list;
+                    List_Model = new HA1UV_EmerList { EmerSheetList = list, AlarmSheetCount = list.Count };
                 }
                 else
                 {
@@ -417,7 +417,7 @@ public class Emer : ProComponentBase
             // Remove followed by Add replaces the entry, and Add would throw if the key were still
             // present. Any exception is logged, and the method returns false.
             CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_EmerData");
-            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_EmerData", List_Model);
+            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_EmerData", List_Model.EmerSheetList);
             return true;
         }
         catch (Exception e)

@@ -67,8 +67,8 @@ namespace ZentaRo.Pages.HA1UV
         {
             // The shared table may not hold an FM list yet; in that case an empty one is used and
             // only stored once a row is switched on.
-            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_FMData"] is HA1UV_FMList FMSheet)
-                this.List_Model = FMSheet;
+            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_FMData"] is List<HA1UV_FM> FMSheet)
+                this.List_Model = new HA1UV_FMList { FMSheetList = FMSheet, FMSheetCount = FMSheet.Count };
             else
                 this.List_Model = new HA1UV_FMList();
 
@@ -169,8 +169,8 @@ namespace ZentaRo.Pages.HA1UV
             // If the model was never loaded or has become empty, reload it from the shared table
             // so edits land in the same list object stored there.
             if (this.List_Model is null || this.List_Model.FMSheetList.Count() <= 0)
-                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_FMData"] is HA1UV_FMList FMSheet)
-                    this.List_Model = FMSheet;
+                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_FMData"] is List<HA1UV_FM> FMSheet)
+                    this.List_Model = new HA1UV_FMList { FMSheetList = FMSheet, FMSheetCount = FMSheet.Count };
                 else
                     this.List_Model = new HA1UV_FMList();
 
@@ -227,7 +227,7 @@ namespace ZentaRo.Pages.HA1UV
             // Remove then Add rewrites the shared table entry with this model; Add alone would
             // throw when the key already exists.
             CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_FMData");
-            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_FMData", this.List_Model);
+            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_FMData", this.List_Model.FMSheetList);
 
 
         }

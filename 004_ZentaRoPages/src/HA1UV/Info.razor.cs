@@ -286,7 +286,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList2
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;
@@ -304,7 +304,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList3
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;
@@ -323,7 +323,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList4
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;

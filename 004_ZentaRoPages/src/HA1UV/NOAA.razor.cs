@@ -63,10 +63,10 @@ public partial class NOAA : ProComponentBase
     {
         // A missing or wrong-typed table entry falls back to an empty list rather than leaving the
         // model null.
-        var listmodel = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_NOAAData"] as HA1UV_NOAAList;
+        var listmodel = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_NOAAData"] as List<HA1UV_NOAA>;
         if (listmodel != null)
         {
-            List_Model = listmodel;
+            List_Model = new HA1UV_NOAAList { NOAASheetList = listmodel, NOAASheetCount = listmodel.Count };
         }
         else
         {

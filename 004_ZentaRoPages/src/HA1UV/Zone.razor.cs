@@ -142,9 +142,9 @@ namespace ZentaRo.Pages.HA1UV
         protected override Task OnInitializedAsync()
         {
 
-            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ZoneData"] is HA1UV_ZoneList load)
+            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ZoneData"] is List<HA1UV_Zone> load)
             {
-                List_Model = load;
+                List_Model = new HA1UV_ZoneList { ZoneSheetList = load, ZoneSheetCount = load.Count };
             }
             else
             {
@@ -156,7 +156,7 @@ namespace ZentaRo.Pages.HA1UV
                 // Only enabled channels with ChannelSheetIndex of 3 or more are offered; lower
                 // indices never appear in the drawer. Any failure while reading the table leaves
                 // ChannelList as it was, possibly null, and later code checks for that.
-                ChannelList = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] as HA1UV_ChannelList)?.ChannelSheetList.Where(x => x.ChannelStatus && x.ChannelSheetIndex >= 3)
+                ChannelList = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] as List<HA1UV_Channel>)?.Where(x => x.ChannelStatus && x.ChannelSheetIndex >= 3)
                         .ToList();
                 if (ChannelList == null)
                 {
@@ -302,7 +302,7 @@ namespace ZentaRo.Pages.HA1UV
                 }
 
                 //添加copy
-                foreach (var item in (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelDataCopy"] as HA1UV_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelSheetIndex >= 3 && areaSheetModel.ZoneChannelList.Any(l => l.Equals(x.ChannelSheetIndex)) && !ArealList.Any(k => k.Id.Equals(x.ChannelSheetIndex)))?? new List<HA1UV_Channel>())
+                foreach (var item in (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelDataCopy"] as List<HA1UV_Channel>)?.FindAll(x => x.ChannelSheetIndex >= 3 && areaSheetModel.ZoneChannelList.Any(l => l.Equals(x.ChannelSheetIndex)) && !ArealList.Any(k => k.Id.Equals(x.ChannelSheetIndex)))?? new List<HA1UV_Channel>())
                 {
                     ArealList.Add(new AreaChannelType
                     {
@@ -448,9 +448,9 @@ namespace ZentaRo.Pages.HA1UV
                 // indexing by row.
                 if (List_Model == null || List_Model.ZoneSheetList.Count <= 0)
                 {
-                    if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ZoneData"] is HA1UV_ZoneList load)
+                    if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ZoneData"] is List<HA1UV_Zone> load)
                     {
-                        List_Model = load;
+                        List_Model = new HA1UV_ZoneList { ZoneSheetList = load, ZoneSheetCount = load.Count };
                     }
                     else
                     {
@@ -503,9 +503,9 @@ namespace ZentaRo.Pages.HA1UV
             try
             {
                 // Remove then Add replaces the entry under the same key, so the table always
-                // points at this page's List_Model instance.
+                // points at this page's List_Model.ZoneSheetList instance.
                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ZoneData");
-                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ZoneData", List_Model);
+                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ZoneData", List_Model.ZoneSheetList);
 
                 return true;
             }
