@@ -14,7 +14,7 @@ namespace CpsHelper.Spec
 {
     public class HA1GCps : RDTP_RRCP_ReadAndWrite
     {
-        public static Hashtable HA1G_Table = new Hashtable();
+        public static Hashtable HA1G_Table => hashTable;
         /// <summary>
         /// This flag is true only while ReadRadioVer runs. HandleReciverEvent and
         /// HandleReciverFeedbackEvent check it so that a version-only read is not parsed as a full

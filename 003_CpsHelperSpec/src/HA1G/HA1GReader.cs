@@ -60,7 +60,7 @@ namespace CpsHelper.Spec.HA1G
                 readData.Clear();
                 readData.Add("HA1G_ParaData", new ZentaRo.Model.Spec.HA1G_Para());
                 readData.Add("HA1G_SettingsData", new ZentaRo.Model.Spec.HA1G_Settings());
-                readData.Add("HA1G_ZoneData", new ZentaRo.Model.Spec.HA1G_Zone());
+                readData.Add("HA1G_ZoneData", new List<ZentaRo.Model.Spec.HA1G_Zone>());
                 readData.Add("HA1G_ChannelData", new List<ZentaRo.Model.Spec.HA1G_Channel>());
                 readData.Add("HA1G_ScanData", new List<ZentaRo.Model.Spec.HA1G_Scan>());
                 readData.Add("HA1G_EmerData", new List<ZentaRo.Model.Spec.HA1G_Emer>());

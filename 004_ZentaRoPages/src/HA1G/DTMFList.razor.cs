@@ -66,9 +66,9 @@ namespace ZentaRo.Pages.HA1G
         {
             // The shared configuration entry is used when it holds a DTMF list; otherwise an empty
             // model is created here and the defaults below fill it.
-            if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is HA1G_DTMFList data_model )
+            if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is List<HA1G_DTMF> data_model)
             {
-                List_Model = data_model;
+                List_Model = new HA1G_DTMFList { DTMFSheetList = data_model, DTMFSheetCount = data_model.Count };
             }
             else
             {
@@ -335,9 +335,9 @@ namespace ZentaRo.Pages.HA1G
                 // model still has no rows, so the index below would throw.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is HA1G_DTMFList data_model)
+                    if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is List<HA1G_DTMF> data_model)
                     {
-                        List_Model = data_model;
+                        List_Model = new HA1G_DTMFList { DTMFSheetList = data_model, DTMFSheetCount = data_model.Count };
                     }
                     else
                     {
@@ -452,7 +452,7 @@ namespace ZentaRo.Pages.HA1G
                 // The shared entry is removed and then added again, so the table always holds the
                 // current List_Model object. Add throws if the key is still there.
                 Spec.HA1GCps.HA1G_Table.Remove("HA1G_DTMFData");
-                Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFData", List_Model);
+                Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFData", List_Model.DTMFSheetList);
 
                 return true;
             }

@@ -246,7 +246,7 @@ namespace ZentaRo.Pages.HA1G
         {
             // The cast yields null when the entry exists but holds another type. In that case, and
             // in the branch below, the page works on a fresh model.
-            var list = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] as HA1G_DTMFList;
+            var list = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_DTMFComm"] is HA1G_DTMFComm comm ? new HA1G_DTMFList { AutoResetTime = comm.AutoResetTime, DigitDelay = comm.CodeDelayTime, StunMode = comm.StunMode, IsShowANIEnable = comm.ShowAni, IsSideToneEnable = comm.SideTone, PTTIDType = comm.PTTIdType, CallID = comm.CallId, StunID = comm.StunId, ReviveID = comm.ReviveId, BOT = comm.BOT, EOT = comm.EOT } : null;
             if(list != null)
             {
                 List_Model = list;
@@ -287,10 +287,10 @@ namespace ZentaRo.Pages.HA1G
             {
                 // The old entry is removed before adding so Add never meets a key that is already
                 // present. Removing a key that is absent is harmless on a first save.
-                CpsHelper.Spec.HA1GCps.HA1G_Table.Remove("HA1G_DTMFData");
-                // The live model instance is stored, not a copy, so later edits on this page
-                // change the table entry even without saving again.
-                CpsHelper.Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFData", List_Model);
+                CpsHelper.Spec.HA1GCps.HA1G_Table.Remove("HA1G_DTMFComm");
+                // The page's fields are copied into the HA1G_DTMFComm entry the Cps writes, so
+                // later edits reach the table only when saved again.
+                CpsHelper.Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFComm", new HA1G_DTMFComm { AutoResetTime = List_Model.AutoResetTime, CodeDelayTime = List_Model.DigitDelay, StunMode = List_Model.StunMode, ShowAni = List_Model.IsShowANIEnable, SideTone = List_Model.IsSideToneEnable, PTTIdType = List_Model.PTTIDType, CallId = List_Model.CallID, StunId = List_Model.StunID, ReviveId = List_Model.ReviveID, BOT = List_Model.BOT, EOT = List_Model.EOT });
                 // The snackbar task is not awaited, so SaveConfig returns before the message
                 // closes. Errors raised while showing it are not caught here.
                 this.ShowMsgInfo(T("SaveSuccessfully"), AlertTypes.Success);

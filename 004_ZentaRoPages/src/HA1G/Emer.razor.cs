@@ -101,10 +101,10 @@ public class Emer : ProComponentBase
     {
         // Reuses the list already stored under "HA1G_EmerData", so edits on this page change the
         // same object other pages read. A fresh list is created only when that entry is not an
-        // HA1G_EmerList.
-        if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_EmerData"] is HA1G_EmerList List)
+        // List<HA1G_Emer>.
+        if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_EmerData"] is List<HA1G_Emer> List)
         {
-            List_Model = List;
+            List_Model = new HA1G_EmerList { EmerSheetList = List, AlarmSheetCount = List.Count };
         }
         else
         {
@@ -132,19 +132,19 @@ public class Emer : ProComponentBase
         // channel. Enabled channels follow from index 1 onward.
         AlarmRevertChList.Add(T(nameof(LanguageResource.AlarmRevertCh_None)));
          // 更新CH源数据
-        if(CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] is HA1G_ChannelList chlist)
+        if(CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] is List<HA1G_Channel> chlist)
         {
             // The loop starts at channel index 3, so the first three entries of ChannelSheetList
             // are never offered. It runs up to and including Count, and the bound check on the
             // next line skips that final out-of-range index.
-            for (int i = 3; i <= chlist.ChannelSheetList.Count;i++)
+            for (int i = 3; i <= chlist.Count;i++)
             {
                 // Only enabled channels are listed, so a channel's position here differs from its
                 // position in ChannelSheetList. For example, if channels 3 and 5 are enabled but 4
                 // is not, channel 5 appears at index 2.
-                if(chlist.ChannelSheetList.Count>i&& chlist.ChannelSheetList[i].ChannelStatus)
+                if(chlist.Count>i&& chlist[i].ChannelStatus)
                 {
-                    AlarmRevertChList.Add(chlist.ChannelSheetList[i].ChannelSheetName);
+                    AlarmRevertChList.Add(chlist[i].ChannelSheetName);
                 }
             }
         }
@@ -356,9 +356,9 @@ public class Emer : ProComponentBase
             // list, the indexing by row below would throw.
             if (List_Model == null || List_Model.EmerSheetList.Count() <= 0)
             {
-                if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_EmerData"] is HA1G_EmerList List)
+                if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_EmerData"] is List<HA1G_Emer> List)
                 {
-                    List_Model = List;
+                    List_Model = new HA1G_EmerList { EmerSheetList = List, AlarmSheetCount = List.Count };
                 }
                 else
                 {
@@ -446,7 +446,7 @@ public class Emer : ProComponentBase
         {
             // 更新配置表中的报警设置
             CpsHelper.Spec.HA1GCps.HA1G_Table.Remove("HA1G_EmerData");
-            CpsHelper.Spec.HA1GCps.HA1G_Table.Add("HA1G_EmerData", List_Model);
+            CpsHelper.Spec.HA1GCps.HA1G_Table.Add("HA1G_EmerData", List_Model.EmerSheetList);
             return true;
         }
         catch (Exception e)

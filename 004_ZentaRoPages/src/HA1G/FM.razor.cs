@@ -36,7 +36,7 @@ namespace ZentaRo.Pages.HA1G
 
         protected override Task OnInitializedAsync()
         {
-            var o = HA1GCps.HA1G_Table["HA1G_FMData"] as HA1G_FMList;
+            var o = HA1GCps.HA1G_Table["HA1G_FMData"] is List<HA1G_FM> oList ? new HA1G_FMList { FMSheetList = oList, FMSheetCount = oList.Count } : null;
             if (o != null)
             {
                 List_Model = o;
@@ -133,7 +133,7 @@ namespace ZentaRo.Pages.HA1G
                 // another page may have stored presets since this one was initialised.
                 if (List_Model == null || List_Model.FMSheetList.Count() <= 0)
                 {
-                    var o = HA1GCps.HA1G_Table["HA1G_FMData"] as HA1G_FMList;
+                    var o = HA1GCps.HA1G_Table["HA1G_FMData"] is List<HA1G_FM> oList ? new HA1G_FMList { FMSheetList = oList, FMSheetCount = oList.Count } : null;
                     if (o != null)
                     {
                         List_Model = o;
@@ -194,7 +194,7 @@ namespace ZentaRo.Pages.HA1G
                 // being added so that Add does not hit an existing key.
                 List_Model.FMSheetCount = List_Model.FMSheetList.Count;
                 HA1GCps.HA1G_Table.Remove("HA1G_FMData");
-                HA1GCps.HA1G_Table.Add("HA1G_FMData", List_Model);
+                HA1GCps.HA1G_Table.Add("HA1G_FMData", List_Model.FMSheetList);
             }
         }
     }

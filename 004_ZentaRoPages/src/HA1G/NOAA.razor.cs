@@ -78,9 +78,9 @@ namespace ZentaRo.Pages.HA1G
         {
             // When the stored table holds no NOAA list, or holds another type under this key, an
             // empty list is used and all rows show blank values.
-            if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_NOAAData"] is ZentaRo.Model.Spec.HA1G_NOAAList tempModel)
+            if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_NOAAData"] is List<ZentaRo.Model.Spec.HA1G_NOAA> tempModel)
             {
-                List_Model = tempModel;
+                List_Model = new ZentaRo.Model.Spec.HA1G_NOAAList { NOAASheetList = tempModel, NOAASheetCount = tempModel.Count };
             }
             else
             {

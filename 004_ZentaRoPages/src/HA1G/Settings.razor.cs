@@ -215,7 +215,7 @@ namespace ZentaRo.Pages.HA1G
             #region SpecifyZone
             SpecifyZoneList.Clear();
             SpecifyZoneList.Add(new ComBoboxType { Name = Language.SpecifyZone_AllZone, Id = 0});
-            HA1G_ZoneList ZoneData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] as HA1G_ZoneList;
+            HA1G_ZoneList ZoneData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] is List<HA1G_Zone> ZoneDataList ? new HA1G_ZoneList { AreaSheetList = ZoneDataList, AreaSheetCount = ZoneDataList.Count } : null;
             if (ZoneData != null)
             {
                 // Ids are 1-based positions in AreaSheetList, and Id 0 is taken by the all-zones
@@ -233,7 +233,7 @@ namespace ZentaRo.Pages.HA1G
             #region SpecifyChannelA
             SpecifyChannelAList.Clear();
             SpecifyChannelAList.Add(new ComBoboxType { Name = Language.SpecifyChannel_AllChannel, Id = 0 });
-            HA1G_ChannelList ChannelData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] as HA1G_ChannelList;
+            HA1G_ChannelList ChannelData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] is List<HA1G_Channel> ChannelDataList ? new HA1G_ChannelList { ChannelSheetList = ChannelDataList, ChannelSheetCount = ChannelDataList.Count } : null;
             if (ChannelData != null)
             {
                 // Same 1-based position rule as the zones. Id 0 means all channels, and a channel
@@ -265,7 +265,7 @@ namespace ZentaRo.Pages.HA1G
             #endregion
             #region NOAA频道
             NOAAList.Clear();
-            HA1G_NOAAList NOAAData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_NOAAData"] as HA1G_NOAAList;
+            HA1G_NOAAList NOAAData = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_NOAAData"] is List<HA1G_NOAA> NOAADataList ? new HA1G_NOAAList { NOAASheetList = NOAADataList, NOAASheetCount = NOAADataList.Count } : null;
             if (NOAAData != null)
             {
                 // NOAA Ids are 0-based positions with no leading "all" entry, unlike the zone and

@@ -69,7 +69,7 @@ namespace ZentaRo.Pages.HA1G
         {
             // The shared instance is used directly, so every edit here changes the table entry
             // itself; a new empty list is made only when the entry is missing or of another type.
-            HA1G_ZoneList areaList = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] as HA1G_ZoneList;
+            HA1G_ZoneList areaList = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] is List<HA1G_Zone> areaListList ? new HA1G_ZoneList { AreaSheetList = areaListList, AreaSheetCount = areaListList.Count } : null;
             if (areaList != null)
             {
                 List_Model = areaList;
@@ -148,7 +148,7 @@ namespace ZentaRo.Pages.HA1G
             showDrawer = true;
             currentRow = row;
             ArealList = new List<AreaChannelType>();
-            HA1G_ChannelList model = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] as HA1G_ChannelList;
+            HA1G_ChannelList model = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ChannelData"] is List<HA1G_Channel> modelList ? new HA1G_ChannelList { ChannelSheetList = modelList, ChannelSheetCount = modelList.Count } : null;
             if (model!=null&&model.ChannelSheetList.Count > 0)
             {
                 // Only enabled channels with ChannelSheetIndex of 3 or more are offered for a
@@ -258,7 +258,7 @@ namespace ZentaRo.Pages.HA1G
                 // it.
                 if (List_Model == null || List_Model.AreaSheetList.Count() <= 0)
                 {
-                    HA1G_ZoneList areaList = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] as HA1G_ZoneList;
+                    HA1G_ZoneList areaList = CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_ZoneData"] is List<HA1G_Zone> areaListList ? new HA1G_ZoneList { AreaSheetList = areaListList, AreaSheetCount = areaListList.Count } : null;
                     if (areaList != null)
                     {
                         List_Model = areaList;
@@ -330,7 +330,7 @@ namespace ZentaRo.Pages.HA1G
                 // Removing the key first lets Add put the current model back under the same name;
                 // any exception is logged and reported as false.
                 HA1GCps.HA1G_Table.Remove("HA1G_ZoneData");
-                HA1GCps.HA1G_Table.Add("HA1G_ZoneData", List_Model);
+                HA1GCps.HA1G_Table.Add("HA1G_ZoneData", List_Model.AreaSheetList);
                 return true;
             }catch (Exception ex)
             {
