@@ -100,7 +100,7 @@ public class Emer : ProComponentBase
     protected override Task OnInitializedAsync()
     {
         // Reuses the list already stored under "HA1G_EmerData", so edits on this page change the
-        // same object other pages read. A fresh list is created only when that entry is not an
+        // same object other pages read. A fresh list is created only when that entry is not a
         // List<HA1G_Emer>.
         if (CpsHelper.Spec.HA1GCps.HA1G_Table["HA1G_EmerData"] is List<HA1G_Emer> List)
         {
