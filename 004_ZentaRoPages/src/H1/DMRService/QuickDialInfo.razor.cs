@@ -174,7 +174,7 @@ namespace ZentaRo.Pages.H1.DMRService
                 // again before the edit is applied, so edits never go into a null model.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["H1_DTMFData"];
+                    var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"];
                     if (temp_data is HA1UV_DTMFList list)
                         List_Model = list;
                     else

@@ -198,7 +198,7 @@ public class QuickDialInfo : ProComponentBase
         // is stored there, a new one is started.
         if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
         {
-            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["NR40_DTMFData"] is HA1UV_DTMFList tmp)
+            if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] is HA1UV_DTMFList tmp)
             {
                 List_Model = tmp;
             }

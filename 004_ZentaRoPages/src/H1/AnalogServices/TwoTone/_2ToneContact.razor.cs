@@ -183,7 +183,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                 // has a different type.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    if ((CpsHelper.Spec.HA1UVCps.HA1UV_Table["H1_DTMFData"]) is HA1UV_DTMFList model)
+                    if ((CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"]) is HA1UV_DTMFList model)
                     {
                         List_Model = model;
                     }

@@ -353,8 +353,8 @@ namespace ZentaRo.Pages.H1.Common.Aprs
             {
                 // The entry is removed before being re-added so the add never meets an existing
                 // key. Any exception is logged and reported as false instead of propagating.
-                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("H1_AprsDigit");
-                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("H1_AprsDigit", Model);
+                CpsHelper.Spec.H1Cps.H1_Table.Remove("H1_AprsDigit");
+                CpsHelper.Spec.H1Cps.H1_Table.Add("H1_AprsDigit", Model);
                 return true;
             }
             catch (Exception e)

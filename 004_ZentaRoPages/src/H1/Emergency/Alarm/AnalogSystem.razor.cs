@@ -192,10 +192,10 @@ namespace ZentaRo.Pages.H1.Emergency.Alarm
         {
             try
             {
-                if (H1Cps.H1_Table.ContainsKey("H1_AlarmSystemList"))
-                    H1Cps.H1_Table.Remove("H1_AlarmSystemList");
+                if (H1Cps.H1_Table.ContainsKey("H1_AnaEmgSysList"))
+                    H1Cps.H1_Table.Remove("H1_AnaEmgSysList");
 
-                H1Cps.H1_Table.Add("H1_AlarmSystemList", List_Model);
+                H1Cps.H1_Table.Add("H1_AnaEmgSysList", List_Model);
 
                 return true;
             }

@@ -210,7 +210,7 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
                 // lookup. If that yields nothing, a new empty list is used.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    HA1UV_DTMFList Get1 = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["NR40_DTMFData"] as HA1UV_DTMFList);
+                    HA1UV_DTMFList Get1 = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] as HA1UV_DTMFList);
                     if (Get1 != null)
                     {
                         List_Model = Get1;

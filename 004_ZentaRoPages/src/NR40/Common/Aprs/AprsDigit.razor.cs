@@ -429,8 +429,8 @@ public class AprsDigit : ProComponentBase
         try
         {
             //保存结果
-            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("NR40_AprsDigit");
-            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("NR40_AprsDigit", Model);
+            CpsHelper.Spec.NR40Cps.NR40_Table.Remove("NR40_AprsDigit");
+            CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_AprsDigit", Model);
             return true;
         }
         catch (Exception e)
