@@ -652,7 +652,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 // failure message.
                 await Task.Run(async () =>
                 {
-                    await ImportData(file);
+                    await ReadFile(file);
                 });
 
                 progressDlg.Close();

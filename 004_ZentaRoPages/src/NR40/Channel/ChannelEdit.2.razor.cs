@@ -88,16 +88,13 @@ namespace ZentaRo.Pages.NR40.Channel
             GetEncSubToneTypeList();
             DecSubToneTypeOnChange();
             EncSubToneTypeOnChange();
-            // The dialog always opens on channel number 1, whatever was selected. Find returns
-            // null if it is missing, and the calls below must run after Model is set because they
-            // read it. The two sub-tone filters above run first and see the previous Model, or
-            // null on first open.
-            Model = channelList.Find(l => l.ChNum == 1);
+            // Model is the copy of the chosen channel that the page set before calling, and
+            // every step here reads it.
             SetColorCode();
             SetReStartTime();
             SetAnaAlarmSys();
-            Rx_RefFrequency();
-            TXNumOnBlur();
+            ValidateRxNum1();
+            ValidateTxNum1();
             SetDMS_GPS();
             SetSqlMode();
             SetDMRSelectIDType();
