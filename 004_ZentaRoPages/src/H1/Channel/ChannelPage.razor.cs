@@ -125,7 +125,7 @@ public partial class Chanel
 
         public async void SetEnumData()
         {
-            
+            InitData();
         }
 
     private void PageChanged()
@@ -253,7 +253,7 @@ public partial class Chanel
 
     private async Task DeleteItem(H1_Channel item)
     {
-        dialog = await WarnDlg.Show(T("DeleteChannelTip"), "");
+        var dialog = await WarnDlg.Show(T("DeleteChannelTip"), "");
 
         if (dialog)
         {
