@@ -413,9 +413,9 @@ namespace ZentaRo.Pages.NR40.Channel
                 var addMax = (RXList.FindAll(l => val > l.RXHiFreqRangValue))?.Max(l => l.RXHiFreqRangValue) ?? 0;
 
                 // Between two bands: addMin is the lowest band start above val, addMax the highest
-                // band end below val. Ties go to addMax. Example with bands 136–174 and 400–480
-                // and val 300: 400−300=100 > 300−174=126 is false, so 174 is chosen.
-                if (addMin - val > val - addMax)
+                // band end below val; the nearer one is taken, and ties go to addMax. Example with
+                // bands 136–174 and 400–480 and val 300: 400−300=100 < 300−174=126, so 400 is chosen.
+                if (addMin - val < val - addMax)
                 {
                     item.RxFrequency = addMin;
                     item.RxFrequencyStr = addMin.ToString("F5");
@@ -468,7 +468,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 var addMax = (TXList.FindAll(l => val > l.TXHiFreqRangValue))?.Max(l => l.TXHiFreqRangValue) ?? 0;
 
                 //计算差值对比大小
-                if (addMin - val > val - addMax)
+                if (addMin - val < val - addMax)
                 {
                     item.TxFrequency = addMin;
                     item.TxFrequencyStr = addMin.ToString("F5");

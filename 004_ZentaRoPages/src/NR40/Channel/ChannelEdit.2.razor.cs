@@ -359,9 +359,9 @@ namespace ZentaRo.Pages.NR40.Channel
                 // 136–174 and 400–480 with input 200 give add 400 and or 174.
                 double add = RXList.FindAll(l => RxFrequency < l.RXLoFreqRangValue)?.Min(l => l.RXLoFreqRangValue) ?? 0;
                 double or = RXList.FindAll(l => RxFrequency > l.RXHiFreqRangValue)?.Max(l => l.RXHiFreqRangValue) ?? 0;
-                // A tie goes to the lower edge, because only a strictly larger upper distance
+                // A tie goes to the lower edge, because only a strictly smaller upper distance
                 // picks add. Example: 200 is 200 from 400 and 26 from 174, so it snaps to 174.
-                if (add - RxFrequency > RxFrequency - or)
+                if (add - RxFrequency < RxFrequency - or)
                 {
                     Model.RxFrequency = add;
                     Model.RxFrequencyStr = add.ToString("F5");
@@ -407,7 +407,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 }
                 double add = TXList.FindAll(l => value < l.TXLoFreqRangValue)?.Min(l => l.TXLoFreqRangValue) ?? 0;
                 double or = TXList.FindAll(l => value > l.TXHiFreqRangValue)?.Max(l => l.TXHiFreqRangValue) ?? 0;
-                if (add - value > value - or)
+                if (add - value < value - or)
                 {
                     Model.TxFrequency = add;
                     Model.TxFrequencyStr = add.ToString("F5");
