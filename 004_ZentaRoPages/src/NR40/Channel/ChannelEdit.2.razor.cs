@@ -88,16 +88,13 @@ namespace ZentaRo.Pages.NR40.Channel
             GetEncSubToneTypeList();
             DecSubToneTypeOnChange();
             EncSubToneTypeOnChange();
-            // The dialog always opens on channel number 1, whatever was selected. Find returns
-            // null if it is missing, and the calls below must run after Model is set because they
-            // read it. The two sub-tone filters above run first and see the previous Model, or
-            // null on first open.
-            Model = channelList.Find(l => l.ChNum == 1);
+            // Model is the copy of the chosen channel that the page set before calling, and
+            // every step here reads it.
             SetColorCode();
             SetReStartTime();
             SetAnaAlarmSys();
-            Rx_RefFrequency();
-            TXNumOnBlur();
+            ValidateRxNum1();
+            ValidateTxNum1();
             SetDMS_GPS();
             SetSqlMode();
             SetDMRSelectIDType();
@@ -362,9 +359,9 @@ namespace ZentaRo.Pages.NR40.Channel
                 // 136–174 and 400–480 with input 200 give add 400 and or 174.
                 double add = RXList.FindAll(l => RxFrequency < l.RXLoFreqRangValue)?.Min(l => l.RXLoFreqRangValue) ?? 0;
                 double or = RXList.FindAll(l => RxFrequency > l.RXHiFreqRangValue)?.Max(l => l.RXHiFreqRangValue) ?? 0;
-                // A tie goes to the lower edge, because only a strictly larger upper distance
+                // A tie goes to the lower edge, because only a strictly smaller upper distance
                 // picks add. Example: 200 is 200 from 400 and 26 from 174, so it snaps to 174.
-                if (add - RxFrequency > RxFrequency - or)
+                if (add - RxFrequency < RxFrequency - or)
                 {
                     Model.RxFrequency = add;
                     Model.RxFrequencyStr = add.ToString("F5");
@@ -410,7 +407,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 }
                 double add = TXList.FindAll(l => value < l.TXLoFreqRangValue)?.Min(l => l.TXLoFreqRangValue) ?? 0;
                 double or = TXList.FindAll(l => value > l.TXHiFreqRangValue)?.Max(l => l.TXHiFreqRangValue) ?? 0;
-                if (add - value > value - or)
+                if (add - value < value - or)
                 {
                     Model.TxFrequency = add;
                     Model.TxFrequencyStr = add.ToString("F5");
