@@ -1,0 +1,37 @@
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The data a shell job (Open, New, Read) hands from a model's Cps class to its pages.
+    /// </summary>
+    public class PageDataTests : BunitContext
+    {
+        public PageDataTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public async Task Open_HA1GZonePageShowsTheZonesOfTheFile()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"HA1G_{Guid.NewGuid():N}.json");
+            File.WriteAllText(path, "{\"HA1G_ZoneData\":[{\"AreaSheetIndex\":0,\"AreaSheetName\":\"Hills\",\"AreaSheeStatus\":true}]}");
+            Assert.True(await CpsService.Open(path, "HA1G"));
+            File.Delete(path);
+            var page = Render<ZentaRo.Pages.HA1G.Zone>();
+            page.WaitForAssertion(() => Assert.Contains("Hills", page.Markup));
+        }
+    }
+}
