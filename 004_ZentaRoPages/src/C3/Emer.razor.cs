@@ -111,10 +111,10 @@ public partial class Emer : Mxl.Web.Global.ProComponentBase
         }
 
         var arr_Channel = RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] as List<C3_Emer>;
-        if (arr_Channel != null)
+        // An empty list (a radio with no alarm stored) gets a fresh default model, as a missing
+        // one does.
+        if (arr_Channel != null && arr_Channel.Count > 0)
         {
-            // FirstOrDefault gives null on an empty list, and that null would reach the line
-            // below.
             Model = arr_Channel.FirstOrDefault();
            
         }
