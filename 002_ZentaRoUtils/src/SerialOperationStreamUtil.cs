@@ -148,7 +148,9 @@ namespace ZentaRo.Utils
 
         public bool SerialOpen(string port)
         {
-
+            // SerialClose disposes the shared stream: a port closed by one step (a handshake) is
+            // opened again on a new stream by the next (the firmware download mode).
+            if (stream != null && stream.IsDisposed) stream = new RJCP.IO.Ports.SerialPortStream();
             if (stream != null)
             {
                 // If the port is already open, new settings are not applied and no handlers are

@@ -483,8 +483,9 @@ namespace ZentaRo.Pages.HA1G
             //创建cps实例
             Cps = CpsService.NewCps(Spec);
             // The handshake result is not checked; GotoDownload is called whatever it returns, and
-            // readiness is signalled only through the DeviceIsReadyToUpdate callback.
-            var handshake_result = Cps.Handshake(Com, pwd);
+            // readiness is signalled only through the DeviceIsReadyToUpdate callback. It is awaited:
+            // the handshake opens and closes the port, and GotoDownload opens it after that.
+            var handshake_result = await Cps.Handshake(Com, pwd);
             // Both callbacks may be invoked from outside the render context, which is why each one
             // repaints through InvokeAsync.
             Cps.GotoDownload(Com, DeviceIsReadyToUpdate, DeviceFeedback);
