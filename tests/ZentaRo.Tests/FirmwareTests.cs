@@ -1,0 +1,81 @@
+using System.Diagnostics;
+using System.Reflection;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Hosting.Internal;
+using Microsoft.Extensions.Logging.Abstractions;
+using Mxl.Blazor;
+using Mxl.Web.Global;
+using Mxl.Web.Services;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Ext;
+using ZentaRo.Services;
+using ZentaRo.Shared;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The firmware panel of Operation ▸ Firmware for the models with a bootloader menu, against
+    /// the radio stand-in started in its bootloader.
+    /// </summary>
+    public class FirmwareTests : BunitContext, IAsyncLifetime
+    {
+        public FirmwareTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+            Services.AddSingleton<IHostApplicationLifetime>(new ApplicationLifetime(NullLogger<ApplicationLifetime>.Instance));
+        }
+
+        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
+
+        /// <summary>
+        /// Next (handshake, download mode), the file, Download (the option "1" on the menu, then
+        /// YModem): the stand-in's bootloader receives the file as it is.
+        /// </summary>
+        [Theory]
+        [InlineData("HA1G")]
+        [InlineData("HA1UV")]
+        [InlineData("RA88")]
+        [InlineData("RB58")]
+        public async Task CommonFirmware_SendsTheFileToTheBootloader(string spec)
+        {
+            var link = Path.Combine(Path.GetTempPath(), $"zt_fw_{Guid.NewGuid():N}");
+            var dump = link + ".dump";
+            var fw = link + ".bin";
+            File.WriteAllBytes(fw, Enumerable.Range(0, 3000).Select(i => (byte)(i * 7 + i / 256)).ToArray());
+            var stub = Path.Combine(AppContext.BaseDirectory, "RadioStub.dll");
+            using var radio = Process.Start(new ProcessStartInfo("dotnet", $"\"{stub}\" --model {spec} --link {link} --boot --fw-dump {dump}") { RedirectStandardError = true, RedirectStandardOutput = true })!;
+            try
+            {
+                for (var i = 0; i < 100 && !File.Exists(link); i++) await Task.Delay(100);
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", spec);
+                var panel = Render<CommonFirmware>();
+
+                await panel.FindAll("button").First(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
+                // A user takes a while to pick the file; the handshake has ended by then.
+                await Task.Delay(3500);
+                typeof(Pages.HA1G.Firmware).GetProperty("FilePath", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(panel.Instance, fw);
+                await panel.WaitForElements("button").First(b => b.TextContent.Trim() == "Download").ClickAsync(new());
+
+                panel.WaitForAssertion(() => Assert.Contains("DownloadSuccessAlert", panel.Markup), TimeSpan.FromSeconds(30));
+                Assert.Equal(File.ReadAllBytes(fw), File.ReadAllBytes(dump));
+            }
+            finally
+            {
+                radio.Kill();
+                foreach (var f in new[] { link, dump, fw }) File.Delete(f);
+            }
+        }
+    }
+}
