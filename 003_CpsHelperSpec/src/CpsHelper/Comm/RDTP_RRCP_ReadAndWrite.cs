@@ -152,6 +152,8 @@ namespace CpsHelper.Comm
         {
             try
             {
+                // A handshake sent under a reading/writing status (HA1G's) has its reply come here.
+                if (serial.serialFeedbackStatus == SerialFeedbackStatus.Handshake) await HandleReciverFeedbackEvent(e);
                 string readyInfo = DataConvertUtil.BytesToStr(e, 0, e.Length);
                 if (readyInfo.Contains("4========================================================"))
                 {
