@@ -613,3 +613,35 @@ namespace ZentaRo.Pages.HA1UV
 
     }
 }
+
+namespace __Blazor.ZentaRo.Pages.HA1UV.Firmware
+{
+    /// <summary>
+    /// Opens the generic inputs of the page with their type arguments taken from the bound values.
+    /// </summary>
+    internal static class TypeInference
+    {
+        public static void CreateMxInput_0<TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, global::System.Boolean __arg1, int __seq2, TValue __arg2, int __seq3, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg3, int __seq4, global::System.Linq.Expressions.Expression<global::System.Func<TValue>> __arg4)
+        {
+        __builder.OpenComponent<global::Mxl.Web.Components.MxInput<TValue>>(seq);
+        __builder.AddComponentParameter(__seq0, "Label", __arg0);
+        __builder.AddComponentParameter(__seq1, "Readonly", __arg1);
+        __builder.AddComponentParameter(__seq2, "Value", __arg2);
+        __builder.AddComponentParameter(__seq3, "ValueChanged", __arg3);
+        __builder.AddComponentParameter(__seq4, "ValueExpression", __arg4);
+        __builder.CloseComponent();
+        }
+
+        public static void CreateMxSelect_1<TItem, TItemValue, TValue>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.Collections.Generic.IEnumerable<TItem> __arg0, int __seq1, global::System.Func<TItem, global::System.String> __arg1, int __seq2, global::System.Func<TItem, TItemValue> __arg2, int __seq3, TValue __arg3, int __seq4, global::Microsoft.AspNetCore.Components.EventCallback<TValue> __arg4, int __seq5, global::System.Linq.Expressions.Expression<global::System.Func<TValue>> __arg5)
+        {
+        __builder.OpenComponent<global::Mxl.Web.Components.MxSelect<TItem, TItemValue, TValue>>(seq);
+        __builder.AddComponentParameter(__seq0, "Items", __arg0);
+        __builder.AddComponentParameter(__seq1, "ItemText", __arg1);
+        __builder.AddComponentParameter(__seq2, "ItemValue", __arg2);
+        __builder.AddComponentParameter(__seq3, "Value", __arg3);
+        __builder.AddComponentParameter(__seq4, "ValueChanged", __arg4);
+        __builder.AddComponentParameter(__seq5, "ValueExpression", __arg5);
+        __builder.CloseComponent();
+        }
+    }
+}
