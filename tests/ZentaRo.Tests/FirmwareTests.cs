@@ -19,8 +19,10 @@ namespace ZentaRo.Tests
 {
     /// <summary>
     /// The firmware panel of Operation ▸ Firmware for the models with a bootloader menu, against
-    /// the radio stand-in started in its bootloader.
+    /// the radio stand-in started in its bootloader. The serial stream is one for the process, so
+    /// the tests that talk to a stand-in share a collection (they run one after another).
     /// </summary>
+    [Collection("radio stand-in")]
     public class FirmwareTests : BunitContext, IAsyncLifetime
     {
         public FirmwareTests()
