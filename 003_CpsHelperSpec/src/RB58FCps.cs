@@ -126,21 +126,21 @@ namespace CpsHelper.Spec
                     if (GetAllInfor())
                     {
                         ReadOrWriteErrorHandle = () => SendFinishHandle();
-                        // Each entry maps a file offset to the slice sent for that block. Every
+                        // Each entry maps a block's type to its slice at its file offset. Every
                         // length must equal the size the radio expects for the block. The first
                         // five entries are views over Allbytes, while the last three are copied
                         // out with ToArray. Both forms work here only because nothing touches
                         // Allbytes after this point.
                         Dictionary<int, Memory<byte>> collection = new Dictionary<int, Memory<byte>>
                         {
-                            {(int)NewFileAddrReadEnum.radioInfo,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.radioInfo,68)},
-                            {(int)NewFileAddrReadEnum.settingData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.settingData,94)},
-                            {(int)NewFileAddrReadEnum.chData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.chData,1196)},
-                            {(int)NewFileAddrReadEnum.groupchData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.groupchData,35)},
-                            {(int)NewFileAddrReadEnum.scanData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.scanData,156)},
-                            {(int)NewFileAddrReadEnum.alarmData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.alarmData,34).ToArray()},
-                            {(int)NewFileAddrReadEnum.nOAAData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.nOAAData,290).ToArray()},
-                            {(int)NewFileAddrReadEnum.outFactoryData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.outFactoryData,3979).ToArray()} };
+                            {(int)NewCloneTypeEnum.radioInfo,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.radioInfo,68)},
+                            {(int)NewCloneTypeEnum.settingData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.settingData,94)},
+                            {(int)NewCloneTypeEnum.chData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.chData,1196)},
+                            {(int)NewCloneTypeEnum.groupchData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.groupchData,35)},
+                            {(int)NewCloneTypeEnum.scanData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.scanData,156)},
+                            {(int)NewCloneTypeEnum.alarmData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.alarmData,34).ToArray()},
+                            {(int)NewCloneTypeEnum.nOAAData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.nOAAData,290).ToArray()},
+                            {(int)NewCloneTypeEnum.outFactoryData,new Memory<byte>( Allbytes).Slice((int)NewFileAddrReadEnum.outFactoryData,3979).ToArray()} };
 
                         // Blocks are sent in chunks of 1024 bytes.
                         await WriteDataByOperationType(collection, 1024);

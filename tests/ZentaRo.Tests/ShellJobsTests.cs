@@ -190,12 +190,9 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task ReadAndWrite_ReachTheRadioAndReportBack()
         {
-            var link = Path.Combine(Path.GetTempPath(), $"zt_radio_{Guid.NewGuid():N}");
-            var stub = Path.Combine(AppContext.BaseDirectory, "RadioStub.dll");
-            using var radio = Process.Start(new ProcessStartInfo("dotnet", $"\"{stub}\" --model RT97P --link {link}") { RedirectStandardError = true, RedirectStandardOutput = true })!;
+            var (radio, link) = await StartRadio("RT97P");
             try
             {
-                for (var i = 0; i < 100 && !File.Exists(link); i++) await Task.Delay(100);
                 var reports = new List<string>();
                 Func<string, int, int, Task> progress = (status, p, t) => { lock (reports) reports.Add(status); return Task.CompletedTask; };
 
@@ -210,8 +207,25 @@ namespace ZentaRo.Tests
             finally
             {
                 radio.Kill();
+                radio.Dispose();
                 File.Delete(link);
             }
+        }
+
+        /// <summary>
+        /// Starts the radio stand-in answering as the model on a new pty, and waits for the link to
+        /// it. The caller kills the process and deletes the link; its log comes as ErrorDataReceived.
+        /// </summary>
+        internal static async Task<(Process Radio, string Link)> StartRadio(string model, string args = "")
+        {
+            var link = Path.Combine(Path.GetTempPath(), $"zt_radio_{Guid.NewGuid():N}");
+            var stub = Path.Combine(AppContext.BaseDirectory, "RadioStub.dll");
+            var radio = Process.Start(new ProcessStartInfo("dotnet", $"\"{stub}\" --model {model} --link {link} {args}") { RedirectStandardError = true, RedirectStandardOutput = true })!;
+            // Its log is drained so that a full pipe never stalls it.
+            radio.BeginErrorReadLine();
+            radio.BeginOutputReadLine();
+            for (var i = 0; i < 100 && !File.Exists(link); i++) await Task.Delay(100);
+            return (radio, link);
         }
     }
 }

@@ -152,6 +152,12 @@ namespace CpsHelper.Comm
         {
             try
             {
+                // A handshake sent under a read/write status (HA1G) is answered here too.
+                if (serial.serialFeedbackStatus == SerialFeedbackStatus.Handshake)
+                {
+                    await HandleReciverFeedbackEvent(e);
+                    return;
+                }
                 string readyInfo = DataConvertUtil.BytesToStr(e, 0, e.Length);
                 if (readyInfo.Contains("4========================================================"))
                 {
