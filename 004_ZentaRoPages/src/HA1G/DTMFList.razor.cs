@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using ZentaRo.Model.Spec;
 using ZentaRo.Services;
 using ZentaRo.Utils;
-using CpsHelper;
+using Spec = CpsHelper.Spec;
 using ZentaRo.Model.VM;
 using Mxl.Blazor;
 
@@ -66,9 +66,9 @@ namespace ZentaRo.Pages.HA1G
         {
             // The shared configuration entry is used when it holds a DTMF list; otherwise an empty
             // model is created here and the defaults below fill it.
-            if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is HA1G_DTMFList data_model )
+            if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is List<HA1G_DTMF> data_model)
             {
-                List_Model = data_model;
+                List_Model = new HA1G_DTMFList { DTMFSheetList = data_model, DTMFSheetCount = data_model.Count };
             }
             else
             {
@@ -238,11 +238,11 @@ namespace ZentaRo.Pages.HA1G
                     // DTMFCodeLength is used directly as a position in the option list, so 0 shows
                     // "30", 1 shows "40" and 17 shows "200". A stored value outside 0..17 throws
                     // here.
-                    Sheet.Cells[i, 2].Value = arr.ValidationSource[List_Model.DTMFSheetList[i].DTMFCodeLength];
+                    Sheet.Cells[i, 2].Value = arr.ValidationSource[(int)List_Model.DTMFSheetList[i].DTMFCodeLength];
                     // GroupCode indexes the group-code options in the same way, so 0 is the
                     // translated "None", 1 is "A" and 6 is "#". A stored value outside 0..6
                     // throws.
-                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[List_Model.DTMFSheetList[i].GroupCode];
+                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
 
                     Sheet.Cells[i, 4].Value = (string)List_Model.DTMFSheetList[i].FastCall1;
                     Sheet.Cells[i, 5].Value = (string)List_Model.DTMFSheetList[i].FastCall2;
@@ -335,9 +335,9 @@ namespace ZentaRo.Pages.HA1G
                 // model still has no rows, so the index below would throw.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is HA1G_DTMFList data_model)
+                    if (Spec.HA1GCps.HA1G_Table["HA1G_DTMFData"] is List<HA1G_DTMF> data_model)
                     {
-                        List_Model = data_model;
+                        List_Model = new HA1G_DTMFList { DTMFSheetList = data_model, DTMFSheetCount = data_model.Count };
                     }
                     else
                     {
@@ -452,7 +452,7 @@ namespace ZentaRo.Pages.HA1G
                 // The shared entry is removed and then added again, so the table always holds the
                 // current List_Model object. Add throws if the key is still there.
                 Spec.HA1GCps.HA1G_Table.Remove("HA1G_DTMFData");
-                Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFData", List_Model);
+                Spec.HA1GCps.HA1G_Table.Add("HA1G_DTMFData", List_Model.DTMFSheetList);
 
                 return true;
             }

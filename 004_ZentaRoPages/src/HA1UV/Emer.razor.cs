@@ -81,9 +81,9 @@ public class Emer : ProComponentBase
 
     protected override Task OnInitializedAsync()
     {
-        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is HA1UV_EmerList list)
+        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is List<HA1UV_Emer> list)
         {
-            List_Model = list;
+            List_Model = new HA1UV_EmerList { EmerSheetList = list, AlarmSheetCount = list.Count };
         }
         else
         {
@@ -93,18 +93,18 @@ public class Emer : ProComponentBase
         SourceValidator AlarmTypeValidator = new SourceValidator(new List<string> { T("AlarmType_Siren"), T("AlarmType_Regular"), T("AlarmType_Silent"), T("AlarmType_Silent&w/Voice") });
         SourceValidator AlarmModeValidator = new SourceValidator(new List<string> { T("AlarmMode_Alarm"), T("AlarmMode_Call"), T("AlarmMode_Alarm&Call"), });
         AlarmRevertChList.Add(T("AlarmRevertCh_None"));
-        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] is HA1UV_ChannelList listmodel)
+        if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] is List<HA1UV_Channel> channelSheetList)
         {
             // Starts at channel index 3 and adds only channels whose ChannelStatus is set. Because
             // the loop runs up to Count inclusive, the Count > x check is what keeps it from
             // reading past the end.
-            for (int x = 3; x <= listmodel.ChannelSheetList.Count; x++)
+            for (int x = 3; x <= channelSheetList.Count; x++)
             {
-                if (listmodel.ChannelSheetList.Count > x)
+                if (channelSheetList.Count > x)
                 {
-                    if (listmodel.ChannelSheetList[x].ChannelStatus)
+                    if (channelSheetList[x].ChannelStatus)
                     {
-                        AlarmRevertChList.Add(listmodel.ChannelSheetList[x].ChannelSheetName);
+                        AlarmRevertChList.Add(channelSheetList[x].ChannelSheetName);
                     }
 
                 }
@@ -219,15 +219,15 @@ public class Emer : ProComponentBase
                 // Each stored enum index is used directly as a position in the translated option
                 // list, so it must lie within that list's range. Here there is no bounds check as
                 // there is for the return channel, and an out-of-range value throws.
-                Sheet.Cells[i, 2].Value = AlarmTypeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmType];
-                Sheet.Cells[i, 3].Value = AlarmModeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmMode];
+                Sheet.Cells[i, 2].Value = AlarmTypeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmType];
+                Sheet.Cells[i, 3].Value = AlarmModeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMode];
                 // Stored AlarmRevertCh is offset from list positions: the list starts with "None"
                 // at 0 and the first active channel at position 1, so model value v maps to
                 // position v - 3 + 1. Example: v = 3 gives position 1. Any value outside the list,
                 // including the 65535 written for "None", falls back to position 0.
                 if (List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1 >= 0 && (List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1) < aRChValidator.ValidationSource.Count)
                 {
-                    Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1];
+                    Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmRevertCh - 3 + 1];
 
                 }
                 else
@@ -235,11 +235,11 @@ public class Emer : ProComponentBase
                     Sheet.Cells[i, 4].Value = aRChValidator.ValidationSource[0];
                 }
                 Sheet.Cells[i, 5].Value = List_Model.EmerSheetList[i].LocalAlarmTone;
-                Sheet.Cells[i, 6].Value = AlarmToneModeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmToneMode];
-                Sheet.Cells[i, 7].Value = AlarmCycleValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmCycle];
-                Sheet.Cells[i, 8].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmDuration];
-                Sheet.Cells[i, 9].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmInterval];
-                Sheet.Cells[i, 10].Value = AlarmTimeValidator.ValidationSource[List_Model.EmerSheetList[i].AlarmMICTime];
+                Sheet.Cells[i, 6].Value = AlarmToneModeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmToneMode];
+                Sheet.Cells[i, 7].Value = AlarmCycleValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmCycle];
+                Sheet.Cells[i, 8].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmDuration];
+                Sheet.Cells[i, 9].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmInterval];
+                Sheet.Cells[i, 10].Value = AlarmTimeValidator.ValidationSource[(int)List_Model.EmerSheetList[i].AlarmMICTime];
 
             }
             else
@@ -325,9 +325,9 @@ public class Emer : ProComponentBase
             // list still has no entries, so indexing [row] below would throw.
             if (List_Model == null || List_Model.EmerSheetList.Count() <= 0)
             {
-                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is HA1UV_EmerList list)
+                if (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_EmerData"] is List<HA1UV_Emer> list)
                 {
-                    List_Model = list;
+                    List_Model = new HA1UV_EmerList { EmerSheetList = list, AlarmSheetCount = list.Count };
                 }
                 else
                 {
@@ -417,7 +417,7 @@ public class Emer : ProComponentBase
             // Remove followed by Add replaces the entry, and Add would throw if the key were still
             // present. Any exception is logged, and the method returns false.
             CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_EmerData");
-            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_EmerData", List_Model);
+            CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_EmerData", List_Model.EmerSheetList);
             return true;
         }
         catch (Exception e)

@@ -231,15 +231,15 @@ namespace ZentaRo.Pages.HA1UV
             // so each check sees the latest values of both fields.
             Rules = new List<Func<decimal?, StringBoolean>>
             {
-                value => value.HasValue || T("Required"),
+                value => value.HasValue ? true : T("Required"),
                 value =>
-                    (value.HasValue && value >= Model.FrequencyStart) || T("EndIsLessThanStart"),
+                    (value.HasValue && value >= Model.FrequencyStart) ? true : T("EndIsLessThanStart"),
                 value =>
-                    (value.HasValue && value <= Model.FrequencyEnd) || T("StartIsGreaterThanEnd"),
+                    (value.HasValue && value <= Model.FrequencyEnd) ? true : T("StartIsGreaterThanEnd"),
                 value =>
                     (value >= 136 && value <= 174) ||
                     (value >= 400 && value <= 480)
-                    || T("InputIsOutofRange"),
+                    ? true : T("InputIsOutofRange"),
             };
             await base.OnInitializedAsync();
         }
@@ -286,7 +286,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList2
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;
@@ -304,7 +304,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList3
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;
@@ -323,7 +323,7 @@ namespace ZentaRo.Pages.HA1UV
                                     ChannelSheetList = channelList4
                                 };
                                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Remove("HA1UV_ChannelData");
-                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList);
+                                CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_ChannelData", channelList.ChannelSheetList);
                             }
                         }
                         break;

@@ -5,7 +5,7 @@ using ZentaRo.Model.VM;
 using CpsHelper;
 using CpsHelper.Spec;
 using ZentaRo.Pages.H1.Components;
-using ZentaRo.Model.Spec.H1.Data;
+using ZentaRo.Model.Spec.NR40.Data;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;
 using System;
@@ -125,7 +125,7 @@ public partial class Chanel
 
         public async void SetEnumData()
         {
-            
+            InitData();
         }
 
     private void PageChanged()
@@ -253,7 +253,7 @@ public partial class Chanel
 
     private async Task DeleteItem(H1_Channel item)
     {
-        dialog = await WarnDlg.Show(T("DeleteChannelTip"), "");
+        var dialog = await WarnDlg.Show(T("DeleteChannelTip"), "");
 
         if (dialog)
         {

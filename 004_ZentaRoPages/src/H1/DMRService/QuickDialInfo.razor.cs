@@ -126,8 +126,8 @@ namespace ZentaRo.Pages.H1.DMRService
                         // Both columns take their starting choice from the same stored GroupCode,
                         // used as a position in each drop-down list. For example, a GroupCode of 2
                         // selects the third entry of each list.
-                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[data.GroupCode];
-                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[data.GroupCode];
+                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[(int)data.GroupCode];
+                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[(int)data.GroupCode];
                     }
                     else
                     {
@@ -174,7 +174,7 @@ namespace ZentaRo.Pages.H1.DMRService
                 // again before the edit is applied, so edits never go into a null model.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["H1_DTMFData"];
+                    var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"];
                     if (temp_data is HA1UV_DTMFList list)
                         List_Model = list;
                     else
