@@ -17,7 +17,7 @@ namespace ZentaRo.Tests
     /// One model of each protocol family read and written as the shell does it (CpsService
     /// HandShake, then Read or Write) against the radio stand-in: each job reports Success, and a
     /// value changed in the table the pages edit is written and comes back on the next read.
-    /// The stand-in starts with zeroed memory.
+    /// The stand-in starts with zeroed memory (several models do not decode all-FF memory).
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
     public class RadioFamiliesTests
@@ -45,17 +45,32 @@ namespace ZentaRo.Tests
         [Fact]
         public Task RdtpSelfContained_HA1UV() => RoundTrip("HA1UV", () => HA1UVCps.HA1UV_Table, "HA1UV_SettingsData", "BatteryMode", 2);
 
+        [Fact]
+        public async Task RdtpSelfContained_RB58()
+        {
+            // Blank memory as RB58 decodes it: zeroed, with its 256 channel slots unused (FFFF).
+            var image = Path.GetTempFileName();
+            var bytes = new byte[16466];
+            Array.Fill(bytes, (byte)0xFF, 1378, 512);
+            File.WriteAllBytes(image, bytes);
+            try { await RoundTrip("RB58", () => RB58Cps.RB58_Table, "RB58_SettingsData", "SquelchLevel", 5, "--image " + image); }
+            finally { File.Delete(image); }
+        }
+
+        [Fact]
+        public Task H1Family_NR40() => RoundTrip("NR40", () => NR40Cps.NR40_Table, "NR40_SetRadio", "Normal_Level", 5);
+
         /// <summary>
         /// Read, set the property of table[key] (its first entry for a list), write, put the old
         /// value back in the table, read again: the value read is the one written.
         /// </summary>
-        private static async Task RoundTrip(string spec, Func<Hashtable> table, string key, string property, object value)
+        private static async Task RoundTrip(string spec, Func<Hashtable> table, string key, string property, object value, string args = "--fill 00")
         {
             object Entry() => table()[key] is IList list ? list[0] : table()[key];
             object Get() => Entry().GetType().GetProperty(property)!.GetValue(Entry());
             void Set(object v) => Entry().GetType().GetProperty(property)!.SetValue(Entry(), v);
 
-            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
+            var (radio, link) = await ShellJobsTests.StartRadio(spec, args);
             try
             {
                 await Job(link, spec, read: true);

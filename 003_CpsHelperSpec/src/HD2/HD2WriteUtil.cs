@@ -410,7 +410,7 @@ namespace CpsHelper.Spec.HD2
                     {
                         Array.Copy(fmSettingBytes, 0, fmBlock, 0, fmSettingBytes.Length);
                     }
-                    if (fmSetting.FMList != null && fmSetting.FMList.Any<HD2_FM>())
+                    if (fmSetting.FMList != null && fmSetting.FMList.Any<HD2_FM>(l => l.Frequency != null))
                     {
                         if (fmSetting.FMList.Any((HD2_FM l) => l.Frequency != null))
                         {
