@@ -19,10 +19,10 @@ namespace ZentaRo.Tests
 {
     /// <summary>
     /// The firmware panel of Operation ▸ Firmware for the models with a bootloader menu, against
-    /// the radio stand-in started in its bootloader. The serial stream is one for the process, so
-    /// the tests that talk to a stand-in share a collection (they run one after another).
+    /// the radio stand-in started in its bootloader. The serial stream is static: these run alone
+    /// with the other stand-in tests.
     /// </summary>
-    [Collection("radio stand-in")]
+    [Collection(nameof(RadioFamiliesTests))]
     public class FirmwareTests : BunitContext, IAsyncLifetime
     {
         public FirmwareTests()
