@@ -1,6 +1,10 @@
 using System.Net.Http;
 using Xunit;
 
+// The app's services are built once per process in the program (EmbededUtil caches each
+// culture's table in a plain dictionary), so the tests that build them run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZentaRo.Tests
 {
     public class StartTests
