@@ -33,5 +33,14 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.HA1G.Zone>();
             page.WaitForAssertion(() => Assert.Contains("Hills", page.Markup));
         }
+
+        [Fact]
+        public void New_RA88InfoPageShowsTheFactorySettingsFile()
+        {
+            // The model code comes from RA88_ParaData in the shipped RA88 factory settings file.
+            CpsService.InitFactoryDataByNewCps("RA88");
+            var page = Render<ZentaRo.Pages.RA88.Info>();
+            page.WaitForAssertion(() => Assert.Contains(page.FindAll("input"), i => i.GetAttribute("value")?.StartsWith("SYVENEX2S") == true));
+        }
     }
 }
