@@ -213,7 +213,7 @@ namespace CpsHelper.Spec
                     serial.IsFinish = false;
 
 
-                } while (serial.serialStatus != SerialStatus.finsh);
+                } while (serial.serialStatus != SerialStatus.NONE);
 
                 UpdateProgress?.Invoke("Analyzing", 1, 1);
                 ClosePort();
@@ -287,7 +287,7 @@ namespace CpsHelper.Spec
                                 }
                                 serial.IsFinish = false;
 
-                            } while (serial.serialStatus != SerialStatus.Contact);
+                            } while (serial.serialStatus != SerialStatus.OPERATION_HOST_RESET);
 
                             UpdateProgress?.Invoke("Success", 1, 1);
                             ClosePort();

@@ -256,7 +256,7 @@ namespace CpsHelper.Spec
                         UpdateProgress?.Invoke("Progress", serial.packageIndex, serial.totalpackage);
                         serial.IsFinish = false;
                     }
-                    while (serial.serialStatus != ZentaRo.Utils.SerialOperationStreamUtil.SerialStatus.success);
+                    while (serial.serialStatus != ZentaRo.Utils.SerialOperationStreamUtil.SerialStatus.SerialClose);
 
                     UpdateProgress?.Invoke("Analyzing", 1, 1);
 
@@ -361,7 +361,7 @@ namespace CpsHelper.Spec
                                 serial.IsFinish = false;
 
                             }
-                            while (serial.serialStatus != ZentaRo.Utils.SerialOperationStreamUtil.SerialStatus.writeSuccess);
+                            while (serial.serialStatus != ZentaRo.Utils.SerialOperationStreamUtil.SerialStatus.writed);
 
                             ZentaRo.Utils.LogsUtil.Info("RB58写频成功");
 
