@@ -538,67 +538,6 @@ namespace CpsHelper.Spec.H1
             return info;
         }
 
-        /// <summary>
-        /// 根据配置中可设置的频率范围判断
-        /// 是否在频率范围内，如果是，返回该频率区间的下标,否则返回-1
-        /// </summary>
-        /// <param name="currSetInfo"></param>
-        /// <param name="Freq"></param>
-        /// <returns></returns>
-        public static int NewJudge_RxFreqRangID(NewProgramData currSetInfo, double Freq)
-        {
-            // The frequency is converted to 10 Hz units and rounded, so values like 430.125 *
-            // 100000 that land just under a whole number still compare exactly.
-            uint num = (uint)(Math.Round((Math.Round(Freq * 100000.0))));
-            uint num2 = 0;
-            while (true)
-            {
-                // Band n matches when the frequency is inside its RX limits and bit n of OPTION3
-                // is clear. A set bit removes that band from the check. Bands 0-6 are tried in
-                // order and the first match wins.
-                if (currSetInfo.FreqRang[(int)num2].RX_HIFREQ >= num && num >= currSetInfo.FreqRang[(int)num2].RX_LOFREQ && (currSetInfo.RadioType.OPTION3 & BitAry[(int)num2]) == 0)
-                {
-                    break;
-                }
-                num2++;
-                // After band 6, the result is -1 and no band is returned. FreqRang must have at
-                // least 7 entries, or the loop goes out of range.
-                if (num2 > 6)
-                {
-                    return -1;
-                }
-            }
-            return (int)num2;
-        }
-
-        /// <summary>
-        /// 根据配置中可设置的频率范围判断是否在频率范围内
-        /// </summary>
-        /// <param name="currSetInfo"></param>
-        /// <param name="Freq"></param>
-        /// <returns></returns>
-        public static object NewJudge_TxFreqRangID(NewProgramData currSetInfo, double Freq)
-        {
-            uint num = (uint)(Math.Round((Math.Round(Freq * 100000.0))));
-            uint num2 = 0;
-            while (true)
-            {
-                // This is the same check as for RX, but it uses the TX limits and OPTION4. The
-                // return type is object, so a match comes back as a boxed uint and a miss as a
-                // boxed int, -1.
-                if (currSetInfo.FreqRang[(int)num2].TX_HIFREQ >= num && num >= currSetInfo.FreqRang[(int)num2].TX_LOFREQ && (currSetInfo.RadioType.OPTION4 & BitAry[(int)num2]) == 0)
-                {
-                    break;
-                }
-                num2++;
-                if (num2 > 6)
-                {
-                    return -1;
-                }
-            }
-            return num2;
-        }
-
         //subtone 字符串转hex code
         public static UInt16 GetSubCodeByStr(string subDataStr)
         {

@@ -16,8 +16,6 @@ namespace BlazorComponent
         /// <summary>An int, a double or a string.</summary>
         public object Value { get; }
 
-        public bool IsNumber => Value is int or double;
-
         public static implicit operator StringNumber(int value) => new(value);
 
         public static implicit operator StringNumber(double value) => new(value);
@@ -51,8 +49,6 @@ namespace BlazorComponent
 
         /// <summary>A bool or a string.</summary>
         public object Value { get; }
-
-        public bool IsString => Value is string;
 
         public static implicit operator StringBoolean(bool value) => new(value);
 
