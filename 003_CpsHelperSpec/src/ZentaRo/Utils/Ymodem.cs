@@ -61,7 +61,7 @@ namespace ZentaRo.Utils
             {
                 if (ownPort && port != null)
                 {
-                    try { port.Close(); } catch (Exception) { }
+                    port.Close();
                     port = null;
                 }
             }
