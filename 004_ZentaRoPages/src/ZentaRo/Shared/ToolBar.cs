@@ -735,7 +735,7 @@ namespace ZentaRo.Shared
                             });
                             await CpsService.Write(Com, Spec, ShowWriteProgress);
                             // The RM15 prompt appears once Write has returned, after the write
-                            // path has been started.
+                            // has ended.
                             if (Spec == "RM15")
                             {
                                 ShowPromptMsg?.Invoke(T("RMWrited"));
