@@ -295,16 +295,7 @@ public class Firmware : ProComponentBase
                             __builder6.AddAttribute(42, "class", "d-flex flex-row");
                             // Two-way binding of the selected port to Com. StartDownload reads
                             // whatever this holds at click time.
-                            __builder6.OpenComponent<MxSelect<VMItem, string, string>>(43);
-                            __builder6.AddAttribute(44, "Items", comList);
-                            __builder6.AddAttribute(45, "ItemText", new Func<VMItem, string>(item => item.Label));
-                            __builder6.AddAttribute(46, "ItemValue", new Func<VMItem, string>(item => item.Value));
-                            __builder6.AddAttribute(47, "Label", T("Port"));
-                            __builder6.AddAttribute(48, "Dense", true);
-                            __builder6.AddAttribute(49, "Value", Com);
-                            __builder6.AddAttribute(50, "ValueChanged", EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => Com = __value, Com)));
-                            __builder6.AddAttribute(51, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => Com));
-                            __builder6.CloseComponent();
+                            __Blazor.ZentaRo.Pages.H1.Tool.Firmware.TypeInference.CreateMxSelect_0(__builder6, 43, 44, comList, 45, item => item.Label, 46, item => item.Value, 47, T("Port"), 48, true, 49, Com, 50, EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => Com = __value, Com)), 51, (System.Linq.Expressions.Expression<System.Func<string>>)(() => Com));
                             __builder6.AddMarkupContent(52, "\r\n                                    ");
                             __builder6.OpenComponent<MButton>(53);
                             __builder6.AddComponentParameter(54, "Icon", true);
@@ -343,13 +334,7 @@ public class Firmware : ProComponentBase
                         {
                             // The path can be typed or set by the picker. Both write into
                             // FilePath.
-                            __builder6.OpenComponent<MxInput<string>>(68);
-                            __builder6.AddAttribute(69, "Label", T("binFilePath"));
-                            __builder6.AddAttribute(70, "Dense", true);
-                            __builder6.AddAttribute(71, "Value", FilePath);
-                            __builder6.AddAttribute(72, "ValueChanged", EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => FilePath = __value, FilePath)));
-                            __builder6.AddAttribute(73, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => FilePath));
-                            __builder6.CloseComponent();
+                            __Blazor.ZentaRo.Pages.H1.Tool.Firmware.TypeInference.CreateMxInput_1(__builder6, 68, 69, T("binFilePath"), 70, true, 71, FilePath, 72, EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => FilePath = __value, FilePath)), 73, (System.Linq.Expressions.Expression<System.Func<string>>)(() => FilePath));
                         }
                         ));
                         __builder5.CloseComponent();
@@ -379,15 +364,7 @@ public class Firmware : ProComponentBase
                         __builder5.OpenComponent<MxCol>(85);
                         __builder5.AddAttribute(86, "ChildContent", (RenderFragment)(__builder6 =>
                         {
-                            __builder6.OpenComponent<MxSelect<SelectItem, string, string>>(87);
-                            __builder6.AddAttribute(88, "Items", UpdateOptions);
-                            __builder6.AddAttribute(89, "ItemText", new Func<SelectItem, string>(item => item.Label));
-                            __builder6.AddAttribute(90, "ItemValue", new Func<SelectItem, string>(item => item.Value));
-                            __builder6.AddAttribute(91, "Dense", true);
-                            __builder6.AddAttribute(92, "Value", UserOption);
-                            __builder6.AddAttribute(93, "ValueChanged", EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => UserOption = __value, UserOption)));
-                            __builder6.AddAttribute(94, "ValueExpression", (System.Linq.Expressions.Expression<System.Func<string>>)(() => UserOption));
-                            __builder6.CloseComponent();
+                            __Blazor.ZentaRo.Pages.H1.Tool.Firmware.TypeInference.CreateMxSelect_2(__builder6, 87, 88, UpdateOptions, 89, item => item.Label, 90, item => item.Value, 91, true, 92, UserOption, 93, EventCallback.Factory.Create<string>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => UserOption = __value, UserOption)), 94, (System.Linq.Expressions.Expression<System.Func<string>>)(() => UserOption));
                         }
                         ));
                         __builder5.CloseComponent();
