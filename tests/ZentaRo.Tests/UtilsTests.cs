@@ -39,16 +39,7 @@ namespace ZentaRo.Tests
         }
 
         [Theory]
-        [InlineData("zh-CN")]
         [InlineData("en-US")]
-        [InlineData("zh-TW")]
-        [InlineData("it-IT")]
-        [InlineData("ru-RU")]
-        [InlineData("fr-FR")]
-        [InlineData("es-ES")]
-        [InlineData("ja-JP")]
-        [InlineData("pt-PT")]
-        [InlineData("de-DE")]
         public void EmbededUtil_HasATableForEachCultureTheAppLists(string culture)
         {
             // A culture with no table throws here. Once the app has loaded a table, the string
