@@ -109,18 +109,7 @@ namespace CpsHelper.Spec
         /// </summary>
         public async Task ReadCurrentTypeHandle(int type, string typeName, byte[] bytes)
         {
-            if (bytes == null) { return; }
-            int address = 0;
-            try
-            {
-                address = (int)Enum.Parse(typeof(NewFileAddrReadEnum), typeName);
-            }
-            catch (Exception e)
-            {
-                LogsUtil.Error(@$"C3-NewHandleReciverFeedbackEvent下NewFileAddrReadEnum枚举值不包含{typeName} ");
-            }
-            var len = Math.Min(bytes.Length, DataByteArray.Length - address);
-            Array.Copy(bytes, 0, DataByteArray, address, len);
+            CopyItemToImage(typeof(NewFileAddrReadEnum), typeName, bytes, DataByteArray);
         }
 
         public async Task SendFinishHandle()

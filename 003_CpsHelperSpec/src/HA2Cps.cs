@@ -120,19 +120,7 @@ namespace CpsHelper.Spec
         /// </summary>
         public async Task ReadCurrentTypeHandle(int type, string typeName, byte[] bytes)
         {
-            if (bytes == null) { return; }
-            int startAddr = 0;
-            try
-            {
-                startAddr = (int)Enum.Parse(typeof(NewFileAddrReadEnum), typeName, ignoreCase: true);
-            }
-            catch (Exception e)
-            {
-                LogsUtil.Error("HA2-NewHandleReciverFeedbackEvent下NewFileAddrReadEnum枚举值不包含" + typeName + " ");
-            }
-            // A block longer than its room in the image is cut at the image end.
-            var len = Math.Min(bytes.Length, DataByteArray.Length - startAddr);
-            Array.Copy(bytes, 0, DataByteArray, startAddr, len);
+            CopyItemToImage(typeof(NewFileAddrReadEnum), typeName, bytes, DataByteArray);
         }
 
         public async Task SendFinishHandle()

@@ -125,18 +125,7 @@ namespace CpsHelper.Spec
         /// </summary>
         public async Task ReadCurrentTypeHandle(int type, string typeName, byte[] bytes)
         {
-            if (bytes == null) { return; }
-            int startAddr = 0;
-            try
-            {
-                startAddr = (int)Enum.Parse(typeof(NewFileAddrReadEnum), typeName, ignoreCase: true);
-            }
-            catch (Exception e)
-            {
-                LogsUtil.Error("NR40-NewHandleReciverFeedbackEvent下NewFileAddrReadEnum枚举值不包含" + typeName + " ");
-            }
-            var len = Math.Min(bytes.Length, DataByteArray.Length - startAddr);
-            Array.Copy(bytes, 0, DataByteArray, startAddr, len);
+            CopyItemToImage(typeof(NewFileAddrReadEnum), typeName, bytes, DataByteArray);
         }
 
         public async Task SendFinishHandle()

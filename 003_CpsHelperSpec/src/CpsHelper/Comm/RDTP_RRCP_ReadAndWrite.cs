@@ -455,6 +455,25 @@ namespace CpsHelper.Comm
         }
 
         /// <summary>
+        /// Copies an item read into image at the address its name has in addressEnum (0 when the
+        /// name is not there); an item longer than its room is cut at the image end.
+        /// </summary>
+        public static void CopyItemToImage(Type addressEnum, string typeName, byte[] bytes, byte[] image)
+        {
+            if (bytes == null) { return; }
+            int address = 0;
+            try
+            {
+                address = (int)Enum.Parse(addressEnum, typeName, ignoreCase: true);
+            }
+            catch (Exception e)
+            {
+                LogsUtil.Error($"{addressEnum.FullName}枚举值不包含{typeName} ");
+            }
+            Array.Copy(bytes, 0, image, address, Math.Min(bytes.Length, image.Length - address));
+        }
+
+        /// <summary>
         /// Reads at most pageCount pages of one item into Allbytes and calls HandleReciverEvent.
         /// </summary>
         public async Task<bool> ReadItemBytes(int type, int pageCount)
