@@ -90,7 +90,7 @@ namespace ZentaRo.Tests
             Assert.Contains("SelectSpecification", dialog.TextContent);
             dialog.QuerySelector("select")!.Change(SpecIndex("H1").ToString());
             layout.FindAll(".m-dialog button").First(b => b.TextContent.Contains("OK")).Click();
-            layout.WaitForAssertion(() => Assert.EndsWith("/H1/Info", Nav.Uri));
+            layout.WaitForAssertion(() => Assert.EndsWith("/H1/RedioInfo", Nav.Uri));
             Assert.True(await Session.GetItem<bool?>("IsFactoryNewCps"));
             Assert.Equal("", await Session.GetItem<string>("Com"));
         }

@@ -23,7 +23,7 @@ namespace ZentaRo.Model.Spec.H1
             // the others have.
             Menu = new List<VMMenu>()
             {
-                new VMMenu("Menu_Info", "/H1/Info", ""),
+                new VMMenu("Menu_Info", "/H1/RedioInfo", ""),
                 new VMMenu("Zone", "/H1/Zone", ""),
                 new VMMenu("Channel Information", "/H1/Chanel", ""),
                 new VMMenu("CommonSetting", "", "", new List<VMMenu>

@@ -22,10 +22,8 @@ using System.Threading.Tasks;
 namespace ZentaRo.Pages.H1
 {
     [Route("/H1/RedioInfo")]
-    [Route("/H1/Info/{currentStr?}")]
     public class RedioInfo : ProComponentBase
     {
-        [Parameter] public string currentStr { get; set; }
         private const string LabelStyle = "justify-content: flex-end;white-space:nowrap";
         private const string FieldStyle = "overflow:visible";
         private const string InputStyle = "max-width:300px;min-width:150px;";

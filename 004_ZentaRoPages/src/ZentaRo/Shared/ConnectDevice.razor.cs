@@ -587,7 +587,7 @@ namespace ZentaRo.Shared
                         await InvokeAsync(StateHasChanged);
                         // Navigation happens before the success message and the dispatch, so the
                         // info page for this spec is already open when they arrive.
-                        NavMan.NavigateTo($"/{Spec}/Info", false);
+                        NavMan.NavigateTo(Spec == "H1" ? "/H1/RedioInfo" : $"/{Spec}/Info", false);
                         await ShowMsgInfo(T(IsWrite ? "WriteSuccess" : "ReadSuccessfully"), AlertTypes.Success);
                         // A FrequencyChange message tells subscribers that new radio data has been
                         // loaded.

@@ -140,8 +140,9 @@ public class SelectSpec : ProComponentBase
                 await SessionStorageSer.SetItem<bool?>("IsConnected", true);
                 await SessionStorageSer.SetItem("GenerateBinFileNeedSelTest", specItem.GenerateBinFileNeedSelTest); // 是否需要测频才能生成 bin file
                 
-                // The route is built from the Id. For example, Spec "abc" gives "/abc/Info".
-                NavMan.NavigateTo($"/{Spec}/Info");
+                // The route is built from the Id. For example, Spec "abc" gives "/abc/Info" (H1's is
+                // "/H1/RedioInfo").
+                NavMan.NavigateTo(Spec == "H1" ? "/H1/RedioInfo" : $"/{Spec}/Info");
                 
                 // This announces the model change after the navigation request has been issued.
                 DispatchService.Dispatch(new()

@@ -376,7 +376,7 @@ namespace ZentaRo.Shared
 
         private async Task ShowProductInfo()
         {
-            NavMan.NavigateTo($"/{Spec}/Info");
+            NavMan.NavigateTo(Spec == "H1" ? "/H1/RedioInfo" : $"/{Spec}/Info");
             await Task.CompletedTask;
         }
 
@@ -440,7 +440,7 @@ namespace ZentaRo.Shared
                             // model's Info page.
                             await SessionStorageSer.SetItem("Spec", specname);
                             await SessionStorageSer.SetItem("IsConnected", true);
-                            NavMan.NavigateTo($"/{specname}/Info");//转向
+                            NavMan.NavigateTo(specname == "H1" ? "/H1/RedioInfo" : $"/{specname}/Info");//转向
                             DispatchService.Dispatch(new Mxl.Web.Services.DispatchEntry<VMMsgData>() { Entry = new VMMsgData(MsgType.None) });
                             await InvokeAsync(StateHasChanged);
                             return;
@@ -823,14 +823,14 @@ namespace ZentaRo.Shared
                     });
 
                     var spec = await SessionStorageSer.GetItem<string>("Spec");
-                    // For H1 a timestamp is appended as an extra path segment, so each successful
-                    // read gives a different URL even when the Info page is already shown. The
-                    // timestamp contains a space and colons, which EscapeDataString
-                    // percent-encodes.
+                    // For H1 (info page /H1/RedioInfo) a timestamp is appended as the query, so
+                    // each successful read gives a different URL even when the Info page is
+                    // already shown. The timestamp contains a space and colons, which
+                    // EscapeDataString percent-encodes.
                     if (spec == "H1")
                     {
                         string content = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
-                        NavMan.NavigateTo("/" + spec + "/Info/" + Uri.EscapeDataString(content));
+                        NavMan.NavigateTo("/H1/RedioInfo?" + Uri.EscapeDataString(content));
                     }
                     else
                     {
@@ -893,7 +893,7 @@ namespace ZentaRo.Shared
                     });
 
                     var spec = await SessionStorageSer.GetItem<string>("Spec");
-                    NavMan.NavigateTo("/" + spec + "/Info");
+                    NavMan.NavigateTo(spec == "H1" ? "/H1/RedioInfo" : "/" + spec + "/Info");
                     if (ProgressTip == T("Writing"))
                     {
                         await ShowMsgInfo(T("WriteSuccess"), AlertTypes.Success);
