@@ -198,8 +198,8 @@ namespace CpsHelper.Spec
 
                 MivaVik_ReadAndWrite.hashTable.Add("ParaInfo", info);
 
-                // Factory data is loaded after decoding. If the factory file holds SettingData, it
-                // replaces the settings just decoded.
+                // Factory data is loaded after decoding, beside the settings just decoded (as
+                // NR30S keeps it, under FactorySettingData).
                 GetFactoryCh();
 
             }
@@ -489,13 +489,13 @@ namespace CpsHelper.Spec
                         var SettingData = jsonObj["SettingData"];
                         if (SettingData != null)
                         {
-                            if (!MivaVik_ReadAndWrite.hashTable.ContainsKey("SettingData"))
+                            if (!MivaVik_ReadAndWrite.hashTable.ContainsKey("FactorySettingData"))
                             {
-                                MivaVik_ReadAndWrite.hashTable.Add("SettingData", SettingData.ToObject<RB26H_Setting>());
+                                MivaVik_ReadAndWrite.hashTable.Add("FactorySettingData", SettingData.ToObject<RB26H_Setting>());
                             }
                             else
                             {
-                                MivaVik_ReadAndWrite.hashTable["SettingData"] = SettingData.ToObject<RB26H_Setting>();
+                                MivaVik_ReadAndWrite.hashTable["FactorySettingData"] = SettingData.ToObject<RB26H_Setting>();
                             }
                         }
                     }
