@@ -24,6 +24,7 @@ namespace ZentaRo.Pages.SYVENEX
 
 {
     [Route("/SYVENEX/Info")]
+    [Route("/B5/Info")]
     public partial class Info : ProComponentBase
     {
 
