@@ -197,27 +197,20 @@ namespace ZentaRo.Pages.RB58
             // Only channels whose ChannelStatus is set become revert targets. The list uses each
             // sheet's own index as the id, not its position, so ids can have gaps. If there is no
             // channel table or it has the wrong type, the list stays empty.
-            var channelData = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList;
-            if (channelData != null)
+            foreach (var channel in UsableChannels)
             {
-                for (int i = 0; i < channelData.ChannelSheetList.Count; i++)
+                AlarmRevertChList.Add(new ComBoboxType()
                 {
-                    if (channelData.ChannelSheetList.Count > i && channelData.ChannelSheetList[i].ChannelStatus)
-                    {
-                        AlarmRevertChList.Add(new ComBoboxType()
-                        {
-                            Name = channelData.ChannelSheetList[i].ChannelSheetName,
-                            Id = channelData.ChannelSheetList[i].ChannelSheetIndex
-                        });
-                    }
-                }
+                    Name = channel.ChannelSheetName,
+                    Id = channel.ChannelSheetIndex
+                });
             }
 
 
             // Edits are made directly on the table's own model object when one exists. A new
             // default model is only created when the entry is missing or has another type, and
             // that new model reaches the table only when the user saves.
-            var model = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_EmerData"] as RB58_Emer;
+            var model = StoredEmer;
             if (model != null)
             {
                 Model = model;
@@ -239,6 +232,23 @@ namespace ZentaRo.Pages.RB58
             return base.OnInitializedAsync();
         }
 
+        /// <summary>
+        /// The channels a revert channel can be: RB58's enabled ones. RB58F's page reads its own.
+        /// </summary>
+        protected virtual List<RB58_Channel> UsableChannels =>
+            (CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelStatus) ?? new();
+
+        /// <summary>
+        /// The alarm the model's Cps reads into its table and writes from it.
+        /// </summary>
+        protected virtual RB58_Emer? StoredEmer => CpsHelper.Spec.RB58Cps.RB58_Table["RB58_EmerData"] as RB58_Emer;
+
+        protected virtual void StoreEmer(RB58_Emer model)
+        {
+            CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_EmerData");
+            CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_EmerData", model);
+        }
+
         private bool SaveConfig()
         {
             try
@@ -246,8 +256,7 @@ namespace ZentaRo.Pages.RB58
                 // The entry is removed before it is added again because Add would throw on a key
                 // that is already there. Remove does nothing when the key is missing, so the first
                 // save also works.
-                CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_EmerData");
-                CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_EmerData", Model);
+                StoreEmer(Model);
                 // The snackbar task is not awaited, so the method returns true before the message
                 // has been shown.
                 ShowMsgInfo(T("SaveSuccessfully"), AlertTypes.Success);

@@ -118,21 +118,14 @@ public partial class Scan : ProComponentBase
         TransmitChannelList.Clear();
         // A missing or wrongly typed channel table gives null here; every later channel list then
         // stays empty instead of throwing.
-        RB58_ChannelList scanChannelSpec = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList;
-        if (scanChannelSpec != null)
+        List<RB58_Channel> channels = UsableChannels;
+        foreach (RB58_Channel channel in channels)
         {
-
-            for (int i = 0; i < scanChannelSpec.ChannelSheetList.Count; i++)
-            {
-                if (scanChannelSpec.ChannelSheetList.Count > i && scanChannelSpec.ChannelSheetList[i].ChannelStatus)
-                {
-                    TransmitChannelList.Add(new ComBoboxType()
-                            {
-                                Name = scanChannelSpec.ChannelSheetList[i].ChannelSheetName,
-                                Id = scanChannelSpec.ChannelSheetList[i].ChannelSheetIndex
-                            });
-                }
-            }
+            TransmitChannelList.Add(new ComBoboxType()
+                    {
+                        Name = channel.ChannelSheetName,
+                        Id = channel.ChannelSheetIndex
+                    });
         }
 
 
@@ -145,25 +138,18 @@ public partial class Scan : ProComponentBase
             Id = 65535
         });
 
-        if (scanChannelSpec != null)
+        foreach (RB58_Channel channel in channels)
         {
-            for (int i = 0; i < scanChannelSpec.ChannelSheetList.Count; i++)
+            PriorityChannelList.Add(new ComBoboxType()
             {
-                if (scanChannelSpec.ChannelSheetList.Count > i && scanChannelSpec.ChannelSheetList[i].ChannelStatus)
-                {
-                    RB58_Channel channel = scanChannelSpec.ChannelSheetList[i];
-                    PriorityChannelList.Add(new ComBoboxType()
-                    {
-                        Name = scanChannelSpec.ChannelSheetList[i].ChannelSheetName,
-                        Id = channel.ChannelSheetIndex
-                    });
-                }
-            }
+                Name = channel.ChannelSheetName,
+                Id = channel.ChannelSheetIndex
+            });
         }
 
         // When a scan record exists, Model is that same object from the table, so edits on the
         // page change the table before Save is pressed.
-        RB58_Scan spec = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ScanData"] as RB58_Scan;
+        RB58_Scan spec = StoredScan;
         if (spec != null)
         {
             Model = spec;
@@ -187,11 +173,9 @@ public partial class Scan : ProComponentBase
         // Only enabled channels can be picked for the scan list; all start unchecked and get their
         // checked state when the drawer opens.
         ChannelList = new List<ScanChannelType>();
-        if (scanChannelSpec != null && scanChannelSpec.ChannelSheetList.Count > 0)
+        if (channels.Count > 0)
         {
-            var col = scanChannelSpec?.ChannelSheetList?.
-                    Where(x => x.ChannelStatus).
-                        ToList();
+            var col = channels;
             for (int i = 0; i < col.Count(); i++)
             {
                 bool value = false;
@@ -283,6 +267,23 @@ public partial class Scan : ProComponentBase
     }
 
     /// <summary>
+    /// The channels a scan can take: RB58's enabled ones. RB58F's page reads its own.
+    /// </summary>
+    protected virtual List<RB58_Channel> UsableChannels =>
+        (CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelStatus) ?? new();
+
+    /// <summary>
+    /// The scan the model's Cps reads into its table and writes from it.
+    /// </summary>
+    protected virtual RB58_Scan StoredScan => CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ScanData"] as RB58_Scan;
+
+    protected virtual void StoreScan(RB58_Scan model)
+    {
+        CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_ScanData");
+        CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_ScanData", model);
+    }
+
+    /// <summary>
     /// 保存设置
     /// </summary>
     private bool SaveConfig()
@@ -293,8 +294,7 @@ public partial class Scan : ProComponentBase
 
             // Remove then Add replaces any existing entry, since Add on an existing key would
             // throw.
-            CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_ScanData");
-            CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_ScanData", this.Model);
+            StoreScan(this.Model);
             ShowMsgInfo(T("SaveSuccessfully"), AlertTypes.Success);
             return true;
         }

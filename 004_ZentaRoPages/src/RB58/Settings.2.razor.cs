@@ -10,6 +10,19 @@ namespace ZentaRo.Pages.RB58;
 
 public partial class Settings : ProComponentBase
 {
+    /// <summary>
+    /// The table and key the model's Cps fills on Read/Open/New and reads on Write/Save. RB58FCps
+    /// keeps the same settings class in the RDTP table under its own key (RB58F's page).
+    /// </summary>
+    protected virtual System.Collections.Hashtable Table => CpsHelper.Spec.RB58Cps.RB58_Table;
+    protected virtual string SettingsKey => "RB58_SettingsData";
+
+    /// <summary>
+    /// The channels the selects offer: disabled channels are never offered, in either band.
+    /// </summary>
+    protected virtual List<RB58_Channel> UsableChannels =>
+        (Table["RB58_ChannelData"] as RB58_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelStatus) ?? new();
+
     private string DPLLeftStr = "D";
     private string DPLRightStr = "N";
 

@@ -69,7 +69,7 @@ public partial class Settings : ProComponentBase
 
         // The stored settings object is edited in place, so changes reach the shared table before
         // SaveConfig runs. The string copies exist only for the text boxes.
-        RB58_Settings? SetMxlModel = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_SettingsData"] as RB58_Settings;
+        RB58_Settings? SetMxlModel = Table[SettingsKey] as RB58_Settings;
         if (SetMxlModel != null)
         {
             Model = SetMxlModel;
@@ -181,29 +181,19 @@ public partial class Settings : ProComponentBase
 
         SpecifyChannelAList.Clear();
         SpecifyChannelBList.Clear();
-        RB58_ChannelList? channelList = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList;
-        if(channelList!=null)
+        List<RB58_Channel> channels = UsableChannels;
+        foreach (RB58_Channel channel in channels)
         {
-            List<RB58_Channel> channels = channelList.ChannelSheetList;
-            for(int i=0;i<channels.Count;i++)
+            SpecifyChannelAList.Add(new ComBoboxType()
             {
-                // Disabled channels are never offered, in either band.
-                if(channels[i].ChannelStatus)
-                {
-                    RB58_Channel channel = channels[i];
-                    SpecifyChannelAList.Add(new ComBoboxType()
-                    {
-                        Name = channel.ChannelSheetName,
-                        Id = channel.ChannelSheetIndex
-                    });
-                    SpecifyChannelBList.Add(new ComBoboxType()
-                    {
-                        Name = channel.ChannelSheetName ,
-                        Id = channel.ChannelSheetIndex
-                    });
-                }
-            }
-
+                Name = channel.ChannelSheetName,
+                Id = channel.ChannelSheetIndex
+            });
+            SpecifyChannelBList.Add(new ComBoboxType()
+            {
+                Name = channel.ChannelSheetName ,
+                Id = channel.ChannelSheetIndex
+            });
         }
 
         SpecifyZoneList.Clear();
@@ -216,7 +206,7 @@ public partial class Settings : ProComponentBase
             SpecifyChannelList = SpecifyChannelAList
         });
 
-        RB58_ZoneList? zoneList = CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ZoneData"] as RB58_ZoneList;
+        RB58_ZoneList? zoneList = Table["RB58_ZoneData"] as RB58_ZoneList;
         if(zoneList!=null)
         {
             // Zone Ids are positions in the sheet list, not counts of enabled zones. Disabled
@@ -235,7 +225,7 @@ public partial class Settings : ProComponentBase
 
                     // Only enabled channels that are listed in the zone are kept. They stay in
                     // channel-sheet order, not zone order.
-                    List<RB58_Channel>? channelSetList = channelList?.ChannelSheetList?.FindAll(x => model.ZoneChannelList.Any(k => k.Equals(x.ChannelSheetIndex)) && x.ChannelStatus)?.TryDeepClone();
+                    List<RB58_Channel>? channelSetList = channels.FindAll(x => model.ZoneChannelList.Any(k => k.Equals(x.ChannelSheetIndex)))?.TryDeepClone();
                     if (channelSetList == null)
                         channelSetList = new List<RB58_Channel>();
 
@@ -269,8 +259,8 @@ public partial class Settings : ProComponentBase
         {
 
             // Remove before Add replaces the entry. Add alone throws when the key already exists.
-            CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_SettingsData");
-            CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_SettingsData", Model);
+            Table.Remove(SettingsKey);
+            Table.Add(SettingsKey, Model);
 
             ShowMsgInfo(T("SaveSuccessfully"), AlertTypes.Success);
             return true;
