@@ -37,6 +37,11 @@ namespace ZentaRo.Pages.C3
 
         private bool IsNeedEdit { get; set; } = false;
 
+        /// <summary>
+        /// The list C3Cps keeps these channels under; the VFO channel page shows its VFO channels.
+        /// </summary>
+        protected virtual string ChannelKey => "C3_ChannelData";
+
 
     }
 }

@@ -63,7 +63,7 @@ namespace ZentaRo.Pages.C3
             // The pattern test falls through to the else branch both when the stored object is
             // null and when it is not a List of C3_Channel. List_Model is therefore never null
             // after this block.
-            if (CpsHelper.Comm.RDTP_RRCP_ReadAndWrite.hashTable["C3_ChannelData"] is
+            if (CpsHelper.Comm.RDTP_RRCP_ReadAndWrite.hashTable[ChannelKey] is
                 System.Collections.Generic.List<ZentaRo.Model.Spec.C3_Channel> value)
             {
                 // This is the same list instance held in the shared table, not a copy. Row edits
