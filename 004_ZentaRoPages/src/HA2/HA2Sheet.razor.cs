@@ -1,0 +1,73 @@
+using System.Collections;
+using System.Reflection;
+using BlazorDatasheet.Core.Data;
+using BlazorDatasheet.Core.Validation;
+using Microsoft.AspNetCore.Components;
+using Mxl.Web.Global;
+
+namespace ZentaRo.Pages.HA2
+{
+    public partial class HA2Sheet<TItem> : ProComponentBase
+    {
+        /// <summary>
+        /// The table's own list: an edit goes into its entry at once.
+        /// </summary>
+        [Parameter] public List<TItem> Items { get; set; }
+
+        /// <summary>
+        /// The option list of a field (untranslated; a value is the position of its option).
+        /// </summary>
+        [Parameter] public Dictionary<string, IList> Options { get; set; }
+
+        Sheet Sheet;
+        List<PropertyInfo> Columns;
+        List<List<string>> Texts;
+
+        protected override void OnParametersSet()
+        {
+            Columns = HA2Fields.Of(typeof(TItem));
+            Texts = Columns.Select(p => Options != null && Options.TryGetValue(p.Name, out var list) ? list.Cast<object>().Select(o => T(o.ToString())).ToList() : null).ToList();
+            Sheet = new Sheet(Items.Count, Columns.Count, AfterEdit);
+            Sheet.BatchUpdates();
+            Sheet.Commands.PauseHistory();
+            for (int c = 0; c < Columns.Count; c++)
+            {
+                Sheet.Columns.SetHeadings(c, c, T(Columns[c].Name));
+                Sheet.Columns.SetWidth(c, c, 120);
+                for (int r = 0; r < Items.Count; r++)
+                {
+                    if (HA2Fields.IsBool(Columns[c]))
+                    {
+                        Sheet.Cells[r, c].Type = "boolean";
+                        Sheet.Cells[r, c].Value = Columns[c].GetValue(Items[r]) is true;
+                        continue;
+                    }
+                    if (Texts[c] != null)
+                    {
+                        Sheet.Cells[r, c].Type = "select";
+                        Sheet.Validators.Add(r, c, new SourceValidator(Texts[c], false));
+                    }
+                    Sheet.Cells[r, c].Value = HA2Fields.Text(Columns[c], Items[r], Texts[c]);
+                }
+            }
+            Sheet.EndBatchUpdates();
+            Sheet.Commands.ResumeHistory();
+        }
+
+        /// <summary>
+        /// 編輯表格之後的委託
+        /// </summary>
+        private Task AfterEdit(int row, int col, BlazorDatasheet.Formula.Core.CellValue val)
+        {
+            if (HA2Fields.IsBool(Columns[col]))
+            {
+                Columns[col].SetValue(Items[row], val.Data is true);
+            }
+            else
+            {
+                HA2Fields.SetText(Columns[col], Items[row], Texts[col], val.Data?.ToString());
+            }
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The HA2 pages against the radio stand-in: a value changed on the page comes back after
+    /// Write and a new Read (a settings-like page and a list page).
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class HA2PagesTests : BunitContext
+    {
+        public HA2PagesTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public Task SettingsPage_ChangeComesBackAfterWriteAndRead() => RoundTrip<ZentaRo.Pages.HA2.Settings>(page =>
+        {
+            Field(page, "SquelchLevel").Input("7");
+            page.Find("button").Click();
+        }, page => Assert.Equal("7", Field(page, "SquelchLevel").GetAttribute("value")));
+
+        [Fact]
+        public Task ChannelPage_CellEditComesBackAfterWriteAndRead() => RoundTrip<ZentaRo.Pages.HA2.Channel>(page =>
+        {
+            Cell(page, "ChannelSheetName").DoubleClick();
+            Cell(page, "ChannelSheetName").QuerySelector("input")!.Input("Hills");
+            Cell(page, "ChannelSheetName").QuerySelector("input")!.KeyDown("Enter");
+        }, page => Assert.Equal("Hills", Cell(page, "ChannelSheetName").TextContent));
+
+        /// <summary>The input in the column after the field's label.</summary>
+        private static IElement Field(IRenderedComponent<ZentaRo.Pages.HA2.Settings> page, string name) =>
+            page.FindAll(".col-md-3").First(c => c.TextContent.Trim() == name).NextElementSibling!.QuerySelector("input")!;
+
+        /// <summary>
+        /// The last row's cell under the field's heading. A blank radio lists its three VFO
+        /// channels all at VFO slot 0, so the last of them is the one Write keeps there.
+        /// </summary>
+        private static IElement Cell<TPage>(IRenderedComponent<TPage> page, string name) where TPage : Microsoft.AspNetCore.Components.IComponent
+        {
+            var col = page.FindAll("th.ds-col-heading").Select(h => h.TextContent).ToList().IndexOf(name);
+            return page.FindAll("tbody tr").Last().QuerySelectorAll("td")[col];
+        }
+
+        private async Task RoundTrip<TPage>(Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> check) where TPage : Microsoft.AspNetCore.Components.IComponent
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("HA2", "--fill 00");
+            try
+            {
+                await Job(link, read: true);
+                edit(Render<TPage>());
+                await Job(link, read: false);
+                await Job(link, read: true);
+                var page = Render<TPage>();
+                page.WaitForAssertion(() => check(page));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        private static async Task Job(string link, bool read)
+        {
+            var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Func<string, int, int, Task> progress = (status, p, t) =>
+            {
+                if (status is "Success" or "Fail") done.TrySetResult(status);
+                return Task.CompletedTask;
+            };
+            Assert.True(CpsService.HandShake(link, "HA2", PasswordUtil.GetPwd("", "", read)).Success);
+            if (read) await CpsService.Read(link, "HA2", progress);
+            else await CpsService.Write(link, "HA2", progress);
+            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+        }
+    }
+}
