@@ -20,6 +20,8 @@ namespace ZentaRo.Pages.RT81S;
 /// adding a card.
 /// </summary>
 [Route("/RT81S/Setting")]
+[Route("/HD2/Settings")]
+[Route("/RB48D/Settings")]
 public class Setting : ProComponentBase
 {
     [Inject]

@@ -1,0 +1,60 @@
+using System.Reflection;
+using BlazorDatasheet.Core.Data;
+using BlazorDatasheet.Formula.Core;
+using CpsHelper.Comm;
+using Microsoft.AspNetCore.Components;
+using Mxl.Web.Global;
+
+namespace ZentaRo.Pages.HD2
+{
+    /// <summary>
+    /// One HD2 list of the table (channels, zones, contacts, ...) as a sheet, a row per entry and
+    /// a column per field, edited in place on the entries the table holds, which Write and Save
+    /// read.
+    /// </summary>
+    public partial class ListTable<TItem> : ProComponentBase
+    {
+        [Parameter] public string Key { get; set; }
+        [Parameter] public string Title { get; set; }
+        /// <summary>The property names to show; all ByteField ones when null.</summary>
+        [Parameter] public string[] Fields { get; set; }
+        /// <summary>The list in the table's value under Key (the value itself by default).</summary>
+        [Parameter] public Func<object, List<TItem>> Of { get; set; } = v => v as List<TItem>;
+
+        private List<TItem> Items;
+        private PropertyInfo[] Columns;
+        private Sheet Sheet;
+
+        protected override void OnParametersSet()
+        {
+            // Loaded again on each navigation: Read and Open replace the table's lists.
+            Items = Of(RDTP_RRCP_ReadAndWrite.hashTable[Key]) ?? new List<TItem>();
+            Columns = ModelFields.Of(typeof(TItem), Fields);
+            Sheet = new Sheet(Items.Count, Columns.Length, AfterEdit);
+            Sheet.BatchUpdates();
+            Sheet.Commands.PauseHistory();
+            for (int col = 0; col < Columns.Length; col++)
+            {
+                var type = ModelFields.TypeOf(Columns[col]);
+                Sheet.Columns.SetHeadings(col, col, T(Columns[col].Name));
+                for (int row = 0; row < Items.Count; row++)
+                {
+                    Sheet.Cells[row, col].Type = type == typeof(bool) ? "boolean" : type == typeof(string) ? "string" : "number";
+                    Sheet.Cells[row, col].Value = Columns[col].GetValue(Items[row]);
+                }
+            }
+            Sheet.EndBatchUpdates();
+            Sheet.Commands.ResumeHistory();
+        }
+
+        private Task AfterEdit(int row, int col, CellValue value)
+        {
+            // A text that is no value of the field's type puts the entry's value back in the cell.
+            if (!ModelFields.TrySet(Items[row], Columns[col], value?.Data))
+            {
+                Sheet.Cells[row, col].Value = Columns[col].GetValue(Items[row]);
+            }
+            return Task.CompletedTask;
+        }
+    }
+}
