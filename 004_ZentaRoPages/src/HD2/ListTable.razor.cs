@@ -20,6 +20,12 @@ namespace ZentaRo.Pages.HD2
         [Parameter] public string[] Fields { get; set; }
         /// <summary>The list in the table's value under Key (the value itself by default).</summary>
         [Parameter] public Func<object, List<TItem>> Of { get; set; } = v => v as List<TItem>;
+        /// <summary>
+        /// The model's number of entries: while the list is shorter, an empty row follows it, and
+        /// an edit there adds the entry New makes (from the list) to the end of the list.
+        /// </summary>
+        [Parameter] public int Max { get; set; }
+        [Parameter] public Func<List<TItem>, TItem> New { get; set; }
 
         private List<TItem> Items;
         private PropertyInfo[] Columns;
@@ -30,25 +36,42 @@ namespace ZentaRo.Pages.HD2
             // Loaded again on each navigation: Read and Open replace the table's lists.
             Items = Of(RDTP_RRCP_ReadAndWrite.hashTable[Key]) ?? new List<TItem>();
             Columns = ModelFields.Of(typeof(TItem), Fields);
-            Sheet = new Sheet(Items.Count, Columns.Length, AfterEdit);
+            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Length, AfterEdit);
             Sheet.BatchUpdates();
             Sheet.Commands.PauseHistory();
             for (int col = 0; col < Columns.Length; col++)
             {
-                var type = ModelFields.TypeOf(Columns[col]);
                 Sheet.Columns.SetHeadings(col, col, T(Columns[col].Name));
-                for (int row = 0; row < Items.Count; row++)
-                {
-                    Sheet.Cells[row, col].Type = type == typeof(bool) ? "boolean" : type == typeof(string) ? "string" : "number";
-                    Sheet.Cells[row, col].Value = Columns[col].GetValue(Items[row]);
-                }
+            }
+            for (int row = 0; row < Sheet.NumRows; row++)
+            {
+                ShowRow(row);
             }
             Sheet.EndBatchUpdates();
             Sheet.Commands.ResumeHistory();
         }
 
+        private void ShowRow(int row)
+        {
+            for (int col = 0; col < Columns.Length; col++)
+            {
+                var type = ModelFields.TypeOf(Columns[col]);
+                Sheet.Cells[row, col].Type = type == typeof(bool) ? "boolean" : type == typeof(string) ? "string" : "number";
+                Sheet.Cells[row, col].Value = row < Items.Count ? Columns[col].GetValue(Items[row]) : null;
+            }
+        }
+
         private Task AfterEdit(int row, int col, CellValue value)
         {
+            if (row == Items.Count)
+            {
+                Items.Add(New(Items));
+                if (Items.Count < Max)
+                {
+                    Sheet.Rows.InsertRowAt(Items.Count);
+                    ShowRow(Items.Count);
+                }
+            }
             // A text that is no value of the field's type puts the entry's value back in the cell.
             if (!ModelFields.TrySet(Items[row], Columns[col], value?.Data))
             {

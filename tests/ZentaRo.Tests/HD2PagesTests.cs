@@ -1,0 +1,79 @@
+using Bunit;
+using CpsHelper.Comm;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The HD2/RB48D pages against the radio stand-in: a value changed on a page is written and
+    /// comes back on the next read.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class HD2PagesTests : BunitContext
+    {
+        public HD2PagesTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public async Task Channel_ListEditComesBackAfterWriteAndRead()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("HD2", "--fill 00");
+            try
+            {
+                await Job(link, "HD2", read: true);
+                // A blank radio has no channels: the first empty row becomes channel 0.
+                var page = Render<ZentaRo.Pages.HD2.Channel>();
+                Edit(page, 0, "ChannelSheetName", "HILLS");
+                Edit(page, 0, "ReciverFre", "446.5");
+                Edit(page, 0, "LaunchFre", "446.5");
+                await Job(link, "HD2", read: false);
+                await Job(link, "HD2", read: true);
+                Assert.Equal("HILLS", (RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)![0].ChannelSheetName);
+                page = Render<ZentaRo.Pages.HD2.Channel>();
+                Assert.Contains("HILLS", page.Markup);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        /// <summary>Types the text into the row's cell under the heading, as a user does.</summary>
+        private static void Edit<TPage>(IRenderedComponent<TPage> page, int row, string heading, string text) where TPage : Microsoft.AspNetCore.Components.IComponent
+        {
+            var col = page.FindAll("th.ds-col-heading").ToList().FindIndex(h => h.TextContent == heading);
+            page.FindAll("tbody tr")[row].QuerySelectorAll("td")[col].DoubleClick();
+            page.Find("input.ds-editor").Input(text);
+            page.Find("input.ds-editor").KeyDown("Enter");
+        }
+
+        private static async Task Job(string link, string spec, bool read)
+        {
+            var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Func<string, int, int, Task> progress = (status, p, t) =>
+            {
+                if (status is "Success" or "Fail") done.TrySetResult(status);
+                return Task.CompletedTask;
+            };
+            Assert.True(CpsService.HandShake(link, spec, PasswordUtil.GetPwd("", "", read)).Success);
+            if (read) await CpsService.Read(link, spec, progress);
+            else await CpsService.Write(link, spec, progress);
+            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(60)));
+        }
+    }
+}
