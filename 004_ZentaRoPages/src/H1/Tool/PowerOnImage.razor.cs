@@ -19,6 +19,7 @@ using System.Linq.Expressions;
 namespace ZentaRo.Pages.H1.Tool;
 
 [Route("/H1/PowerOnImage")]
+[Route("/H1/BootImage")]
 public class PowerOnImage : ProComponentBase
 {
     /// <summary>

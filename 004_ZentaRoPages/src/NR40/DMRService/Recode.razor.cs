@@ -16,6 +16,7 @@ using System.Threading.Tasks;
 namespace ZentaRo.Pages.NR40.DMRService
 {
     [Route("/NR40/Recode")]
+    [Route("/NR40/RecordingList")]
     public partial class Recode : ProComponentBase
     {
         #region 依赖注入
