@@ -6,12 +6,12 @@ using ZentaRo.Utils;
 namespace ZentaRo.Pages.H1.Components;
 
 /// <summary>
-/// A list page that H1 and NR40 both have over twin model classes (the same members, other
-/// types, e.g. H1_RadioID and NR40_RadioID): the page names its Cps table and the key that Cps
-/// fills on Read and reads on Write, and the cells reach the row's members by name. Every change
-/// puts the list back under that key.
+/// A list page over a list that its model's Cps fills on Read and reads on Write: the page names
+/// the Cps table and the key, and every change puts the list back under that key. The pages that
+/// H1 and NR40 both have over twin model classes (the same members, other types, e.g. H1_RadioID
+/// and NR40_RadioID) are one generic table on this base that reaches a row's members by name.
 /// </summary>
-public abstract class TwinListBase<TItem> : ProComponentBase where TItem : new()
+public abstract class CpsListBase<TItem> : ProComponentBase where TItem : new()
 {
     [Parameter] public Hashtable Table { get; set; }
     [Parameter] public string Key { get; set; }
