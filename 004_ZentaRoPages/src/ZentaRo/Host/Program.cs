@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Web;
+using Serilog;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using ZentaRo.Ext;
 
@@ -8,11 +9,13 @@ namespace ZentaRo.Host
     /// The start: hosts the app's Razor components with ASP.NET Core on 127.0.0.1 (interactive
     /// server rendering) in place of the Windows-only WebView; any browser shows them.
     /// Port: argument <c>--port N</c>, else the setting ZENTARO_PORT, else 5080.
+    /// LogsUtil writes to ZentaRo.log beside the program.
     /// </summary>
     public static class Program
     {
         public static void Main(string[] args)
         {
+            Log.Logger = new LoggerConfiguration().WriteTo.File(Path.Combine(AppContext.BaseDirectory, "ZentaRo.log")).CreateLogger();
             var port = PortFrom(args) ?? Environment.GetEnvironmentVariable("ZENTARO_PORT") ?? "5080";
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ApplicationName = typeof(Program).Assembly.GetName().Name });
             builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
