@@ -46,16 +46,10 @@ namespace ZentaRo.Tests
         public Task RdtpSelfContained_HA1UV() => RoundTrip("HA1UV", () => HA1UVCps.HA1UV_Table, "HA1UV_SettingsData", "BatteryMode", 2);
 
         [Fact]
-        public async Task RdtpSelfContained_RB58()
-        {
-            // Blank memory as RB58 decodes it: zeroed, with its 256 channel slots unused (FFFF).
-            var image = Path.GetTempFileName();
-            var bytes = new byte[16466];
-            Array.Fill(bytes, (byte)0xFF, 1378, 512);
-            File.WriteAllBytes(image, bytes);
-            try { await RoundTrip("RB58", () => RB58Cps.RB58_Table, "RB58_SettingsData", "SquelchLevel", 5, "--image " + image); }
-            finally { File.Delete(image); }
-        }
+        public Task RdtpSelfContained_RB58() => RoundTrip("RB58", () => RB58Cps.RB58_Table, "RB58_SettingsData", "SquelchLevel", 5);
+
+        [Fact]
+        public Task RdtpImageReadItemWrite_HA1G() => RoundTrip("HA1G", () => HA1GCps.HA1G_Table, "HA1G_SettingsData", "BatteryMode", 3);
 
         [Fact]
         public Task H1Family_NR40() => RoundTrip("NR40", () => NR40Cps.NR40_Table, "NR40_SetRadio", "Normal_Level", 5);
@@ -64,7 +58,7 @@ namespace ZentaRo.Tests
         /// Read, set the property of table[key] (its first entry for a list), write, put the old
         /// value back in the table, read again: the value read is the one written.
         /// </summary>
-        private static async Task RoundTrip(string spec, Func<Hashtable> table, string key, string property, object value, string args = "--fill 00")
+        internal static async Task RoundTrip(string spec, Func<Hashtable> table, string key, string property, object value, string args = "--fill 00")
         {
             object Entry() => table()[key] is IList list ? list[0] : table()[key];
             object Get() => Entry().GetType().GetProperty(property)!.GetValue(Entry());
