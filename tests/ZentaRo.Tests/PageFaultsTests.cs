@@ -1,0 +1,50 @@
+using Bunit;
+using CpsHelper.Spec;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// Faults seen on pages, in the shell and in the UI stand-ins, each repeated as the user met it.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class PageFaultsTests : BunitContext
+    {
+        public PageFaultsTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public async Task RB58ChannelPage_ShowsABlankRadio()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("RB58");
+            try
+            {
+                var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+                Assert.True(CpsService.HandShake(link, "RB58", PasswordUtil.GetPwd("", "", true)).Success);
+                await CpsService.Read(link, "RB58", (status, p, t) => { if (status is "Success" or "Fail") done.TrySetResult(status); return Task.CompletedTask; });
+                Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+            var page = Render<ZentaRo.Pages.RB58.Channel>();
+            page.WaitForAssertion(() => Assert.Contains("ChannelStatus", page.Markup));
+        }
+    }
+}
