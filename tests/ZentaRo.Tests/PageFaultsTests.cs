@@ -46,5 +46,13 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.RB58.Channel>();
             page.WaitForAssertion(() => Assert.Contains("ChannelStatus", page.Markup));
         }
+
+        [Fact]
+        public void NR40ScanListPage_ShowsItsRows()
+        {
+            NR40Cps.NR40_Table.Remove("NR40_ScanList");
+            var page = Render<ZentaRo.Pages.NR40.List.ScanList>();
+            page.WaitForAssertion(() => Assert.NotNull(page.Find("tr#row-0")));
+        }
     }
 }

@@ -197,13 +197,13 @@ namespace ZentaRo.Pages.NR40.List
             }
             else
             {
-                // Rows are virtualized. A row renders its own tr, which is why ItemElement is set
-                // to "tr".
+                // Rows are virtualized. A row renders its own tr, and the spacers above and below
+                // the rows are table rows too (SpacerElement "tr").
                 builder.OpenComponent<Virtualize<NR40_Scan>>(20);
                 builder.AddComponentParameter(21, "Items", List_Model);
                 builder.AddComponentParameter(22, "ItemSize", 10f);
                 builder.AddComponentParameter(23, "OverscanCount", 10);
-                builder.AddComponentParameter(24, "ItemElement", "tr");
+                builder.AddComponentParameter(24, "SpacerElement", "tr");
                 builder.AddComponentParameter(25, "ChildContent", (RenderFragment<NR40_Scan>)(context => rowBuilder => RenderScanRow(rowBuilder, context)));
                 builder.CloseComponent();
             }
