@@ -54,5 +54,18 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.NR40.List.ScanList>();
             page.WaitForAssertion(() => Assert.NotNull(page.Find("tr#row-0")));
         }
+
+        [Fact]
+        public void RT68ChannelPage_TakesAToneTypedIntoTheList()
+        {
+            CpsService.InitFactoryDataByNewCps("RT68");
+            var page = Render<ZentaRo.Pages.RT68.Channel>();
+            page.WaitForElement("tr#row-0").Click();
+            var input = page.Find("tr#row-0 .selectdiv input");
+            input.Input("88.6");
+            input.FocusOut();
+            page.Find("tr#row-1").Click();
+            page.WaitForAssertion(() => Assert.Contains("88.6", page.Find("tr#row-0").TextContent));
+        }
     }
 }

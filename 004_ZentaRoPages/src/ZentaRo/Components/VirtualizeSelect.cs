@@ -1,4 +1,6 @@
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 using ZentaRo.Pages.H1.Components;
 
 namespace ZentaRo.Components
@@ -22,8 +24,8 @@ namespace ZentaRo.Components
     }
 
     /// <summary>
-    /// The list where a tone can also be typed (SearchOnBlur hands the text to the page); OnChange
-    /// follows a pick.
+    /// The list where a tone can also be typed: with EnableCustomInput, the text in the field goes
+    /// to SearchOnBlur when the field loses focus; OnChange follows a pick.
     /// </summary>
     public class EditableVirtualizeSelect<TItem, TValue, TItemValue> : VirtualizeSelect<TItem, TValue, TItemValue>
     {
@@ -37,6 +39,20 @@ namespace ZentaRo.Components
         {
             await base.Picked(value);
             await OnChange.InvokeAsync();
+        }
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "div");
+            if (EnableCustomInput)
+            {
+                // focusout, unlike blur, reaches this element from the field inside it.
+                builder.AddAttribute(1, "onfocusout", EventCallback.Factory.Create<FocusEventArgs>(this, () => SearchOnBlur.InvokeAsync(SelectedText)));
+            }
+            builder.OpenRegion(2);
+            base.BuildRenderTree(builder);
+            builder.CloseRegion();
+            builder.CloseElement();
         }
     }
 }
