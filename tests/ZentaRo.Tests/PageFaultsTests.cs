@@ -67,5 +67,15 @@ namespace ZentaRo.Tests
             page.Find("tr#row-1").Click();
             page.WaitForAssertion(() => Assert.Contains("88.6", page.Find("tr#row-0").TextContent));
         }
+
+        [Fact]
+        public void H1ZonePage_AddsAZoneWhenTheRadioHasNone()
+        {
+            var zones = new List<ZentaRo.Model.Spec.H1.List.H1_Zone>();
+            H1Cps.H1_Table["H1_ZoneList"] = zones;
+            var page = Render<ZentaRo.Pages.H1.Zone.Zone>();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            Assert.Equal(0, Assert.Single(zones).ZoneSheetIndex);
+        }
     }
 }
