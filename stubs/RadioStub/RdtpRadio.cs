@@ -19,23 +19,19 @@ internal sealed class RdtpRadio : Radio
     /// <param name="Page">data bytes per whole-image read page</param>
     /// <param name="Items">where the item ids and addresses are (folder with Enum/, or one file), under 003_CpsHelperSpec/src</param>
     /// <param name="Boot">what --boot starts: 'Y' bootloader menu + YModem, 'F' flash mode (any frame → 06)</param>
-    /// <param name="Kept">what the radio keeps in a blank memory whatever the fill (offset, bytes): the
-    /// unused marks of its slot tables, the entries it never goes without</param>
-    internal record Model(string[] Names, int Size, int Page = 1024, string Items = null, char Boot = 'Y', (int At, byte[] Bytes)[] Kept = null);
+    internal record Model(string[] Names, int Size, int Page = 1024, string Items = null, char Boot = 'Y');
 
     internal static readonly Dictionary<string, Model> Models = new()
     {
         ["HA1UV"] = new(["HA1UV"], 55134),
         ["RA88"] = new(["RA88"], 792, 250),
-        // RB58: its 256 channel slots unused (FFFF).
-        ["RB58"] = new(["RB58", "RB658"], 16466, Kept: [(1378, Enumerable.Repeat((byte)0xFF, 512).ToArray())]),
+        ["RB58"] = new(["RB58", "RB658"], 16466),
         // Marshal.SizeOf of SYVENEX ProgramData and RM15 ProgramData; pages of the RDTP base's PageLength.
         ["SYVENEX"] = new(["SYVENEX4S"], 2045, 250),
         ["B5"] = new(["MateTalk B5", "MateTalk B65"], 2045, 250),
         ["PR33"] = new(["PR33"], 2045, 250),
         ["RM15"] = new(["RM15"], 9682, 250),
-        // HA1G: the channel table (ChNum, ChList) holds the three VFOs, positions 0-2.
-        ["HA1G"] = new(["HA1G"], 55572, Items: "HA1G", Kept: [(3394, [3, 0, 0, 0, 1, 0, 2, 0])]),
+        ["HA1G"] = new(["HA1G"], 55572, Items: "HA1G"),
         ["HD2"] = new(["HD2"], 1065300, Items: "HD2"),
         ["RB48D"] = new(["RB48D"], 1065300, Items: "HD2"),
         ["RT81S"] = new(["RT81S"], 1065300, Items: "HD2"),
@@ -67,7 +63,6 @@ internal sealed class RdtpRadio : Radio
         size = m.Size;
         if (m.Items != null) LoadItems(m.Items);
         LoadImage(size);
-        if (o.Image == null) foreach (var (at, bytes) in m.Kept ?? []) bytes.CopyTo(Image, at);
         if (o.Crc != null) crc = Crc16.Parse(o.Crc);
         booting = o.Boot;
         boot = new Bootloader(Reply, o.FwDump);

@@ -796,8 +796,6 @@ namespace ZentaRo.Pages.H1.Zone
                     ShowMsgInfo(T("AddOutOfRangeZone"), AlertTypes.Error);
                     return;
                 }
-                var lastItem = List_Model.Last();
-
                 var zoneName = T("zone");
 
                 var index = 1; //最大支持250个区域设置
@@ -816,7 +814,8 @@ namespace ZentaRo.Pages.H1.Zone
                     ZoneBandAChannel = 0,
                     ZoneBandBChannel = 0,
                     ZoneChannel = new List<int>(),
-                    ZoneSheetIndex = List_Model.Max(l => l.ZoneSheetIndex) + 1
+                    // The first zone of an empty list gets index 0.
+                    ZoneSheetIndex = (List_Model.Max(l => l.ZoneSheetIndex) ?? -1) + 1
                 };
                 item.ZoneIndex = (item.ZoneSheetIndex + 1).ToString();
                 // When channels exist, a new zone starts with the first two channels from
