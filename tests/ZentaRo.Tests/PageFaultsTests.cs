@@ -1,4 +1,5 @@
 using Bunit;
+using CpsHelper.Comm;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
 using Mxl.Blazor;
@@ -76,6 +77,16 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.H1.Zone.Zone>();
             page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
             Assert.Equal(0, Assert.Single(zones).ZoneSheetIndex);
+        }
+
+        [Fact]
+        public void C3EmerPage_EditsOfAnEmptyAlarmListReachTheTable()
+        {
+            RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] = new List<C3_Emer>();
+            var page = Render<ZentaRo.Pages.C3.Emer>();
+            page.Find("select").Change("1");
+            var stored = Assert.Single((List<C3_Emer>)RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"]);
+            Assert.Equal(1, stored.AlarmTransmittingChannelType);
         }
     }
 }

@@ -112,7 +112,7 @@ public partial class Emer : Mxl.Web.Global.ProComponentBase
 
         var arr_Channel = RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] as List<C3_Emer>;
         // An empty list (a radio with no alarm stored) gets a fresh default model, as a missing
-        // one does.
+        // one does; it is stored as the list's one alarm, so the edits reach Write.
         if (arr_Channel != null && arr_Channel.Count > 0)
         {
             Model = arr_Channel.FirstOrDefault();
@@ -121,6 +121,7 @@ public partial class Emer : Mxl.Web.Global.ProComponentBase
         else
         {
             Model = new C3_Emer();
+            RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] = new List<C3_Emer> { Model };
         }
         // Keeps the saved return channel only if it is still among the enabled channels; otherwise
         // takes the first enabled one, or 0 when none are enabled.
