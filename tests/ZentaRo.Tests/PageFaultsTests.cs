@@ -1,0 +1,92 @@
+using Bunit;
+using CpsHelper.Comm;
+using CpsHelper.Spec;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// Faults seen on pages, in the shell and in the UI stand-ins, each repeated as the user met it.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class PageFaultsTests : BunitContext
+    {
+        public PageFaultsTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public async Task RB58ChannelPage_ShowsABlankRadio()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("RB58");
+            try
+            {
+                var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+                Assert.True(CpsService.HandShake(link, "RB58", PasswordUtil.GetPwd("", "", true)).Success);
+                await CpsService.Read(link, "RB58", (status, p, t) => { if (status is "Success" or "Fail") done.TrySetResult(status); return Task.CompletedTask; });
+                Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+            var page = Render<ZentaRo.Pages.RB58.Channel>();
+            page.WaitForAssertion(() => Assert.Contains("ChannelStatus", page.Markup));
+        }
+
+        [Fact]
+        public void NR40ScanListPage_ShowsItsRows()
+        {
+            NR40Cps.NR40_Table.Remove("NR40_ScanList");
+            var page = Render<ZentaRo.Pages.NR40.List.ScanList>();
+            page.WaitForAssertion(() => Assert.NotNull(page.Find("tr#row-0")));
+        }
+
+        [Fact]
+        public void RT68ChannelPage_TakesAToneTypedIntoTheList()
+        {
+            CpsService.InitFactoryDataByNewCps("RT68");
+            var page = Render<ZentaRo.Pages.RT68.Channel>();
+            page.WaitForElement("tr#row-0").Click();
+            var input = page.Find("tr#row-0 .selectdiv input");
+            input.Input("88.6");
+            input.FocusOut();
+            page.Find("tr#row-1").Click();
+            page.WaitForAssertion(() => Assert.Contains("88.6", page.Find("tr#row-0").TextContent));
+        }
+
+        [Fact]
+        public void H1ZonePage_AddsAZoneWhenTheRadioHasNone()
+        {
+            var zones = new List<ZentaRo.Model.Spec.H1.List.H1_Zone>();
+            H1Cps.H1_Table["H1_ZoneList"] = zones;
+            var page = Render<ZentaRo.Pages.H1.Zone.Zone>();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            Assert.Equal(0, Assert.Single(zones).ZoneSheetIndex);
+        }
+
+        [Fact]
+        public void C3EmerPage_EditsOfAnEmptyAlarmListReachTheTable()
+        {
+            RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] = new List<C3_Emer>();
+            var page = Render<ZentaRo.Pages.C3.Emer>();
+            page.Find("select").Change("1");
+            var stored = Assert.Single((List<C3_Emer>)RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"]);
+            Assert.Equal(1, stored.AlarmTransmittingChannelType);
+        }
+    }
+}
