@@ -7,6 +7,13 @@ namespace ZentaRo.Pages.HA2
     {
         protected override string Key => "HA2_DTMFData";
 
-        private Dictionary<string, IList> Options = null;
+        /// <summary>
+        /// The option lists of the HA1G sheet of the same fields.
+        /// </summary>
+        protected override Dictionary<string, IList> Options { get; } = new()
+        {
+            ["DTMFCodeLength"] = HA1G_Array.DTMFCodeLengthArray,
+            ["GroupCode"] = HA1G_Array.GroupCodeArray,
+        };
     }
 }

@@ -1,12 +1,7 @@
-using System.Collections;
-using ZentaRo.Model.Spec;
-
 namespace ZentaRo.Pages.HA2
 {
     public partial class DTMFSettings
     {
         protected override string Key => "HA2_DTMFComm";
-
-        private Dictionary<string, IList> Options = null;
     }
 }

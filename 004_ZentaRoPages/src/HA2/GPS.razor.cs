@@ -1,12 +1,7 @@
-using System.Collections;
-using ZentaRo.Model.Spec;
-
 namespace ZentaRo.Pages.HA2
 {
     public partial class GPS
     {
         protected override string Key => "HA2_GPSSetting";
-
-        private Dictionary<string, IList> Options = null;
     }
 }

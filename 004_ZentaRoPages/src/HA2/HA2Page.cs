@@ -1,3 +1,4 @@
+using System.Collections;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using BlazorComponent;
@@ -20,6 +21,11 @@ namespace ZentaRo.Pages.HA2
         protected abstract string Key { get; }
 
         public TModel Model { get; set; }
+
+        /// <summary>
+        /// The option list of a field (untranslated; a value is the position of its option).
+        /// </summary>
+        protected virtual Dictionary<string, IList> Options => null;
 
         protected override async Task OnInitializedAsync()
         {
