@@ -203,9 +203,9 @@ namespace CpsHelper.Spec
                 // SaleArea is taken from the model, not from the image.
                 hlSeting.SaleArea = RadioType == "RB626H" ? 1 : 0;
                 // The password is up to six ASCII characters, split across two 3-byte fields at 13
-                // and 29. NUL padding is removed.
+                // and 29. The 0xFF a write pads it with and NUL padding are removed.
                 hlSeting.Password_ReadAndWrite = Encoding.ASCII.GetString(bytes.Skip(13).Take(3)
-                    .Concat(bytes.Skip(29).Take(3)).ToArray()).Replace("\0", "");
+                    .Concat(bytes.Skip(29).Take(3)).Where(l => l != 0xFF).ToArray()).Replace("\0", "");
                 hlSeting.SquelchLevel = bytes[46];
                 hlSeting.BatteryMode = ((bytes[45]) & 0x10) >> 4;
                 hlSeting.TimeOut = bytes[47];

@@ -130,7 +130,7 @@ namespace CpsHelper.Spec
                 RB48Plus_Setting setting = new RB48Plus_Setting()
                 {
                     SaleArea = string.IsNullOrWhiteSpace(RadioType) || RadioType != "RB648A" ? 0 : 1,
-                    Password_ReadAndWrite = Encoding.ASCII.GetString(data.Skip(13).Take(3).Concat(data.Skip(29).Take(3)).ToArray()).Replace("\0", ""),
+                    Password_ReadAndWrite = Encoding.ASCII.GetString(data.Skip(13).Take(3).Concat(data.Skip(29).Take(3)).Where(l => l != 0xFF).ToArray()).Replace("\0", ""),
                     SquelchLevel = data[46],
                     BatteryMode = (data[45] & 0x10) >> 4,
                     TimeOut = data[47],

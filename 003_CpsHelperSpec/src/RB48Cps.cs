@@ -122,7 +122,7 @@ namespace CpsHelper.Spec
                 var setting = new RB48Plus_Setting()
                 {
                     SaleArea = !string.IsNullOrWhiteSpace(RadioType) && RadioType == "RB648" ? 1 : 0,
-                    Password_ReadAndWrite = Encoding.ASCII.GetString(bytes.Skip(13).Take(3).Concat(bytes.Skip(29).Take(3)).ToArray()).Replace("\0", ""),
+                    Password_ReadAndWrite = Encoding.ASCII.GetString(bytes.Skip(13).Take(3).Concat(bytes.Skip(29).Take(3)).Where(l => l != 0xFF).ToArray()).Replace("\0", ""),
                     SquelchLevel = bytes[46],
                     BatteryMode = (bytes[45] & 0b00010000) >> 4,
                     TimeOut = bytes[47],

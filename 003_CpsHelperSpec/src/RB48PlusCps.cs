@@ -227,7 +227,7 @@ namespace CpsHelper.Spec
                 // 销售区域编号
                 _settings.SaleArea = (RadioType == "RB48Pro") ? 5 : ((RadioType == "RB648Pro") ? 6 : ((RadioType == "RB648Plus") ? 2 : 1));
                 // 密码-读写**PS:密码以字符进行传输
-                _settings.Password_ReadAndWrite = Encoding.ASCII.GetString(channelDataBytes.Skip(13).Take(3).Concat(channelDataBytes.Skip(29).Take(3)).ToArray()).Replace("\0", "");
+                _settings.Password_ReadAndWrite = Encoding.ASCII.GetString(channelDataBytes.Skip(13).Take(3).Concat(channelDataBytes.Skip(29).Take(3)).Where(l => l != 0xFF).ToArray()).Replace("\0", "");
 
                 // 静噪等级
                 _settings.SquelchLevel = (int)channelDataBytes[46];

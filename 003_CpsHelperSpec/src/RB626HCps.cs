@@ -162,7 +162,7 @@ namespace CpsHelper.Spec
                 RB26H_Setting Setting = new RB26H_Setting
                 {
                     SaleArea = RadioType == "RB626H" ? 1 : 0,
-                    Password_ReadAndWrite = Encoding.ASCII.GetString(ChannelByte.Skip(13).Take(3).Concat(ChannelByte.Skip(29).Take(3)).ToArray()).Replace("\0", ""),
+                    Password_ReadAndWrite = Encoding.ASCII.GetString(ChannelByte.Skip(13).Take(3).Concat(ChannelByte.Skip(29).Take(3)).Where(l => l != 0xFF).ToArray()).Replace("\0", ""),
                     SquelchLevel = ChannelByte[46],
                     BatteryMode = (ChannelByte[45] & 0x10) >> 4,
                     TimeOut = ChannelByte[47],
