@@ -36,8 +36,8 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.RB26H.Setting>();
             // The first field is the password, the squelch level follows.
             page.FindAll("input")[1].Input("6");
-            await Job(link, "RB626H", read: false);
-            await Job(link, "RB626H", read: true);
+            await RadioFamiliesTests.Job(link, "RB626H", read: false);
+            await RadioFamiliesTests.Job(link, "RB626H", read: true);
             page = Render<ZentaRo.Pages.RB26H.Setting>();
             Assert.Equal("6", page.FindAll("input")[1].GetAttribute("value"));
             // No password: the write pads its place with 0xFF, which reads back as none.
@@ -53,8 +53,8 @@ namespace ZentaRo.Tests
             // The receive tone list: OFF, then 001's tones from "67.0".
             page.FindAll("select")[0].Change("1");
             page.FindAll("input")[1].Input("462.6125");
-            await Job(link, "NR30S", read: false);
-            await Job(link, "NR30S", read: true);
+            await RadioFamiliesTests.Job(link, "NR30S", read: false);
+            await RadioFamiliesTests.Job(link, "NR30S", read: true);
             page = Render<ZentaRo.Pages.NR30S.Channel>();
             var row = page.Find("#row-0").TextContent;
             Assert.Contains("462.61250", row);
@@ -83,7 +83,7 @@ namespace ZentaRo.Tests
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
             try
             {
-                await Job(link, spec, read: true);
+                await RadioFamiliesTests.Job(link, spec, read: true);
                 await steps(link);
             }
             finally
@@ -92,23 +92,6 @@ namespace ZentaRo.Tests
                 radio.Dispose();
                 File.Delete(link);
             }
-        }
-
-        /// <summary>
-        /// HandShake, then Read or Write, as the shell runs them; the job must report Success.
-        /// </summary>
-        private static async Task Job(string link, string spec, bool read)
-        {
-            var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Func<string, int, int, Task> progress = (status, p, t) =>
-            {
-                if (status is "Success" or "Fail") done.TrySetResult(status);
-                return Task.CompletedTask;
-            };
-            Assert.True(CpsService.HandShake(link, spec, PasswordUtil.GetPwd("", "", read)).Success);
-            if (read) await CpsService.Read(link, spec, progress);
-            else await CpsService.Write(link, spec, progress);
-            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
         }
     }
 }
