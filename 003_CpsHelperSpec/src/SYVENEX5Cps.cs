@@ -467,6 +467,9 @@ namespace CpsHelper.Spec
                     var data = ByteFieldHelper.FromByteArray<SYVENEX5_Para>(syveNex5_参数设置);
 
                     data.MachineCode = data.MachineCode?.Replace("\0", "");
+                    // The range is shown and written back (GetAllInfor) in megahertz.
+                    data.FrequencyStart = data.Freq_Start / 1000000;
+                    data.FrequencyEnd = data.Freq_End / 1000000;
                     //V1.37
                     data.HardwareVersionStr = $"V" +
                         DataConvertUtil.BytesToStr(data.HardwareVersion, 0, 1) + "." +

@@ -1,0 +1,80 @@
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The Syvenex-family pages (SYVENEX/B5/PR33, SYVENEX5, RA88) as a user edits them: a value
+    /// changed on the page reaches the radio stand-in on Write and shows again after a new Read.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class SyvenexRa88PagesTests : BunitContext
+    {
+        public SyvenexRa88PagesTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        [Fact]
+        public async Task ChannelList_AnEditedFrequencyComesBackAfterWriteAndRead()
+        {
+            // PR33's factory settings hold its 16 channels; its menu's channel entry is SYVENEX's page.
+            CpsService.InitFactoryDataByNewCps("PR33");
+            await WithRadio("PR33", async link =>
+            {
+                Render<ZentaRo.Pages.SYVENEX.Channel>().FindAll("tbody tr")[0].QuerySelector("input")!.Input("446.5");
+                await RadioFamiliesTests.Job(link, "PR33", read: false);
+                CpsService.InitFactoryDataByNewCps("PR33");
+                await RadioFamiliesTests.Job(link, "PR33", read: true);
+                var page = Render<ZentaRo.Pages.SYVENEX.Channel>();
+                Assert.Equal("446.5", page.FindAll("tbody tr")[0].QuerySelector("input")!.GetAttribute("value"));
+            });
+        }
+
+        [Fact]
+        public async Task Settings_AChangedSettingComesBackAfterWriteAndRead()
+        {
+            await WithRadio("SYVENEX5", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
+                var page = Render<ZentaRo.Pages.SYVENEX5.Settings>();
+                Setting(page, "SquelchLevel").Input("7");
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: false);
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
+                Assert.Equal("7", Setting(Render<ZentaRo.Pages.SYVENEX5.Settings>(), "SquelchLevel").GetAttribute("value"));
+            });
+        }
+
+        /// <summary>
+        /// The input in the column after the setting's label.
+        /// </summary>
+        private static AngleSharp.Dom.IElement Setting<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
+            page.FindAll(".col").SkipWhile(c => c.TextContent.Trim() != label).Skip(1).First().QuerySelector("input")!;
+
+        private static async Task WithRadio(string spec, Func<string, Task> job)
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
+            try
+            {
+                await job(link);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+    }
+}
