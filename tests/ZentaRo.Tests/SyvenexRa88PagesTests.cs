@@ -1,4 +1,5 @@
 using Bunit;
+using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Mxl.Blazor;
@@ -6,6 +7,8 @@ using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
+using ZentaRo.Model.Spec;
+using ZentaRo.Model.Spec.Comm;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Tests
@@ -53,6 +56,26 @@ namespace ZentaRo.Tests
                 await RadioFamiliesTests.Job(link, "SYVENEX5", read: false);
                 await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
                 Assert.Equal("7", Setting(Render<ZentaRo.Pages.SYVENEX5.Settings>(), "SquelchLevel").GetAttribute("value"));
+            });
+        }
+
+        [Fact]
+        public async Task Members_ChannelsTickedInTheDrawerComeBackAfterWriteAndRead()
+        {
+            await WithRadio("SYVENEX5", async link =>
+            {
+                // A blank radio holds no channels or zones: two channels and a zone holding the
+                // first are put in the table as a Read of a programmed radio leaves them.
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
+                RDTP_RRCP_ReadAndWrite.hashTable["SYVENEX5_ChannelData"] = new List<SYVENEX5_Channel> { new() { ChNum = 0 }, new() { ChNum = 1 } };
+                RDTP_RRCP_ReadAndWrite.hashTable["SYVENEX5_ZoneData"] = new List<SYVENEX5_Zone> { new() { AreaSheetName = "Zone1", AreaChannelList = new() { 0 } } };
+                var page = Render<ZentaRo.Pages.SYVENEX5.Zone>();
+                page.Find("tbody button").Click();
+                page.FindAll(".m-drawer input[type=checkbox]")[1].Change(true);
+                page.FindAll(".m-drawer button").First(b => b.TextContent.Contains("Save")).Click();
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: false);
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
+                Assert.Contains("1,2", Render<ZentaRo.Pages.SYVENEX5.Zone>().Find("tbody tr").TextContent);
             });
         }
 
