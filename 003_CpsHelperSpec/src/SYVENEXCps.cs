@@ -1308,10 +1308,9 @@ namespace CpsHelper.Spec
             }
             item.TxPermit = (byte)(item.TxPermit | (((model.LaunchPermissions ?? 0) << 6) & 0xC0));
             item.TxPermit = (byte)(item.TxPermit | ((model.LaunchTime ?? 0) & 0x3F));
-            // The write masks for Companding and Scramble (0x10, 0x08) differ from the read masks
-            // in GetChItem (0x08, 0x04).
-            item.ChannelSwitch = model.Companding ? (byte)(item.ChannelSwitch | 0x10) : (byte)(item.ChannelSwitch & ~0x10);
-            item.ChannelSwitch = model.Scramble ? (byte)(item.ChannelSwitch | 0x08) : (byte)(item.ChannelSwitch & ~0x08);
+            // Companding and Scramble go to the bits GetChItem reads them from (0x08, 0x04).
+            item.ChannelSwitch = model.Companding ? (byte)(item.ChannelSwitch | 0x08) : (byte)(item.ChannelSwitch & ~0x08);
+            item.ChannelSwitch = model.Scramble ? (byte)(item.ChannelSwitch | 0x04) : (byte)(item.ChannelSwitch & ~0x04);
             item.ChannelSwitch = (byte)(item.ChannelSwitch | ((model.OffLineOrReversal ?? 0) & 0x3));
             return item;
         }
