@@ -350,7 +350,7 @@ namespace ZentaRo.Pages.RB58
 
             // Reads the shared configuration table under the same key SaveConfig writes, so a
             // value saved here is picked up the next time the page initializes.
-            object list = RB58Cps.RB58_Table["RB58_VFOScanData"];
+            object list = StoredVFOScans;
             if (list != null)
             {
                 List_Model = list as RB58_VFOScanList;
@@ -381,17 +381,27 @@ namespace ZentaRo.Pages.RB58
             await base.OnInitializedAsync();
         }
 
+        /// <summary>
+        /// The VFO scans the model's Cps reads into its table (an RB58_VFOScanList for RB58).
+        /// </summary>
+        protected virtual object StoredVFOScans => RB58Cps.RB58_Table["RB58_VFOScanData"];
+
+        protected virtual void StoreVFOScans(RB58_VFOScanList list)
+        {
+            RB58Cps.RB58_Table.Remove("RB58_VFOScanData");
+            // The stored object is List_Model itself, which already holds the edited Model, so
+            // later edits on this page change the table contents even without pressing Save
+            // again.
+            RB58Cps.RB58_Table.Add("RB58_VFOScanData", list);
+        }
+
         private Boolean SaveConfig()
         {
             try
             {
                 // Remove followed by Add replaces the entry; Remove on an absent key does nothing,
                 // so this also works on first save.
-                RB58Cps.RB58_Table.Remove("RB58_VFOScanData");
-                // The stored object is List_Model itself, which already holds the edited Model, so
-                // later edits on this page change the table contents even without pressing Save
-                // again.
-                RB58Cps.RB58_Table.Add("RB58_VFOScanData", List_Model);
+                StoreVFOScans(List_Model);
                 ShowMsgInfo(T("SaveSuccessfully"));
                 return true;
             }
