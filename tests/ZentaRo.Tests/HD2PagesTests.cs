@@ -28,7 +28,7 @@ namespace ZentaRo.Tests
         }
 
         [Fact]
-        public async Task Channel_ListEditComesBackAfterWriteAndRead()
+        public async Task ListAndFieldEditsComeBackAfterWriteAndRead()
         {
             var (radio, link) = await ShellJobsTests.StartRadio("HD2", "--fill 00");
             try
@@ -39,11 +39,14 @@ namespace ZentaRo.Tests
                 Edit(page, 0, "ChannelSheetName", "HILLS");
                 Edit(page, 0, "ReciverFre", "446.5");
                 Edit(page, 0, "LaunchFre", "446.5");
+                var keys = Render<ZentaRo.Pages.HD2.KeySetting>();
+                keys.FindAll(".m-subheader").Single(h => h.TextContent == "PressTime").ParentElement!.NextElementSibling!.QuerySelector("input")!.Input("9");
                 await Job(link, "HD2", read: false);
                 await Job(link, "HD2", read: true);
                 Assert.Equal("HILLS", (RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)![0].ChannelSheetName);
                 page = Render<ZentaRo.Pages.HD2.Channel>();
                 Assert.Contains("HILLS", page.Markup);
+                Assert.Equal(9, (RDTP_RRCP_ReadAndWrite.hashTable["HD2_SettingData"] as HD2_Setting)!.PressTime);
             }
             finally
             {
