@@ -1,5 +1,6 @@
 using System.Reflection;
 using BlazorDatasheet.Core.Data;
+using BlazorDatasheet.Core.Formats;
 using BlazorDatasheet.Formula.Core;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
@@ -12,7 +13,7 @@ namespace ZentaRo.Pages.HD2
     /// a column per field, edited in place on the entries the table holds, which Write and Save
     /// read.
     /// </summary>
-    public partial class ListTable<TItem> : ProComponentBase
+    public partial class ListTable<TItem> : ProComponentBase where TItem : new()
     {
         [Parameter] public string Key { get; set; }
         [Parameter] public string Title { get; set; }
@@ -21,21 +22,24 @@ namespace ZentaRo.Pages.HD2
         /// <summary>The list in the table's value under Key (the value itself by default).</summary>
         [Parameter] public Func<object, List<TItem>> Of { get; set; } = v => v as List<TItem>;
         /// <summary>
-        /// The model's number of entries: while the list is shorter, an empty row follows it, and
-        /// an edit there adds the entry New makes (from the list) to the end of the list.
+        /// Makes the entry that an edit in the empty row after the list adds to the end of the
+        /// list (a new TItem by default). That row is there while the list is shorter than the
+        /// model's count of entries: TItem's RB48DMaxCount for RB48D, else its MaxCount.
         /// </summary>
-        [Parameter] public int Max { get; set; }
-        [Parameter] public Func<List<TItem>, TItem> New { get; set; }
+        [Parameter] public Func<List<TItem>, TItem> New { get; set; } = _ => new TItem();
 
         private List<TItem> Items;
         private PropertyInfo[] Columns;
         private Sheet Sheet;
+        private int Max;
 
         protected override void OnParametersSet()
         {
             // Loaded again on each navigation: Read and Open replace the table's lists.
             Items = Of(RDTP_RRCP_ReadAndWrite.hashTable[Key]) ?? new List<TItem>();
             Columns = ModelFields.Of(typeof(TItem), Fields);
+            var count = RDTP_RRCP_ReadAndWrite.hashTable["RadioType"] as string == "RB48D" ? typeof(TItem).GetField("RB48DMaxCount") : null;
+            Max = (count ?? typeof(TItem).GetField("MaxCount"))?.GetValue(null) as int? ?? 0;
             Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Length, AfterEdit);
             Sheet.BatchUpdates();
             Sheet.Commands.PauseHistory();
@@ -57,6 +61,7 @@ namespace ZentaRo.Pages.HD2
             {
                 var type = ModelFields.TypeOf(Columns[col]);
                 Sheet.Cells[row, col].Type = type == typeof(bool) ? "boolean" : type == typeof(string) ? "string" : "number";
+                Sheet.Cells[row, col].Format = new CellFormat { MaxLength = ModelFields.MaxLength(Columns[col]) };
                 Sheet.Cells[row, col].Value = row < Items.Count ? Columns[col].GetValue(Items[row]) : null;
             }
         }

@@ -1,12 +1,14 @@
 using System.Globalization;
 using System.Reflection;
 using ZentaRo.Model.Attribute;
+using ZentaRo.Model.Enum;
 
 namespace ZentaRo.Pages.HD2
 {
     /// <summary>
     /// The fields of an HD2 model class that the HD2 pages show: the named properties, or else
-    /// each string, bool or number property that carries a ByteField (what the radio holds).
+    /// each string, bool or number property that carries a ByteField (what the radio holds) but
+    /// the entry numbers (IsIndex), which the Cps gives from the entry's place in its list.
     /// </summary>
     public static class ModelFields
     {
@@ -14,7 +16,10 @@ namespace ZentaRo.Pages.HD2
 
         public static PropertyInfo[] Of(Type type, string[] names) => names != null
             ? names.Select(type.GetProperty).ToArray()
-            : type.GetProperties().Where(p => p.CanWrite && p.IsDefined(typeof(ByteFieldAttribute)) && Simple.Contains(TypeOf(p))).ToArray();
+            : type.GetProperties().Where(p => p.CanWrite && p.GetCustomAttributes<ByteFieldAttribute>().Any(f => !f.IsIndex) && Simple.Contains(TypeOf(p))).ToArray();
+
+        /// <summary>The characters an ASCII text field holds (its byte length); null for others.</summary>
+        public static int? MaxLength(PropertyInfo p) => p.GetCustomAttributes<ByteFieldAttribute>().FirstOrDefault() is { Encoding: EncodingType.ASCII } field ? field.ByteLen : null;
 
         public static Type TypeOf(PropertyInfo p) => Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
 
