@@ -32,8 +32,8 @@ namespace ZentaRo.Pages.H1.DMRService
 
         private void OnAdd()
         {
-            // The radio holds 250 groups.
-            if (List_Model.Count >= 250)
+            // 32 groups at most, as the NR40 page has it.
+            if (List_Model.Count >= 32)
             {
                 return;
             }
