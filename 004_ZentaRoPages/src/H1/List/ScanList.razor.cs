@@ -39,7 +39,8 @@ namespace ZentaRo.Pages.H1.List
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Time"), Id = 1 });
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Search"), Id = 2 });
             Channels.Add(new ComBoboxType { Name = T("DesignatedTransmissionChannel_Selected"), Id = 0 });
-            Channels.AddRange((Table?["H1_ChannelList"] as List<H1_Channel> ?? new())
+            // The H1 channel list starts with the VFO A and B settings, which are no channels.
+            Channels.AddRange((Table?["H1_ChannelList"] as List<H1_Channel> ?? new()).Skip(2)
                 .Where(l => l.RealChNum.HasValue)
                 .Select(l => new ComBoboxType { Name = l.ChName, Id = l.RealChNum + 1 }));
             Prioritys.Add(new ComBoboxType { Name = T("none"), Id = 65535 });
