@@ -94,7 +94,7 @@ namespace ZentaRo.Tests
         /// HandShake with the password the shell sends when none is stored, then Read or Write;
         /// the progress callback must report Success.
         /// </summary>
-        private static async Task Job(string link, string spec, bool read)
+        internal static async Task Job(string link, string spec, bool read)
         {
             var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
             Func<string, int, int, Task> progress = (status, p, t) =>

@@ -1,0 +1,97 @@
+using Bunit;
+using CpsHelper.Spec;
+using Microsoft.Extensions.DependencyInjection;
+using Mxl.Blazor;
+using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Ext;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// The H1 and NR40 pages the left menus name, one of each kind: a list table over twin model
+    /// classes, a settings page with its field checks, and the shared analog APRS view.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class H1NR40PagesTests : BunitContext, IAsyncLifetime
+    {
+        public H1NR40PagesTests()
+        {
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
+            Services.AddAppServices();
+            Services.AddHotKeys2();
+        }
+
+        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
+
+        /// <summary>
+        /// A radio ID added and named on the NR40 radio ID list page is written to the radio and
+        /// comes back on the next read.
+        /// </summary>
+        [Fact]
+        public async Task RadioIdAddedOnThePageComesBackFromTheRadio()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("NR40", "--fill 00");
+            try
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var page = Render<ZentaRo.Pages.NR40.DMRService.RadioId>();
+                Assert.Empty(page.FindAll("tbody tr"));
+                page.Find("button").Click();
+                page.Find("tbody input").Input("Base");
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var ids = Assert.IsType<List<NR40_RadioID>>(NR40Cps.NR40_Table["NR40_RadioIDList"]);
+                Assert.Equal(("Base", (int?)1), (Assert.Single(ids).Alias, ids[0].Id));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        /// <summary>
+        /// The H1 FM page shows the frequencies of an opened file, and a frequency typed outside
+        /// 76–108 MHz is set to the nearer end when the field is left.
+        /// </summary>
+        [Fact]
+        public async Task FmFrequencyOutsideTheBandIsSetToItsEnd()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
+            File.WriteAllText(path, "{\"H1_Radio\":{\"FMFreqList\":[{\"Frequency\":98.5,\"FrequencyStr\":\"98.50000\",\"ScanAdd\":1}]}}");
+            Assert.True(await CpsService.Open(path, "H1"));
+            File.Delete(path);
+            var page = Render<ZentaRo.Pages.H1.Common.FM>();
+            Assert.Equal("98.50000", page.Find("tbody input").GetAttribute("value"));
+            page.Find("tbody input").Input("120");
+            page.Find("tbody input").Blur();
+            var freq = Assert.Single(Assert.IsType<H1_Radio>(H1Cps.H1_Table["H1_Radio"]).FMFreqList!);
+            Assert.Equal((108d, "108.00000"), (freq.Frequency, freq.FrequencyStr));
+        }
+
+        /// <summary>
+        /// The analog APRS view shows the callsign of an opened H1 file and passes what is typed
+        /// through the page's callsign check (upper case, letters and digits only).
+        /// </summary>
+        [Fact]
+        public async Task AnalogAprsViewEditsTheCallsignThroughThePageCheck()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
+            File.WriteAllText(path, "{\"H1_AprsSimulate\":{\"AprsCommon_CallsignCode\":\"AB1CD\"}}");
+            Assert.True(await CpsService.Open(path, "H1"));
+            File.Delete(path);
+            var page = Render<ZentaRo.Pages.H1.Common.Aprs.AprsSimulate>();
+            page.FindAll("input").First(i => i.GetAttribute("value") == "AB1CD").Input("ze-9x");
+            Assert.Equal("ZE9X", Assert.IsType<H1_AprsSimulate>(H1Cps.H1_Table["H1_AprsSimulate"]).AprsCommon_CallsignCode);
+        }
+    }
+}
