@@ -1326,7 +1326,7 @@ namespace CpsHelper.Spec.H1
             var list = new List<H1_DigitalSystem>();
             for (int i = 0; i < currSetInfo.GroupNumberInfo.EmgSys_SUM; i++)
             {
-                if (i > currSetInfo.AnalogEmergency.Length)
+                if (i >= currSetInfo.AnalogEmergency.Length)
                 {
                     break;
                 }
