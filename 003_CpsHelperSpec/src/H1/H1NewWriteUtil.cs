@@ -197,7 +197,8 @@ namespace CpsHelper.Spec.H1
                     num++;
                 }
 
-                h1ConfigModel.CurrentStepPageCount = num;
+                // The first page is always sent, so an empty step (an empty list) is one empty page.
+                h1ConfigModel.CurrentStepPageCount = Math.Max(num, 1);
                 // A step shorter than one page sends only its real length on the first page.
                 h1ConfigModel.ReadByteNum = csc > 1024 ? 1024 : csc;
                 // The step's bytes are cut from the full image at [offset, offset + length). Later
