@@ -823,6 +823,7 @@ namespace CpsHelper.Spec
                 settingData.home2PwrupChnl = (byte)(settings.ChannelBIndex ?? 255);  //14 B区开机信道
                 settingData.MicMain = (byte)(settings.MIC ?? 0);  //15
                 settingData.SPKMain = (byte)(settings.SPKMain ?? 0);  //16
+                settingData.VoxSetting = (byte)(settingData.VoxSetting | (settings.Threshold_Vox ?? 0));
                 settingData.VoxSetting = (byte)(settingData.VoxSetting | ((settings.VoxDelayTime ?? 0) << 4));  //17低4位VOX门限  高4位VOX延时
                 settingData.blLight = (byte)(settingData.blLight | settings.BacklightBrightness);  //18.低4位背光亮度
                 settingData.blLight = (byte)(settingData.blLight | ((settings.BacklightTime ?? 0) << 4));  //高4位背光时长

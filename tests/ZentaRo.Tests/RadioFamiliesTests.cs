@@ -32,7 +32,7 @@ namespace ZentaRo.Tests
 
         [Theory]
         [InlineData("SYVENEX")]
-        public Task RdtpWholeImage(string spec) => RoundTrip(spec, () => SYVENEXCps.SYVENEX_Table, "SYVENEX_SettingsData", "SquelchLevel", 5);
+        public Task RdtpWholeImage(string spec) => RoundTrip(spec, () => SYVENEXCps.SYVENEX_Table, "SYVENEX_SettingsData", "Threshold_Vox", 5);
 
         [Theory]
         [InlineData("SYVENEX5", "SYVENEX5_SettingData")]
@@ -53,6 +53,10 @@ namespace ZentaRo.Tests
 
         [Fact]
         public Task H1Family_NR40() => RoundTrip("NR40", () => NR40Cps.NR40_Table, "NR40_SetRadio", "Normal_Level", 5);
+
+        /// <summary>A radio of zeros has every list empty: each is written as one empty page.</summary>
+        [Fact]
+        public Task H1Family_H1() => RoundTrip("H1", () => H1Cps.H1_Table, "H1_SetRadio", "Normal_Level", 5);
 
         /// <summary>
         /// Read, set the property of table[key] (its first entry for a list), write, put the old
@@ -88,7 +92,7 @@ namespace ZentaRo.Tests
         /// HandShake with the password the shell sends when none is stored, then Read or Write;
         /// the progress callback must report Success.
         /// </summary>
-        private static async Task Job(string link, string spec, bool read)
+        internal static async Task Job(string link, string spec, bool read)
         {
             var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
             Func<string, int, int, Task> progress = (status, p, t) =>

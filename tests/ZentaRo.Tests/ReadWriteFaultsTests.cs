@@ -1,0 +1,46 @@
+using CpsHelper.Spec;
+using Serilog;
+using Xunit;
+using ZentaRo.Utils;
+
+namespace ZentaRo.Tests
+{
+    /// <summary>
+    /// Faults seen reading and writing radios from the program's start: the log, and a Read of a
+    /// blank (0xFF) H1. The round trips on a radio of zeros are in RadioFamiliesTests.
+    /// </summary>
+    [Collection(nameof(RadioFamiliesTests))]
+    public class ReadWriteFaultsTests
+    {
+        [Fact]
+        public async Task Start_SetsUpTheLogBesideTheProgram()
+        {
+            Log.CloseAndFlush();
+            var none = Log.Logger;
+            new Thread(() => ZentaRo.Host.Program.Main(new[] { "--port", "5120" })) { IsBackground = true }.Start();
+            for (var i = 0; i < 100 && Log.Logger == none; i++) await Task.Delay(100);
+            var marker = Guid.NewGuid().ToString();
+            LogsUtil.Error(marker);
+            Log.CloseAndFlush();
+            Assert.Contains(marker, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ZentaRo.log")));
+        }
+
+        [Fact]
+        public async Task H1_ReadOfBlankRadioLoads()
+        {
+            H1Cps.H1_Table.Clear();
+            var (radio, link) = await ShellJobsTests.StartRadio("H1");
+            try
+            {
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                Assert.NotNull(H1Cps.H1_Table["H1_SetRadio"]);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+    }
+}
