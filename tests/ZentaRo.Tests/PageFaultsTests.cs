@@ -2,12 +2,18 @@ using Bunit;
 using CpsHelper.Comm;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Hosting.Internal;
+using Microsoft.Extensions.Logging.Abstractions;
 using Mxl.Blazor;
+using ZentaRo.Services;
+using Toolbelt.Blazor.HotKeys2;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Shared;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Tests
@@ -16,7 +22,7 @@ namespace ZentaRo.Tests
     /// Faults seen on pages, in the shell and in the UI stand-ins, each repeated as the user met it.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class PageFaultsTests : BunitContext
+    public class PageFaultsTests : BunitContext, IAsyncLifetime
     {
         public PageFaultsTests()
         {
@@ -25,7 +31,13 @@ namespace ZentaRo.Tests
                 .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
             Services.AddAppServices();
             Services.AddHotKeys2();
+            Services.AddSingleton<IHostApplicationLifetime>(new ApplicationLifetime(NullLogger<ApplicationLifetime>.Instance));
         }
+
+        // The hot keys service only disposes asynchronously.
+        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
 
         [Fact]
         public async Task RB58ChannelPage_ShowsABlankRadio()
@@ -87,6 +99,21 @@ namespace ZentaRo.Tests
             page.Find("select").Change("1");
             var stored = Assert.Single((List<C3_Emer>)RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"]);
             Assert.Equal(1, stored.AlarmTransmittingChannelType);
+        }
+
+        [Fact]
+        public async Task CtrlS_SavesAsTheFileMenuSays()
+        {
+            CpsService.InitFactoryDataByNewCps("RT97P");
+            await Services.GetRequiredService<ISessionStorageService>().SetItem("Spec", "RT97P");
+            var before = Directory.GetFiles(Environment.CurrentDirectory, "RT97P_*.json");
+            var layout = Render<MainLayout>();
+            // The browser side calls back with the id the combination was registered under.
+            var ctrlS = JSInterop.Invocations["stubsHotKeys.add"].Single(i => Equals(i.Arguments[2], 2) && Equals(i.Arguments[3], "KeyS"));
+            await layout.InvokeAsync(() => Services.GetRequiredService<HotKeys>().OnHotKey((string)ctrlS.Arguments[1]!));
+            var saved = Directory.GetFiles(Environment.CurrentDirectory, "RT97P_*.json").Except(before).ToList();
+            saved.ForEach(File.Delete);
+            Assert.NotEmpty(saved);
         }
     }
 }

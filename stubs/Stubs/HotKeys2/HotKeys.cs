@@ -19,6 +19,7 @@ namespace Toolbelt.Blazor.HotKeys2
     public readonly struct Code
     {
         public static readonly Code O = new("KeyO");
+        public static readonly Code S = new("KeyS");
 
         public Code(string value)
         {

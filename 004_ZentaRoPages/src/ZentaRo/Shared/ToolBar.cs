@@ -121,7 +121,7 @@ namespace ZentaRo.Shared
                     }
                     list.AddContent(7, MenuItem(T("New"), EventCallback.Factory.Create<MouseEventArgs>(this, NewCps)));
                     // The shortcut text goes in as markup (see MenuItem), so the &nbsp; entities
-                    // render as spaces. Only Ctrl+O is registered, in OnInitializedAsync.
+                    // render as spaces. Ctrl+O and Ctrl+S are registered, in OnInitializedAsync.
                     list.AddContent(2, MenuItem(T("Open"), EventCallback.Factory.Create<MouseEventArgs>(this, OpenFile), shortcut: " &nbsp;&nbsp; Ctrl+O"));
                     list.AddContent(3, MenuItem(T("Save"), EventCallback.Factory.Create<MouseEventArgs>(this, SaveFile), IsDisabled, " &nbsp;&nbsp; Ctrl+S"));
                     list.AddContent(4, MenuItem(T("SaveAs"), EventCallback.Factory.Create<MouseEventArgs>(this, SaveFileAs), IsDisabled));
@@ -335,10 +335,11 @@ namespace ZentaRo.Shared
 
         protected override async Task OnInitializedAsync()
         {
-            // Ctrl+O opens a file from anywhere the context is active. Dispose releases the
-            // context so the key stops working once the toolbar is gone.
+            // Ctrl+O opens a file and Ctrl+S saves from anywhere the context is active. Dispose
+            // releases the context so the keys stop working once the toolbar is gone.
             HotKeysContext = this.HotKeys.CreateContext()
-                .Add(ModCode.Ctrl, Code.O, () => OpenFile());
+                .Add(ModCode.Ctrl, Code.O, () => OpenFile())
+                .Add(ModCode.Ctrl, Code.S, () => SaveFile());
             LangList = this.LangService.GetSupportedLang();
             await Task.CompletedTask;
         }
