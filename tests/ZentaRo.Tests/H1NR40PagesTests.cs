@@ -66,10 +66,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task FmFrequencyOutsideTheBandIsSetToItsEnd()
         {
-            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
-            File.WriteAllText(path, "{\"H1_Radio\":{\"FMFreqList\":[{\"Frequency\":98.5,\"FrequencyStr\":\"98.50000\",\"ScanAdd\":1}]}}");
-            Assert.True(await CpsService.Open(path, "H1"));
-            File.Delete(path);
+            await OpenH1("{\"H1_Radio\":{\"FMFreqList\":[{\"Frequency\":98.5,\"FrequencyStr\":\"98.50000\",\"ScanAdd\":1}]}}");
             var page = Render<ZentaRo.Pages.H1.Common.FM>();
             Assert.Equal("98.50000", page.Find("tbody input").GetAttribute("value"));
             page.Find("tbody input").Input("120");
@@ -85,13 +82,19 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task AnalogAprsViewEditsTheCallsignThroughThePageCheck()
         {
-            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
-            File.WriteAllText(path, "{\"H1_AprsSimulate\":{\"AprsCommon_CallsignCode\":\"AB1CD\"}}");
-            Assert.True(await CpsService.Open(path, "H1"));
-            File.Delete(path);
+            await OpenH1("{\"H1_AprsSimulate\":{\"AprsCommon_CallsignCode\":\"AB1CD\"}}");
             var page = Render<ZentaRo.Pages.H1.Common.Aprs.AprsSimulate>();
             page.FindAll("input").First(i => i.GetAttribute("value") == "AB1CD").Input("ze-9x");
             Assert.Equal("ZE9X", Assert.IsType<H1_AprsSimulate>(H1Cps.H1_Table["H1_AprsSimulate"]).AprsCommon_CallsignCode);
+        }
+
+        /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
+        private static async Task OpenH1(string json)
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
+            File.WriteAllText(path, json);
+            Assert.True(await CpsService.Open(path, "H1"));
+            File.Delete(path);
         }
     }
 }

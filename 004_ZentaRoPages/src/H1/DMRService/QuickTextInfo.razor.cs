@@ -12,11 +12,10 @@ namespace ZentaRo.Pages.H1.DMRService
     [Route("/H1/QuickTextInfo")]
     public partial class QuickTextInfo : CpsListBase<H1_QuickText>
     {
-        protected override Task OnInitializedAsync()
+        public QuickTextInfo()
         {
             Table = H1Cps.H1_Table;
             Key = "H1_QuickTextList";
-            return base.OnInitializedAsync();
         }
 
         private void OnAdd()

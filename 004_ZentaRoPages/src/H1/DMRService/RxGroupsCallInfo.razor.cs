@@ -23,11 +23,10 @@ namespace ZentaRo.Pages.H1.DMRService
         private H1_RxGroups currentItem;
         private bool showDrawer;
 
-        protected override Task OnInitializedAsync()
+        public RxGroupsCallInfo()
         {
             Table = H1Cps.H1_Table;
             Key = "H1_RxGroupsList";
-            return base.OnInitializedAsync();
         }
 
         private void OnAdd()

@@ -31,10 +31,14 @@ namespace ZentaRo.Pages.H1.List
         private H1_Scan currentItem;
         private bool showDrawer;
 
-        protected override Task OnInitializedAsync()
+        public ScanList()
         {
             Table = H1Cps.H1_Table;
             Key = "H1_ScanList";
+        }
+
+        protected override Task OnInitializedAsync()
+        {
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Carrier"), Id = 0 });
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Time"), Id = 1 });
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Search"), Id = 2 });
