@@ -46,7 +46,7 @@ namespace ZentaRo.Pages.H1.List
             // The H1 channel list starts with the VFO A and B settings, which are no channels.
             Channels.AddRange((Table?["H1_ChannelList"] as List<H1_Channel> ?? new()).Skip(2)
                 .Where(l => l.RealChNum.HasValue)
-                .Select(l => new ComBoboxType { Name = l.ChName, Id = l.RealChNum + 1 }));
+                .Select(l => new ComBoboxType { Name = $"{l.RealChNum + 1} {l.ChName}", Id = l.RealChNum + 1 }));
             Prioritys.Add(new ComBoboxType { Name = T("none"), Id = 65535 });
             Prioritys.AddRange(Channels);
             BackPrioritys.Add(new ComBoboxType { Name = T("DesignatedTransmissionChannel_LastActiveChannel"), Id = 65535 });
