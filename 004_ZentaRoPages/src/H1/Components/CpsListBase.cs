@@ -30,9 +30,12 @@ public abstract class CpsListBase<TItem> : ProComponentBase where TItem : new()
 
     protected object Get(TItem item, string name) => typeof(TItem).GetProperty(name)!.GetValue(item);
 
-    protected void Set(TItem item, string name, object value)
+    protected void Set(TItem item, string name, object value) => typeof(TItem).GetProperty(name)!.SetValue(item, value);
+
+    /// <summary>A change made on the page: the member is set and the list put back.</summary>
+    protected void Edit(TItem item, string name, object value)
     {
-        typeof(TItem).GetProperty(name)!.SetValue(item, value);
+        Set(item, name, value);
         SaveConfig();
     }
 
@@ -43,7 +46,7 @@ public abstract class CpsListBase<TItem> : ProComponentBase where TItem : new()
         {
             value = CommUtil.SubstringByBytes(value, 16);
         }
-        Set(item, name, value);
+        Edit(item, name, value);
     }
 
     protected void DeleteItem(TItem item)
