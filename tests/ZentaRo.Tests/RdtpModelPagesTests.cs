@@ -1,6 +1,7 @@
 using AngleSharp.Dom;
 using Bunit;
 using CpsHelper.Comm;
+using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Mxl.Blazor;
@@ -15,8 +16,8 @@ namespace ZentaRo.Tests
 {
     /// <summary>
     /// Menu pages of the RDTP models (C3, HA1G, HA1UV, RB58, RB58F) as the user takes them: read
-    /// the radio stand-in, open the page, change a value, Save, Write, read again: the page shows
-    /// the value written.
+    /// the radio stand-in, open the page, change a value, Write, Read: the model's table holds the
+    /// value and the page opened again shows it.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
     public class RdtpModelPagesTests : BunitContext
@@ -30,38 +31,100 @@ namespace ZentaRo.Tests
             Services.AddHotKeys2();
         }
 
-        /// <summary>A settings page (RB58F's, the RB58 page over RB58FCps' table).</summary>
+        /// <summary>A settings page with selects (RB58F's: the RB58 page over RB58FCps' table).</summary>
         [Fact]
-        public Task SettingsPage_ChangeComesBackAfterWriteAndRead() =>
-            PickWriteRead<ZentaRo.Pages.RB58F.Settings>("RB58F", "SquelchLevel", 5,
-                () => (RDTP_RRCP_ReadAndWrite.hashTable["RB58_SettingData"] as RB58_Settings)!.SquelchLevel);
+        public Task SettingsPage() => WriteAndRead<ZentaRo.Pages.RB58F.Settings>("RB58F",
+            page => Pick(page, "SquelchLevel", 5),
+            page => Assert.Equal(5, (RDTP_RRCP_ReadAndWrite.hashTable["RB58_SettingData"] as RB58_Settings)!.SquelchLevel),
+            page => Assert.Equal("5", Picked(page, "SquelchLevel")));
 
-        /// <summary>A page over one entry of a list the Cps keeps (RB58F's scan).</summary>
+        /// <summary>A settings page with inputs and switches (C3's).</summary>
         [Fact]
-        public Task ListEntryPage_ChangeComesBackAfterWriteAndRead() =>
-            PickWriteRead<ZentaRo.Pages.RB58F.Scan>("RB58F", "ScanMode", 1,
-                () => (RDTP_RRCP_ReadAndWrite.hashTable["RB58_ScanData"] as List<RB58_Scan>)![0].ScanMode);
+        public Task InputSettingsPage() => WriteAndRead<ZentaRo.Pages.C3.Setting>("C3",
+            page =>
+            {
+                page.FindAll("input[type=number]")[0].Input("5");
+                page.FindAll("input[type=checkbox]")[0].Change(true);
+                Save(page);
+            },
+            page => Assert.Equal((5, true), ((RDTP_RRCP_ReadAndWrite.hashTable["C3_SettingsData"] as C3_Settings)!.SquelchLevel, (RDTP_RRCP_ReadAndWrite.hashTable["C3_SettingsData"] as C3_Settings)!.IsWx_Scan)),
+            page => Assert.Equal("5", page.FindAll("input[type=number]")[0].GetAttribute("value")));
+
+        /// <summary>The first scan of a model's scan list on RB58's scan page (HA1UV's, made when the list is empty).</summary>
+        [Fact]
+        public Task ScanPage() => WriteAndRead<ZentaRo.Pages.HA1UV.Scan>("HA1UV",
+            page => Pick(page, "ScanMode", 1),
+            page => Assert.Equal(1, (HA1UVCps.HA1UV_Table["HA1UV_ScanData"] as List<HA1UV_Scan>)![0].ScanMode),
+            page => Assert.Equal("1", Picked(page, "ScanMode")));
+
+        /// <summary>The first VFO scan of a model's list on RB58's VFO scan page (C3's, its fields named otherwise).</summary>
+        [Fact]
+        public Task VfoScanPage() => WriteAndRead<ZentaRo.Pages.C3.VFOScan>("C3",
+            page =>
+            {
+                Pick(page, "ScanConditions", 1);
+                page.FindAll("input[type=number]")[0].Input("410.5");
+                Save(page);
+            },
+            page => Assert.Equal((1, 410.5m), ((RDTP_RRCP_ReadAndWrite.hashTable["C3_VFOScanData"] as List<C3_Scan>)![0].ScanStayConditions, (RDTP_RRCP_ReadAndWrite.hashTable["C3_VFOScanData"] as List<C3_Scan>)![0].StartFre)),
+            page => Assert.Equal("1", Picked(page, "ScanConditions")));
+
+        /// <summary>RB58F's channel sheet, over three channels written to the stand-in first.</summary>
+        [Fact]
+        public Task ChannelSheet() => WriteAndRead<ZentaRo.Pages.RB58F.Channel>("RB58F",
+            page =>
+            {
+                Cell(page, 1, 2).MouseDown();
+                page.Find("select.ds-select").Change("High");
+                Cell(page, 1, 6).DoubleClick();
+                page.Find("input.ds-editor").Input("88.5");
+                page.Find("input.ds-editor").KeyDown("Enter");
+            },
+            page => Assert.Equal((1, "88.5"), ((RDTP_RRCP_ReadAndWrite.hashTable["RB58_ChannelData"] as List<RB58_Channel>)![1].ChannelPower, (RDTP_RRCP_ReadAndWrite.hashTable["RB58_ChannelData"] as List<RB58_Channel>)![1].ReciverValueIndexValue)),
+            page => Assert.Equal("High", Cell(page, 1, 2).TextContent),
+            prepare: () =>
+            {
+                var channels = (RDTP_RRCP_ReadAndWrite.hashTable["RB58_ChannelData"] as List<RB58_Channel>)!;
+                for (int i = 0; i < 3; i++)
+                    channels.Add(new RB58_Channel { ChannelSheetIndex = i, ChannelSheetName = "CH" + i, ReciverFre = 462.5625, LaunchFre = 462.5625, ReciverValueIndexValue = "0", LaunchValueIndexValue = "0", Scramble = 0xFF });
+            });
+
+        /// <summary>HA1G's channel sheet over HA1UV's channels: a channel switched on and changed there is written.</summary>
+        [Fact]
+        public Task ChannelSheetOfAnotherModel() => WriteAndRead<ZentaRo.Pages.HA1UV.Channel>("HA1UV",
+            page =>
+            {
+                page.WaitForAssertion(() => Cell(page, 3, 0));
+                Cell(page, 3, 0).QuerySelector("input")!.Change(true);
+                Cell(page, 3, 3).MouseDown();
+                page.Find("select.ds-select").Change("High");
+            },
+            page => Assert.Contains((HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] as List<HA1UV_Channel>)!, c => c.ChannelSheetIndex == 3 && c.ChannelPower == 2),
+            page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
 
         /// <summary>
-        /// Read, open page TPage, pick item <paramref name="index"/> of the select labelled
-        /// <paramref name="label"/>, Save, Write, Read: the table holds the value and the page
-        /// opened again shows it.
+        /// Reads the stand-in (after <paramref name="prepare"/> changed the table, writes that and
+        /// reads again), opens TPage, edits it, Write, Read, checks the table and the page opened
+        /// again.
         /// </summary>
-        private async Task PickWriteRead<TPage>(string spec, string label, int index, Func<int?> stored) where TPage : IComponent
+        private async Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent
         {
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
             try
             {
                 await Job(link, spec, read: true);
+                if (prepare != null)
+                {
+                    prepare();
+                    await Job(link, spec, read: false);
+                    await Job(link, spec, read: true);
+                }
                 var page = Render<TPage>();
-                Assert.NotEqual(index.ToString(), Select(page, label).QuerySelector("option[selected]")?.GetAttribute("value"));
-                Select(page, label).Change(index.ToString());
-                page.FindAll("button").Single(b => b.TextContent.Trim() == "Save").Click();
+                edit(page);
                 await Job(link, spec, read: false);
                 await Job(link, spec, read: true);
-                Assert.Equal(index, stored());
-                page = Render<TPage>();
-                Assert.Equal(index.ToString(), Select(page, label).QuerySelector("option[selected]")?.GetAttribute("value"));
+                stored(page);
+                shown(Render<TPage>());
             }
             finally
             {
@@ -73,6 +136,22 @@ namespace ZentaRo.Tests
 
         private static IElement Select<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
             page.FindAll("div.m-select").Single(d => d.QuerySelector("label")?.TextContent == label).QuerySelector("select")!;
+
+        /// <summary>Picks the select's item at <paramref name="index"/> and saves the page.</summary>
+        private static void Pick<T>(IRenderedComponent<T> page, string label, int index) where T : IComponent
+        {
+            Select(page, label).Change(index.ToString());
+            Save(page);
+        }
+
+        private static string? Picked<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
+            Select(page, label).QuerySelector("option[selected]")?.GetAttribute("value");
+
+        private static void Save<T>(IRenderedComponent<T> page) where T : IComponent =>
+            page.FindAll("button").FirstOrDefault(b => b.TextContent.Trim() == "Save")?.Click();
+
+        private static IElement Cell<T>(IRenderedComponent<T> page, int row, int col) where T : IComponent =>
+            page.FindAll("tbody tr")[row].QuerySelectorAll("td")[col];
 
         private static async Task Job(string link, string spec, bool read)
         {
