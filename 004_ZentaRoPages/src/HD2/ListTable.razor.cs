@@ -5,6 +5,7 @@ using BlazorDatasheet.Formula.Core;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using Mxl.Web.Global;
+using ZentaRo.Model.VM;
 
 namespace ZentaRo.Pages.HD2
 {
@@ -28,10 +29,20 @@ namespace ZentaRo.Pages.HD2
         /// </summary>
         [Parameter] public Func<List<TItem>, TItem> New { get; set; } = _ => new TItem();
 
+        /// <summary>
+        /// A List&lt;int&gt; property (zone or scan channels) edited in a drawer of Choices,
+        /// opened from a button in the last column.
+        /// </summary>
+        [Parameter] public string Members { get; set; }
+        [Parameter] public Func<List<AreaChannelType>> Choices { get; set; }
+
         private List<TItem> Items;
         private PropertyInfo[] Columns;
         private Sheet Sheet;
         private int Max;
+        private bool ShowMembers;
+        private int MembersRow;
+        private List<AreaChannelType> MemberChoices = new();
 
         protected override void OnParametersSet()
         {
@@ -40,12 +51,16 @@ namespace ZentaRo.Pages.HD2
             Columns = ModelFields.Of(typeof(TItem), Fields);
             var count = RDTP_RRCP_ReadAndWrite.hashTable["RadioType"] as string == "RB48D" ? typeof(TItem).GetField("RB48DMaxCount") : null;
             Max = (count ?? typeof(TItem).GetField("MaxCount"))?.GetValue(null) as int? ?? 0;
-            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Length, AfterEdit);
+            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Length + (Members != null ? 1 : 0), AfterEdit, ButtonClick);
             Sheet.BatchUpdates();
             Sheet.Commands.PauseHistory();
             for (int col = 0; col < Columns.Length; col++)
             {
                 Sheet.Columns.SetHeadings(col, col, T(Columns[col].Name));
+            }
+            if (Members != null)
+            {
+                Sheet.Columns.SetHeadings(Columns.Length, Columns.Length, T(Members));
             }
             for (int row = 0; row < Sheet.NumRows; row++)
             {
@@ -64,9 +79,26 @@ namespace ZentaRo.Pages.HD2
                 Sheet.Cells[row, col].Format = new CellFormat { MaxLength = ModelFields.MaxLength(Columns[col]) };
                 Sheet.Cells[row, col].Value = row < Items.Count ? Columns[col].GetValue(Items[row]) : null;
             }
+            if (Members != null)
+            {
+                Sheet.Cells[row, Columns.Length].Type = "button";
+                Sheet.Cells[row, Columns.Length].Value = T("Edit");
+            }
         }
 
         private Task AfterEdit(int row, int col, CellValue value)
+        {
+            AddEntryAt(row);
+            // A text that is no value of the field's type puts the entry's value back in the cell.
+            if (!ModelFields.TrySet(Items[row], Columns[col], value?.Data))
+            {
+                Sheet.Cells[row, col].Value = Columns[col].GetValue(Items[row]);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>An edit in the empty row after the list adds an entry there.</summary>
+        private void AddEntryAt(int row)
         {
             if (row == Items.Count)
             {
@@ -77,12 +109,23 @@ namespace ZentaRo.Pages.HD2
                     ShowRow(Items.Count);
                 }
             }
-            // A text that is no value of the field's type puts the entry's value back in the cell.
-            if (!ModelFields.TrySet(Items[row], Columns[col], value?.Data))
-            {
-                Sheet.Cells[row, col].Value = Columns[col].GetValue(Items[row]);
-            }
-            return Task.CompletedTask;
+        }
+
+        private async Task ButtonClick(int row, int col)
+        {
+            AddEntryAt(row);
+            MembersRow = row;
+            var members = (List<int>)typeof(TItem).GetProperty(Members)!.GetValue(Items[row]);
+            MemberChoices = Choices();
+            MemberChoices.ForEach(c => c.Status = members?.Contains(c.Id.GetValueOrDefault()) == true);
+            ShowMembers = true;
+            await InvokeAsync(StateHasChanged);
+        }
+
+        private void SaveMembers()
+        {
+            typeof(TItem).GetProperty(Members)!.SetValue(Items[MembersRow], MemberChoices.Where(c => c.Status == true).Select(c => c.Id.GetValueOrDefault()).ToList());
+            ShowMembers = false;
         }
     }
 }

@@ -2,6 +2,8 @@ using System.Globalization;
 using System.Reflection;
 using ZentaRo.Model.Attribute;
 using ZentaRo.Model.Enum;
+using ZentaRo.Model.Spec;
+using ZentaRo.Model.VM;
 
 namespace ZentaRo.Pages.HD2
 {
@@ -17,6 +19,10 @@ namespace ZentaRo.Pages.HD2
         public static PropertyInfo[] Of(Type type, string[] names) => names != null
             ? names.Select(type.GetProperty).ToArray()
             : type.GetProperties().Where(p => p.CanWrite && p.GetCustomAttributes<ByteFieldAttribute>().Any(f => !f.IsIndex) && Simple.Contains(TypeOf(p))).ToArray();
+
+        /// <summary>The channels a zone or scan can hold: each channel with a frequency (not VFO).</summary>
+        public static List<AreaChannelType> Channels() => (CpsHelper.Comm.RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)?
+            .Where(c => !c.IsVFOCH && c.ReciverFre != null).Select(c => new AreaChannelType { Id = c.ChNum, Name = c.ChannelSheetName }).ToList() ?? new();
 
         /// <summary>The characters an ASCII text field holds (its byte length); null for others.</summary>
         public static int? MaxLength(PropertyInfo p) => p.GetCustomAttributes<ByteFieldAttribute>().FirstOrDefault() is { Encoding: EncodingType.ASCII } field ? field.ByteLen : null;
