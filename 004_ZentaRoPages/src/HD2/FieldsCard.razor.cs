@@ -13,7 +13,6 @@ namespace ZentaRo.Pages.HD2
     public partial class FieldsCard<TModel> : ProComponentBase where TModel : new()
     {
         [Parameter] public string Key { get; set; }
-        [Parameter] public string Title { get; set; }
         /// <summary>The property names to show; all ByteField ones when null.</summary>
         [Parameter] public string[] Fields { get; set; }
         [Parameter] public bool Disabled { get; set; }

@@ -17,6 +17,7 @@ namespace ZentaRo.Pages.HD2
     public partial class ListTable<TItem> : ProComponentBase where TItem : new()
     {
         [Parameter] public string Key { get; set; }
+        /// <summary>Shown above the sheet as it is (the table key of one of several lists).</summary>
         [Parameter] public string Title { get; set; }
         /// <summary>The property names to show; all ByteField ones when null.</summary>
         [Parameter] public string[] Fields { get; set; }
