@@ -2,10 +2,12 @@ using Bunit;
 using CpsHelper.Comm;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.JSInterop;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Hosting.Internal;
 using Microsoft.Extensions.Logging.Abstractions;
 using Mxl.Blazor;
+using Mxl.Web.Components;
 using ZentaRo.Services;
 using Toolbelt.Blazor.HotKeys2;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
@@ -114,6 +116,53 @@ namespace ZentaRo.Tests
             var saved = Directory.GetFiles(Environment.CurrentDirectory, "RT97P_*.json").Except(before).ToList();
             saved.ForEach(File.Delete);
             Assert.NotEmpty(saved);
+        }
+
+        [Fact]
+        public async Task ComPortDialog_ShowsTheCurrentPort()
+        {
+            const string port = "/tmp/zt_port_shown";
+            Environment.SetEnvironmentVariable(RJCP.IO.Ports.SerialPortStream.ExtraPortsVariable, port);
+            try
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("IsConnected", true);
+                await session.SetItem("Spec", "RT97P");
+                await session.SetItem("Com", port);
+                var layout = Render<MainLayout>();
+                layout.FindAll(".m-toolbar button").First(b => b.TextContent.Contains("Operation")).Click();
+                layout.FindAll(".m-list-item").First(i => i.TextContent.Contains("ComPort")).Click();
+                layout.WaitForAssertion(() => Assert.Equal(port, layout.Find(".m-dialog select option[selected]").TextContent));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(RJCP.IO.Ports.SerialPortStream.ExtraPortsVariable, null);
+            }
+        }
+
+        [Fact]
+        public void NR40SettingsPage_ShowsAPasswordRuleOnlyOnceTheUserTypes()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var page = Render<ZentaRo.Pages.NR40.Common.SetRadio>();
+            page.WaitForElement("input[type=checkbox]");
+            Assert.Empty(page.FindAll(".m-messages"));
+            // The write password's switch, then its field (the one after the alias).
+            page.FindAll("input[type=checkbox]")[0].Change(true);
+            page.FindAll(".m-text-field input")[1].Input("x");
+            Assert.Equal("InputIsWrong", page.Find(".m-messages").TextContent);
+        }
+
+        [Fact]
+        public void ToolbarMenu_ClosesOnAClickOutsideIt()
+        {
+            var layout = Render<MainLayout>();
+            layout.FindAll(".m-toolbar button").First(b => b.TextContent.Contains("File")).Click();
+            Assert.NotEmpty(layout.FindAll(".m-menu__content"));
+            // The browser side calls the menu back on the next click outside it.
+            var menu = (DotNetObjectReference<MxMenu>)JSInterop.Invocations["onNextOutsideClick"].Single().Arguments[1]!;
+            layout.InvokeAsync(menu.Value.Close);
+            Assert.Empty(layout.FindAll(".m-menu__content"));
         }
     }
 }

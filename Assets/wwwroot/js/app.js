@@ -5,6 +5,8 @@
 // - getViewportHeight() / getViewportWidth(): the window's inner size.
 // - setupOnOutsideClick(element, dotNetRef): a click outside the element calls
 //   dotNetRef.OnCloseVirtualScroll() (HSelect closes its drop-down list).
+// - onNextOutsideClick(element, dotNetRef): the next click outside the element calls
+//   dotNetRef.Close() (an open MxMenu closes), and still reaches its target.
 // - downloadFileFromStream(fileName, streamRef): saves the stream's bytes as a file download.
 window.getHeight = function (element) {
     return element ? element.getBoundingClientRect().height : 0;
@@ -29,6 +31,15 @@ window.setupOnOutsideClick = function (element, dotNetRef) {
             dotNetRef.invokeMethodAsync('OnCloseVirtualScroll');
         }
     });
+};
+
+window.onNextOutsideClick = function (element, dotNetRef) {
+    document.addEventListener('click', function close(e) {
+        if (!element.contains(e.target)) {
+            document.removeEventListener('click', close, true);
+            dotNetRef.invokeMethodAsync('Close');
+        }
+    }, true);
 };
 
 window.downloadFileFromStream = async function (fileName, streamRef) {
