@@ -31,10 +31,14 @@ namespace ZentaRo.Pages.H1.List
         private H1_Scan currentItem;
         private bool showDrawer;
 
-        protected override Task OnInitializedAsync()
+        public ScanList()
         {
             Table = H1Cps.H1_Table;
             Key = "H1_ScanList";
+        }
+
+        protected override Task OnInitializedAsync()
+        {
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Carrier"), Id = 0 });
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Time"), Id = 1 });
             PriorityCHModes.Add(new ComBoboxType { Name = T("ScanMode_Search"), Id = 2 });
@@ -42,7 +46,7 @@ namespace ZentaRo.Pages.H1.List
             // The H1 channel list starts with the VFO A and B settings, which are no channels.
             Channels.AddRange((Table?["H1_ChannelList"] as List<H1_Channel> ?? new()).Skip(2)
                 .Where(l => l.RealChNum.HasValue)
-                .Select(l => new ComBoboxType { Name = l.ChName, Id = l.RealChNum + 1 }));
+                .Select(l => new ComBoboxType { Name = $"{l.RealChNum + 1} {l.ChName}", Id = l.RealChNum + 1 }));
             Prioritys.Add(new ComBoboxType { Name = T("none"), Id = 65535 });
             Prioritys.AddRange(Channels);
             BackPrioritys.Add(new ComBoboxType { Name = T("DesignatedTransmissionChannel_LastActiveChannel"), Id = 65535 });
