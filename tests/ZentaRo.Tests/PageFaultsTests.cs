@@ -2,19 +2,19 @@ using Bunit;
 using CpsHelper.Comm;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.JSInterop;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Hosting.Internal;
 using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.JSInterop;
 using Mxl.Blazor;
 using Mxl.Web.Components;
-using ZentaRo.Services;
-using Toolbelt.Blazor.HotKeys2;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
+using Toolbelt.Blazor.HotKeys2;
 using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Services;
 using ZentaRo.Shared;
 using ZentaRo.Utils;
 
@@ -44,6 +44,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task RB58ChannelPage_ShowsABlankRadio()
         {
+            // The stand-in's memory is all 0xFF: the read leaves no channel list.
             var (radio, link) = await ShellJobsTests.StartRadio("RB58");
             try
             {
