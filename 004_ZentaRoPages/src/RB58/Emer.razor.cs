@@ -194,9 +194,9 @@ namespace ZentaRo.Pages.RB58
             }
 
             AlarmRevertChList.Clear();
-            // Only channels whose ChannelStatus is set become revert targets. The list uses each
-            // sheet's own index as the id, not its position, so ids can have gaps. If there is no
-            // channel table or it has the wrong type, the list stays empty.
+            // Only usable channels (RB58's with ChannelStatus set) become revert targets. The list
+            // uses each sheet's own index as the id, not its position, so ids can have gaps. If
+            // there is no channel table or it has the wrong type, the list stays empty.
             foreach (var channel in UsableChannels)
             {
                 AlarmRevertChList.Add(new ComBoboxType()
@@ -233,7 +233,7 @@ namespace ZentaRo.Pages.RB58
         }
 
         /// <summary>
-        /// The channels a revert channel can be: RB58's enabled ones. RB58F's page reads its own.
+        /// The channels a revert channel can be: RB58's enabled ones. RB58F's page gives its own.
         /// </summary>
         protected virtual List<RB58_Channel> UsableChannels =>
             (CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelStatus) ?? new();
@@ -245,6 +245,9 @@ namespace ZentaRo.Pages.RB58
 
         protected virtual void StoreEmer(RB58_Emer model)
         {
+            // The entry is removed before it is added again because Add would throw on a key
+            // that is already there. Remove does nothing when the key is missing, so the first
+            // save also works.
             CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_EmerData");
             CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_EmerData", model);
         }
@@ -253,9 +256,6 @@ namespace ZentaRo.Pages.RB58
         {
             try
             {
-                // The entry is removed before it is added again because Add would throw on a key
-                // that is already there. Remove does nothing when the key is missing, so the first
-                // save also works.
                 StoreEmer(Model);
                 // The snackbar task is not awaited, so the method returns true before the message
                 // has been shown.

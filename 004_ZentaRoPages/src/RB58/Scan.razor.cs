@@ -116,8 +116,8 @@ public partial class Scan : ProComponentBase
         }
 
         TransmitChannelList.Clear();
-        // A missing or wrongly typed channel table gives null here; every later channel list then
-        // stays empty instead of throwing.
+        // A missing or wrongly typed channel table gives no channels here; every later channel
+        // list then stays empty instead of throwing.
         List<RB58_Channel> channels = UsableChannels;
         foreach (RB58_Channel channel in channels)
         {
@@ -148,7 +148,8 @@ public partial class Scan : ProComponentBase
         }
 
         // When a scan record exists, Model is that same object from the table, so edits on the
-        // page change the table before Save is pressed.
+        // page change the table before Save is pressed (ListScan's pages edit a copy that Save
+        // stores).
         RB58_Scan spec = StoredScan;
         if (spec != null)
         {
@@ -267,7 +268,7 @@ public partial class Scan : ProComponentBase
     }
 
     /// <summary>
-    /// The channels a scan can take: RB58's enabled ones. RB58F's page reads its own.
+    /// The channels a scan can take: RB58's enabled ones. The other models' pages give their own.
     /// </summary>
     protected virtual List<RB58_Channel> UsableChannels =>
         (CpsHelper.Spec.RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList)?.ChannelSheetList.FindAll(x => x.ChannelStatus) ?? new();
@@ -279,6 +280,7 @@ public partial class Scan : ProComponentBase
 
     protected virtual void StoreScan(RB58_Scan model)
     {
+        // Remove then Add replaces any existing entry, since Add on an existing key would throw.
         CpsHelper.Spec.RB58Cps.RB58_Table.Remove("RB58_ScanData");
         CpsHelper.Spec.RB58Cps.RB58_Table.Add("RB58_ScanData", model);
     }
@@ -292,8 +294,6 @@ public partial class Scan : ProComponentBase
         try
         {
 
-            // Remove then Add replaces any existing entry, since Add on an existing key would
-            // throw.
             StoreScan(this.Model);
             ShowMsgInfo(T("SaveSuccessfully"), AlertTypes.Success);
             return true;
