@@ -24,8 +24,11 @@ namespace ZentaRo.Pages.HD2
         public static List<AreaChannelType> Channels() => (CpsHelper.Comm.RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)?
             .Where(c => !c.IsVFOCH && c.ReciverFre != null).Select(c => new AreaChannelType { Id = c.ChNum, Name = c.ChannelSheetName }).ToList() ?? new();
 
-        /// <summary>The characters an ASCII text field holds (its byte length); null for others.</summary>
-        public static int? MaxLength(PropertyInfo p) => p.GetCustomAttributes<ByteFieldAttribute>().FirstOrDefault() is { Encoding: EncodingType.ASCII } field ? field.ByteLen : null;
+        /// <summary>
+        /// The characters an ASCII text field holds (its byte length); null for others and for a
+        /// field of several layouts (an encryption key is ASCII in one, hex in another).
+        /// </summary>
+        public static int? MaxLength(PropertyInfo p) => p.GetCustomAttributes<ByteFieldAttribute>().ToList() is [{ Encoding: EncodingType.ASCII } field] ? field.ByteLen : null;
 
         public static Type TypeOf(PropertyInfo p) => Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
 
