@@ -1,3 +1,4 @@
+using System.Net.Http;
 using CpsHelper.Spec;
 using Serilog;
 using Xunit;
@@ -16,9 +17,13 @@ namespace ZentaRo.Tests
         public async Task Start_SetsUpTheLogBesideTheProgram()
         {
             Log.CloseAndFlush();
-            var none = Log.Logger;
             new Thread(() => ZentaRo.Host.Program.Main(new[] { "--port", "5120" })) { IsBackground = true }.Start();
-            for (var i = 0; i < 100 && Log.Logger == none; i++) await Task.Delay(100);
+            // Served: the start has run through (the app's services are built once per process).
+            using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:5120") };
+            for (var i = 0; i < 100; i++)
+            {
+                try { await http.GetStringAsync("/"); break; } catch (HttpRequestException) { await Task.Delay(100); }
+            }
             var marker = Guid.NewGuid().ToString();
             LogsUtil.Error(marker);
             Log.CloseAndFlush();
