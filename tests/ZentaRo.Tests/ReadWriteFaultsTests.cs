@@ -1,4 +1,6 @@
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using CpsHelper.Spec;
 using Serilog;
 using Xunit;
@@ -16,10 +18,15 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task Start_SetsUpTheLogBesideTheProgram()
         {
+            // A free port: a port in use would end the start with an exception.
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
             Log.CloseAndFlush();
-            new Thread(() => ZentaRo.Host.Program.Main(new[] { "--port", "5120" })) { IsBackground = true }.Start();
+            new Thread(() => ZentaRo.Host.Program.Main(new[] { "--port", port.ToString() })) { IsBackground = true }.Start();
             // Served: the start has run through (the app's services are built once per process).
-            using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:5120") };
+            using var http = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}") };
             for (var i = 0; i < 100; i++)
             {
                 try { await http.GetStringAsync("/"); break; } catch (HttpRequestException) { await Task.Delay(100); }
