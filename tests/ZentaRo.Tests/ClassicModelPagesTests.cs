@@ -15,17 +15,8 @@ namespace ZentaRo.Tests
     /// written to the radio stand-in and shows again on the page after a new Read.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class ClassicModelPagesTests : BunitContext
+    public class ClassicModelPagesTests : AppTestContext
     {
-        public ClassicModelPagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         /// <summary>
         /// RB626H: its Read loads the factory file after the radio's settings, which must not
         /// replace them.

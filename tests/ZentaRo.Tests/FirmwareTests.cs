@@ -23,21 +23,12 @@ namespace ZentaRo.Tests
     /// with the other stand-in tests.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class FirmwareTests : BunitContext, IAsyncLifetime
+    public class FirmwareTests : AppTestContext
     {
         public FirmwareTests()
         {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
             Services.AddSingleton<IHostApplicationLifetime>(new ApplicationLifetime(NullLogger<ApplicationLifetime>.Instance));
         }
-
-        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
 
         /// <summary>
         /// Next (handshake, download mode), the file, Download (the option "1" on the menu, then

@@ -16,20 +16,8 @@ namespace ZentaRo.Tests
     /// classes, a settings page with its field checks, and the shared analog APRS view.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class H1NR40PagesTests : BunitContext, IAsyncLifetime
+    public class H1NR40PagesTests : AppTestContext
     {
-        public H1NR40PagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
-        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
 
         /// <summary>
         /// A radio ID added and named on the NR40 radio ID list page is written to the radio and

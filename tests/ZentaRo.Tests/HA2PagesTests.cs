@@ -15,17 +15,8 @@ namespace ZentaRo.Tests
     /// Write and a new Read (a settings-like page and a list page).
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class HA2PagesTests : BunitContext
+    public class HA2PagesTests : AppTestContext
     {
-        public HA2PagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         [Fact]
         public Task SettingsPage_ChangeComesBackAfterWriteAndRead() => RoundTrip<ZentaRo.Pages.HA2.Settings>(page =>
         {

@@ -16,24 +16,15 @@ namespace ZentaRo.Tests
     /// comes back on the next read.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class HD2PagesTests : BunitContext
+    public class HD2PagesTests : AppTestContext
     {
-        public HD2PagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         [Fact]
         public async Task ListAndFieldEditsComeBackAfterWriteAndRead()
         {
             var (radio, link) = await ShellJobsTests.StartRadio("HD2", "--fill 00");
             try
             {
-                await Job(link, "HD2", read: true);
+                await RadioFamiliesTests.Job(link, "HD2", read: true);
                 // A blank radio has no channels: the first empty row becomes channel 0.
                 var page = Render<ZentaRo.Pages.HD2.Channel>();
                 Edit(page, 0, "ChannelSheetName", "HILLS");
@@ -41,8 +32,8 @@ namespace ZentaRo.Tests
                 Edit(page, 0, "LaunchFre", "446.5");
                 var keys = Render<ZentaRo.Pages.HD2.KeySetting>();
                 keys.FindAll(".m-subheader").Single(h => h.TextContent == "PressTime").ParentElement!.NextElementSibling!.QuerySelector("input")!.Input("9");
-                await Job(link, "HD2", read: false);
-                await Job(link, "HD2", read: true);
+                await RadioFamiliesTests.Job(link, "HD2", read: false);
+                await RadioFamiliesTests.Job(link, "HD2", read: true);
                 Assert.Equal("HILLS", (RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)![0].ChannelSheetName);
                 page = Render<ZentaRo.Pages.HD2.Channel>();
                 Assert.Contains("HILLS", page.Markup);
@@ -63,20 +54,6 @@ namespace ZentaRo.Tests
             page.FindAll("tbody tr")[row].QuerySelectorAll("td")[col].DoubleClick();
             page.Find("input.ds-editor").Input(text);
             page.Find("input.ds-editor").KeyDown("Enter");
-        }
-
-        private static async Task Job(string link, string spec, bool read)
-        {
-            var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Func<string, int, int, Task> progress = (status, p, t) =>
-            {
-                if (status is "Success" or "Fail") done.TrySetResult(status);
-                return Task.CompletedTask;
-            };
-            Assert.True(CpsService.HandShake(link, spec, PasswordUtil.GetPwd("", "", read)).Success);
-            if (read) await CpsService.Read(link, spec, progress);
-            else await CpsService.Write(link, spec, progress);
-            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(60)));
         }
     }
 }

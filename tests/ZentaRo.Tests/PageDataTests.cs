@@ -12,17 +12,8 @@ namespace ZentaRo.Tests
     /// <summary>
     /// The data a shell job (Open, New, Read) hands from a model's Cps class to its pages.
     /// </summary>
-    public class PageDataTests : BunitContext
+    public class PageDataTests : AppTestContext
     {
-        public PageDataTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         [Fact]
         public async Task Open_HA1GZonePageShowsTheZonesOfTheFile()
         {

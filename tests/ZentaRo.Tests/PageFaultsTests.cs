@@ -24,22 +24,12 @@ namespace ZentaRo.Tests
     /// Faults seen on pages, in the shell and in the UI stand-ins, each repeated as the user met it.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class PageFaultsTests : BunitContext, IAsyncLifetime
+    public class PageFaultsTests : AppTestContext
     {
         public PageFaultsTests()
         {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
             Services.AddSingleton<IHostApplicationLifetime>(new ApplicationLifetime(NullLogger<ApplicationLifetime>.Instance));
         }
-
-        // The hot keys service only disposes asynchronously.
-        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
 
         [Fact]
         public async Task RB58ChannelPage_ShowsABlankRadio()
@@ -90,6 +80,8 @@ namespace ZentaRo.Tests
             var zones = new List<ZentaRo.Model.Spec.H1.List.H1_Zone>();
             H1Cps.H1_Table["H1_ZoneList"] = zones;
             var page = Render<ZentaRo.Pages.H1.Zone.Zone>();
+            // The rows are rendered again once the zone channels are loaded after the first render.
+            page.WaitForAssertion(() => Assert.DoesNotContain("loading.gif", page.Markup));
             page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
             Assert.Equal(0, Assert.Single(zones).ZoneSheetIndex);
         }

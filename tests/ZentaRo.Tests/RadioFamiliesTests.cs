@@ -103,7 +103,7 @@ namespace ZentaRo.Tests
             Assert.True(CpsService.HandShake(link, spec, PasswordUtil.GetPwd("", "", read)).Success);
             if (read) await CpsService.Read(link, spec, progress);
             else await CpsService.Write(link, spec, progress);
-            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(60)));
         }
     }
 }

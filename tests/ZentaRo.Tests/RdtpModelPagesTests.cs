@@ -20,17 +20,8 @@ namespace ZentaRo.Tests
     /// value and the page opened again shows it.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class RdtpModelPagesTests : BunitContext
+    public class RdtpModelPagesTests : AppTestContext
     {
-        public RdtpModelPagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         /// <summary>A settings page with selects (RB58F's: the RB58 page over RB58FCps' table).</summary>
         [Fact]
         public Task SettingsPage() => WriteAndRead<ZentaRo.Pages.RB58F.Settings>("RB58F",
@@ -112,17 +103,17 @@ namespace ZentaRo.Tests
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
             try
             {
-                await Job(link, spec, read: true);
+                await RadioFamiliesTests.Job(link, spec, read: true);
                 if (prepare != null)
                 {
                     prepare();
-                    await Job(link, spec, read: false);
-                    await Job(link, spec, read: true);
+                    await RadioFamiliesTests.Job(link, spec, read: false);
+                    await RadioFamiliesTests.Job(link, spec, read: true);
                 }
                 var page = Render<TPage>();
                 edit(page);
-                await Job(link, spec, read: false);
-                await Job(link, spec, read: true);
+                await RadioFamiliesTests.Job(link, spec, read: false);
+                await RadioFamiliesTests.Job(link, spec, read: true);
                 stored(page);
                 shown(Render<TPage>());
             }
@@ -153,18 +144,5 @@ namespace ZentaRo.Tests
         private static IElement Cell<T>(IRenderedComponent<T> page, int row, int col) where T : IComponent =>
             page.FindAll("tbody tr")[row].QuerySelectorAll("td")[col];
 
-        private static async Task Job(string link, string spec, bool read)
-        {
-            var done = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Func<string, int, int, Task> progress = (status, p, t) =>
-            {
-                if (status is "Success" or "Fail") done.TrySetResult(status);
-                return Task.CompletedTask;
-            };
-            Assert.True(CpsService.HandShake(link, spec, PasswordUtil.GetPwd("", "", read)).Success);
-            if (read) await CpsService.Read(link, spec, progress);
-            else await CpsService.Write(link, spec, progress);
-            Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(30)));
-        }
     }
 }

@@ -25,26 +25,14 @@ namespace ZentaRo.Tests
     /// The shell's jobs as a user starts them: the layout rendered with the program's services, a
     /// menu item clicked or the message its sender dispatches.
     /// </summary>
-    public class ShellJobsTests : BunitContext, IAsyncLifetime
+    public class ShellJobsTests : AppTestContext
     {
         private readonly ApplicationLifetime lifetime = new(NullLogger<ApplicationLifetime>.Instance);
 
         public ShellJobsTests()
         {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            // The language tables shipped in Assets. EmbededUtil hands each one out only once per
-            // process (the start and other tests take them too), so they are read here directly.
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
             Services.AddSingleton<IHostApplicationLifetime>(lifetime);
         }
-
-        // The hot keys service only disposes asynchronously.
-        Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-        async Task IAsyncLifetime.DisposeAsync() => await base.DisposeAsync();
 
         private ISessionStorageService Session => Services.GetRequiredService<ISessionStorageService>();
         private NavigationManager Nav => Services.GetRequiredService<NavigationManager>();

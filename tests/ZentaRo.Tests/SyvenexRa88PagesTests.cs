@@ -18,17 +18,8 @@ namespace ZentaRo.Tests
     /// changed on the page reaches the radio stand-in on Write and shows again after a new Read.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
-    public class SyvenexRa88PagesTests : BunitContext
+    public class SyvenexRa88PagesTests : AppTestContext
     {
-        public SyvenexRa88PagesTests()
-        {
-            JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
-                .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
-            Services.AddAppServices();
-            Services.AddHotKeys2();
-        }
-
         [Fact]
         public async Task ChannelList_AnEditedFrequencyComesBackAfterWriteAndRead()
         {
