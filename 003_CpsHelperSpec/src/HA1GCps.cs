@@ -1060,7 +1060,8 @@ namespace CpsHelper.Spec
                     data.radioInfo = HA1GReader.GetParaInfo(para, data.radioInfo);
                 }
 
-                var channelList = hashTable["HA1G_ChannelData"] as List<HA1G_Channel>;
+                // Only the channels switched on are written (ChannelStatus: "是否上传", true when in use).
+                var channelList = (hashTable["HA1G_ChannelData"] as List<HA1G_Channel>)?.FindAll(l => l.ChannelStatus);
                 var scanList = hashTable["HA1G_ScanData"] as List<HA1G_Scan>;
                 var alarmList = hashTable["HA1G_EmerData"] as List<HA1G_Emer>;
                 var dtmfList = hashTable["HA1G_DTMFData"] as List<HA1G_DTMF>;
@@ -1245,7 +1246,8 @@ namespace CpsHelper.Spec
                     data.radioVer.DataVer[1] = 2;
 
                 }
-                var channelList = hashTable["HA1G_ChannelData"] as List<HA1G_Channel>;
+                // Only the channels switched on are written (ChannelStatus: "是否上传", true when in use).
+                var channelList = (hashTable["HA1G_ChannelData"] as List<HA1G_Channel>)?.FindAll(l => l.ChannelStatus);
                 var scanList = hashTable["HA1G_ScanData"] as List<HA1G_Scan>;
                 var alarmList = hashTable["HA1G_EmerData"] as List<HA1G_Emer>;
                 var dtmfList = hashTable["HA1G_DTMFData"] as List<HA1G_DTMF>;
@@ -1430,7 +1432,8 @@ namespace CpsHelper.Spec
                     // parameter data is present.
                     data.radioVer.DataVer[1] = 3;
                 }
-                var channelList = hashTable["HA1G_ChannelData"] as List<HA1G_Channel>;
+                // Only the channels switched on are written (ChannelStatus: "是否上传", true when in use).
+                var channelList = (hashTable["HA1G_ChannelData"] as List<HA1G_Channel>)?.FindAll(l => l.ChannelStatus);
                 var scanList = hashTable["HA1G_ScanData"] as List<HA1G_Scan>;
                 var alarmList = hashTable["HA1G_EmerData"] as List<HA1G_Emer>;
                 var dtmfList = hashTable["HA1G_DTMFData"] as List<HA1G_DTMF>;

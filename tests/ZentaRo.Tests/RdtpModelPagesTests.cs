@@ -103,6 +103,23 @@ namespace ZentaRo.Tests
             page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
 
         /// <summary>
+        /// HA1G's own channel sheet: a channel switched on and changed comes back as the one channel
+        /// added to the three VFO channels (the rows switched off are not written), and the sheet
+        /// opens again over what was read.
+        /// </summary>
+        [Fact]
+        public Task ChannelSheet_HA1G() => WriteAndRead<ZentaRo.Pages.HA1G.Channel>("HA1G",
+            page =>
+            {
+                page.WaitForAssertion(() => Cell(page, 3, 0));
+                Cell(page, 3, 0).QuerySelector("input")!.Change(true);
+                Cell(page, 3, 3).MouseDown();
+                page.Find("select.ds-select").Change("High");
+            },
+            page => Assert.Equal(new int?[] { 0, 1, 2, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum == 3 ? c.ChannelPower : c.ChNum)),
+            page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
+
+        /// <summary>
         /// Reads the stand-in (after <paramref name="prepare"/> changed the table, writes that and
         /// reads again), opens TPage, edits it, Write, Read, checks the table and the page opened
         /// again.
