@@ -51,6 +51,10 @@ namespace ZentaRo.Tests
         [Fact]
         public Task RdtpImageReadItemWrite_HA1G() => RoundTrip("HA1G", () => HA1GCps.HA1G_Table, "HA1G_SettingsData", "BatteryMode", 3);
 
+        /// <summary>HA1G's squelch level is written in the half of its byte the read takes it from (the high nibble).</summary>
+        [Fact]
+        public Task RdtpImageReadItemWrite_HA1G_SquelchLevel() => RoundTrip("HA1G", () => HA1GCps.HA1G_Table, "HA1G_SettingsData", "SquelchLevel", 5);
+
         [Fact]
         public Task H1Family_NR40() => RoundTrip("NR40", () => NR40Cps.NR40_Table, "NR40_SetRadio", "Normal_Level", 5);
 

@@ -137,7 +137,8 @@ namespace CpsHelper.Spec.HA1G
             bpwd = CommUtil.GetPwdByteByUTF8Str(settingsData.PowerOn_Pwd ?? "", 8);
             bpwd.CopyTo(result.PowerOnPwd, 0);
 
-            result.SqlModeflag = (byte)(settingsData.SquelchLevel ?? 0);
+            // The squelch level is the high nibble, where the read takes it (as HA1UV's byte 24).
+            result.SqlModeflag = (byte)((settingsData.SquelchLevel << 4 & 0xF0) ?? 0);
             // Two 4-bit values share one byte: delay in the high nibble, mode in the low nibble.
             // For example, delay 3 and mode 5 give 0x35. Values above 15 lose their upper bits to
             // the masks.
