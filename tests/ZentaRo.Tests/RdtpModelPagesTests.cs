@@ -119,29 +119,61 @@ namespace ZentaRo.Tests
             page => Assert.Equal(new int?[] { 0, 1, 2, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum == 3 ? c.ChannelPower : c.ChNum)),
             page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
 
+        /// <summary>File ▸ New for HA1G loads the factory file, which Write takes to the radio: a Read gives its three VFO channels back.</summary>
+        [Fact]
+        public Task New_HA1G() => OnRadio("HA1G", async link =>
+        {
+            CpsService.InitFactoryDataByNewCps("HA1G");
+            await Job(link, "HA1G", read: false);
+            await Job(link, "HA1G", read: true);
+            Assert.Equal(new int?[] { 0, 1, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum));
+        });
+
+        /// <summary>
+        /// HA1G's channel sheet over no channels makes the VFO rows itself: they are written as the
+        /// radio's VFO channels (numbered), not with a VFO-C added before the third.
+        /// </summary>
+        [Fact]
+        public Task ChannelSheetOverNoChannels_HA1G() => OnRadio("HA1G", async link =>
+        {
+            await Job(link, "HA1G", read: true);
+            HA1GCps.HA1G_Table["HA1G_ChannelData"] = new List<HA1G_Channel>();
+            var page = Render<ZentaRo.Pages.HA1G.Channel>();
+            page.WaitForAssertion(() => Cell(page, 3, 0));
+            await Job(link, "HA1G", read: false);
+            await Job(link, "HA1G", read: true);
+            Assert.Equal(new int?[] { 0, 1, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum));
+        });
+
         /// <summary>
         /// Reads the stand-in (after <paramref name="prepare"/> changed the table, writes that and
         /// reads again), opens TPage, edits it, Write, Read, checks the table and the page opened
         /// again.
         /// </summary>
-        private async Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent
+        private Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent => OnRadio(spec, async link =>
+        {
+            await Job(link, spec, read: true);
+            if (prepare != null)
+            {
+                prepare();
+                await Job(link, spec, read: false);
+                await Job(link, spec, read: true);
+            }
+            var page = Render<TPage>();
+            edit(page);
+            await Job(link, spec, read: false);
+            await Job(link, spec, read: true);
+            stored(page);
+            shown(Render<TPage>());
+        });
+
+        /// <summary>Runs <paramref name="steps"/> against the stand-in of a radio of zeros.</summary>
+        private static async Task OnRadio(string spec, Func<string, Task> steps)
         {
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
             try
             {
-                await Job(link, spec, read: true);
-                if (prepare != null)
-                {
-                    prepare();
-                    await Job(link, spec, read: false);
-                    await Job(link, spec, read: true);
-                }
-                var page = Render<TPage>();
-                edit(page);
-                await Job(link, spec, read: false);
-                await Job(link, spec, read: true);
-                stored(page);
-                shown(Render<TPage>());
+                await steps(link);
             }
             finally
             {
