@@ -34,8 +34,9 @@ internal sealed class RdtpRadio : Radio
         ["B5"] = new(["MateTalk B5", "MateTalk B65"], 2045, 250),
         ["PR33"] = new(["PR33"], 2045, 250),
         ["RM15"] = new(["RM15"], 9682, 250),
-        // HA1G: the channel table (ChNum, ChList) holds the three VFOs, positions 0-2.
-        ["HA1G"] = new(["HA1G"], 55572, Items: "HA1G", Kept: [(3394, [3, 0, 0, 0, 1, 0, 2, 0])]),
+        // HA1G: the channel table (ChNum, ChList) holds the three VFOs, positions 0-2, and their
+        // three 40-byte records (after the 1027-entry ChList) hold zeros, not the fill.
+        ["HA1G"] = new(["HA1G"], 55572, Items: "HA1G", Kept: [(3394, [3, 0, 0, 0, 1, 0, 2, 0]), (3394 + 2 + 2 * 1027, new byte[3 * 40])]),
         ["HD2"] = new(["HD2"], 1065300, Items: "HD2"),
         ["RB48D"] = new(["RB48D"], 1065300, Items: "HD2"),
         ["RT81S"] = new(["RT81S"], 1065300, Items: "HD2"),
