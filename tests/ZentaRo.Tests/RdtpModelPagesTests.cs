@@ -92,15 +92,9 @@ namespace ZentaRo.Tests
         /// <summary>HA1G's channel sheet over HA1UV's channels: a channel switched on and changed there is written.</summary>
         [Fact]
         public Task ChannelSheetOfAnotherModel() => WriteAndRead<ZentaRo.Pages.HA1UV.Channel>("HA1UV",
-            page =>
-            {
-                page.WaitForAssertion(() => Cell(page, 3, 0));
-                Cell(page, 3, 0).QuerySelector("input")!.Change(true);
-                Cell(page, 3, 3).MouseDown();
-                page.Find("select.ds-select").Change("High");
-            },
+            SwitchOnHigh,
             page => Assert.Contains((HA1UVCps.HA1UV_Table["HA1UV_ChannelData"] as List<HA1UV_Channel>)!, c => c.ChannelSheetIndex == 3 && c.ChannelPower == 2),
-            page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
+            ShowsHigh);
 
         /// <summary>
         /// HA1G's own channel sheet: a channel switched on and changed comes back as the one channel
@@ -109,15 +103,9 @@ namespace ZentaRo.Tests
         /// </summary>
         [Fact]
         public Task ChannelSheet_HA1G() => WriteAndRead<ZentaRo.Pages.HA1G.Channel>("HA1G",
-            page =>
-            {
-                page.WaitForAssertion(() => Cell(page, 3, 0));
-                Cell(page, 3, 0).QuerySelector("input")!.Change(true);
-                Cell(page, 3, 3).MouseDown();
-                page.Find("select.ds-select").Change("High");
-            },
+            SwitchOnHigh,
             page => Assert.Equal(new int?[] { 0, 1, 2, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum == 3 ? c.ChannelPower : c.ChNum)),
-            page => page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent)));
+            ShowsHigh);
 
         /// <summary>File ▸ New for HA1G loads the factory file, which Write takes to the radio: a Read gives its three VFO channels back.</summary>
         [Fact]
@@ -182,6 +170,18 @@ namespace ZentaRo.Tests
                 File.Delete(link);
             }
         }
+
+        /// <summary>On a channel sheet, switches row 3 on and sets its power to High.</summary>
+        private static void SwitchOnHigh<T>(IRenderedComponent<T> page) where T : IComponent
+        {
+            page.WaitForAssertion(() => Cell(page, 3, 0));
+            Cell(page, 3, 0).QuerySelector("input")!.Change(true);
+            Cell(page, 3, 3).MouseDown();
+            page.Find("select.ds-select").Change("High");
+        }
+
+        private static void ShowsHigh<T>(IRenderedComponent<T> page) where T : IComponent =>
+            page.WaitForAssertion(() => Assert.Equal("High", Cell(page, 3, 3).TextContent));
 
         private static IElement Select<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
             page.FindAll("div.m-select").Single(d => d.QuerySelector("label")?.TextContent == label).QuerySelector("select")!;
