@@ -103,8 +103,8 @@ namespace ZentaRo.Tests
         public Task New_HA1G() => OnRadio("HA1G", async link =>
         {
             CpsService.InitFactoryDataByNewCps("HA1G");
-            await Job(link, "HA1G", read: false);
-            await Job(link, "HA1G", read: true);
+            await RadioFamiliesTests.Job(link, "HA1G", read: false);
+            await RadioFamiliesTests.Job(link, "HA1G", read: true);
             Assert.Equal(new int?[] { 0, 1, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum));
         });
 
@@ -115,12 +115,12 @@ namespace ZentaRo.Tests
         [Fact]
         public Task ChannelSheetOverNoChannels_HA1G() => OnRadio("HA1G", async link =>
         {
-            await Job(link, "HA1G", read: true);
+            await RadioFamiliesTests.Job(link, "HA1G", read: true);
             HA1GCps.HA1G_Table["HA1G_ChannelData"] = new List<HA1G_Channel>();
             var page = Render<ZentaRo.Pages.HA1G.Channel>();
             page.WaitForAssertion(() => Cell(page, 3, 0));
-            await Job(link, "HA1G", read: false);
-            await Job(link, "HA1G", read: true);
+            await RadioFamiliesTests.Job(link, "HA1G", read: false);
+            await RadioFamiliesTests.Job(link, "HA1G", read: true);
             Assert.Equal(new int?[] { 0, 1, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum));
         });
 
@@ -131,17 +131,17 @@ namespace ZentaRo.Tests
         /// </summary>
         private Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent => OnRadio(spec, async link =>
         {
-            await Job(link, spec, read: true);
+            await RadioFamiliesTests.Job(link, spec, read: true);
             if (prepare != null)
             {
                 prepare();
-                await Job(link, spec, read: false);
-                await Job(link, spec, read: true);
+                await RadioFamiliesTests.Job(link, spec, read: false);
+                await RadioFamiliesTests.Job(link, spec, read: true);
             }
             var page = Render<TPage>();
             edit(page);
-            await Job(link, spec, read: false);
-            await Job(link, spec, read: true);
+            await RadioFamiliesTests.Job(link, spec, read: false);
+            await RadioFamiliesTests.Job(link, spec, read: true);
             stored(page);
             shown(Render<TPage>());
         });
@@ -152,23 +152,7 @@ namespace ZentaRo.Tests
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
             try
             {
-<<<<<<< HEAD
-                await RadioFamiliesTests.Job(link, spec, read: true);
-                if (prepare != null)
-                {
-                    prepare();
-                    await RadioFamiliesTests.Job(link, spec, read: false);
-                    await RadioFamiliesTests.Job(link, spec, read: true);
-                }
-                var page = Render<TPage>();
-                edit(page);
-                await RadioFamiliesTests.Job(link, spec, read: false);
-                await RadioFamiliesTests.Job(link, spec, read: true);
-                stored(page);
-                shown(Render<TPage>());
-=======
                 await steps(link);
->>>>>>> h23
             }
             finally
             {
