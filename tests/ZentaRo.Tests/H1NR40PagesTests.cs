@@ -60,6 +60,33 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// A quick text added and typed on the H1 quick text page is written to the radio and
+        /// comes back, text and all, on the next read.
+        /// </summary>
+        [Fact]
+        public async Task QuickTextAddedOnTheH1PageComesBackFromTheRadio()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("H1", "--fill 00");
+            try
+            {
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                var page = Render<ZentaRo.Pages.H1.DMRService.QuickTextInfo>();
+                Assert.Empty(page.FindAll("tbody tr"));
+                page.Find("button").Click();
+                page.Find("tbody input").Input("On my way");
+                await RadioFamiliesTests.Job(link, "H1", read: false);
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                Assert.Equal("On my way", Render<ZentaRo.Pages.H1.DMRService.QuickTextInfo>().Find("tbody input").GetAttribute("value"));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        /// <summary>
         /// The H1 FM page shows the frequencies of an opened file, and a frequency typed outside
         /// 76–108 MHz is set to the nearer end when the field is left.
         /// </summary>
