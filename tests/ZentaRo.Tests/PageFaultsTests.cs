@@ -165,5 +165,14 @@ namespace ZentaRo.Tests
             layout.InvokeAsync(menu.Value.Close);
             Assert.Empty(layout.FindAll(".m-menu__content"));
         }
+
+        [Fact]
+        public void MenuEntryWithNoPage_KeepsTheMenus()
+        {
+            var app = Render<ZentaRo.Host.App>();
+            Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/HA2/PowerOnImage");
+            app.WaitForAssertion(() => Assert.Contains("Not found.", app.Markup));
+            Assert.Contains(app.FindAll(".m-toolbar button"), b => b.TextContent.Contains("File"));
+        }
     }
 }
