@@ -69,20 +69,10 @@ namespace ZentaRo.Tests
         /// <summary>
         /// Reads the stand-in for the model (zeroed memory), runs the page steps, stops it.
         /// </summary>
-        private static async Task OnRadio(string spec, Func<string, Task> steps)
+        private static Task OnRadio(string spec, Func<string, Task> steps) => ShellJobsTests.OnRadio(spec, async link =>
         {
-            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
-            try
-            {
-                await RadioFamiliesTests.Job(link, spec, read: true);
-                await steps(link);
-            }
-            finally
-            {
-                radio.Kill();
-                radio.Dispose();
-                File.Delete(link);
-            }
-        }
+            await RadioFamiliesTests.Job(link, spec, read: true);
+            await steps(link);
+        });
     }
 }

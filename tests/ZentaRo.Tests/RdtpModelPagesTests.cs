@@ -100,7 +100,7 @@ namespace ZentaRo.Tests
 
         /// <summary>File ▸ New for HA1G loads the factory file, which Write takes to the radio: a Read gives its three VFO channels back.</summary>
         [Fact]
-        public Task New_HA1G() => OnRadio("HA1G", async link =>
+        public Task New_HA1G() => ShellJobsTests.OnRadio("HA1G", async link =>
         {
             CpsService.InitFactoryDataByNewCps("HA1G");
             await RadioFamiliesTests.Job(link, "HA1G", read: false);
@@ -113,7 +113,7 @@ namespace ZentaRo.Tests
         /// radio's VFO channels (numbered), not with a VFO-C added before the third.
         /// </summary>
         [Fact]
-        public Task ChannelSheetOverNoChannels_HA1G() => OnRadio("HA1G", async link =>
+        public Task ChannelSheetOverNoChannels_HA1G() => ShellJobsTests.OnRadio("HA1G", async link =>
         {
             await RadioFamiliesTests.Job(link, "HA1G", read: true);
             HA1GCps.HA1G_Table["HA1G_ChannelData"] = new List<HA1G_Channel>();
@@ -129,7 +129,7 @@ namespace ZentaRo.Tests
         /// reads again), opens TPage, edits it, Write, Read, checks the table and the page opened
         /// again.
         /// </summary>
-        private Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent => OnRadio(spec, async link =>
+        private Task WriteAndRead<TPage>(string spec, Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> stored, Action<IRenderedComponent<TPage>> shown, Action? prepare = null) where TPage : IComponent => ShellJobsTests.OnRadio(spec, async link =>
         {
             await RadioFamiliesTests.Job(link, spec, read: true);
             if (prepare != null)
@@ -146,21 +146,6 @@ namespace ZentaRo.Tests
             shown(Render<TPage>());
         });
 
-        /// <summary>Runs <paramref name="steps"/> against the stand-in of a radio of zeros.</summary>
-        private static async Task OnRadio(string spec, Func<string, Task> steps)
-        {
-            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
-            try
-            {
-                await steps(link);
-            }
-            finally
-            {
-                radio.Kill();
-                radio.Dispose();
-                File.Delete(link);
-            }
-        }
 
         /// <summary>On a channel sheet, switches row 3 on and sets its power to High.</summary>
         private static void SwitchOnHigh<T>(IRenderedComponent<T> page) where T : IComponent
@@ -192,6 +177,5 @@ namespace ZentaRo.Tests
 
         private static IElement Cell<T>(IRenderedComponent<T> page, int row, int col) where T : IComponent =>
             page.FindAll("tbody tr")[row].QuerySelectorAll("td")[col];
-
     }
 }

@@ -215,5 +215,21 @@ namespace ZentaRo.Tests
             for (var i = 0; i < 100 && !File.Exists(link); i++) await Task.Delay(100);
             return (radio, link);
         }
+
+        /// <summary>Runs <paramref name="steps"/> against the stand-in of a radio of zeros, then stops it.</summary>
+        internal static async Task OnRadio(string spec, Func<string, Task> steps)
+        {
+            var (radio, link) = await StartRadio(spec, "--fill 00");
+            try
+            {
+                await steps(link);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace ZentaRo.Tests
         {
             // PR33's factory settings hold its 16 channels; its menu's channel entry is SYVENEX's page.
             CpsService.InitFactoryDataByNewCps("PR33");
-            await WithRadio("PR33", async link =>
+            await ShellJobsTests.OnRadio("PR33", async link =>
             {
                 Render<ZentaRo.Pages.SYVENEX.Channel>().FindAll("tbody tr")[0].QuerySelector("input")!.Input("446.5");
                 await RadioFamiliesTests.Job(link, "PR33", read: false);
@@ -39,7 +39,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task Settings_AChangedSettingComesBackAfterWriteAndRead()
         {
-            await WithRadio("SYVENEX5", async link =>
+            await ShellJobsTests.OnRadio("SYVENEX5", async link =>
             {
                 await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
                 var page = Render<ZentaRo.Pages.SYVENEX5.Settings>();
@@ -53,7 +53,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task Members_ChannelsTickedInTheDrawerComeBackAfterWriteAndRead()
         {
-            await WithRadio("SYVENEX5", async link =>
+            await ShellJobsTests.OnRadio("SYVENEX5", async link =>
             {
                 // A blank radio holds no channels or zones: two channels and a zone holding the
                 // first are put in the table as a Read of a programmed radio leaves them.
@@ -75,20 +75,5 @@ namespace ZentaRo.Tests
         /// </summary>
         private static AngleSharp.Dom.IElement Setting<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
             page.FindAll(".col").SkipWhile(c => c.TextContent.Trim() != label).Skip(1).First().QuerySelector("input")!;
-
-        private static async Task WithRadio(string spec, Func<string, Task> job)
-        {
-            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--fill 00");
-            try
-            {
-                await job(link);
-            }
-            finally
-            {
-                radio.Kill();
-                radio.Dispose();
-                File.Delete(link);
-            }
-        }
     }
 }
