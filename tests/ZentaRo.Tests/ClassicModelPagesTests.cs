@@ -1,5 +1,6 @@
 using Bunit;
 using CpsHelper.Comm;
+using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Mxl.Blazor;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
@@ -51,6 +52,54 @@ namespace ZentaRo.Tests
             Assert.Contains("462.61250", row);
             Assert.Contains("67.0", row);
         });
+
+        /// <summary>
+        /// RB48 (RB48Cps: a tone as one byte, busy lock and power one bit each) at its menu's routes:
+        /// its 22 channels, and a tone, busy lock, power and setting edited there come back.
+        /// </summary>
+        [Fact]
+        public Task RB48Pages_ChannelAndSettingComeBackAfterWriteAndRead() => OnRadio("RB48", async (link) =>
+        {
+            var row = await EditLine(link, "RB48", 22);
+            Assert.Equal(["1", "0.00000", "5", "0.00000", "0", "0", "High", "0", "BeOn"], row);
+        });
+
+        /// <summary>
+        /// RB48 Plus (RB48PlusCps, as RB48ACps: a tone as text, busy lock and power one bit each): its
+        /// 30 channels, and a tone, busy lock, power and setting edited there come back.
+        /// </summary>
+        [Fact]
+        public Task RB48PlusPages_ChannelAndSettingComeBackAfterWriteAndRead() => OnRadio("RB48Plus", async (link) =>
+        {
+            var row = await EditLine(link, "RB48Plus", 30);
+            Assert.Equal(["1", "0.00000", "67.0", "0.00000", "OFF", "0", "High", "0", "BeOn"], row.Take(9));
+        });
+
+        /// <summary>
+        /// On the model's channel page: row 1's receive tone (the value 5, or the list's first tone),
+        /// power High and busy lock on; on its settings page the squelch 6. After Write and Read the
+        /// page shows as many rows as the Cps keeps and gives row 1's cells.
+        /// </summary>
+        private async Task<string[]> EditLine(string link, string spec, int rows)
+        {
+            var nav = Services.GetRequiredService<NavigationManager>();
+            nav.NavigateTo($"/{spec}/Channel");
+            var page = Render<ZentaRo.Pages.RB48.Channel>();
+            page.Find("#row-0").Click();
+            if (spec == "RB48") page.FindAll("input")[1].Input("5");
+            else page.FindAll("select")[0].Change("1");
+            page.FindAll("select")[^1].Change("1");
+            page.Find("input[type=checkbox]").Change(true);
+            nav.NavigateTo($"/{spec}/Setting");
+            Render<ZentaRo.Pages.RB48.Setting>().FindAll("input")[1].Input("6");
+            await RadioFamiliesTests.Job(link, spec, read: false);
+            await RadioFamiliesTests.Job(link, spec, read: true);
+            Assert.Equal("6", Render<ZentaRo.Pages.RB48.Setting>().FindAll("input")[1].GetAttribute("value"));
+            nav.NavigateTo($"/{spec}/Channel");
+            page = Render<ZentaRo.Pages.RB48.Channel>();
+            Assert.Equal(rows, page.FindAll("tbody tr").Count);
+            return page.FindAll("#row-0 td").Select(td => td.TextContent.Trim()).ToArray();
+        }
 
         /// <summary>
         /// New for NR630 (whose Cps keeps a band): the factory file's band list, read into the

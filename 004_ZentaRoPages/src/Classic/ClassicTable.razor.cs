@@ -16,6 +16,12 @@ namespace ZentaRo.Pages.Classic
         [Parameter] public string[] Fields { get; set; }
 
         /// <summary>
+        /// The power names by the value the Cps keeps (Low, High for one bit); without them the
+        /// power is a number.
+        /// </summary>
+        [Parameter] public List<string> Powers { get; set; }
+
+        /// <summary>
         /// The row being edited.
         /// </summary>
         private TRow Current { get; set; }
@@ -40,8 +46,15 @@ namespace ZentaRo.Pages.Classic
                 ? (tone == 0 ? "0" : tone.ToString("F1", CultureInfo.InvariantCulture))
                 : value;
 
+        /// <summary>
+        /// The Cps marks the bandwidth and power of some channels fixed (BandWidthFixed, PowerFixed).
+        /// </summary>
+        private static bool Fixed(TRow row, string field) =>
+            typeof(TRow).GetProperty(field == "ChannelPower" ? "PowerFixed" : field + "Fixed")?.GetValue(row) is true;
+
         private string Text(string field, object value) => value switch
         {
+            int power when field == "ChannelPower" && Powers?.Count > power => T(Powers[power]),
             string tone when field.EndsWith("ValueIndex") => Tone(tone) == "0" ? T("OFF") : Tone(tone),
             bool b => T(b ? "BeOn" : "BeOff"),
             double d => d.ToString("F5", CultureInfo.InvariantCulture),

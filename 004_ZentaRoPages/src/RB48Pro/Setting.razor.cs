@@ -13,10 +13,6 @@ using BlazorComponent;
 namespace ZentaRo.Pages.RB48Pro
 {
     [Route("/RB48Pro/Setting")]
-    [Route("/RB48/Setting")]
-    [Route("/RB48A/Setting")]
-    [Route("/RB48Plus/Setting")]
-    [Route("/RB648Plus/Setting")]
     public partial class Setting : ProComponentBase
     {
         private const string CardStyle = "width:100%;padding:20px;30px";
