@@ -50,6 +50,27 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// B5 (SYVENEXCps keeps its own settings for it): its VOX switch and a VOX threshold above
+        /// SYVENEX's 3 come back.
+        /// </summary>
+        [Fact]
+        public async Task B5Settings_VoxComesBackAfterWriteAndRead()
+        {
+            await ShellJobsTests.OnRadio("B5", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "B5", read: true);
+                var page = Render<ZentaRo.Pages.SYVENEX.Settings>();
+                Setting(page, "IsVox").Change(true);
+                Setting(page, "Threshold_Vox", "select").Change("9");
+                await RadioFamiliesTests.Job(link, "B5", read: false);
+                await RadioFamiliesTests.Job(link, "B5", read: true);
+                page = Render<ZentaRo.Pages.SYVENEX.Settings>();
+                Assert.True(Setting(page, "IsVox").HasAttribute("checked"));
+                Assert.Equal("9", Setting(page, "Threshold_Vox", "select").QuerySelector("option[selected]")!.TextContent);
+            });
+        }
+
         [Fact]
         public async Task Members_ChannelsTickedInTheDrawerComeBackAfterWriteAndRead()
         {
@@ -71,9 +92,9 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
-        /// The input in the column after the setting's label.
+        /// The input (or other field) in the column after the setting's label.
         /// </summary>
-        private static AngleSharp.Dom.IElement Setting<T>(IRenderedComponent<T> page, string label) where T : IComponent =>
-            page.FindAll(".col").SkipWhile(c => c.TextContent.Trim() != label).Skip(1).First().QuerySelector("input")!;
+        private static AngleSharp.Dom.IElement Setting<T>(IRenderedComponent<T> page, string label, string field = "input") where T : IComponent =>
+            page.FindAll(".col").SkipWhile(c => c.TextContent.Trim() != label).Skip(1).First().QuerySelector(field)!;
     }
 }

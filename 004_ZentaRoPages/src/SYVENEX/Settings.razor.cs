@@ -1,4 +1,6 @@
+using System.Collections;
 using BlazorComponent;
+using CpsHelper.Spec;
 using BlazorDatasheet.DataStructures.Geometry;
 using Microsoft.AspNetCore.Components;
 using Mxl.Blazor;
@@ -10,8 +12,19 @@ using TK = ZentaRo.Pages.Language;
 
 namespace ZentaRo.Pages.SYVENEX
 {
+    /// <summary>
+    /// The settings of SYVENEX and B5 (SYVENEX_SettingsData). SYVENEXCps reads and writes other
+    /// fields for a B5: the page shows those (VOX and channel lock, voice broadcast, tail
+    /// elimination, passwords) and hides the SYVENEX-only ones.
+    /// </summary>
     public partial class Settings
     {
+        protected override Hashtable Table => SYVENEXCps.SYVENEX_Table;
+
+        protected override string Key => "SYVENEX_SettingsData";
+
+        private bool IsB5 => Table["CurrentRadioType"] is "MateTalk B5";
+
         #region router
         #endregion
 
@@ -41,8 +54,6 @@ namespace ZentaRo.Pages.SYVENEX
         #endregion
 
         #region 不需要改变的字段
-
-        private SYVENEX_Settings Model { get; set; } = new();
 
         private List<ComBoboxType> PowerOnChannelList { get; set; } = new();
 
@@ -186,14 +197,6 @@ namespace ZentaRo.Pages.SYVENEX
 
         protected override Task OnInitializedAsync()
         {
-            // The page edits the shared settings object in place when the table holds one. If the
-            // key is missing or holds another type, Model stays a fresh default and edits reach no
-            // shared configuration.
-            if (CpsHelper.Spec.SYVENEXCps.SYVENEX_Table[nameof(SYVENEX_Settings) + "Data"] is SYVENEX_Settings es)
-            {
-                Model= es;
-            }
-
             PowerOnChannelList.Clear();
             // The 30 channel Ids are zero-based and the labels one-based: Id 0 shows "Channel1".
             for (int i = 0; i < 30; i++)
@@ -227,12 +230,12 @@ namespace ZentaRo.Pages.SYVENEX
             }
 
             // This close label is translated here because the markup shows Threshold_Vox names
-            // without T. Id 0 means off and 1 to 3 are levels.
+            // without T. Id 0 means off and 1 to 3 are levels (B5: 1 to 9).
             ThresholdVoxList = new()
             {
                 new(){Name=T("ValueType_Close"),Id=0}
             };
-            for (int i = 1; i <= 3; i++)
+            for (int i = 1; i <= (IsB5 ? 9 : 3); i++)
             {
                 ThresholdVoxList.Add(new()
                 {
