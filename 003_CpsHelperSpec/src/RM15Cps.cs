@@ -1002,8 +1002,8 @@ namespace CpsHelper.Spec
                         }
                     }
                     //Alias
-                    obj.zoneData.zoneInfo[0].Channel_Alias =
-                        usaChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray();
+                    usaChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray()
+                        .CopyTo(obj.zoneData.zoneInfo[0].Channel_Alias, 0);
                 }
                 else
                 {
@@ -1030,8 +1030,8 @@ namespace CpsHelper.Spec
                         }
                     }
                     //Alias
-                    obj.zoneData.zoneInfo[1].Channel_Alias =
-                        intChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray();
+                    intChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray()
+                        .CopyTo(obj.zoneData.zoneInfo[1].Channel_Alias, 0);
                 }
                 else
                 {
@@ -1058,8 +1058,8 @@ namespace CpsHelper.Spec
                         }
                     }
                     //Alias
-                    obj.zoneData.zoneInfo[2].Channel_Alias =
-                        canChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray();
+                    canChList.Select(l => Convert.ToUInt16(l.Alias ?? "0")).ToArray()
+                        .CopyTo(obj.zoneData.zoneInfo[2].Channel_Alias, 0);
                 }
                 else
                 {

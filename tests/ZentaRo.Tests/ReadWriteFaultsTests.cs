@@ -2,12 +2,14 @@ using CpsHelper.Spec;
 using Newtonsoft.Json;
 using Xunit;
 using ZentaRo.Core;
+using ZentaRo.Model.Spec;
 
 namespace ZentaRo.Tests
 {
     /// <summary>
     /// Faults seen reading and writing radios from the program's start: a Read of a blank (0xFF)
-    /// H1 (the log is checked in StartTests), a Write after New for RB58. The round trips on a radio of zeros are in RadioFamiliesTests.
+    /// H1 (the log is checked in StartTests), a Write after New for RB58, an RM15 zone that holds
+    /// channels. The round trips on a radio of zeros are in RadioFamiliesTests.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
     public class ReadWriteFaultsTests
@@ -39,6 +41,18 @@ namespace ZentaRo.Tests
             await RadioFamiliesTests.Job(link, "RB58", read: false);
             await RadioFamiliesTests.Job(link, "RB58", read: true);
             Assert.Equal(factory, JsonConvert.SerializeObject(RB58Cps.RB58_Table["RB58_ChannelData"]));
+        });
+
+        /// <summary>A channel in the USA zone (shorter than the zone's 220 slots) is written with its alias.</summary>
+        [Fact]
+        public Task RM15_ZoneWithAChannelIsWritten() => ShellJobsTests.OnRadio("RM15", async link =>
+        {
+            await RadioFamiliesTests.Job(link, "RM15", read: true);
+            (RM15Cps.RM15_Table["RM15_ChannelData"] as List<RM15_Channel>)!.Add(new RM15_Channel { ChNum = 0, ReciverFre = 156.05M, LaunchFre = 156.05M });
+            (RM15Cps.RM15_Table["RM15_USAChannelData"] as List<RM15_CHGroup>)!.Add(new RM15_CHGroup { ChNum = 0, Alias = "1001", Status = true });
+            await RadioFamiliesTests.Job(link, "RM15", read: false);
+            await RadioFamiliesTests.Job(link, "RM15", read: true);
+            Assert.Equal("1001", (RM15Cps.RM15_Table["RM15_USAChannelData"] as List<RM15_CHGroup>)!.Single(c => c.Status).Alias);
         });
     }
 }
