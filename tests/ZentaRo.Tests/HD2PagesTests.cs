@@ -47,6 +47,17 @@ namespace ZentaRo.Tests
             }
         }
 
+        /// <summary>After New, a station set in row 2 only (row 1 empty) is written in row 2 with its frequency.</summary>
+        [Fact]
+        public Task FM_StationBelowAnEmptyRowComesBack() => ShellJobsTests.OnRadio("HD2", async link =>
+        {
+            CpsService.InitFactoryDataByNewCps("HD2");
+            Edit(Render<ZentaRo.Pages.HD2.FM>(), 1, "Frequency", "99.9");
+            await RadioFamiliesTests.Job(link, "HD2", read: false);
+            await RadioFamiliesTests.Job(link, "HD2", read: true);
+            Assert.Equal(99.9, (RDTP_RRCP_ReadAndWrite.hashTable["HD2_FMData"] as HD2_FMSetting)!.FMList[1].Frequency);
+        });
+
         /// <summary>Types the text into the row's cell under the heading, as a user does.</summary>
         private static void Edit<TPage>(IRenderedComponent<TPage> page, int row, string heading, string text) where TPage : Microsoft.AspNetCore.Components.IComponent
         {

@@ -414,10 +414,10 @@ namespace CpsHelper.Spec.HD2
                     {
                         if (fmSetting.FMList.Any((HD2_FM l) => l.Frequency != null))
                         {
-                            for (int j = 0; j < fmSetting.FMList.Count((HD2_FM l) => l.Frequency != null); j++)
+                            foreach (HD2_FM fm in fmSetting.FMList.Where((HD2_FM l) => l.Frequency != null))
                             {
-                                fmSetting.FMList[j].FMNum = j;
-                                fmSetting.FMList[j].FrequencyValue = fmSetting.FMList[j].Frequency * 1000000.0;
+                                fm.FMNum = fmSetting.FMList.IndexOf(fm);
+                                fm.FrequencyValue = fm.Frequency * 1000000.0;
                             }
                         }
                         // Up to 33 stations with a frequency are written.
