@@ -1,11 +1,15 @@
 using CpsHelper.Spec;
+using Newtonsoft.Json;
 using Xunit;
+using ZentaRo.Core;
+using ZentaRo.Model.Spec;
 
 namespace ZentaRo.Tests
 {
     /// <summary>
     /// Faults seen reading and writing radios from the program's start: a Read of a blank (0xFF)
-    /// H1 (the log is checked in StartTests). The round trips on a radio of zeros are in RadioFamiliesTests.
+    /// H1 (the log is checked in StartTests), a Write after New for RB58, an RM15 zone that holds
+    /// channels. The round trips on a radio of zeros are in RadioFamiliesTests.
     /// </summary>
     [Collection(nameof(RadioFamiliesTests))]
     public class ReadWriteFaultsTests
@@ -27,5 +31,28 @@ namespace ZentaRo.Tests
                 File.Delete(link);
             }
         }
+
+        /// <summary>New loads the factory file; its channels are written and read back as they are.</summary>
+        [Fact]
+        public Task RB58_NewThenWriteAndRead() => ShellJobsTests.OnRadio("RB58", async link =>
+        {
+            CpsService.InitFactoryDataByNewCps("RB58");
+            var factory = JsonConvert.SerializeObject(RB58Cps.RB58_Table["RB58_ChannelData"]);
+            await RadioFamiliesTests.Job(link, "RB58", read: false);
+            await RadioFamiliesTests.Job(link, "RB58", read: true);
+            Assert.Equal(factory, JsonConvert.SerializeObject(RB58Cps.RB58_Table["RB58_ChannelData"]));
+        });
+
+        /// <summary>A channel in the USA zone (shorter than the zone's 220 slots) is written with its alias.</summary>
+        [Fact]
+        public Task RM15_ZoneWithAChannelIsWritten() => ShellJobsTests.OnRadio("RM15", async link =>
+        {
+            await RadioFamiliesTests.Job(link, "RM15", read: true);
+            (RM15Cps.RM15_Table["RM15_ChannelData"] as List<RM15_Channel>)!.Add(new RM15_Channel { ChNum = 0, ReciverFre = 156.05M, LaunchFre = 156.05M });
+            (RM15Cps.RM15_Table["RM15_USAChannelData"] as List<RM15_CHGroup>)!.Add(new RM15_CHGroup { ChNum = 0, Alias = "1001", Status = true });
+            await RadioFamiliesTests.Job(link, "RM15", read: false);
+            await RadioFamiliesTests.Job(link, "RM15", read: true);
+            Assert.Equal("1001", (RM15Cps.RM15_Table["RM15_USAChannelData"] as List<RM15_CHGroup>)!.Single(c => c.Status).Alias);
+        });
     }
 }
