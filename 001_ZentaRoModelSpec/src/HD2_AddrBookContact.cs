@@ -7,7 +7,7 @@ namespace ZentaRo.Model.Spec
     /// Attribute and constants share 34000004 as the total size and 68 as the record size; 500000
     /// records of 68 bytes take 34000000 bytes, which leaves 4 more bytes.
     /// </summary>
-    [ByteModel(0, 34000004, 0, 4, 4, 68, 500000)]
+    [ByteModel(0, 34000004, 0, 4, 4, 68, MaxCount)]
     public class HD2_AddrBookContact
     {
         /// <summary>
@@ -15,6 +15,8 @@ namespace ZentaRo.Model.Spec
         /// </summary>
         public const int ByteOverallLen = 34000004;
         public const int ByteItemLen = 68;
+        /// <summary>The most contacts HD2Cps reads, and the rows the page offers.</summary>
+        public const int MaxCount = 500000;
 
         /// <summary>
         /// 通讯录sheet编号

@@ -7,6 +7,7 @@ using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Services;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Tests
@@ -45,6 +46,33 @@ namespace ZentaRo.Tests
                 radio.Dispose();
                 File.Delete(link);
             }
+        }
+
+        [Fact]
+        public async Task AddressBookContactsComeBackAfterWriteAndReadToTheRadio()
+        {
+            await ShellJobsTests.OnRadio("HD2", async link =>
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", "HD2");
+                CpsService.InitFactoryDataByNewCps("HD2");
+                var page = Render<ZentaRo.Pages.HD2.AddressBookContacts>();
+                Edit(page, 0, "ContactID", "1234567");
+                Edit(page, 0, "CallAlias", "ALICE");
+                Edit(page, 1, "ContactID", "7654321");
+                Edit(page, 1, "CallAlias", "BOB");
+                await page.FindAll("button").Single(b => b.TextContent == "联系人写频").ClickAsync(new());
+                // New: the table has no contacts until the read.
+                CpsService.InitFactoryDataByNewCps("HD2");
+                page = Render<ZentaRo.Pages.HD2.AddressBookContacts>();
+                Assert.DoesNotContain("ALICE", page.Markup);
+                await page.FindAll("button").Single(b => b.TextContent == "联系人读频").ClickAsync(new());
+                var contacts = (List<HD2_AddrBookContact>)RDTP_RRCP_ReadAndWrite.hashTable["HD2_AddressBookConacts"];
+                Assert.Equal(new int?[] { 1234567, 7654321 }, contacts.Select(c => c.ContactID));
+                page.WaitForAssertion(() => Assert.Contains("BOB", page.Markup));
+                Assert.Contains("ALICE", page.Markup);
+            });
         }
 
         /// <summary>Types the text into the row's cell under the heading, as a user does.</summary>

@@ -1,5 +1,8 @@
 using CpsHelper;
 using CpsHelper.Abstract;
+using CpsHelper.Comm;
+using ZentaRo.Model.Spec;
+using ZentaRo.Utils;
 using ZentaRo.Model.Common;
 using System.Reflection.PortableExecutable;
 
@@ -140,6 +143,14 @@ namespace ZentaRo.Core
 
         public static async Task ReadDataByTypeNum(string com, string spec, int type, Func<string, int, int, Task> progress)
         {
+            if (spec == "HD2")
+            {
+                // HD2 reads the count, then the contacts, into the table's HD2_AddressBookConacts.
+                var hd2 = new CpsHelper.Spec.HD2Cps { UpdateProgress = progress };
+                hd2.InitSerialOperationStream();
+                await hd2.ReadDataByTypeNum(com, type);
+                return;
+            }
             var cps = new CpsHelper.Spec.H1Cps();
             cps.InitSerialOperationStream();
             cps.UpdateProgress = progress;
@@ -148,6 +159,15 @@ namespace ZentaRo.Core
 
         public static async Task WriteDataByTypeNum(string com, string spec, int type, Func<string, int, int, Task> progress)
         {
+            if (spec == "HD2")
+            {
+                var hd2 = new CpsHelper.Spec.HD2Cps { UpdateProgress = progress };
+                hd2.InitSerialOperationStream();
+                // The count and the contacts, as many bytes as the read takes back.
+                var list = (List<HD2_AddrBookContact>)RDTP_RRCP_ReadAndWrite.hashTable["HD2_AddressBookConacts"];
+                await hd2.WriteDataByTypeNum(com, list.ToByteArrayFromList()[..(4 + list.Count * HD2_AddrBookContact.ByteItemLen)]);
+                return;
+            }
             var cps = new CpsHelper.Spec.H1Cps();
             cps.InitSerialOperationStream();
             cps.UpdateProgress = progress;
