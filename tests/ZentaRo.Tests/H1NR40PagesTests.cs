@@ -1,3 +1,4 @@
+using BlazorComponent;
 using Bunit;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
@@ -7,6 +8,7 @@ using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Services;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Tests
@@ -101,6 +103,42 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.H1.Common.Aprs.AprsSimulate>();
             page.FindAll("input").First(i => i.GetAttribute("value") == "AB1CD").Input("ze-9x");
             Assert.Equal("ZE9X", Assert.IsType<H1_AprsSimulate>(H1Cps.H1_Table["H1_AprsSimulate"]).AprsCommon_CallsignCode);
+        }
+
+        /// <summary>
+        /// HA1UV's power-on image (H1's page): Write with no picture gives the page's message and
+        /// sends nothing; with a picture its 40 pages reach the radio and the dialog ends on success.
+        /// </summary>
+        [Fact]
+        public async Task PowerOnImageOfHA1UVReachesTheRadio()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("HA1UV");
+            var log = new List<string>();
+            radio.ErrorDataReceived += (_, e) => { lock (log) log.Add(e.Data ?? ""); };
+            try
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", "HA1UV");
+                var popups = Services.GetRequiredService<IPopupService>();
+                var page = Render<ZentaRo.Pages.H1.Tool.PowerOnImage>();
+                Func<Task> write = () => page.FindAll("button").First(b => b.TextContent.Contains("Write")).ClickAsync(new());
+                await write();
+                Assert.Equal("SavePowerOnImgNull", Assert.Single(popups.Snackbars).Content);
+                lock (log) Assert.DoesNotContain(log, l => l.Contains("handshake"));
+                // A picture loaded (the file dialog is not in tests): the loader's mark, over the page's 40960-byte buffer.
+                typeof(ZentaRo.Pages.H1.Tool.PowerOnImage).GetField("fileContent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.SetValue(page.Instance, "png");
+                await write();
+                page.WaitForAssertion(() => Assert.Contains(popups.Snackbars, s => s.Type == AlertTypes.Success), TimeSpan.FromSeconds(30));
+                Assert.False(page.Instance.progDlg);
+                lock (log) Assert.Equal(40, log.Count(l => l.Contains("write 63 page")));
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
         }
 
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>

@@ -20,6 +20,7 @@ namespace ZentaRo.Pages.H1.Tool;
 
 [Route("/H1/PowerOnImage")]
 [Route("/H1/BootImage")]
+[Route("/HA1UV/PowerOnImage")]
 public class PowerOnImage : ProComponentBase
 {
     /// <summary>

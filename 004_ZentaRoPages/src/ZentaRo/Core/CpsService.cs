@@ -174,6 +174,15 @@ namespace ZentaRo.Core
 
         public static async Task WritePowerOnImage(string com, string spec, int imgType, byte[] imageBuffer, Func<string, int, int, Task> progress)
         {
+            if (spec == "HA1UV")
+            {
+                var ha1uv = new CpsHelper.Spec.HA1UVCps();
+                ha1uv.InitSerialOperationStream();
+                ha1uv.UpdateProgress = progress;
+                // HA1UV takes only a type 99 (0x63) answer as a picture page written (HA1UVCps.5.cs).
+                ha1uv.WritePowerOnImage(com, 99, imageBuffer);
+                return;
+            }
             var cps = new CpsHelper.Spec.H1Cps();
             cps.InitSerialOperationStream();
             cps.UpdateProgress = progress;
