@@ -44,8 +44,9 @@ internal sealed class RdtpRadio : Radio
         ["RB58F"] = new(["RB58F", "RB658P"], 16530, Items: "RB58FCps.cs"),
         ["HA2"] = new(["HA2"], 0, Items: "HA2"),
         ["C3"] = new(["C3"], 0, Items: "C3"),
-        // Marshal.SizeOf of H1 NewProgramData.
-        ["H1"] = new(["H1"], 64809988, Items: "H1", Boot: 'F'),
+        // Marshal.SizeOf of H1 NewProgramData. H1: its band table (RadioType OPTION3/OPTION4 at 184
+        // mark bands 2-6 as no RX/TX; FreqRang at 188: bands 0-1 are 136-174 and 400-480 MHz, RX and TX, ×100000).
+        ["H1"] = new(["H1"], 64809988, Items: "H1", Boot: 'F', Kept: [(184, [0x7C, 0x7C]), (188, [.. new uint[] { 13600000, 17400000, 13600000, 17400000, 40000000, 48000000, 40000000, 48000000 }.SelectMany(BitConverter.GetBytes)])]),
         ["NR40"] = new(["NR40"], 0, Items: "NR40", Boot: 'F'),
     };
 

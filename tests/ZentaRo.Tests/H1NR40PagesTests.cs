@@ -7,6 +7,7 @@ using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Utils;
 
 namespace ZentaRo.Tests
@@ -101,6 +102,26 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.H1.Common.Aprs.AprsSimulate>();
             page.FindAll("input").First(i => i.GetAttribute("value") == "AB1CD").Input("ze-9x");
             Assert.Equal("ZE9X", Assert.IsType<H1_AprsSimulate>(H1Cps.H1_Table["H1_AprsSimulate"]).AprsCommon_CallsignCode);
+        }
+
+        /// <summary>
+        /// File ▸ New for H1 loads the shipped factory file: the Info page shows the radio's bands,
+        /// an RX frequency typed inside a band on the channel page stays, and the table writes.
+        /// </summary>
+        [Fact]
+        public async Task NewH1ShowsItsBandsKeepsATypedFrequencyAndWrites()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            Assert.Contains("400-480", Render<ZentaRo.Pages.H1.RedioInfo>().Markup);
+            var page = Render<ZentaRo.Pages.H1.Channel.Chanel>();
+            // The rows show once the page has loaded and the list has sized itself.
+            page.WaitForAssertion(() => Assert.Contains("VFOA", page.Markup));
+            page.Find("button").Click();
+            page.FindAll("tbody tr").First(r => r.TextContent.Contains("CH-01")).Click();
+            page.FindAll("tbody tr input")[1].Input("145.5");
+            page.FindAll("tbody tr input")[1].Blur();
+            Assert.Equal("145.50000", ((List<H1_Channel>)H1Cps.H1_Table["H1_ChannelList"])[2].RxFrequencyStr);
+            await ShellJobsTests.OnRadio("H1", link => RadioFamiliesTests.Job(link, "H1", read: false));
         }
 
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
