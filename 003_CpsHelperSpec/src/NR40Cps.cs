@@ -207,7 +207,7 @@ namespace CpsHelper.Spec
                 if (table == null)
                     return Task.FromResult(false);
                 NR40_Table = table;
-                NewCurrSetInfo = new NewProgramData();
+                NewCurrSetInfo = new NewProgramData(1);
                 // The totals saved with the file size the list items of the next write.
                 NR40ConfigModel.NewTotalNumInfo = NR40_Table["NR40_NewTotalNumInfo"] is StGroupNumberInfo info ? info : new StGroupNumberInfo(1);
                 NewCurrSetInfo.GroupNumberInfo = NR40ConfigModel.NewTotalNumInfo;

@@ -124,6 +124,25 @@ namespace ZentaRo.Tests
             await ShellJobsTests.OnRadio("H1", link => RadioFamiliesTests.Job(link, "H1", read: false));
         }
 
+        /// <summary>
+        /// Zone ▸ Add on NR40 after File ▸ New (no zones) adds a zone, which comes back from the
+        /// radio after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task NewNR40ZoneAddedOnThePageComesBackFromTheRadio()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var page = Render<ZentaRo.Pages.NR40.Zone.Zone>();
+            page.WaitForAssertion(() => Assert.DoesNotContain("loading.gif", page.Markup));
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+            });
+            Assert.Single(Assert.IsType<List<NR40_Zone>>(NR40Cps.NR40_Table["NR40_ZoneList"]));
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {

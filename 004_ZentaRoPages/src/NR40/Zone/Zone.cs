@@ -698,7 +698,6 @@ namespace ZentaRo.Pages.NR40.Zone
                     ShowMsgInfo(T("AddOutOfRangeZoneTwo"), AlertTypes.Error);
                     return;
                 }
-                var lastItem = List_Model.Last() ?? new ZentaRo.Model.Spec.NR40_Zone();
                 //检查是否名称重复,重命名
                 string zoneName = T("zone");
 
@@ -717,7 +716,8 @@ namespace ZentaRo.Pages.NR40.Zone
                     ZoneBandAChannel = 0,
                     ZoneBandBChannel = 0,
                     ZoneChannel = new List<int>(),
-                    ZoneSheetIndex = List_Model.Max(l => l.ZoneSheetIndex) + 1,
+                    // The first zone of an empty list gets index 0.
+                    ZoneSheetIndex = (List_Model.Max(l => (int?)l.ZoneSheetIndex) ?? -1) + 1,
                 };
 
                 item.ZoneIndex = (item.ZoneSheetIndex + 1).ToString();
