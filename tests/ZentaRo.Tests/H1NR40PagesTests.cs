@@ -8,6 +8,7 @@ using Xunit;
 using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Model.Spec;
+using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 
@@ -139,6 +140,45 @@ namespace ZentaRo.Tests
                 radio.Dispose();
                 File.Delete(link);
             }
+        }
+
+        /// <summary>
+        /// File ▸ New for H1 loads the shipped factory file: the Info page shows the radio's bands,
+        /// an RX frequency typed inside a band on the channel page stays, and the table writes.
+        /// </summary>
+        [Fact]
+        public async Task NewH1ShowsItsBandsKeepsATypedFrequencyAndWrites()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            Assert.Contains("400-480", Render<ZentaRo.Pages.H1.RedioInfo>().Markup);
+            var page = Render<ZentaRo.Pages.H1.Channel.Chanel>();
+            // The rows show once the page has loaded and the list has sized itself.
+            page.WaitForAssertion(() => Assert.Contains("VFOA", page.Markup));
+            page.Find("button").Click();
+            page.FindAll("tbody tr").First(r => r.TextContent.Contains("CH-01")).Click();
+            page.FindAll("tbody tr input")[1].Input("145.5");
+            page.FindAll("tbody tr input")[1].Blur();
+            Assert.Equal("145.50000", ((List<H1_Channel>)H1Cps.H1_Table["H1_ChannelList"])[2].RxFrequencyStr);
+            await ShellJobsTests.OnRadio("H1", link => RadioFamiliesTests.Job(link, "H1", read: false));
+        }
+
+        /// <summary>
+        /// Zone ▸ Add on NR40 after File ▸ New (no zones) adds a zone, which comes back from the
+        /// radio after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task NewNR40ZoneAddedOnThePageComesBackFromTheRadio()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var page = Render<ZentaRo.Pages.NR40.Zone.Zone>();
+            page.WaitForAssertion(() => Assert.DoesNotContain("loading.gif", page.Markup));
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+            });
+            Assert.Single(Assert.IsType<List<NR40_Zone>>(NR40Cps.NR40_Table["NR40_ZoneList"]));
         }
 
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
