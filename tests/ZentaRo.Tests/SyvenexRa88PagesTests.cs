@@ -70,6 +70,32 @@ namespace ZentaRo.Tests
             });
         }
 
+        [Fact]
+        public async Task AddButton_EntriesAddedAfterNewComeBackAfterWriteAndRead()
+        {
+            CpsService.InitFactoryDataByNewCps("SYVENEX5");
+            await ShellJobsTests.OnRadio("SYVENEX5", async link =>
+            {
+                // The factory file holds no channels or zones: two channels and a zone are added.
+                var channels = Render<ZentaRo.Pages.SYVENEX5.Channel>();
+                Add(channels);
+                Add(channels);
+                channels.FindAll("tbody tr")[0].QuerySelectorAll("input")[1].Input("446.5");
+                channels.FindAll("tbody tr")[1].QuerySelectorAll("input")[1].Input("446.25");
+                var zones = Render<ZentaRo.Pages.SYVENEX5.Zone>();
+                Add(zones);
+                zones.Find("tbody input").Input("North");
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: false);
+                CpsService.InitFactoryDataByNewCps("SYVENEX5");
+                await RadioFamiliesTests.Job(link, "SYVENEX5", read: true);
+                Assert.Equal(new[] { "446.5", "446.25" }, Render<ZentaRo.Pages.SYVENEX5.Channel>().FindAll("tbody tr").Select(r => r.QuerySelectorAll("input")[1].GetAttribute("value")));
+                Assert.Equal("North", Render<ZentaRo.Pages.SYVENEX5.Zone>().Find("tbody input").GetAttribute("value"));
+            });
+        }
+
+        private static void Add<T>(IRenderedComponent<T> page) where T : IComponent =>
+            page.FindAll("button").Single(b => b.TextContent.Trim() == "Add").Click();
+
         /// <summary>
         /// The input in the column after the setting's label.
         /// </summary>

@@ -14,5 +14,8 @@ namespace ZentaRo.Pages.RA88
         protected override Hashtable Table => RA88Cps.RA88_Table;
 
         protected override string Key => "RA88_MicroData";
+
+        /// <summary>The knob positions RA88Cps reads and writes.</summary>
+        private const int Max = 6;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using CpsHelper.Spec;
+using CpsHelper.Spec.SYVENEX.Model;
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
@@ -18,6 +19,9 @@ namespace ZentaRo.Pages.SYVENEX
         protected override string Key => "SYVENEX_ScanData";
 
         private bool IsB5 => Table["CurrentRadioType"] is "MateTalk B5" or "PR33";
+
+        /// <summary>The scan lists SYVENEXCps reads and writes: its ScanData's (B5ScanData's) array.</summary>
+        private int Max => IsB5 ? new SyvenexDataModel.B5ScanData().scanInfo.Length : new SyvenexDataModel.ScanData().scanInfo.Length;
 
         protected override IEnumerable<ComBoboxType> Channels =>
             (Table["SYVENEX_ChannelData"] as List<SYVENEX_Channel> ?? new()).Select(l => new ComBoboxType { Id = l.ChNum, Name = $"{l.Index}" });
