@@ -32,18 +32,41 @@ namespace ZentaRo.Tests
             Cell(page, "ChannelSheetName").QuerySelector("input")!.KeyDown("Enter");
         }, page => Assert.Equal("Hills", Cell(page, "ChannelSheetName").TextContent));
 
+        [Fact]
+        public Task ListPages_EntriesAddedInTheEmptyRowComeBackAfterWriteAndRead() => RoundTrip<ZentaRo.Pages.HA2.Channel>(page =>
+        {
+            // A blank radio holds its three VFO channels only: two channels and a zone are added.
+            Type(page, "ReciverFre", "446.5");
+            Type(page, "ReciverFre", "446.25");
+            Type(Render<ZentaRo.Pages.HA2.Zone>(), "AreaSheetName", "North");
+        }, page =>
+        {
+            Assert.Equal(new[] { "446.5", "446.25" }, new[] { Cell(page, "ReciverFre", 3), Cell(page, "ReciverFre", 2) }.Select(c => c.TextContent));
+            Assert.Equal("North", Cell(Render<ZentaRo.Pages.HA2.Zone>(), "AreaSheetName").TextContent);
+        });
+
+        /// <summary>Types the text into the empty row's cell under the field's heading.</summary>
+        private static void Type<TPage>(IRenderedComponent<TPage> page, string name, string text) where TPage : Microsoft.AspNetCore.Components.IComponent
+        {
+            Cell(page, name, 1).DoubleClick();
+            page.Find("input.ds-editor").Input(text);
+            page.Find("input.ds-editor").KeyDown("Enter");
+        }
+
         /// <summary>The input in the column after the field's label.</summary>
         private static IElement Field(IRenderedComponent<ZentaRo.Pages.HA2.Settings> page, string name) =>
             page.FindAll(".col-md-3").First(c => c.TextContent.Trim() == name).NextElementSibling!.QuerySelector("input")!;
 
         /// <summary>
-        /// The last row's cell under the field's heading. A blank radio lists its three VFO
-        /// channels all at VFO slot 0, so the last of them is the one Write keeps there.
+        /// The cell under the field's heading in the row fromEnd rows from the end: by default the
+        /// last entry's, before the empty row. A blank radio lists its three VFO channels all at
+        /// VFO slot 0, so the last of them is the one Write keeps there.
         /// </summary>
-        private static IElement Cell<TPage>(IRenderedComponent<TPage> page, string name) where TPage : Microsoft.AspNetCore.Components.IComponent
+        private static IElement Cell<TPage>(IRenderedComponent<TPage> page, string name, int fromEnd = 2) where TPage : Microsoft.AspNetCore.Components.IComponent
         {
             var col = page.FindAll("th.ds-col-heading").Select(h => h.TextContent).ToList().IndexOf(name);
-            return page.FindAll("tbody tr").Last().QuerySelectorAll("td")[col];
+            var rows = page.FindAll("tbody tr");
+            return rows[rows.Count - fromEnd].QuerySelectorAll("td")[col];
         }
 
         private async Task RoundTrip<TPage>(Action<IRenderedComponent<TPage>> edit, Action<IRenderedComponent<TPage>> check) where TPage : Microsoft.AspNetCore.Components.IComponent

@@ -19,6 +19,13 @@ namespace ZentaRo.Pages.HA2
         /// </summary>
         [Parameter] public Dictionary<string, IList> Options { get; set; }
 
+        /// <summary>
+        /// As HD2's ListTable: while the list holds fewer than Max entries (what HA2Cps reads and
+        /// writes of it), an empty row ends the sheet, and an edit in it adds New(list) there.
+        /// </summary>
+        [Parameter] public int Max { get; set; }
+        [Parameter] public Func<List<TItem>, TItem> New { get; set; }
+
         Sheet Sheet;
         List<PropertyInfo> Columns;
         List<List<string>> Texts;
@@ -27,31 +34,40 @@ namespace ZentaRo.Pages.HA2
         {
             Columns = HA2Fields.Of(typeof(TItem));
             Texts = Columns.Select(p => Options != null && Options.TryGetValue(p.Name, out var list) ? list.Cast<object>().Select(o => T(o.ToString())).ToList() : null).ToList();
-            Sheet = new Sheet(Items.Count, Columns.Count, AfterEdit);
+            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Count, AfterEdit);
             Sheet.BatchUpdates();
             Sheet.Commands.PauseHistory();
             for (int c = 0; c < Columns.Count; c++)
             {
                 Sheet.Columns.SetHeadings(c, c, T(Columns[c].Name));
                 Sheet.Columns.SetWidth(c, c, 120);
-                for (int r = 0; r < Items.Count; r++)
-                {
-                    if (HA2Fields.IsBool(Columns[c]))
-                    {
-                        Sheet.Cells[r, c].Type = "boolean";
-                        Sheet.Cells[r, c].Value = Columns[c].GetValue(Items[r]) is true;
-                        continue;
-                    }
-                    if (Texts[c] != null)
-                    {
-                        Sheet.Cells[r, c].Type = "select";
-                        Sheet.Validators.Add(r, c, new SourceValidator(Texts[c], false));
-                    }
-                    Sheet.Cells[r, c].Value = HA2Fields.Text(Columns[c], Items[r], Texts[c]);
-                }
+            }
+            for (int r = 0; r < Sheet.NumRows; r++)
+            {
+                ShowRow(r);
             }
             Sheet.EndBatchUpdates();
             Sheet.Commands.ResumeHistory();
+        }
+
+        /// <summary>Shows the row's entry; the row after the list shows empty.</summary>
+        private void ShowRow(int r)
+        {
+            for (int c = 0; c < Columns.Count; c++)
+            {
+                if (HA2Fields.IsBool(Columns[c]))
+                {
+                    Sheet.Cells[r, c].Type = "boolean";
+                    Sheet.Cells[r, c].Value = r < Items.Count && Columns[c].GetValue(Items[r]) is true;
+                    continue;
+                }
+                if (Texts[c] != null)
+                {
+                    Sheet.Cells[r, c].Type = "select";
+                    Sheet.Validators.Add(r, c, new SourceValidator(Texts[c], false));
+                }
+                Sheet.Cells[r, c].Value = r < Items.Count ? HA2Fields.Text(Columns[c], Items[r], Texts[c]) : null;
+            }
         }
 
         /// <summary>
@@ -59,6 +75,11 @@ namespace ZentaRo.Pages.HA2
         /// </summary>
         private Task AfterEdit(int row, int col, BlazorDatasheet.Formula.Core.CellValue val)
         {
+            var added = row == Items.Count;
+            if (added)
+            {
+                Items.Add(New(Items));
+            }
             if (HA2Fields.IsBool(Columns[col]))
             {
                 Columns[col].SetValue(Items[row], val.Data is true);
@@ -66,6 +87,16 @@ namespace ZentaRo.Pages.HA2
             else
             {
                 HA2Fields.SetText(Columns[col], Items[row], Texts[col], val.Data?.ToString());
+            }
+            // The new entry's row shows what it holds, and a new empty row follows it.
+            if (added)
+            {
+                ShowRow(row);
+                if (Items.Count < Max)
+                {
+                    Sheet.Rows.InsertRowAt(Items.Count);
+                    ShowRow(Items.Count);
+                }
             }
             return Task.CompletedTask;
         }
