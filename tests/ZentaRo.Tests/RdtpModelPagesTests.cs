@@ -80,6 +80,21 @@ namespace ZentaRo.Tests
                     channels.Add(new RB58_Channel { ChannelSheetIndex = i, ChannelSheetName = "CH" + i, ReciverFre = 462.5625, LaunchFre = 462.5625, ReciverValueIndexValue = "0", LaunchValueIndexValue = "0", Scramble = 0xFF });
             });
 
+        /// <summary>RB58F's channel sheet over a blank radio: two channels typed into its empty row.</summary>
+        [Fact]
+        public Task ChannelSheet_EmptyRowAddsChannels() => WriteAndRead<ZentaRo.Pages.RB58F.Channel>("RB58F",
+            page =>
+            {
+                foreach (var (row, text) in new[] { (0, "446.5"), (1, "446.25") })
+                {
+                    Cell(page, row, 4).DoubleClick();
+                    page.Find("input.ds-editor").Input(text);
+                    page.Find("input.ds-editor").KeyDown("Enter");
+                }
+            },
+            page => Assert.Equal(new[] { 446.5, 446.25 }, (RDTP_RRCP_ReadAndWrite.hashTable["RB58_ChannelData"] as List<RB58_Channel>)!.Select(c => c.ReciverFre)),
+            page => Assert.Equal(3, page.FindAll("tbody tr").Count));
+
         /// <summary>HA1G's channel sheet over HA1UV's channels: a channel switched on and changed there is written.</summary>
         [Fact]
         public Task ChannelSheetOfAnotherModel() => WriteAndRead<ZentaRo.Pages.HA1UV.Channel>("HA1UV",
