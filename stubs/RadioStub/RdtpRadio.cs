@@ -23,6 +23,8 @@ internal sealed class RdtpRadio : Radio
     /// unused marks of its slot tables, the entries it never goes without</param>
     internal record Model(string[] Names, int Size, int Page = 1024, string Items = null, char Boot = 'Y', (int At, byte[] Bytes)[] Kept = null);
 
+    static readonly (int, byte[])[] Bands = [(184, [0x7C, 0x7C]), (188, [.. new uint[] { 13600000, 17400000, 13600000, 17400000, 40000000, 48000000, 40000000, 48000000 }.SelectMany(BitConverter.GetBytes)])];
+
     internal static readonly Dictionary<string, Model> Models = new()
     {
         ["HA1UV"] = new(["HA1UV"], 55134),
@@ -44,10 +46,10 @@ internal sealed class RdtpRadio : Radio
         ["RB58F"] = new(["RB58F", "RB658P"], 16530, Items: "RB58FCps.cs"),
         ["HA2"] = new(["HA2"], 0, Items: "HA2"),
         ["C3"] = new(["C3"], 0, Items: "C3"),
-        // Marshal.SizeOf of H1 NewProgramData. H1: its band table (RadioType OPTION3/OPTION4 at 184
+        // Marshal.SizeOf of H1 NewProgramData. H1 and NR40: their band table (RadioType OPTION3/OPTION4 at 184
         // mark bands 2-6 as no RX/TX; FreqRang at 188: bands 0-1 are 136-174 and 400-480 MHz, RX and TX, ×100000).
-        ["H1"] = new(["H1"], 64809988, Items: "H1", Boot: 'F', Kept: [(184, [0x7C, 0x7C]), (188, [.. new uint[] { 13600000, 17400000, 13600000, 17400000, 40000000, 48000000, 40000000, 48000000 }.SelectMany(BitConverter.GetBytes)])]),
-        ["NR40"] = new(["NR40"], 0, Items: "NR40", Boot: 'F'),
+        ["H1"] = new(["H1"], 64809988, Items: "H1", Boot: 'F', Kept: Bands),
+        ["NR40"] = new(["NR40"], 0, Items: "NR40", Boot: 'F', Kept: Bands),
     };
 
     const int ItemCap = 1 << 20; // an item is served up to 1 MiB unless more was written

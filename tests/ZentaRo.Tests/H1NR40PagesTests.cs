@@ -181,6 +181,22 @@ namespace ZentaRo.Tests
             Assert.Single(Assert.IsType<List<NR40_Zone>>(NR40Cps.NR40_Table["NR40_ZoneList"]));
         }
 
+        /// <summary>
+        /// File ▸ New for NR40 loads the shipped factory file: the Info page shows the radio's bands
+        /// and an RX frequency typed inside a band on NR40's own channel page stays.
+        /// </summary>
+        [Fact]
+        public void NewNR40ShowsItsBandsAndKeepsATypedFrequency()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            Assert.Contains("400-480", Render<ZentaRo.Pages.NR40.Common.Info>().Markup);
+            var page = Render<ZentaRo.Pages.NR40.Channel.Chanel>();
+            page.WaitForAssertion(() => page.FindAll("tbody tr td")[0].Click());
+            page.FindAll("tbody tr input")[1].Input("145.5");
+            page.FindAll("tbody tr input")[1].Blur();
+            Assert.Equal("145.50000", ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"])[0].RxFrequencyStr);
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {
