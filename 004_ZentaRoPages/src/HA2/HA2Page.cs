@@ -27,9 +27,6 @@ namespace ZentaRo.Pages.HA2
         /// </summary>
         protected virtual Dictionary<string, IList> Options => null;
 
-        /// <summary>The lowest number no entry holds: a new entry's slot in HA2Cps's layout.</summary>
-        protected static int Free(IEnumerable<int?> used) => Enumerable.Range(0, int.MaxValue).First(n => !used.Contains(n));
-
         protected override async Task OnInitializedAsync()
         {
             Model = RDTP_RRCP_ReadAndWrite.hashTable[Key] as TModel;

@@ -35,9 +35,6 @@ namespace ZentaRo.Pages.SYVENEX
             return base.OnInitializedAsync();
         }
 
-        /// <summary>The lowest number no entry holds: a new entry's slot in the Cps's layout.</summary>
-        protected static int Free(IEnumerable<int?> used) => Enumerable.Range(0, int.MaxValue).First(n => !used.Contains(n));
-
         private void Changed<TV>(Action<TV> set, TV value)
         {
             set(value);

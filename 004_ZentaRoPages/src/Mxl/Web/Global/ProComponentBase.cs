@@ -19,5 +19,8 @@ namespace Mxl.Web.Global
         {
             return I18n.T(key);
         }
+
+        /// <summary>The lowest number no entry holds: a new list entry's slot in the Cps's layout.</summary>
+        protected static int Free(IEnumerable<int?> used) => Enumerable.Range(0, int.MaxValue).First(n => !used.Contains(n));
     }
 }
