@@ -197,6 +197,59 @@ namespace ZentaRo.Tests
             Assert.Equal("145.50000", ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"])[0].RxFrequencyStr);
         }
 
+        /// <summary>
+        /// Add, twice, on an empty list after File ▸ New (H1 favourite contacts, NR40 contacts)
+        /// adds two entries, which come back from the radio after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task NewListAddedTwiceOnThePageComesBackFromTheRadio()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var h1 = Render<ZentaRo.Pages.H1.DMRService.FavoriteContactInfo>();
+            h1.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            h1.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            await ShellJobsTests.OnRadio("H1", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "H1", read: false);
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+            });
+            Assert.Equal(2, Assert.IsType<List<H1_DMRContact>>(H1Cps.H1_Table["H1_FavoriteContact"]).Count);
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var nr40 = Render<ZentaRo.Pages.NR40.DMRService.ContactInfo>();
+            nr40.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            nr40.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+            });
+            Assert.Equal(2, Assert.IsType<List<ZentaRo.Model.Spec.NR40.List.NR40_DMRContact>>(NR40Cps.NR40_Table["NR40_DMRContact"]).Count);
+        }
+
+        /// <summary>
+        /// Two NR40 channels added to an empty list get their own numbers: the second, edited in
+        /// its dialog, comes back from the radio after Write and Read, and the first is unchanged.
+        /// </summary>
+        [Fact]
+        public async Task NR40ChannelAddedToAnEmptyListIsTheOneItsDialogEdits()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            NR40Cps.NR40_Table["NR40_ChannelList"] = new List<NR40_Channel>();
+            var page = Render<ZentaRo.Pages.NR40.Channel.Chanel>();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            page.WaitForAssertion(() => page.FindAll("tbody tr .mx-edit")[1].Click());
+            page.WaitForAssertion(() => page.FindAll(".m-dialog input[type=text]")[0].Input("Base"));
+            page.FindAll(".m-dialog button").First(b => b.TextContent.Contains("OK")).Click();
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+            });
+            var channels = Assert.IsType<List<NR40_Channel>>(NR40Cps.NR40_Table["NR40_ChannelList"]);
+            Assert.Equal(["CH-01", "Base"], channels.Select(c => c.ChName));
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {

@@ -340,7 +340,8 @@ namespace ZentaRo.Pages.H1.DMRService
                     EncryptAlias = $"{T("EncryptKey")} {count}",
                     EncryptID = encryptCount,
                     EncryptPassword =key,
-                    EncryptInfoDataSheetIndex = List_Model.Max(l => l.EncryptInfoDataSheetIndex) + 1,
+                    // The first key of an empty list gets index 0.
+                    EncryptInfoDataSheetIndex = (List_Model.Max(l => l.EncryptInfoDataSheetIndex) ?? -1) + 1,
                 };
                 // The displayed Index is 1-based. Sheet index 4 shows as "5".
                 en.Index = (en.EncryptInfoDataSheetIndex + 1).ToString();

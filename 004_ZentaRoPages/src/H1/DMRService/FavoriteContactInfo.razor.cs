@@ -394,10 +394,9 @@ namespace ZentaRo.Pages.H1.DMRService
                 {
                     contactID++;
                 }
-                // Max() + 1 needs a non-empty list, which holds because the first row can't be
-                // deleted and the list starts with one entry. Index is shown 1-based from
+                // The first contact of an empty list gets index 0. Index is shown 1-based from
                 // DataSheetIndex.
-                var add = new H1_DMRContact { CallAlias = $"{contactName} {index}", ContactID = contactID, ContactIDStr = contactID.ToString(), CallType = 0, DataSheetIndex = List_Model.Max(l => l.DataSheetIndex) + 1 };
+                var add = new H1_DMRContact { CallAlias = $"{contactName} {index}", ContactID = contactID, ContactIDStr = contactID.ToString(), CallType = 0, DataSheetIndex = (List_Model.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1 };
                 add.Index = (add.DataSheetIndex + 1).ToString();
 
                 add.CallTypeName = add.CallType != null && CallTypeList != null && CallTypeList.Any(l => l.Id.Equals(add.CallType)) ? CallTypeList.First(l => l.Id.Equals(add.CallType)).Name : "";

@@ -679,7 +679,6 @@ namespace ZentaRo.Pages.H1.List
                     ShowMsgInfo(T("AddOutOfRangeZone"), AlertTypes.Error);
                     return;
                 }
-                var lastItem = List_Model.Last();
                 string zoneName = T("漫游列表");
                 int index = 1;
                 // Finds the first N from 1 that no current alias uses. Example: with "… 1" and "…
@@ -698,7 +697,8 @@ namespace ZentaRo.Pages.H1.List
                 {
                     RoamListAlias = (string)$"{zoneName} {index}",
                     RoadChList = new(),
-                    DataSheetIndex = List_Model.Max(l => l.DataSheetIndex) + 1,
+                    // The first list of an empty list gets index 0.
+                    DataSheetIndex = (List_Model.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1,
                 };
                 // A new list starts with up to two member channels from the channel table, the
                 // second row's channel added before the first's; RealChNum must be set on those

@@ -119,9 +119,9 @@ namespace ZentaRo.Pages.NR40.Channel
             }
 
             item.Index = (List_Model.Count + 1).ToString();
-            // ChNum is one above the current maximum, so it stays unique even after deletes. Max
-            // throws if the list is empty.
-            item.ChNum = List_Model.Max(l => l.ChNum) + 1;
+            // ChNum is one above the current maximum, so it stays unique even after deletes. The
+            // first channel of an empty list gets 0.
+            item.ChNum = (List_Model.Max(l => l.ChNum) ?? -1) + 1;
             List_Model.Add(item);
             // Finds the first free CH-nn name, starting at CH-01. The count includes the new item,
             // so with n channels at least one of n+1 numbers is always free.

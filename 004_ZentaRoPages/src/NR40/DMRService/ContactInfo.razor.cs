@@ -428,8 +428,9 @@ namespace ZentaRo.Pages.NR40.DMRService
                 }
 
                 // The new DataSheetIndex is the current maximum plus 1. For example, with indexes
-                // 0 to 4 the new row gets 5 and Index "6".
-                NR40_DMRContact item = new NR40_DMRContact() { CallAlias = $"{contactName} {index}", ContactID = contactID, ContactIDStr = contactID.ToString(), CallType = 0, DataSheetIndex = List_Model.Max(l => l.DataSheetIndex) + 1 };
+                // 0 to 4 the new row gets 5 and Index "6". The first contact of an empty list gets
+                // 0.
+                NR40_DMRContact item = new NR40_DMRContact() { CallAlias = $"{contactName} {index}", ContactID = contactID, ContactIDStr = contactID.ToString(), CallType = 0, DataSheetIndex = (List_Model.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1 };
                 item.Index = (item.DataSheetIndex + 1).ToString();
                 item.CallTypeName = item.CallType != null && CallTypeList != null && CallTypeList.Any(l => l.Id.Equals(item.CallType)) ? CallTypeList.First(l => l.Id.Equals(item.CallType)).Name : "";
 

@@ -232,10 +232,11 @@ namespace ZentaRo.Pages.NR40.DMRService
                 }
                 // The new DataSheetIndex is one more than the current maximum, not the count.
                 // After deletes renumber the rows from 0 the two agree. For example, with rows
-                // 0..4 the new row gets 5 and shows Index "6".
+                // 0..4 the new row gets 5 and shows Index "6". The first text of an empty list
+                // gets 0.
                 var item = new NR40_QuickText
                 {
-                    DataSheetIndex = (List_Model?.Max(l => l.DataSheetIndex) ?? 0) + 1,
+                    DataSheetIndex = (List_Model?.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1,
                     QuickText = $"{T("Message")} {List_Model.Count + 1}"
                 };
                 item.Index = (item.DataSheetIndex + 1).ToString();

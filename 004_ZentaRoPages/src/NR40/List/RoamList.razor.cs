@@ -670,7 +670,6 @@ public class RoamList : ProComponentBase
                 return;
             }
 
-            var curRoamLastGroup = List_Model.Last();
             var zoneName = T("漫游列表");
             int index = 1;
             // Picks the lowest free default alias number. For example, with "漫游列表 1" and "漫游列表 3"
@@ -684,7 +683,8 @@ public class RoamList : ProComponentBase
             {
                 RoamListAlias = $"{zoneName} {index}",
                 RoadChList = new List<int>(),
-                DataSheetIndex = List_Model.Max(l => l.DataSheetIndex) + 1
+                // The first list of an empty list gets index 0.
+                DataSheetIndex = (List_Model.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1
             };
             // A new list starts with up to two channels: the second channel in the table is added
             // first, then the first. With a single channel, only that one is added.

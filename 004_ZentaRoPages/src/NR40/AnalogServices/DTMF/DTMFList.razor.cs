@@ -300,8 +300,9 @@ namespace ZentaRo.Pages.NR40.AnalogServices.DTMF
                     DtmfSystem = DTMFSystemList != null && DTMFSystemList.Any() ? DTMFSystemList.First().Id : 0
                 };
                 // A new contact takes the highest sheet index plus one. Since deletes and imports
-                // renumber from 0, this is normally the list count.
-                item.DTMFContactDataSheetIndex = this.List_Model.Max(l => l.DTMFContactDataSheetIndex) + 1;
+                // renumber from 0, this is normally the list count. The first contact of an empty
+                // list gets 0.
+                item.DTMFContactDataSheetIndex = (this.List_Model.Max(l => l.DTMFContactDataSheetIndex) ?? -1) + 1;
                 item.Index = ((item.DTMFContactDataSheetIndex + 1)).ToString();
                 item.DtmfSystemName = (DTMFSystemList != null && DTMFSystemList.Any(k => k.Id.Equals(item.DtmfSystem))) ? DTMFSystemList.First(k => k.Id.Equals(item.DtmfSystem)).Name : "";
                 this.List_Model.Add(item);
