@@ -102,5 +102,33 @@ namespace ZentaRo.Tests
             else await CpsService.Write(link, "HA2", progress);
             Assert.Equal("Success", await done.Task.WaitAsync(TimeSpan.FromSeconds(60)));
         }
+
+        [Fact]
+        public Task ZoneAndScanList_ChannelsPickedInTheDrawerComeBackAfterWriteAndRead() => ShellJobsTests.OnRadio("HA2", async link =>
+        {
+            // After New: three channels, a zone holding the first and third, a scan list the second and third.
+            CpsService.InitFactoryDataByNewCps("HA2");
+            var channels = Render<ZentaRo.Pages.HA2.Channel>();
+            foreach (var name in new[] { "A", "B", "C" }) Type(channels, "ChannelSheetName", name);
+            Pick(Render<ZentaRo.Pages.HA2.Zone>(), 1, "A", "C");
+            Pick(Render<ZentaRo.Pages.HA2.Scan>(), 1, "B", "C");
+            await Job(link, read: false);
+            await Job(link, read: true);
+            Assert.Equal(new[] { "A", "C" }, Pick(Render<ZentaRo.Pages.HA2.Zone>(), 2));
+            Assert.Equal(new[] { "B", "C" }, Pick(Render<ZentaRo.Pages.HA2.Scan>(), 2));
+        });
+
+        /// <summary>
+        /// Opens the drawer of the row fromEnd rows from the end (the empty row's adds an entry),
+        /// ticks the channels of these names and saves; gives the names ticked before.
+        /// </summary>
+        private static IEnumerable<string> Pick<TPage>(IRenderedComponent<TPage> page, int fromEnd, params string[] names) where TPage : Microsoft.AspNetCore.Components.IComponent
+        {
+            page.FindAll("tbody tr")[^fromEnd].QuerySelector("button")!.Click();
+            var ticked = page.FindAll(".m-drawer label").Where(l => l.QuerySelector("input")!.HasAttribute("checked")).Select(l => l.TextContent.Trim().Split(' ')[1]).ToList();
+            foreach (var name in names) page.FindAll(".m-drawer label").Single(l => l.TextContent.Trim().Split(' ')[1] == name).QuerySelector("input")!.Change(true);
+            page.FindAll(".m-drawer button").First(b => b.TextContent.Contains("Save")).Click();
+            return ticked;
+        }
     }
 }

@@ -7,7 +7,8 @@ namespace ZentaRo.Pages.HA2
     /// <summary>
     /// The fields an HA2 page shows of its model class: each property the Cps packs (a bool,
     /// number or text with a setter), leaving out the text forms of other fields (XName, XStr
-    /// beside X) and the edit marks (IsEdit, ErrorMessage, Index). A field with an option list shows the option at the
+    /// beside X; AreaChannels and ChannelMembers beside the channel lists the sheet's drawer picks,
+    /// which the Cps neither reads nor writes) and the edit marks (IsEdit, ErrorMessage, Index). A field with an option list shows the option at the
     /// position of its value.
     /// </summary>
     public static class HA2Fields
@@ -20,7 +21,7 @@ namespace ZentaRo.Pages.HA2
             return type.GetProperties()
                 .Where(p => p.CanWrite && Kinds.Contains(Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType))
                 .Where(p => !new[] { "Name", "Str" }.Any(s => p.Name.EndsWith(s) && names.Contains(p.Name[..^s.Length])))
-                .Where(p => p.Name is not ("IsEdit" or "ErrorMessage" or "Index"))
+                .Where(p => p.Name is not ("IsEdit" or "ErrorMessage" or "Index" or "AreaChannels" or "ChannelMembers"))
                 .ToList();
         }
 

@@ -5,6 +5,9 @@ using BlazorComponent;
 using Mxl.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Utils;
+using ZentaRo.Model.Spec;
+using ZentaRo.Model.VM;
+using CpsHelper.Spec.HA2.Model;
 
 namespace ZentaRo.Pages.HA2
 {
@@ -26,6 +29,14 @@ namespace ZentaRo.Pages.HA2
         /// The option list of a field (untranslated; a value is the position of its option).
         /// </summary>
         protected virtual Dictionary<string, IList> Options => null;
+
+        /// <summary>
+        /// The channels a zone or scan list can hold, by number and name: each memory channel that
+        /// Write writes (on, and numbered below the memory count, above which VFO channels are).
+        /// </summary>
+        protected static List<AreaChannelType> Channels() => (RDTP_RRCP_ReadAndWrite.hashTable["HA2_ChannelData"] as List<HA2_Channel>)?
+            .Where(c => c.ChannelStatus && c.ChNum < new HA2DataModel.ChannelData().ChList.Length)
+            .Select(c => new AreaChannelType { Id = c.ChNum, Name = $"{c.ChNum} {c.ChannelSheetName}" }).ToList() ?? new();
 
         protected override async Task OnInitializedAsync()
         {

@@ -4,6 +4,7 @@ using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Core.Validation;
 using Microsoft.AspNetCore.Components;
 using Mxl.Web.Global;
+using ZentaRo.Model.VM;
 
 namespace ZentaRo.Pages.HA2
 {
@@ -26,6 +27,11 @@ namespace ZentaRo.Pages.HA2
         [Parameter] public int Max { get; set; }
         [Parameter] public Func<List<TItem>, TItem> New { get; set; }
 
+        /// <summary>As HD2's ListTable: a List&lt;int&gt; member (zone or scan channels) picked among Choices.</summary>
+        [Parameter] public string Members { get; set; }
+        [Parameter] public Func<List<AreaChannelType>> Choices { get; set; }
+
+        ZentaRo.Pages.HD2.MembersDrawer Drawer;
         Sheet Sheet;
         List<PropertyInfo> Columns;
         List<List<string>> Texts;
@@ -34,13 +40,17 @@ namespace ZentaRo.Pages.HA2
         {
             Columns = HA2Fields.Of(typeof(TItem));
             Texts = Columns.Select(p => Options != null && Options.TryGetValue(p.Name, out var list) ? list.Cast<object>().Select(o => T(o.ToString())).ToList() : null).ToList();
-            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Count, AfterEdit);
+            Sheet = new Sheet(Items.Count < Max ? Items.Count + 1 : Items.Count, Columns.Count + (Members != null ? 1 : 0), AfterEdit, ButtonClick);
             Sheet.BatchUpdates();
             Sheet.Commands.PauseHistory();
             for (int c = 0; c < Columns.Count; c++)
             {
                 Sheet.Columns.SetHeadings(c, c, T(Columns[c].Name));
                 Sheet.Columns.SetWidth(c, c, 120);
+            }
+            if (Members != null)
+            {
+                Sheet.Columns.SetHeadings(Columns.Count, Columns.Count, T(Members));
             }
             for (int r = 0; r < Sheet.NumRows; r++)
             {
@@ -68,6 +78,11 @@ namespace ZentaRo.Pages.HA2
                 }
                 Sheet.Cells[r, c].Value = r < Items.Count ? HA2Fields.Text(Columns[c], Items[r], Texts[c]) : null;
             }
+            if (Members != null)
+            {
+                Sheet.Cells[r, Columns.Count].Type = "button";
+                Sheet.Cells[r, Columns.Count].Value = T("Edit");
+            }
         }
 
         /// <summary>
@@ -88,17 +103,33 @@ namespace ZentaRo.Pages.HA2
             {
                 HA2Fields.SetText(Columns[col], Items[row], Texts[col], val.Data?.ToString());
             }
-            // The new entry's row shows what it holds, and a new empty row follows it.
             if (added)
             {
-                ShowRow(row);
-                if (Items.Count < Max)
-                {
-                    Sheet.Rows.InsertRowAt(Items.Count);
-                    ShowRow(Items.Count);
-                }
+                Added(row);
             }
             return Task.CompletedTask;
+        }
+
+        /// <summary>As HD2's ListTable: the button of the empty row adds the entry first.</summary>
+        private Task ButtonClick(int row, int col)
+        {
+            if (row == Items.Count)
+            {
+                Items.Add(New(Items));
+                Added(row);
+            }
+            return Drawer.Open(Items[row]);
+        }
+
+        /// <summary>The new entry's row shows what it holds, and a new empty row follows it.</summary>
+        private void Added(int row)
+        {
+            ShowRow(row);
+            if (Items.Count < Max)
+            {
+                Sheet.Rows.InsertRowAt(Items.Count);
+                ShowRow(Items.Count);
+            }
         }
     }
 }

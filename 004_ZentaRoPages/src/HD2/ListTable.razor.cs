@@ -41,9 +41,7 @@ namespace ZentaRo.Pages.HD2
         private PropertyInfo[] Columns;
         private Sheet Sheet;
         private int Max;
-        private bool ShowMembers;
-        private int MembersRow;
-        private List<AreaChannelType> MemberChoices = new();
+        private MembersDrawer Drawer;
 
         protected override void OnParametersSet()
         {
@@ -112,21 +110,10 @@ namespace ZentaRo.Pages.HD2
             }
         }
 
-        private async Task ButtonClick(int row, int col)
+        private Task ButtonClick(int row, int col)
         {
             AddEntryAt(row);
-            MembersRow = row;
-            var members = (List<int>)typeof(TItem).GetProperty(Members)!.GetValue(Items[row]);
-            MemberChoices = Choices();
-            MemberChoices.ForEach(c => c.Status = members?.Contains(c.Id.GetValueOrDefault()) == true);
-            ShowMembers = true;
-            await InvokeAsync(StateHasChanged);
-        }
-
-        private void SaveMembers()
-        {
-            typeof(TItem).GetProperty(Members)!.SetValue(Items[MembersRow], MemberChoices.Where(c => c.Status == true).Select(c => c.Id.GetValueOrDefault()).ToList());
-            ShowMembers = false;
+            return Drawer.Open(Items[row]);
         }
     }
 }
