@@ -197,6 +197,43 @@ namespace ZentaRo.Tests
             Assert.Equal("145.50000", ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"])[0].RxFrequencyStr);
         }
 
+        /// <summary>
+        /// NR40 channels read from the radio (tones off), exported by the channel page, one tone
+        /// set in the file and imported again: the page shows it, and it comes back after Write
+        /// and Read.
+        /// </summary>
+        [Fact]
+        public async Task NR40ChannelPageImportsItsOwnExport()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            // Two channels named and tuned, as typed on the page.
+            var channels = (List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"];
+            channels.RemoveRange(2, channels.Count - 2);
+            channels.ForEach(c => (c.ChName, c.RxFrequency, c.RxFrequencyStr, c.TxFrequency, c.TxFrequencyStr) = ($"CH-{c.ChNum + 1}", 145.5, "145.50000", 145.5, "145.50000"));
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var page = Render<ZentaRo.Pages.NR40.Channel.Chanel>();
+                page.WaitForAssertion(() => Assert.Contains("CH-2", page.Markup));
+                var file = Path.GetTempFileName();
+                await CsvFile(page, "ExportData", file);
+                var lines = File.ReadAllLines(file, CommUtil.GetGB2312Encoding());
+                lines[1] = new System.Text.RegularExpressions.Regex("OFF").Replace(lines[1], "88.5", 1);
+                File.WriteAllLines(file, lines, CommUtil.GetGB2312Encoding());
+                await CsvFile(page, "ReadFile", file);
+                File.Delete(file);
+                page.WaitForAssertion(() => Assert.Contains("88.5", page.Markup));
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                Assert.Equal("88.5", ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"])[0].DecSubToneStr);
+            });
+        }
+
+        /// <summary>The page's own import or export of a file, as its button runs it once the file dialog gave the path.</summary>
+        private static Task CsvFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent
+            => page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {

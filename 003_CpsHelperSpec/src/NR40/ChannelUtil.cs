@@ -650,7 +650,7 @@ namespace CpsHelper.Spec.NR40
             // suffix.
             if ((currentChannel.CH_FLAG3 & 3) == 0)
             {
-                text = "0FF";
+                text = "OFF";
             }
             else
             {
@@ -689,7 +689,7 @@ namespace CpsHelper.Spec.NR40
             // CH_FLAG4.
             if ((currentChannel.CH_FLAG4 & 3) == 0)
             {
-                text = "0FF";
+                text = "OFF";
             }
             else
             {

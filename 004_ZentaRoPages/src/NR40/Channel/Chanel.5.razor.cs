@@ -217,21 +217,22 @@ namespace ZentaRo.Pages.NR40.Channel
                 foreach (var item in csvMap)
                 {
                     // Each option column is read from the text property FieldName + "Name" and
-                    // written to FieldName. Subtones are the exception: the text comes from
-                    // DecSubTone/EncSubTone and is written to the Str property.
+                    // written to FieldName. Subtones are the exception: the text comes from the
+                    // Str property and the tone's Id is written to DecSubTone/EncSubTone.
                     var val = item.FieldName + "Name";
+                    var field = item.FieldName;
                     if (item.FieldName == "DecSubToneStr")
                     {
-                        val = "DecSubTone";
+                        (val, field) = (item.FieldName, "DecSubTone");
                     }
                     else if (item.FieldName == "EncSubToneStr")
                     {
-                        val = "EncSubTone";
+                        (val, field) = (item.FieldName, "EncSubTone");
                     }
-                    if (matchingProperties.Any(l => l.Name.Equals(val)) && matchingProperties.Any(l => l.Name.Equals(item.FieldName)))
+                    if (matchingProperties.Any(l => l.Name.Equals(val)) && matchingProperties.Any(l => l.Name.Equals(field)))
                     {
                         var prop = matchingProperties.First(l => l.Name.Equals(val));
-                        var val1 = matchingProperties.First(l => l.Name.Equals(item.FieldName));
+                        var val1 = matchingProperties.First(l => l.Name.Equals(field));
                         var aa = prop.GetValue(record);
                         // Busy-lock options depend on the row's channel type, so ChType must
                         // already be resolved above.

@@ -58,12 +58,12 @@ namespace ZentaRo.Pages.NR40.Channel
             // both lists.
             DecSubToneList = new List<ComBoboxType> { new()
             {
-                Name = T("关"),
+                Name = T("OFF"),
                 Id = 0
             } };
             EncSubToneList = new List<ComBoboxType> { new()
             {
-                Name = T("关"),
+                Name = T("OFF"),
                 Id = 0
             } };
             var codeList = ComboboxData.ChannelDecSubToneList;
