@@ -230,6 +230,31 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// A key added on the NR40 encryption page, exported, its value changed in the file and
+        /// imported again: the page shows the file's value, and it comes back after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task NR40EncryptPageImportsItsOwnExport()
+        {
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var page = Render<ZentaRo.Pages.NR40.DMRService.EncryptInfo>();
+                page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+                var file = Path.GetTempFileName();
+                await CsvFile(page, "ExportData", file);
+                var key = ((List<NR40_EncryptInfo>)NR40Cps.NR40_Table["NR40_EncryptInfoList"])[0].EncryptPassword;
+                File.WriteAllText(file, File.ReadAllText(file, CommUtil.GetGB2312Encoding()).Replace(key, "0123456789ABCDEF"), CommUtil.GetGB2312Encoding());
+                await CsvFile(page, "ImportData", file);
+                File.Delete(file);
+                page.WaitForAssertion(() => Assert.Contains("0123456789ABCDEF", page.Markup));
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                Assert.Equal("0123456789ABCDEF", Assert.Single((List<NR40_EncryptInfo>)NR40Cps.NR40_Table["NR40_EncryptInfoList"]).EncryptPassword);
+            });
+        }
+
         /// <summary>The page's own import or export of a file, as its button runs it once the file dialog gave the path.</summary>
         private static Task CsvFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent
             => page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);

@@ -4,16 +4,19 @@ using ZentaRo.Model.Common;
 namespace ZentaRo.Model.Spec.NR40.CSVMap.EncryptInfo
 {
     /// <summary>
-    /// Maps encryption key rows: type and key value, plus the optional Error column.
+    /// Maps encryption key rows: key ID, alias and key value, plus the optional Error column.
     /// </summary>
     public class EncryptMap : ClassMap<NR40_EncryptInfo>
     {
         public static List<CSVModel> EncryptList = new List<CSVModel>() {
             new CSVModel{
-               FieldName="EncryptType",
-                Name="EncryptType",
-                IsEnum=true
-            },   
+               FieldName="EncryptIDStr",
+                Name="KeyID"
+            },
+            new CSVModel{
+               FieldName="EncryptAlias",
+                Name="KeyAlias"
+            },
             new CSVModel{
                FieldName="EncryptPassword",
                 Name="KeyValue"
@@ -35,8 +38,8 @@ namespace ZentaRo.Model.Spec.NR40.CSVMap.EncryptInfo
             {
                 Map(m => m.ErrorMsg).Name(EncryptList?.Find(l=>l.Name.Equals("Error"))?.ExportName ?? "Error");
             }
-            // Writes the type through its string form, EncryptTypeStr.
-            Map(m => m.EncryptTypeStr).Name(EncryptList?.Find(l=>l.Name!=null && l.Name.Equals("EncryptType"))?.ExportName ?? "EncryptType");
+            Map(m => m.EncryptIDStr).Name(EncryptList?.Find(l=>l.Name.Equals("KeyID"))?.ExportName ?? "KeyID");
+            Map(m => m.EncryptAlias).Name(EncryptList?.Find(l=>l.Name.Equals("KeyAlias"))?.ExportName ?? "KeyAlias");
             Map(m => m.EncryptPassword).Name(EncryptList?.Find(l=>l.Name.Equals("KeyValue"))?.ExportName ?? "KeyValue");
         }
     }
