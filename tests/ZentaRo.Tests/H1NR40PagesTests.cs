@@ -255,6 +255,31 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// Two roam lists imported on the NR40 roam list page, written and read back: the page
+        /// opens on both.
+        /// </summary>
+        [Fact]
+        public async Task NR40RoamListsImportedComeBackOnThePage()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"]).ForEach(c => c.ChName = $"CH-{c.ChNum + 1}");
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                var page = Render<ZentaRo.Pages.NR40.List.RoamList>();
+                var file = Path.GetTempFileName();
+                File.WriteAllLines(file, ["Index,漫游列表别名,信号强度阈值,主动站点漫游,返回当前信道,跟随主站点设置,Area_ChannelList", "1,North,-100,开启,关闭,关闭,CH-1|CH-2", "2,South,-90,关闭,开启,关闭,CH-3"], CommUtil.GetGB2312Encoding());
+                typeof(ZentaRo.Pages.NR40.List.RoamList).GetMethod("SetCsvFileName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [false]);
+                await CsvFile(page, "ImportData", file);
+                File.Delete(file);
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var rows = Render<ZentaRo.Pages.NR40.List.RoamList>().FindAll("tbody tr[id^=row-]");
+                // The lists' names and members are not among the items NR40 sends, only their count.
+                Assert.Equal(["1", "2"], rows.Select(r => r.Children[0].TextContent));
+            });
+        }
+
         /// <summary>The page's own import or export of a file, as its button runs it once the file dialog gave the path.</summary>
         private static Task CsvFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent
             => page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);

@@ -930,7 +930,7 @@ namespace CpsHelper.Spec.NR40
                 for (int i = 0; i < currSetInfo.GroupNumberInfo.RoamList_SUM; i++)
                 {
                     if (i > currSetInfo.roamData.RoamInfo.Length) break;
-                    NR40_Roam item = new NR40_Roam();
+                    NR40_Roam item = new NR40_Roam() { DataSheetIndex = i };
                     NR40NewDataModel.StRoam roam = currSetInfo.roamData.RoamInfo[i];
                     item.RoamListAlias = CommUtil.GetStringByGB2312En(NR40CpsUtil.Get_ValidAliasStr(roam.RoamListAlias));
                     item.RSSIThreshold = (int)roam.RssiThreshold;
