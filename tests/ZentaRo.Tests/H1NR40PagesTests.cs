@@ -250,6 +250,93 @@ namespace ZentaRo.Tests
             Assert.Equal(["CH-01", "Base"], channels.Select(c => c.ChName));
         }
 
+        /// <summary>
+        /// NR40 channels read from the radio (tones off), exported by the channel page, one tone
+        /// set in the file and imported again: the page shows it, and it comes back after Write
+        /// and Read.
+        /// </summary>
+        [Fact]
+        public async Task NR40ChannelPageImportsItsOwnExport()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            // Two channels named and tuned, as typed on the page.
+            var channels = (List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"];
+            channels.RemoveRange(2, channels.Count - 2);
+            channels.ForEach(c => (c.ChName, c.RxFrequency, c.RxFrequencyStr, c.TxFrequency, c.TxFrequencyStr) = ($"CH-{c.ChNum + 1}", 145.5, "145.50000", 145.5, "145.50000"));
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var page = Render<ZentaRo.Pages.NR40.Channel.Chanel>();
+                page.WaitForAssertion(() => Assert.Contains("CH-2", page.Markup));
+                var file = Path.GetTempFileName();
+                await CsvFile(page, "ExportData", file);
+                var lines = File.ReadAllLines(file, CommUtil.GetGB2312Encoding());
+                lines[1] = new System.Text.RegularExpressions.Regex("OFF").Replace(lines[1], "88.5", 1);
+                File.WriteAllLines(file, lines, CommUtil.GetGB2312Encoding());
+                await CsvFile(page, "ReadFile", file);
+                File.Delete(file);
+                page.WaitForAssertion(() => Assert.Contains("88.5", page.Markup));
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                Assert.Equal("88.5", ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"])[0].DecSubToneStr);
+            });
+        }
+
+        /// <summary>
+        /// A key added on the NR40 encryption page, exported, its value changed in the file and
+        /// imported again: the page shows the file's value, and it comes back after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task NR40EncryptPageImportsItsOwnExport()
+        {
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var page = Render<ZentaRo.Pages.NR40.DMRService.EncryptInfo>();
+                page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+                var file = Path.GetTempFileName();
+                await CsvFile(page, "ExportData", file);
+                var key = ((List<NR40_EncryptInfo>)NR40Cps.NR40_Table["NR40_EncryptInfoList"])[0].EncryptPassword;
+                File.WriteAllText(file, File.ReadAllText(file, CommUtil.GetGB2312Encoding()).Replace(key, "0123456789ABCDEF"), CommUtil.GetGB2312Encoding());
+                await CsvFile(page, "ImportData", file);
+                File.Delete(file);
+                page.WaitForAssertion(() => Assert.Contains("0123456789ABCDEF", page.Markup));
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                Assert.Equal("0123456789ABCDEF", Assert.Single((List<NR40_EncryptInfo>)NR40Cps.NR40_Table["NR40_EncryptInfoList"]).EncryptPassword);
+            });
+        }
+
+        /// <summary>
+        /// Two roam lists imported on the NR40 roam list page, written and read back: the page
+        /// opens on both.
+        /// </summary>
+        [Fact]
+        public async Task NR40RoamListsImportedComeBackOnThePage()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            ((List<NR40_Channel>)NR40Cps.NR40_Table["NR40_ChannelList"]).ForEach(c => c.ChName = $"CH-{c.ChNum + 1}");
+            await ShellJobsTests.OnRadio("NR40", async link =>
+            {
+                var page = Render<ZentaRo.Pages.NR40.List.RoamList>();
+                var file = Path.GetTempFileName();
+                File.WriteAllLines(file, ["Index,漫游列表别名,信号强度阈值,主动站点漫游,返回当前信道,跟随主站点设置,Area_ChannelList", "1,North,-100,开启,关闭,关闭,CH-1|CH-2", "2,South,-90,关闭,开启,关闭,CH-3"], CommUtil.GetGB2312Encoding());
+                typeof(ZentaRo.Pages.NR40.List.RoamList).GetMethod("SetCsvFileName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [false]);
+                await CsvFile(page, "ImportData", file);
+                File.Delete(file);
+                await RadioFamiliesTests.Job(link, "NR40", read: false);
+                await RadioFamiliesTests.Job(link, "NR40", read: true);
+                var rows = Render<ZentaRo.Pages.NR40.List.RoamList>().FindAll("tbody tr[id^=row-]");
+                // The lists' names and members are not among the items NR40 sends, only their count.
+                Assert.Equal(["1", "2"], rows.Select(r => r.Children[0].TextContent));
+            });
+        }
+
+        /// <summary>The page's own import or export of a file, as its button runs it once the file dialog gave the path.</summary>
+        private static Task CsvFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent
+            => page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {
