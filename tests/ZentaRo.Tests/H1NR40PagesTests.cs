@@ -205,5 +205,101 @@ namespace ZentaRo.Tests
             Assert.True(await CpsService.Open(path, "H1"));
             File.Delete(path);
         }
+
+        /// <summary>
+        /// H1 channel import (a file with a channel whose TX differs from its RX): the page shows
+        /// the file's TX, and it comes back from the radio after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task H1ChannelImportKeepsTheFilesTxFrequency()
+        {
+            await ShellJobsTests.OnRadio("H1", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                var page = Render<ZentaRo.Pages.H1.Channel.Chanel>();
+                page.WaitForAssertion(() => Assert.Contains("VFOA", page.Markup));
+                // The page has no export: the file has the columns its import asks for.
+                var columns = ZentaRo.Model.Spec.H1.CSVMap.Channel.ChannelMap.ChannelList.Where(l => l.Name != "Error").Select(l => page.Instance.T(l.Name)).ToList();
+                string Row(params string[] cells) => string.Join(",", columns.Select((_, i) => i < cells.Length ? cells[i] : ""));
+                var file = Path.GetTempFileName();
+                File.WriteAllLines(file, [string.Join(",", columns), Row("VFOA", "VFOA", "145.00000", "145.00000"), Row("VFOB", "VFOB", "145.00000", "145.00000"), Row("1", "CH-01", "145.50000", "146.10000")], page.Instance.GetGB2312Encoding());
+                await PageFile(page, "Import", file);
+                File.Delete(file);
+                page.WaitForAssertion(() => Assert.Contains("146.10000", page.Markup));
+                await RadioFamiliesTests.Job(link, "H1", read: false);
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                var ch = ((List<H1_Channel>)H1Cps.H1_Table["H1_ChannelList"])[2];
+                Assert.Equal(("145.50000", "146.10000"), (ch.RxFrequencyStr, ch.TxFrequencyStr));
+            });
+        }
+
+        /// <summary>
+        /// H1 contacts: the page's export (no Error column), with a contact written into it,
+        /// imports through the page, shows, and comes back after the page's Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task H1ContactExportWithAContactImportsAndComesBack()
+        {
+            await ShellJobsTests.OnRadio("H1", async link =>
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", "H1");
+                var popups = Services.GetRequiredService<IPopupService>();
+                var page = Render<ZentaRo.Pages.H1.DMRService.ContactInfo>();
+                // The page's buttons; a message shows for 5 s, so a new one is waited for.
+                async Task Click(string button, string done)
+                {
+                    var before = popups.Snackbars.ToList();
+                    await page.FindAll("button").First(b => b.TextContent.Contains(button)).ClickAsync(new());
+                    for (var t = 0; !popups.Snackbars.Any(s => s.Content == done && !before.Contains(s)); t++)
+                    {
+                        Assert.True(t < 1200, button);
+                        await Task.Delay(100);
+                    }
+                }
+                await Click("联系人读频", "ReadSuccess");
+                var file = Path.GetTempFileName();
+                await PageFile(page, "ExportData", file);
+                File.AppendAllText(file, "Base,,123,,,\r\n");
+                await PageFile(page, "ImportData", file);
+                File.Delete(file);
+                Assert.Contains("Base", page.Markup);
+                await Click("联系人写频", "WriteSuccess");
+                await Click("联系人读频", "ReadSuccess");
+                var contact = Assert.Single((List<H1_DMRContact>)H1Cps.H1_Table["H1_DMRContact"]);
+                Assert.Equal(("Base", (int?)123), (contact.CallAlias, contact.ContactID));
+            });
+        }
+
+        /// <summary>
+        /// H1 encryption keys: the page's export, with a key written into it, imports through the
+        /// page, shows, and the key comes back from the radio after Write and Read.
+        /// </summary>
+        [Fact]
+        public async Task H1EncryptKeyExportWithAKeyImportsAndComesBack()
+        {
+            await ShellJobsTests.OnRadio("H1", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                var page = Render<ZentaRo.Pages.H1.DMRService.EncryptInfo>();
+                var file = Path.GetTempFileName();
+                await PageFile(page, "ExportData", file);
+                File.AppendAllText(file, "1,Key 1,1A2B3C4D5E\r\n");
+                await PageFile(page, "ImportData", file);
+                File.Delete(file);
+                Assert.Contains("1A2B3C4D5E", page.Markup);
+                await RadioFamiliesTests.Job(link, "H1", read: false);
+                await RadioFamiliesTests.Job(link, "H1", read: true);
+                Assert.Equal("1A2B3C4D5E", Assert.Single((List<ZentaRo.Model.Spec.H1.H1_EncryptInfo>)H1Cps.H1_Table["H1_EncryptInfoList"]).EncryptPassword);
+            });
+        }
+
+        /// <summary>
+        /// The page's own export or import of a file, as its button runs it once the file dialog
+        /// (not in tests) gives the path.
+        /// </summary>
+        private static Task PageFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent =>
+            page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);
     }
 }

@@ -166,8 +166,10 @@ namespace ZentaRo.Pages.H1.Channel
                             record.ChName = SubstringByBytes(record.ChName, 16);
                             if (!string.IsNullOrEmpty(record.RxFrequencyStr) && decimal.TryParse(record.RxFrequencyStr, out decimal d1))
                             {
-                                record.RxFrequencyStr = record.RxFrequencyStr;
+                                // ValidateRxNum also sets TX to RX; the file's TX is kept.
+                                var txStr = record.TxFrequencyStr;
                                 ValidateRxNum(record);
+                                record.TxFrequencyStr = txStr;
                             }
                             else
                             {

@@ -684,11 +684,11 @@ namespace ZentaRo.Pages.H1.DMRService
         private async Task ImportData(string file)
         {
             // Column headers are localised on the shared map before each read. The Error column is
-            // switched on so it can hold per-row messages.
+            // switched off, as a file need not have one (the error download switches it on).
             ImportContactMap.ContactList.ForEach(l => l.ExportName = T(l.Name));
             if (ImportContactMap.ContactList.Any(l => l.Name.Equals("Error")))
             {
-                ImportContactMap.ContactList.Find(l => l.Name.Equals("Error")).IsExport = true;
+                ImportContactMap.ContactList.Find(l => l.Name.Equals("Error")).IsExport = false;
             }
             // ImportDMRContactList is kept after the import so the error report can write these
             // same rows, with their ErrorMsg filled.

@@ -10,7 +10,8 @@ namespace ZentaRo.Model.Spec.H1.CSVMap.EncryptInfo
     {
         public static List<CSVModel> EncryptList = new List<CSVModel>()
         {
-            new CSVModel{FieldName="EncryptType",Name="EncryptType",IsEnum=true},
+            new CSVModel{FieldName="EncryptID",Name="KeyID"},
+            new CSVModel{FieldName="EncryptAlias",Name="KeyAlias"},
             new CSVModel{FieldName="EncryptPassword",Name="KeyValue"},
             new CSVModel{Name="Error",IsExport=false},
         };
@@ -22,9 +23,9 @@ namespace ZentaRo.Model.Spec.H1.CSVMap.EncryptInfo
             {
                 Map(m => m.ErrorMsg).Name(EncryptList?.Find(l => l.Name != null && l.Name.Equals("Error"))?.ExportName ?? "Error");
             }
-            // The type is mapped through its string form so the file holds a readable value rather
-            // than the enum's number.
-            Map(m => m.EncryptTypeStr).Name(EncryptList?.Find(l => l.Name != null && l.Name.Equals("EncryptType"))?.ExportName ?? "EncryptType");
+            // The ID is mapped through its string form, which the import checks before parsing it.
+            Map(m => m.EncryptIDStr).Name(EncryptList?.Find(l => l.Name != null && l.Name.Equals("KeyID"))?.ExportName ?? "KeyID");
+            Map(m => m.EncryptAlias).Name(EncryptList?.Find(l => l.Name != null && l.Name.Equals("KeyAlias"))?.ExportName ?? "KeyAlias");
             Map(m => m.EncryptPassword).Name(EncryptList?.Find(l => l.Name != null && l.Name.Equals("KeyValue"))?.ExportName ?? "KeyValue");
         }
     }
