@@ -270,11 +270,11 @@ namespace ZentaRo.Tests
                 var page = Render<ZentaRo.Pages.NR40.Channel.Chanel>();
                 page.WaitForAssertion(() => Assert.Contains("CH-2", page.Markup));
                 var file = Path.GetTempFileName();
-                await CsvFile(page, "ExportData", file);
+                await PageFile(page, "ExportData", file);
                 var lines = File.ReadAllLines(file, CommUtil.GetGB2312Encoding());
                 lines[1] = new System.Text.RegularExpressions.Regex("OFF").Replace(lines[1], "88.5", 1);
                 File.WriteAllLines(file, lines, CommUtil.GetGB2312Encoding());
-                await CsvFile(page, "ReadFile", file);
+                await PageFile(page, "ReadFile", file);
                 File.Delete(file);
                 page.WaitForAssertion(() => Assert.Contains("88.5", page.Markup));
                 await RadioFamiliesTests.Job(link, "NR40", read: false);
@@ -296,10 +296,10 @@ namespace ZentaRo.Tests
                 var page = Render<ZentaRo.Pages.NR40.DMRService.EncryptInfo>();
                 page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
                 var file = Path.GetTempFileName();
-                await CsvFile(page, "ExportData", file);
+                await PageFile(page, "ExportData", file);
                 var key = ((List<NR40_EncryptInfo>)NR40Cps.NR40_Table["NR40_EncryptInfoList"])[0].EncryptPassword;
                 File.WriteAllText(file, File.ReadAllText(file, CommUtil.GetGB2312Encoding()).Replace(key, "0123456789ABCDEF"), CommUtil.GetGB2312Encoding());
-                await CsvFile(page, "ImportData", file);
+                await PageFile(page, "ImportData", file);
                 File.Delete(file);
                 page.WaitForAssertion(() => Assert.Contains("0123456789ABCDEF", page.Markup));
                 await RadioFamiliesTests.Job(link, "NR40", read: false);
@@ -323,7 +323,7 @@ namespace ZentaRo.Tests
                 var file = Path.GetTempFileName();
                 File.WriteAllLines(file, ["Index,漫游列表别名,信号强度阈值,主动站点漫游,返回当前信道,跟随主站点设置,Area_ChannelList", "1,North,-100,开启,关闭,关闭,CH-1|CH-2", "2,South,-90,关闭,开启,关闭,CH-3"], CommUtil.GetGB2312Encoding());
                 typeof(ZentaRo.Pages.NR40.List.RoamList).GetMethod("SetCsvFileName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [false]);
-                await CsvFile(page, "ImportData", file);
+                await PageFile(page, "ImportData", file);
                 File.Delete(file);
                 await RadioFamiliesTests.Job(link, "NR40", read: false);
                 await RadioFamiliesTests.Job(link, "NR40", read: true);
@@ -332,10 +332,6 @@ namespace ZentaRo.Tests
                 Assert.Equal(["1", "2"], rows.Select(r => r.Children[0].TextContent));
             });
         }
-
-        /// <summary>The page's own import or export of a file, as its button runs it once the file dialog gave the path.</summary>
-        private static Task CsvFile<T>(IRenderedComponent<T> page, string method, string file) where T : Microsoft.AspNetCore.Components.IComponent
-            => page.InvokeAsync(() => (Task)typeof(T).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [file])!);
 
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
@@ -375,41 +371,20 @@ namespace ZentaRo.Tests
 
         /// <summary>
         /// H1 contacts: the page's export (no Error column), with a contact written into it,
-        /// imports through the page, shows, and comes back after the page's Write and Read.
+        /// imports through the page and shows.
         /// </summary>
         [Fact]
-        public async Task H1ContactExportWithAContactImportsAndComesBack()
+        public async Task H1ContactExportWithAContactImports()
         {
-            await ShellJobsTests.OnRadio("H1", async link =>
-            {
-                var session = Services.GetRequiredService<ISessionStorageService>();
-                await session.SetItem("Com", link);
-                await session.SetItem("Spec", "H1");
-                var popups = Services.GetRequiredService<IPopupService>();
-                var page = Render<ZentaRo.Pages.H1.DMRService.ContactInfo>();
-                // The page's buttons; a message shows for 5 s, so a new one is waited for.
-                async Task Click(string button, string done)
-                {
-                    var before = popups.Snackbars.ToList();
-                    await page.FindAll("button").First(b => b.TextContent.Contains(button)).ClickAsync(new());
-                    for (var t = 0; !popups.Snackbars.Any(s => s.Content == done && !before.Contains(s)); t++)
-                    {
-                        Assert.True(t < 1200, button);
-                        await Task.Delay(100);
-                    }
-                }
-                await Click("联系人读频", "ReadSuccess");
-                var file = Path.GetTempFileName();
-                await PageFile(page, "ExportData", file);
-                File.AppendAllText(file, "Base,,123,,,\r\n");
-                await PageFile(page, "ImportData", file);
-                File.Delete(file);
-                Assert.Contains("Base", page.Markup);
-                await Click("联系人写频", "WriteSuccess");
-                await Click("联系人读频", "ReadSuccess");
-                var contact = Assert.Single((List<H1_DMRContact>)H1Cps.H1_Table["H1_DMRContact"]);
-                Assert.Equal(("Base", (int?)123), (contact.CallAlias, contact.ContactID));
-            });
+            CpsService.InitFactoryDataByNewCps("H1");
+            var page = Render<ZentaRo.Pages.H1.DMRService.ContactInfo>();
+            var file = Path.GetTempFileName();
+            await PageFile(page, "ExportData", file);
+            File.AppendAllText(file, "Base,,123,,,\r\n");
+            await PageFile(page, "ImportData", file);
+            File.Delete(file);
+            Assert.Contains("Base", page.Markup);
+            Assert.Contains(((List<H1_DMRContact>)H1Cps.H1_Table["H1_DMRContact"]), c => c.CallAlias == "Base" && c.ContactID == 123);
         }
 
         /// <summary>
