@@ -290,9 +290,9 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task NR40EncryptPageImportsItsOwnExport()
         {
+            CpsService.InitFactoryDataByNewCps("NR40");
             await ShellJobsTests.OnRadio("NR40", async link =>
             {
-                await RadioFamiliesTests.Job(link, "NR40", read: true);
                 var page = Render<ZentaRo.Pages.NR40.DMRService.EncryptInfo>();
                 page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
                 var file = Path.GetTempFileName();
@@ -349,9 +349,9 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task H1ChannelImportKeepsTheFilesTxFrequency()
         {
+            CpsService.InitFactoryDataByNewCps("H1");
             await ShellJobsTests.OnRadio("H1", async link =>
             {
-                await RadioFamiliesTests.Job(link, "H1", read: true);
                 var page = Render<ZentaRo.Pages.H1.Channel.Chanel>();
                 page.WaitForAssertion(() => Assert.Contains("VFOA", page.Markup));
                 // The page has no export: the file has the columns its import asks for.
@@ -394,9 +394,9 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task H1EncryptKeyExportWithAKeyImportsAndComesBack()
         {
+            CpsService.InitFactoryDataByNewCps("H1");
             await ShellJobsTests.OnRadio("H1", async link =>
             {
-                await RadioFamiliesTests.Job(link, "H1", read: true);
                 var page = Render<ZentaRo.Pages.H1.DMRService.EncryptInfo>();
                 var file = Path.GetTempFileName();
                 await PageFile(page, "ExportData", file);
