@@ -34,9 +34,13 @@ namespace ZentaRo.Pages.HA2
         /// The channels a zone or scan list can hold, by number and name: each memory channel that
         /// Write writes (on, and numbered below the memory count, above which VFO channels are).
         /// </summary>
-        protected static List<AreaChannelType> Channels() => (RDTP_RRCP_ReadAndWrite.hashTable["HA2_ChannelData"] as List<HA2_Channel>)?
-            .Where(c => c.ChannelStatus && c.ChNum < new HA2DataModel.ChannelData().ChList.Length)
-            .Select(c => new AreaChannelType { Id = c.ChNum, Name = $"{c.ChNum} {c.ChannelSheetName}" }).ToList() ?? new();
+        protected static List<AreaChannelType> Channels()
+        {
+            var memories = new HA2DataModel.ChannelData().ChList.Length;
+            return (RDTP_RRCP_ReadAndWrite.hashTable["HA2_ChannelData"] as List<HA2_Channel>)?
+                .Where(c => c.ChannelStatus && c.ChNum < memories)
+                .Select(c => new AreaChannelType { Id = c.ChNum, Name = $"{c.ChNum} {c.ChannelSheetName}" }).ToList() ?? new();
+        }
 
         protected override async Task OnInitializedAsync()
         {
