@@ -204,25 +204,21 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task NewListAddedTwiceOnThePageComesBackFromTheRadio()
         {
-            CpsService.InitFactoryDataByNewCps("H1");
-            var h1 = Render<ZentaRo.Pages.H1.DMRService.FavoriteContactInfo>();
-            h1.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
-            h1.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
-            await ShellJobsTests.OnRadio("H1", async link =>
+            async Task AddTwiceWriteRead<TPage>(string spec) where TPage : Microsoft.AspNetCore.Components.IComponent
             {
-                await RadioFamiliesTests.Job(link, "H1", read: false);
-                await RadioFamiliesTests.Job(link, "H1", read: true);
-            });
+                CpsService.InitFactoryDataByNewCps(spec);
+                var page = Render<TPage>();
+                page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+                page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+                await ShellJobsTests.OnRadio(spec, async link =>
+                {
+                    await RadioFamiliesTests.Job(link, spec, read: false);
+                    await RadioFamiliesTests.Job(link, spec, read: true);
+                });
+            }
+            await AddTwiceWriteRead<ZentaRo.Pages.H1.DMRService.FavoriteContactInfo>("H1");
             Assert.Equal(2, Assert.IsType<List<H1_DMRContact>>(H1Cps.H1_Table["H1_FavoriteContact"]).Count);
-            CpsService.InitFactoryDataByNewCps("NR40");
-            var nr40 = Render<ZentaRo.Pages.NR40.DMRService.ContactInfo>();
-            nr40.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
-            nr40.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
-            await ShellJobsTests.OnRadio("NR40", async link =>
-            {
-                await RadioFamiliesTests.Job(link, "NR40", read: false);
-                await RadioFamiliesTests.Job(link, "NR40", read: true);
-            });
+            await AddTwiceWriteRead<ZentaRo.Pages.NR40.DMRService.ContactInfo>("NR40");
             Assert.Equal(2, Assert.IsType<List<ZentaRo.Model.Spec.NR40.List.NR40_DMRContact>>(NR40Cps.NR40_Table["NR40_DMRContact"]).Count);
         }
 
