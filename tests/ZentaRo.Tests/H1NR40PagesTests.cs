@@ -374,11 +374,7 @@ namespace ZentaRo.Tests
         {
             CpsService.InitFactoryDataByNewCps("H1");
             var page = Render<ZentaRo.Pages.H1.DMRService.ContactInfo>();
-            var file = Path.GetTempFileName();
-            await PageFile(page, "ExportData", file);
-            File.AppendAllText(file, "Base,,123,,,\r\n");
-            await PageFile(page, "ImportData", file);
-            File.Delete(file);
+            await ImportExportWith(page, "Base,,123,,,\r\n");
             Assert.Contains("Base", page.Markup);
             Assert.Contains(((List<H1_DMRContact>)H1Cps.H1_Table["H1_DMRContact"]), c => c.CallAlias == "Base" && c.ContactID == 123);
         }
@@ -394,16 +390,22 @@ namespace ZentaRo.Tests
             await ShellJobsTests.OnRadio("H1", async link =>
             {
                 var page = Render<ZentaRo.Pages.H1.DMRService.EncryptInfo>();
-                var file = Path.GetTempFileName();
-                await PageFile(page, "ExportData", file);
-                File.AppendAllText(file, "1,Key 1,1A2B3C4D5E\r\n");
-                await PageFile(page, "ImportData", file);
-                File.Delete(file);
+                await ImportExportWith(page, "1,Key 1,1A2B3C4D5E\r\n");
                 Assert.Contains("1A2B3C4D5E", page.Markup);
                 await RadioFamiliesTests.Job(link, "H1", read: false);
                 await RadioFamiliesTests.Job(link, "H1", read: true);
                 Assert.Equal("1A2B3C4D5E", Assert.Single((List<ZentaRo.Model.Spec.H1.H1_EncryptInfo>)H1Cps.H1_Table["H1_EncryptInfoList"]).EncryptPassword);
             });
+        }
+
+        /// <summary>The page's own export with one more line appended, imported through the page.</summary>
+        private static async Task ImportExportWith<T>(IRenderedComponent<T> page, string line) where T : Microsoft.AspNetCore.Components.IComponent
+        {
+            var file = Path.GetTempFileName();
+            await PageFile(page, "ExportData", file);
+            File.AppendAllText(file, line);
+            await PageFile(page, "ImportData", file);
+            File.Delete(file);
         }
 
         /// <summary>
