@@ -200,9 +200,10 @@ public class SYVENEX5_Setting
     public int? BandC_PowerOn { get; set; } = 0;
 
     /// <summary>
-    /// BandC_SpecifyZone has no ByteField, so only bits 12 to 15 of bytes 45 and 46 are mapped,
+    /// BandC_SpecifyZone maps bits 0 to 11 of bytes 45 and 46; bits 12 to 15 are mapped
     /// through BandC_PowerOn.
     /// </summary>
+    [ByteField(45, 2, 0, 12, true, true, false)]
     public int? BandC_SpecifyZone { get; set; } = 0;
 
     [ByteField(47, 2)] public int? BandC_SpecifyChannel { get; set; } = 0;
