@@ -97,10 +97,10 @@ namespace ZentaRo.Model.Spec.H1.CSVMap.Channel
             Map(m => m.PowerName, true).Name(ChannelList?.Find(l => l.Name.Equals("LaunchPower"))?.ExportName ?? "LaunchPower");
             Map(m => m.BandWidthName, true).Name(ChannelList?.Find(l => l.Name.Equals("BandWidth"))?.ExportName ?? "BandWidth");
             // The decode and encode tone columns share the fallback header "CTCSS/DCS"; if neither
-            // entry supplies an ExportName, both columns get the same header and matching by name
-            // on import cannot tell them apart.
+            // entry supplies an ExportName, both columns get the same header, so on import the
+            // encode column reads the second column carrying that header.
             Map(m => m.DecSubToneStr, true).Name(ChannelList?.Find(l => l.Name.Equals("CTCSS/DCS 解码"))?.ExportName ?? "CTCSS/DCS").TypeConverter<MyStringConverter>();
-            Map(m => m.EncSubToneStr, true).Name(ChannelList?.Find(l => l.Name.Equals("CTCSS/DCS 编码"))?.ExportName ?? "CTCSS/DCS").TypeConverter<MyStringConverter>();
+            Map(m => m.EncSubToneStr, true).Name(ChannelList?.Find(l => l.Name.Equals("CTCSS/DCS 编码"))?.ExportName ?? "CTCSS/DCS").NameIndex((ChannelList?.Find(l => l.Name.Equals("CTCSS/DCS 编码"))?.ExportName ?? "CTCSS/DCS") == (ChannelList?.Find(l => l.Name.Equals("CTCSS/DCS 解码"))?.ExportName ?? "CTCSS/DCS") ? 1 : 0).TypeConverter<MyStringConverter>();
             
             Map(m => m.TXContactNameTypeName, true).Name(ChannelList?.Find(l => l.Name.Equals("发射联系人类型"))?.ExportName ?? "TXContactNameType");
             Map(m => m.TXContactNameName, true).Name(ChannelList?.Find(l => l.Name.Equals("TXContactName"))?.ExportName ?? "TXContactName");
