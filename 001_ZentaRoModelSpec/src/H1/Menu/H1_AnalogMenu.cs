@@ -49,7 +49,7 @@ public class H1_AnalogMenu
             new() { Id = "ChannelInfo_18", Name = "DTMF ID", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_19", Name = "接收静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_20", Name = "监听静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
-            new() { Id = "ChannelInfo_26", Name = "切换信道静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
+            new() { Id = "ChannelInfo_21", Name = "切换信道静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_22", Name = "载波静噪级别", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_23", Name = "脱网", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_24", Name = "倒频", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
@@ -73,12 +73,11 @@ public class H1_AnalogMenu
         // ContactBook and Scan share byte 0 and differ only by bit: 7 here, 6 for Scan. Giving
         // either group a new bit number has to keep the two bits distinct within that byte.
         var item2 = new H1_Menu { Id = "ContactBook", Name = "通讯簿", LeafLevel = 0, ByteOffsetIndex = 0, BitNum = 7 };
-        // All three ContactBook children point at byte 42 and share the same Id string. Only Name
-        // tells them apart, so a lookup by Id finds whichever one it reaches first.
+        // All three ContactBook children point at byte 42, and each carries its own Id string.
         item2.Children = new List<H1_Menu> {
             new() { Id ="ContactBook_1", Name = "联系人列表", LeafLevel = 1 ,ParentName = "ContactBook", ByteOffsetIndex = 42},
-            new() { Id ="ContactBook_1", Name = "新建联系人", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
-            new() { Id ="ContactBook_1", Name = "手动拨号", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
+            new() { Id ="ContactBook_2", Name = "新建联系人", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
+            new() { Id ="ContactBook_3", Name = "手动拨号", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
         };
         menu.Add(item2);
 
@@ -133,7 +132,7 @@ public class H1_AnalogMenu
             new() { Id = "ChannelInfo_18", Name = "DTMF ID", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_19", Name = "接收静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_20", Name = "监听静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
-            new() { Id = "ChannelInfo_26", Name = "切换信道静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
+            new() { Id = "ChannelInfo_21", Name = "切换信道静噪模式", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_22", Name = "载波静噪级别", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_23", Name = "脱网", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
             new() { Id = "ChannelInfo_24", Name = "倒频", LeafLevel = 1 ,ParentName = "ChannelInfo", ByteOffsetIndex = 26},
@@ -156,8 +155,8 @@ public class H1_AnalogMenu
         var item2 = new H1_Menu { Id = "ContactBook", Name = "通讯簿", LeafLevel = 0, ByteOffsetIndex = 0, BitNum = 7 };
         item2.Children = new List<H1_Menu> {
             new() { Id ="ContactBook_1", Name = "联系人列表", LeafLevel = 1 ,ParentName = "ContactBook", ByteOffsetIndex = 42},
-            new() { Id ="ContactBook_1", Name = "新建联系人", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
-            new() { Id ="ContactBook_1", Name = "手动拨号", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
+            new() { Id ="ContactBook_2", Name = "新建联系人", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
+            new() { Id ="ContactBook_3", Name = "手动拨号", LeafLevel = 1, ParentName = "ContactBook", ByteOffsetIndex = 42 },
         };
         menu.Add(item2);
 
