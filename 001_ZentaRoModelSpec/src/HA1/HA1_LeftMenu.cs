@@ -20,7 +20,7 @@ public class HA1_LeftMenu : IMenu
             new VMMenu("Menu_NOAA", "/HA1/NOAA"),
             new VMMenu("Menu_FM", "/HA1/FM"),
             new VMMenu("Menu_DTMF", "/HA1/DTMF"),
-            new VMMenu("Menu_Scan", "/HA1G/Scan"),
+            new VMMenu("Menu_Scan", "/HA1/Scan"),
         };
     }
 
