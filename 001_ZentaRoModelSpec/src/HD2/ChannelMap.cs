@@ -121,9 +121,9 @@ namespace ZentaRo.Model.Spec.HD2
             Map(m => m.TxContactName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("TXContactName"))?.ExportName ?? "TXContactName");
             Map(m => m.StunRXContactName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("遥毙联系人"))?.ExportName ?? "遥毙联系人");
             Map(m => m.WakeUpContactName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("唤醒联系人"))?.ExportName ?? "唤醒联系人");
-            // This fallback differs from the key it looks up, so the header depends on whether
-            // that entry has an ExportName. Keep any change here in step with line 97.
-            Map(m => m.GpsContactName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("GPSTXContactName"))?.ExportName ?? "TXContactName");
+            // This fallback equals the key it looks up, like the other columns. Keep any change
+            // here in step with line 97.
+            Map(m => m.GpsContactName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("GPSTXContactName"))?.ExportName ?? "GPSTXContactName");
             Map(m => m.IsGpsEnableName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("GPS"))?.ExportName ?? "GPS");
             Map(m => m.TxGPSInfoName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("TxGPS"))?.ExportName ?? "TxGPS");
             Map(m => m.RxGPSInfoName, useParameterConstructor: true).Name(ItemsList?.Find(l => l.Name.Equals("RxGPS"))?.ExportName ?? "RxGPS");
