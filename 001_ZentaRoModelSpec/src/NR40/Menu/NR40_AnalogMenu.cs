@@ -171,7 +171,7 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                             ByteOffsetIndex =26
                         },
                         new NR40_Menu(){
-                            Id="ChannelInfo_26",
+                            Id="ChannelInfo_21",
                             Name ="切换信道静噪模式",
                             LeafLevel = 1,
                             ParentName = "ChannelInfo",
@@ -265,9 +265,7 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                     Children= new List<NR40_Menu>(){
                         new NR40_Menu(){
                             // The contact-book children all give ByteOffsetIndex 42, and none sets
-                            // BitNum. Their Ids are identical as written, so only Name and list
-                            // position tell them apart. A lookup by Id finds the first of the
-                            // three.
+                            // BitNum. Their Ids are numbered in list order.
                             Id="ContactBook_1",
                             Name ="联系人列表",
                             LeafLevel = 1,
@@ -275,14 +273,14 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                             ByteOffsetIndex =42
                         },
                         new NR40_Menu(){
-                            Id="ContactBook_1",
+                            Id="ContactBook_2",
                             Name ="新建联系人",
                             LeafLevel = 1,
                             ParentName = "ContactBook",
                             ByteOffsetIndex =42
                         },
                         new NR40_Menu(){
-                            Id="ContactBook_1",
+                            Id="ContactBook_3",
                             Name ="手动拨号",
                             LeafLevel = 1,
                             ParentName = "ContactBook",
@@ -494,7 +492,7 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                             ByteOffsetIndex =26
                         },
                         new NR40_Menu(){
-                            Id="ChannelInfo_26",
+                            Id="ChannelInfo_21",
                             Name ="切换信道静噪模式",
                             LeafLevel = 1,
                             ParentName = "ChannelInfo",
@@ -587,9 +585,8 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                     BitNum = 7,
                     Children= new List<NR40_Menu>(){
                         new NR40_Menu(){
-                            // As in the first tree, these three children share the Id
-                            // "ContactBook_1" and ByteOffsetIndex 42, so a lookup by Id finds only
-                            // the first.
+                            // As in the first tree, these three children share ByteOffsetIndex 42,
+                            // and their Ids are numbered in list order.
                             Id="ContactBook_1",
                             Name ="联系人列表",
                             LeafLevel = 1,
@@ -597,14 +594,14 @@ namespace ZentaRo.Model.Spec.NR40.Menu
                             ByteOffsetIndex =42
                         },
                         new NR40_Menu(){
-                            Id="ContactBook_1",
+                            Id="ContactBook_2",
                             Name ="新建联系人",
                             LeafLevel = 1,
                             ParentName = "ContactBook",
                             ByteOffsetIndex =42
                         },
                         new NR40_Menu(){
-                            Id="ContactBook_1",
+                            Id="ContactBook_3",
                             Name ="手动拨号",
                             LeafLevel = 1,
                             ParentName = "ContactBook",
