@@ -121,7 +121,7 @@ namespace ZentaRo.Model.Spec
         /// 2: 优先电话线(PTP2)
         /// 3: 优先电话线(PTP1) ^ PTP2
         /// </summary>
-        [ByteField(0x17, 2)]
+        [ByteField(0x17, 1)]
         public int? ScanMode { get; set; } = 0x0;
 
     }
