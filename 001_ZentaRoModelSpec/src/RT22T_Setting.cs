@@ -35,10 +35,9 @@ namespace ZentaRo.Model.Spec
 		[ByteField(9, 1)] public int? WorkAlonePreAlertTime { get; set; }
 
 		/// <summary>
-		/// Two bytes from offset 11 reach into offset 12, which AutoShutDown also uses, so a change
-		/// to either field touches the other's byte.
+		/// Two bytes covering offsets 10 and 11, leaving AutoShutDown to begin at 12.
 		/// </summary>
-		[ByteField(11, 2)] public int? Rev1 { get; set; }
+		[ByteField(10, 2)] public int? Rev1 { get; set; }
 
 		[ByteField(12, 1)] public int? AutoShutDown { get; set; }
 
