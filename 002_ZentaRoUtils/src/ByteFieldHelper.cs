@@ -91,10 +91,12 @@ public static class ByteFieldHelper
                                  {
                                     // An attribute with a DataType is taken only when it equals
                                     // the requested dataType; without a requested dataType the
-                                    // first attribute is taken.
-                                    return l.DataType.HasValue && dataType.HasValue
-                                       ? (dataType.HasValue && l.DataType == dataType)
-                                       : true;
+                                    // first attribute for the requested radioType is taken.
+                                    return (radioType.HasValue == false ||
+                                            (l.RadioType.HasValue && l.RadioType == radioType)) &&
+                                           (l.DataType.HasValue && dataType.HasValue
+                                              ? (dataType.HasValue && l.DataType == dataType)
+                                              : true);
                                  }));
                         // 遍历属性和对应的属性值，并设置属性值
                         for (int i = 0; i < itemVlidCount; i++) //循环创建对象
@@ -176,7 +178,7 @@ public static class ByteFieldHelper
          {
             // Here the first ByteFieldAttribute is used, not the one matched to dataType, so a
             // property with several layouts always reads the first.
-            var attribute = property.GetCustomAttribute<ByteFieldAttribute>();
+            var attribute = property.GetCustomAttributes<ByteFieldAttribute>().FirstOrDefault();
             if (attribute != null)
             {
                property.SetPropertyValue(data, byteArray, attribute);
@@ -374,8 +376,16 @@ public static class ByteFieldHelper
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    resultBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
+                                    var nestedBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
                                        type.GetGenericArguments()[0]);
+                                    if (nestedBytes != null)
+                                    {
+                                       Array.Copy(nestedBytes, 0, byteArry, propertyAttribute.ByteStartIndex,
+                                          nestedBytes.Length > propertyAttribute.ByteLen
+                                             ? propertyAttribute.ByteLen
+                                             : nestedBytes.Length);
+                                    }
+                                    resultBytes = byteArry;
                                     break;
                                  default:
                                     resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
@@ -551,8 +561,16 @@ public static class ByteFieldHelper
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    resultBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
+                                    var nestedBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
                                        type.GetGenericArguments()[0]);
+                                    if (nestedBytes != null)
+                                    {
+                                       Array.Copy(nestedBytes, 0, byteArry, propertyAttribute.ByteStartIndex,
+                                          nestedBytes.Length > propertyAttribute.ByteLen
+                                             ? propertyAttribute.ByteLen
+                                             : nestedBytes.Length);
+                                    }
+                                    resultBytes = byteArry;
                                     break;
                                  default:
                                     resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
@@ -885,6 +903,10 @@ public static class ByteFieldHelper
             // Bytes are padded or cut to the type width, so a 3-byte field read as int gains a
             // zero high byte and is read in machine byte order.
             var data = byteArray.Skip(attribute.ByteStartIndex).Take(attribute.ByteLen).ToArray();
+            if (attribute.IsLittleEndian == false)
+            {
+               Array.Reverse(data);
+            }
             if (targetType == typeof(int) || targetType == typeof(int?))
             {
                return BitConverter.ToInt32(data.ToNumByByteLen(4));
@@ -911,13 +933,15 @@ public static class ByteFieldHelper
             }
             else if (targetType == typeof(float) || targetType == typeof(float?))
             {
-               // Float and double fields are read as integer bytes and converted numerically, not
-               // reinterpreted, which matches ToIntByteByDouble for double fields up to 4 bytes.
-               return (float)BitConverter.ToInt32(data.ToNumByByteLen(4));
+               // Float fields hold the float bits; double fields up to 4 bytes are read as int
+               // bytes and converted numerically, which matches ToIntByteByDouble.
+               return BitConverter.ToSingle(data.ToNumByByteLen(4));
             }
             else if (targetType == typeof(double) || targetType == typeof(double?))
             {
-               return (double)BitConverter.ToUInt64(data.ToNumByByteLen(8));
+               return attribute.ByteLen <= 4
+                  ? (double)BitConverter.ToInt32(data.ToNumByByteLen(4))
+                  : (double)BitConverter.ToUInt64(data.ToNumByByteLen(8));
             }
             else if (targetType == typeof(bool) || targetType == typeof(bool?))
             {
@@ -1068,10 +1092,10 @@ public static class ByteFieldHelper
       {
          // For big-endian the byte is counted from the end of the field: with ByteStartIndex 0,
          // ByteLen 2 and bitStartPosition 3 this reads byte 1, while bitStartPosition 8 reads
-         // index 2 because startBitIndex is 0.
+         // byte 0.
          int indextmp = startBitIndex > 0
             ? byteStartIndex + byteLen - bitStartPosition / 8 - 1
-            : byteStartIndex + byteLen - bitStartPosition / 8;
+            : byteStartIndex + byteLen - bitStartPosition / 8 - 1;
          byte datatemple = byteArray[indextmp];
          byte mask = (byte)((1 << (endBitIndex - startBitIndex + 1)) - 1);
          result = (ulong)((datatemple >> startBitIndex) & mask);
@@ -1091,10 +1115,9 @@ public static class ByteFieldHelper
          // Mask keeps the low bitLen bits, e.g. bitLen 5 gives 0x1F; at 64 or more every bit is
          // kept, because shifting 1L by 64 would wrap to a shift of 0.
          ulong mask = (ulong)((bitLen >= 64) ? ~0L : ((1L << bitLen) - 1)); // 创建一个掩码来提取目标位
-         // combinedValue starts at byte byteStartIndexTmp, yet the shift uses the full
-         // bitStartPosition counted from ByteStartIndex, so the whole-byte offset is shifted out a
-         // second time when bitStartPosition is 8 or more.
-         result = (combinedValue >> bitStartPosition) & mask;
+         // combinedValue starts at byte byteStartIndexTmp, so the shift uses the bit offset inside
+         // that byte.
+         result = (combinedValue >> startBitIndex) & mask;
       }
       //从高位到低位组合
       else
@@ -1395,10 +1418,9 @@ public static class ByteFieldHelper
          //设置对应bit值
          else if (byteStartIndex == endByteIndex && attribute.IsLittleEndian == false)
          {
-            //多Byte情况
-            int endByteIndextemp = startBitIndex <= 0
-               ? attribute.ByteStartIndex + attribute.ByteLen - attribute.BitStartPosition.Value / 8
-               : attribute.ByteStartIndex + attribute.ByteLen - (attribute.BitStartPosition.Value / 8) - 1;
+            //多Byte情况 (the same byte GetValueByBit reads, counted from the end of the field)
+            int endByteIndextemp =
+               attribute.ByteStartIndex + attribute.ByteLen - (attribute.BitStartPosition.Value / 8) - 1;
             byteArys[endByteIndextemp] = DataConvertUtil.SetBits(byteArys[endByteIndextemp], endBitIndex,
                startBitIndex,
                resultBytes[0]);
@@ -1455,11 +1477,11 @@ public static class ByteFieldHelper
          //反转bytearray
          var bytearray = resultBytes.ToNumByByteLen(attribute.ByteLen);
          Array.Reverse(bytearray);
-         // The copy length is measured on resultBytes, so when the value is shorter than ByteLen
-         // the trailing part of the reversed array is not copied.
+         // The whole reversed array of ByteLen bytes is copied, so a shorter value is zero-padded
+         // at the front.
          Array.Copy(bytearray, 0,
             byteArys, attribute.ByteStartIndex,
-            resultBytes.Length > attribute.ByteLen ? attribute.ByteLen : resultBytes.Length);
+            bytearray.Length);
       }
       else
       {
