@@ -27,7 +27,7 @@ namespace ZentaRo.Utils
             //打开文件写入流
             using StreamWriter? fileStream = new StreamWriter(selectedFile, false, encoding);
 
-            CsvWriter csv = new(fileStream, CultureInfo.InvariantCulture, false);
+            using CsvWriter csv = new(fileStream, CultureInfo.InvariantCulture, false);
             //注册模板
             csv.Context.RegisterClassMap<S>();
 
