@@ -264,6 +264,7 @@ namespace ZentaRo.Utils
                 var csv = new CsvWriter(sw, CultureInfo.InvariantCulture,false);
                 csv.Context.RegisterClassMap<S>();
                 csv.WriteRecords(importChList);
+                csv.Flush();
                 return true;
             }
             catch (Exception ex)
