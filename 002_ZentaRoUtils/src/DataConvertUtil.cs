@@ -157,8 +157,9 @@ namespace ZentaRo.Utils
             {
                 return "";
             }
-            // No zero padding is added, so 0x0A becomes "a". Bytes under 0x10 make the result
-            // shorter and ambiguous.
+            // No zero padding is added, so 0x0A becomes "a": one digit per byte, the inverse of
+            // StrCharTobyte, for DTMF digit bytes (RB48PlusCps BOT/EOT). Bytes of 0x10 and up
+            // give two digits.
             return string.Join("", bytes.Select(l => Convert.ToString(l, 16)));
         }
         /// <summary>
@@ -260,8 +261,8 @@ namespace ZentaRo.Utils
         }
         public static string Int32ToDoubleStr(int data, int length = 2)
         {
-            // length is not passed on, so the padding always uses the default of 2.
-            var str = LimitLength(data.ToString("x").ToUpper());
+            // The text is padded with zeros up to length digits.
+            var str = LimitLength(data.ToString("x").ToUpper(), length);
             return str;
         }
         public static string DecimalToDoubleStr(decimal data, int length = 2, bool IsExchange = false)
@@ -421,15 +422,15 @@ namespace ZentaRo.Utils
                     bitRangeStart = startBitInByte;
                 }
                 // 如果是结束字节，只处理从 MSB 到 endBitInByte
-                else if (byteIndex == endByteIndex)
+                if (byteIndex == endByteIndex)
                 {
                     bitRangeEnd = endBitInByte;
                 }
                 // 写入当前字节的位范围
                 for (int bit = bitRangeStart; bit >= bitRangeEnd; bit--)
                 {
-                    data[byteIndex] = (byte)((1 << bit) & value);
-                    data[byteIndex] = (byte)(value & 0xFF);
+                    int globalBit = byteIndex * 8 + bit;
+                    data[byteIndex] = (byte)((data[byteIndex] & ~(1 << bit)) | (((value >> (globalBit - endBit)) & 1) << bit));
                 }
             }
             return data;
