@@ -73,12 +73,15 @@ namespace ZentaRo.Utils
         }
 
         /// <summary>
-        /// Returns null both when the locale is unknown to the reader and when it is already
-        /// cached, because the cached case yields an empty string; the cache is filled but never
-        /// read back here.
+        /// Returns null when the locale is unknown to the reader; a locale that is already
+        /// cached is returned from the cache.
         /// </summary>
         public static Dictionary<string, string> GetSpecifiedLocale(string name)
         {
+            if (s_localeCaches.TryGetValue(name, out var cached))
+            {
+                return cached;
+            }
             var localeString = GetSpecifiedLocaleString(name);
             if (string.IsNullOrEmpty(localeString))
             {
