@@ -67,10 +67,10 @@ namespace ZentaRo.Utils
                     Color sourceColor = source.GetPixel(x, y);
                     // GetPixel is called once per pixel, so the cost grows with width times
                     // height.
-                    values[y * source.Width * 2 + x * 2] = sourceColor.R;
-                    values[y * source.Width * 2 + x * 2 + 1] = sourceColor.G;
-                    values[y * source.Width * 2 + x * 2 + 2] = sourceColor.B;
-                    values[y * source.Width * 2 + x * 2 + 3] = sourceColor.A;
+                    values[y * source.Width * FormatbppArgb + x * FormatbppArgb] = sourceColor.R;
+                    if (FormatbppArgb > 1) values[y * source.Width * FormatbppArgb + x * FormatbppArgb + 1] = sourceColor.G;
+                    if (FormatbppArgb > 2) values[y * source.Width * FormatbppArgb + x * FormatbppArgb + 2] = sourceColor.B;
+                    if (FormatbppArgb > 3) values[y * source.Width * FormatbppArgb + x * FormatbppArgb + 3] = sourceColor.A;
                 }
             }
             return values;
@@ -145,8 +145,8 @@ namespace ZentaRo.Utils
                     using var scaledBitmap = new SKBitmap(symbolRes, symbolRes,false);
                     using (var canvas = new SKCanvas(scaledBitmap))
                     {
-                        // The canvas matrix scales the destination rectangle as well, so the final
-                        // size drawn is not symbolRes square.
+                        // The canvas matrix scales the destination rectangle as well, so it is given
+                        // in cell units and the final size drawn is symbolRes square.
                         canvas.SetMatrix(SKMatrix.CreateScale(
                             (float)symbolRes / cellWidth,
                             (float)symbolRes / cellHeight
@@ -154,7 +154,7 @@ namespace ZentaRo.Utils
                         canvas.DrawBitmap(
                             originalImage,
                             sourceRect,
-                            SKRect.Create(symbolRes, symbolRes),
+                            SKRect.Create(cellWidth, cellHeight),
                             new SKPaint { FilterQuality = SKFilterQuality.High }
                         );
                         using var image = SKImage.FromBitmap(scaledBitmap);
