@@ -65,7 +65,7 @@ namespace ZentaRo.Utils
             // 2. 配置噪音抑制
 
             apmConfig.SetNoiseSuppression(true, NoiseSuppressionLevel.High);
-            apmConfig.SetGainController1(true, GainControlMode.AdaptiveDigital, -3, 15, true);
+            apmConfig.SetGainController1(true, GainControlMode.AdaptiveDigital, gainDb, 15, true);
 
             // 3. 开启高通滤波
             apmConfig.SetHighPassFilter(true);
