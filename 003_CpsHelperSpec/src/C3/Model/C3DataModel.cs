@@ -580,9 +580,9 @@ namespace CpsHelper.Spec.C3.Model
             public GroupCHData()
             {
                 CHNum = 0;
-                // default(ChannelInfo) does not run the ChannelInfo constructor, so CHInfo.Alias
-                // stays null here. The other containers use new ChannelInfo() instead.
-                CHInfo = default(ChannelInfo);
+                // new ChannelInfo() runs the ChannelInfo constructor, so CHInfo.Alias is allocated,
+                // as in the other containers.
+                CHInfo = new ChannelInfo();
                 CHList = new byte[2];
             }
         }
