@@ -142,18 +142,17 @@ namespace CpsHelper.Spec
             }
             catch (Exception ex)
             {
-                // On failure every section is replaced by an empty default. If a section was
-                // already added before the error, Hashtable.Add throws a duplicate-key exception
-                // here.
-                table.Add("C3_ParaData", new C3_Para());
-                table.Add("C3_SettingsData", new C3_Settings());
-                table.Add("C3_ChannelData", new List<C3_Channel>());
-                table.Add("C3_USChannelData", new List<C3_Channel>());
-                table.Add("C3_EUChannelData", new List<C3_Channel>());
-                table.Add("C3_VFOChannelData", new List<C3_Channel>());
-                table.Add("C3_ScanData", new List<C3_Scan>());
-                table.Add("C3_VFOScanData", new List<C3_Scan>());
-                table.Add("C3_EmerData", new List<C3_Emer>());
+                // On failure every section is replaced by an empty default. A section that was
+                // already added before the error is overwritten here.
+                table["C3_ParaData"] = new C3_Para();
+                table["C3_SettingsData"] = new C3_Settings();
+                table["C3_ChannelData"] = new List<C3_Channel>();
+                table["C3_USChannelData"] = new List<C3_Channel>();
+                table["C3_EUChannelData"] = new List<C3_Channel>();
+                table["C3_VFOChannelData"] = new List<C3_Channel>();
+                table["C3_ScanData"] = new List<C3_Scan>();
+                table["C3_VFOScanData"] = new List<C3_Scan>();
+                table["C3_EmerData"] = new List<C3_Emer>();
             }
 
             return table;
@@ -411,13 +410,13 @@ namespace CpsHelper.Spec
             setting.CTC5 = CommUtil.UInt16ToBytesBigEndian((ushort)((settingsData.CTC5 ?? 0) * 10));
             setting.CTC6 = CommUtil.UInt16ToBytesBigEndian((ushort)((settingsData.CTC6 ?? 0) * 10));
             // The DPL number's decimal digits are read as octal, so 123 gives 83. A null DPL gives
-            // an empty string, and Convert then yields 0.
-            setting.DPL1 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL1.ToString(), 8));
-            setting.DPL2 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL2.ToString(), 8));
-            setting.DPL3 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL3.ToString(), 8));
-            setting.DPL4 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL4.ToString(), 8));
-            setting.DPL5 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL5.ToString(), 8));
-            setting.DPL6 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL6.ToString(), 8));
+            // an empty string, which is padded to "0" so Convert then yields 0.
+            setting.DPL1 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL1.ToString().PadLeft(1, '0'), 8));
+            setting.DPL2 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL2.ToString().PadLeft(1, '0'), 8));
+            setting.DPL3 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL3.ToString().PadLeft(1, '0'), 8));
+            setting.DPL4 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL4.ToString().PadLeft(1, '0'), 8));
+            setting.DPL5 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL5.ToString().PadLeft(1, '0'), 8));
+            setting.DPL6 = CommUtil.UInt16ToBytesBigEndian(Convert.ToUInt16(settingsData.DPL6.ToString().PadLeft(1, '0'), 8));
             //短按3键
             setting.SKShortSwitch3 = (byte)(settingsData.Short_SK3 ?? 0);
             //长按3键
