@@ -174,7 +174,7 @@ public interface ICps
     /// 读取信息时需要用到基础信息
     /// </summary>
     /// <returns></returns>
-    public Task<byte[]> GetRadioVerBytes(string com) => null;
+    public Task<byte[]> GetRadioVerBytes(string com) => Task.FromResult<byte[]>(null);
 
     /// <summary>
     /// 写的时候可能要将模型转部分数据类型（主要是联系人类型）
