@@ -328,6 +328,7 @@ namespace CpsHelper.Comm
 
                         }
                         CurrentSendType = 0;
+                        serial.IsFinish = false;
                         res = await SendPageData("06");
                         // Short pause after the RT21H "06" before the first page is sent.
                         await Task.Delay(50);
@@ -379,9 +380,8 @@ namespace CpsHelper.Comm
                         else if (RadioType == "RT21H")
                         {
                             // RT21H rebuilds the command with the length "0C" and no checksum. The
-                            // address is not padded beyond "5700" plus 2 digits, so it stays 4
-                            // digits only while index*16 fits in a byte.
-                            Order = "5700" + (serial.packageIndex * WriteBytesCount).ToString("x2") + "0C" + DataConvertUtil.ByteToHexStr(Item_byte).Replace(" ", "");
+                            // address is padded to 4 hex digits.
+                            Order = "57" + (serial.packageIndex * WriteBytesCount).ToString("x2").PadLeft(4, '0') + "0C" + DataConvertUtil.ByteToHexStr(Item_byte).Replace(" ", "");
                         }
                         CurrentSendType = 0;
                         serial.IsFinish = false;
@@ -495,15 +495,16 @@ namespace CpsHelper.Comm
             }
             if (GetAllInfo())
             {
-                using (FileStream fs = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write))
+                using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                 {
                     // Skips the 8-byte handshake header, so the file contains exactly DataByteLen
                     // bytes of radio memory.
                     fs.Write(Allbytes, 8, DataByteLen);
                     fs.Close();
                 }
+                return true;
             }
-            return true;
+            return false;
         }
 
         public bool ReadJsonFile(string filePath)
