@@ -77,6 +77,10 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
                     return new ReturnResult() { Success = false, Msg = IsErrorPwd ? "Handle_IsErrorPwd" : "Fail" };
                 }
             }
+            if (!isConnect)
+            {
+                return new ReturnResult() { Success = false, Msg = "Fail" };
+            }
             return new ReturnResult() { Success = true, Msg = "Success" };
         }
         catch (Exception)
@@ -350,13 +354,14 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
             Allbytes = new byte[DataByteLen + 100];
         if (GetAllInfo())
         {
-            using System.IO.FileStream fsWrite = new System.IO.FileStream(filePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+            using System.IO.FileStream fsWrite = new System.IO.FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             // The image is written from offset 8 of Allbytes for DataByteLen bytes, so Allbytes
             // must hold at least DataByteLen + 8 bytes.
             fsWrite.Write(Allbytes, 8, DataByteLen);
             fsWrite.Close();
+            return true;
         }
-        return true;
+        return false;
     }
 
     public bool ReadJsonFile(string filePath)
@@ -396,11 +401,11 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
         }
         // IsFinish is set as soon as two bytes have arrived, even when the reply turns out to be a
         // failure. SendPageData therefore stops retrying and reads the verdict from
-        // serialFeedbackStatus.
-        serial.IsFinish = true;
+        // serialFeedbackStatus, which is set first.
         if (serial.serialStatus != SerialOperationStreamUtil.SerialStatus.Connect)
         {
             serial.serialFeedbackStatus = SerialOperationStreamUtil.SerialFeedbackStatus.Fail;
+            serial.IsFinish = true;
             return;
         }
         var pack = CurrentPageBytes[0];
@@ -428,6 +433,7 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
         {
             serial.serialFeedbackStatus = SerialOperationStreamUtil.SerialFeedbackStatus.Fail;
         }
+        serial.IsFinish = true;
     }
 
     /// <summary>
@@ -511,7 +517,7 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
             }
             if (serial.IsFinish)
             {
-                return true;
+                return serial.serialFeedbackStatus == SerialOperationStreamUtil.SerialFeedbackStatus.Success;
             }
             sendNum++;
         }
