@@ -400,8 +400,8 @@ namespace CpsHelper.Spec.H1.Model
                 }
                 Latitude = new Latitude_t(1);
                 Longitude = new Longitude_t(1);
-                Reserved = new byte[10];
-                for (int k = 0; k < 10; k++)
+                Reserved = new byte[9];
+                for (int k = 0; k < 9; k++)
                 {
                     Reserved[k] = byte.MaxValue;
                 }
@@ -2403,9 +2403,9 @@ namespace CpsHelper.Spec.H1.Model
                 ZoneBandAChanel = 0;
                 ZoneBandBChanel = 0;
                 ZoneAlias = new byte[16];
-                ZoneChanel = new ushort[256];
+                ZoneChanel = new ushort[64];
                 Reversed = new byte[8];
-                for (int j = 0; j <= 64; j++)
+                for (int j = 0; j < 64; j++)
                 {
                     ZoneChanel[j] = ushort.MaxValue;
                 }
@@ -3339,7 +3339,7 @@ namespace CpsHelper.Spec.H1.Model
                 MenuAprsSymbol = new byte[600000];
                 AudioData = new byte[1048576];
                 ImageData = new byte[81920];
-                TestData = new byte[65536];
+                TestData = new byte[30720];
                 UserData = new byte[8755264];
                 CallRecording = new byte[2048];
             }
