@@ -468,7 +468,7 @@ namespace CpsHelper.Spec.H1.Model
         public string WriteFeature2ToneStr(byte[] writeData, uint num)
         {
             return H1WriteUtil.WriteDataByAddressOrGroup(writeData,
-                (int)(H1CommModel.Sys2ToneFileAddrNum + num * H1CommModel.Feature2ToneLen),
+                (int)(H1CommModel.Feature2ToneFileAddrNum + num * H1CommModel.Feature2ToneLen),
                 (int)H1DataModel.StParaTypeDownloadFirst.StParaDownloadFirst_2KitDetectPropDTMFTone, num,
                 (ushort)H1CommModel.Feature2ToneLen);
         }
@@ -1008,7 +1008,7 @@ namespace CpsHelper.Spec.H1.Model
         public string WriteBookContactStr(byte[] writeData, uint num)
         {
             return H1WriteUtil.WriteDataByAddressOrGroup(writeData, 0,
-                (int)H1DataModel.StParaTypeDownloadFirst.StParaDownloadFirst1_DMRContactlist, num, 112);
+                (int)(H1DataModel.StParaTypeDownloadFirst.StParaDownloadFirst1_DMRContactlist + 1), num, 112);
         }
 
         /// <summary>
