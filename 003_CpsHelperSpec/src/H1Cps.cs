@@ -1087,9 +1087,8 @@ namespace CpsHelper.Spec
                             var buffer = h1ConfigModel.GetNewWirteFontStr1((int)h1ConfigModel.CurrentStep, h1ConfigModel.CurrentStepPageIndex, h1ConfigModel.CurrentStepPageCount, h1ConfigModel.CurrentStepAllBuffer.Take(h1ConfigModel.ReadByteNum).ToArray());
                             serial.DataSendByte(buffer);
                             int i = 0;
-                            // This loop only ends on success or after about 6000 seconds. A
-                            // failure status is not checked here.
-                            while (serial.serialStatus != SerialOperationStreamUtil.SerialStatus.写频成功)
+                            // This loop ends on success, on failure, or after about 6000 seconds.
+                            while (serial.serialStatus != SerialOperationStreamUtil.SerialStatus.写频成功 && serial.serialStatus != SerialOperationStreamUtil.SerialStatus.写频失败)
                             {
                                 UpdateProgress?.Invoke("Progress", serial.packageIndex, serial.totalpackage);
                                 if (i > 6000)
@@ -1102,6 +1101,13 @@ namespace CpsHelper.Spec
                                 i++;
                             }
 
+                            if (serial.serialStatus == SerialOperationStreamUtil.SerialStatus.写频失败)
+                            {
+                                h1ConfigModel.CurrentStepAllBuffer = null;
+                                UpdateProgress?.Invoke("Fail", 0, 0);
+                                ClosePort();
+                                return;
+                            }
                             UpdateProgress?.Invoke("Success", 1, 1);
                             serial.IsFinish = false;
                             h1ConfigModel.CurrentStepAllBuffer = null;
@@ -1110,7 +1116,7 @@ namespace CpsHelper.Spec
                         }
                     }
                     else if (!string.IsNullOrEmpty(filePath) && File.Exists(filePath) && stepCode == 96)
-                        WriteAprsSymbolData(filePath, serial);
+                        await WriteAprsSymbolDataCore(filePath, serial);
                 }
             }
             catch (Exception ex)
@@ -1132,6 +1138,11 @@ namespace CpsHelper.Spec
         /// <param name="filePath"></param>
         /// <param name="serial"></param>
         public async void WriteAprsSymbolData(string filePath, SerialOperationStreamUtil serial)
+        {
+            await WriteAprsSymbolDataCore(filePath, serial);
+        }
+
+        private async Task WriteAprsSymbolDataCore(string filePath, SerialOperationStreamUtil serial)
         {
             try
             {
@@ -1263,10 +1274,14 @@ namespace CpsHelper.Spec
             {
                 if (serial.SerialOpen(com))
                 {
+                    if (DataByteArray == null || DataByteArray.Length == 0)
+                        DataByteArray = new byte[Marshal.SizeOf(h1ConfigModel.IsNewProtocol ? (object)new NewProgramData() : new ProgramData()) + 1];
                     if (imgType == 95)
                     {
                         serial.totalpackage = h1ConfigModel.PowerOnImageNewPageLen;
                         var readBool = this.ReadByOperationNum(NewCloneTypeEnum.PowerOnImage);
+                        if (!readBool)
+                            return null;
                         // The two images sit at fixed offsets in the receive buffer. 57743360 -
                         // 57702400 = 40960, so the boot image block follows right after the
                         // power-on block.
@@ -1276,6 +1291,8 @@ namespace CpsHelper.Spec
                     {
                         serial.totalpackage = h1ConfigModel.BootImageNewPageLen;
                         var readBool = this.ReadByOperationNum(NewCloneTypeEnum.BootImage);
+                        if (!readBool)
+                            return null;
                         return DataByteArray.Skip(57743360).Take(1024 * 40).ToArray();
                     }
                 }
@@ -1283,7 +1300,8 @@ namespace CpsHelper.Spec
             catch (Exception)
             {
             }
-            // Returns null for any other type, when the port cannot open, or on an exception.
+            // Returns null for any other type, when the port cannot open, when the read fails, or
+            // on an exception.
             return null;
         }
 
@@ -1398,8 +1416,10 @@ namespace CpsHelper.Spec
                     ClosePort();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogsUtil.Error("H1_DownFirmware: " + ex.ToString());
+                DownloadProgress?.Invoke(-1);
                 h1ConfigModel.CurrentGetInfoStep = GetInfoStepEnum.ReadRadioType;
                 ClosePort();
             }
