@@ -154,7 +154,7 @@ namespace CpsHelper.Spec
 
                     ChannelDisplay = Convert.ToInt32(DataConvertUtil.GetBits(settingsData[73], 1, 0)),
                     BandB_PowerOn = Convert.ToInt32(DataConvertUtil.GetBits(settingsData[75], 7, 4)),
-                    BandB_SpecifyZone = settingsData[75] + settingsData[74] * 256 == 270 ? 0 : settingsData[75] + settingsData[74] * 256,
+                    BandB_SpecifyZone = DataConvertUtil.GetBits(settingsData[75], 3, 0) + settingsData[74] == 270 ? 4095 : DataConvertUtil.GetBits(settingsData[75], 3, 0) + settingsData[74],
                     BandB_SpecifyChannel = settingsData[76] + settingsData[77] * 256,
                     FreStep = settingsData[82] + settingsData[83] * 256,
                     Language = (int)settingsData[84],
@@ -316,9 +316,9 @@ namespace CpsHelper.Spec
                 }
                 if (settings.BandB_SpecifyZone == 4095 && chList != null)
                 {
-                    if (chList.Count > settings.BandB_SpecifyZone + 3)
+                    if (chList.Count > settings.BandB_SpecifyChannel + 3)
                     {
-                        settings.BandB_SpecifyZone = chList[settings.BandB_SpecifyZone.Value + 3].ChannelSheetIndex;
+                        settings.BandB_SpecifyChannel = chList[settings.BandB_SpecifyChannel.Value + 3].ChannelSheetIndex;
                     }
                 }
                 HA1UV_Table.Add("HA1UV_ChannelData", chList);
@@ -365,7 +365,7 @@ namespace CpsHelper.Spec
                         scan.PriorityChannel1 = scanData[scanleni1 + 19 + scan_index] + scanData[scanleni1 + 20 + scan_index] * 256;
                         scan.PriorityChannel2 = scanData[scanleni1 + 21 + scan_index] + scanData[scanleni1 + 22 + scan_index] * 256;
                         scan.ScanMode = (int)scanData[scanleni1 + 23 + scan_index];
-                        for (int k = 0; k < 100; k++)
+                        for (int k = 0; k < (scanleni2 - 24) / 2; k++)
                         {
                             var channalIndex = scanData[scanleni1 + 24 + k * 2 + scan_index] + scanData[scanleni1 + 25 + k * 2 + scan_index] * 256;
                             // Members are positions in chList and are mapped to that channel's
