@@ -401,7 +401,7 @@ namespace CpsHelper.Spec
                 // The shift of 0xC0 for layout 1 and 0x180 for layout 2 moves this block to just
                 // after the scan block, e.g. 0xD682 + 0xE0 = 0xD762 = 0xD5E2 + 0x180. The same
                 // shift is applied to every later block.
-                EmerDataBytes.CopyTo(Allbytes, 0x00D5E2 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0xD8));
+                EmerDataBytes.CopyTo(Allbytes, 0x00D5E2 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0x18));
                 #endregion
 
                 #region HA1UV_DTMF
@@ -422,7 +422,7 @@ namespace CpsHelper.Spec
                 }
 
                 // The DTMF list follows the 0x1E-byte emergency block: 0xD5E2 + 0x1E = 0xD600.
-                DTMFListBytes.CopyTo(Allbytes, 0x00D600 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0xD8));
+                DTMFListBytes.CopyTo(Allbytes, 0x00D600 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0x18));
 
 
 
@@ -450,7 +450,7 @@ namespace CpsHelper.Spec
                     DTMFBytes[0x10] = ZentaRo.Utils.DataConvertUtil.SetBits(DTMFBytes[0x10], 0, 0, Convert.ToByte(data.IsDecodingEnable));
                 }
                 // This follows the 0x48-byte DTMF list: 0xD600 + 0x48 = 0xD648.
-                DTMFBytes.CopyTo(Allbytes, 0x00D648 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0xD8));
+                DTMFBytes.CopyTo(Allbytes, 0x00D648 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0x18));
 
                 #endregion
 
@@ -472,7 +472,7 @@ namespace CpsHelper.Spec
                 }
 
                 // This follows the 0xBE-byte DTMF block: 0xD648 + 0xBE = 0xD706.
-                FMBytes.CopyTo(Allbytes, 0xD706 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0xD8));
+                FMBytes.CopyTo(Allbytes, 0xD706 + (modelNumber > 0 ? (modelNumber < 2 ? 0xC0 : 0x180) : 0x18));
 
                 #endregion
 
