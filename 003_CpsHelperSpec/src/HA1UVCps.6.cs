@@ -167,9 +167,9 @@ namespace CpsHelper.Spec
 
                                     // Offset 38 stores the channel's position within the zone's
                                     // filtered channel list, or 0 when it is not found.
-                                    if (tmpChannelBandA.Any(l => l.Equals(settingsData.BandA_SpecifyChannel)))
+                                    if (tmpChannelBandA.Any(l => l.ChNum.Equals(settingsData.BandA_SpecifyChannel)))
                                     {
-                                        DataConvertUtil.CopyModifyToTotal(blockA92_191, DataConvertUtil.NumToDoubleBytes(tmpChannelBandA.FindIndex(l => l.Equals(settingsData.BandA_SpecifyChannel))), 2, 38);
+                                        DataConvertUtil.CopyModifyToTotal(blockA92_191, DataConvertUtil.NumToDoubleBytes(tmpChannelBandA.FindIndex(l => l.ChNum.Equals(settingsData.BandA_SpecifyChannel))), 2, 38);
                                     }
                                     else
                                     {
@@ -272,9 +272,9 @@ namespace CpsHelper.Spec
                                 if (channelList.Any(l => zoneItem.ZoneChannelList.Any(k => k.Equals(l.ChNum))))
                                 {
                                     List<HA1UV_Channel> tmpChannelBandB = channelList.FindAll(l => zoneItem.ZoneChannelList.Any(k => k.Equals(l.ChNum)));
-                                    if (tmpChannelBandB.Any(l => l.Equals(settingsData.BandB_SpecifyChannel)))
+                                    if (tmpChannelBandB.Any(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel)))
                                     {
-                                        DataConvertUtil.CopyModifyToTotal(blockA92_191, DataConvertUtil.NumToDoubleBytes(tmpChannelBandB.FindIndex(l => l.Equals(settingsData.BandB_SpecifyChannel))), 2, 76);
+                                        DataConvertUtil.CopyModifyToTotal(blockA92_191, DataConvertUtil.NumToDoubleBytes(tmpChannelBandB.FindIndex(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel))), 2, 76);
                                     }
                                     else
                                     {
