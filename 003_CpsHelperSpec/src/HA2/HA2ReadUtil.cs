@@ -61,9 +61,9 @@ public static class HA2ReadUtil
             ht.Clear();
             ht.Add("HA2_ParaData", new HA2_Para());
             ht.Add("HA2_SettingsData", new HA2_Settings());
-            // The fallback for zones is a single HA2_Zone, while the normal read stores a list
+            // The fallback for zones is an empty list, matching the list the normal read stores
             // under this key.
-            ht.Add("HA2_ZoneData", new HA2_Zone());
+            ht.Add("HA2_ZoneData", new List<HA2_Zone>());
             ht.Add("HA2_ChannelData", new List<HA2_Channel>());
             ht.Add("HA2_ScanData", new List<HA2_Scan>());
             ht.Add("HA2_EmerData", new List<HA2_Emer>());
@@ -996,7 +996,7 @@ public static class HA2ReadUtil
         if (zoneData.ZoneList[bandZone] >= zoneData.zoneInfo.Length) return null;
         var zinfo = zoneData.zoneInfo[zoneData.ZoneList[bandZone]];
         //检查当前区域是否含有上电信道
-        var exist = zinfo.ChannelNum < zinfo.Channel_Num.Length && zinfo.Channel_Num.Any(l => l == PwrupChnl);
+        var exist = zinfo.Channel_Num.Take(zinfo.ChannelNum).Any(l => l == PwrupChnl);
         //如果信道不存在此区域中   以第一个为准
         return exist ? PwrupChnl : zinfo.Channel_Num[0];
     }
