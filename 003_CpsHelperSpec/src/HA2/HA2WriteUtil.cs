@@ -191,14 +191,18 @@ namespace CpsHelper.Spec.HA2
             model.Home2PwrupZone = (ushort)(model.Home2PwrupZone | ((settingsData.BandB_SpecifyZone ?? 0) & 0x0fff));
             /*B段开机信道个数*/
             var chNum1 = 0;
-            // Unlike bands A and C, band B has no zone-first-channel fallback: a channel that is
-            // not valid in the zone leaves chNum1 at 0.
+            // Same channel selection rules as band A, including the fallback to the zone's first
+            // channel.
             if ((settingsData.BandB_SpecifyZone != 4095) && (settingsData.BandB_SpecifyChannel != null) && (zoneData != null) && (zoneData.Count > settingsData.BandB_SpecifyZone))
             {
                 var curZone = zoneData[(int)settingsData.BandB_SpecifyZone];
                 if ((curZone.AreaChannelList != null) && curZone.AreaChannelList.Any(l => l.Equals(settingsData.BandB_SpecifyChannel)) && channelData != null && channelData.Any(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel)))
                 {
                     chNum1 = (int)settingsData.BandB_SpecifyChannel;
+                }
+                else
+                {
+                    chNum1 = curZone.AreaChannelList?.FirstOrDefault() ?? 0;
                 }
             }
             else if ((settingsData.BandB_SpecifyZone == 4095) && (channelData != null) && (channelData.Any(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel))))
