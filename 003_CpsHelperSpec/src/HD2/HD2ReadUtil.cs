@@ -541,11 +541,11 @@ namespace CpsHelper.Spec.HD2
                     // moves up by one (stored 0 shows as 1), and a null level stays null.
                     data.ChannelPower = data.OneHalfPower ? 0 : ((data.ChPower != null) ? new int?(data.ChPower!.Value + 1) : null);
 
-                    // When IsValidTxContact is set, the contact type is forced to 255 before the
-                    // next line reads it, so the type 1 test there can no longer match for these
-                    // channels. Keep this order in mind when changing either line.
+                    // A set IsValidTxContact bit marks "no contact" (HD2WriteUtil sets it for
+                    // type 255), so the type becomes 255; with the bit clear the stored type is
+                    // kept and type 1 takes the address-book contact.
                     data.TxContactType = data.IsValidTxContact ? 255 : data.TxContactType;
-                    data.TxAddrBookContact = data.IsValidTxContact && data.TxContactType != null && data.TxContactType == 1 ? data.TxContact : 0;
+                    data.TxAddrBookContact = !data.IsValidTxContact && data.TxContactType != null && data.TxContactType == 1 ? data.TxContact : 0;
                 }
 
                 ht.Add("HD2_ZoneData", hd2_ZoneList);
