@@ -194,6 +194,7 @@ namespace CpsHelper.Spec
             }
             catch (Exception e)
             {
+                IsReadAddrBookContactCount = false;
                 LogsUtil.Error($"ReadAddrBookContactCount:{e.ToString()} ");
 
             }
