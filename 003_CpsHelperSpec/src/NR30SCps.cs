@@ -258,7 +258,7 @@ namespace CpsHelper.Spec
                         // pairs and stored low byte first. Example: 462.5625 gives "46256250",
                         // stored as 50 62 25 46. A channel with no frequency is stored as 0xFF,
                         // which reads back as empty.
-                        string hex1 = (channel.ReciverFre * 100000d).ToString().PadLeft(8, '0');
+                        string hex1 = ((long)Math.Round((double)(channel.ReciverFre * 100000d))).ToString().PadLeft(8, '0');
                         bytes[i * 16] = Convert.ToByte(hex1.Substring(6, 2), 16);
                         bytes[i * 16 + 1] = Convert.ToByte(hex1.Substring(4, 2), 16);
                         bytes[i * 16 + 2] = Convert.ToByte(hex1.Substring(2, 2), 16);
@@ -274,7 +274,7 @@ namespace CpsHelper.Spec
 
                     if (channel.LaunchFre != null)
                     {
-                        string hex2 = (channel.LaunchFre * 100000d).ToString().PadLeft(8, '0');
+                        string hex2 = ((long)Math.Round((double)(channel.LaunchFre * 100000d))).ToString().PadLeft(8, '0');
                         bytes[i * 16 + 4] = Convert.ToByte(hex2.Substring(6, 2), 16);
                         bytes[i * 16 + 5] = Convert.ToByte(hex2.Substring(4, 2), 16);
                         bytes[i * 16 + 6] = Convert.ToByte(hex2.Substring(2, 2), 16);
@@ -386,7 +386,7 @@ namespace CpsHelper.Spec
                     Array.Copy(pass, 0, bytes, 13, pass.Length > 3 ? 3 : pass.Length);
                     if (pass.Length > 3)
                     {
-                        Array.Copy(pass, 3, bytes, 29, pass.Length - 3);
+                        Array.Copy(pass, 3, bytes, 29, Math.Min(pass.Length - 3, 3));
                     }
                 }
                 // Bits in byte 45 are merged with |= from several settings. Its layout matches the
