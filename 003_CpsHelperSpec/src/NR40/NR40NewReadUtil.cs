@@ -193,7 +193,7 @@ namespace CpsHelper.Spec.NR40
                 P1_Short = currSetInfo.commSetting.RadioInfo.P1_Short,
                 P1_Long = currSetInfo.commSetting.RadioInfo.P1_Long,
                 P2_Short = currSetInfo.commSetting.RadioInfo.P2_Short,
-                P2_Long = currSetInfo.commSetting.RadioInfo.P1_Long,
+                P2_Long = currSetInfo.commSetting.RadioInfo.P2_Long,
                 UPKey = currSetInfo.commSetting.RadioInfo.UP_KEY,
                 DownKey = currSetInfo.commSetting.RadioInfo.DOWN_KEY,
                 ChannelSwitchType = currSetInfo.commSetting.RadioInfo.ChannelSwitchType,
