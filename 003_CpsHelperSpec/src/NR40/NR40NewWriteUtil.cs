@@ -84,12 +84,11 @@ public static class NR40NewWriteUtil
 			currSetInfo = currSetInfo.WriteSetUI(NR40_Table["NR40_SetUI"] as NR40_SetUI);
 			currSetInfo = currSetInfo.WriteIndicateUI(NR40_Table["NR40_IndicateUI"] as NR40_IndicateUI);
 			currSetInfo = currSetInfo.WritePowerOption(NR40_Table["NR40_PowerOption"] as NR40_PowerOption);
-			// Zones are written before WriteChannelInfo, which fills in missing RealChNum values.
-			// A channel that has no RealChNum yet therefore never matches here.
-			currSetInfo = currSetInfo.WriteZoneList(NR40_Table["NR40_ZoneList"] as List<NR40_Zone>, NR40_Table["NR40_ChannelList"] as List<NR40_Channel>);
-			// Writes the filled-in RealChNum values back into the channel models. The scan and
+			// Writes the filled-in RealChNum values back into the channel models. The zone, scan and
 			// digital-system sections below match against those values.
 			currSetInfo = currSetInfo.WriteChannelInfo(NR40_Table["NR40_ChannelList"] as List<NR40_Channel>, ref NR40ConfigModel);
+			// Zones are written after WriteChannelInfo, so channels numbered there match here.
+			currSetInfo = currSetInfo.WriteZoneList(NR40_Table["NR40_ZoneList"] as List<NR40_Zone>, NR40_Table["NR40_ChannelList"] as List<NR40_Channel>);
 			currSetInfo = currSetInfo.WriteDMRSetting(NR40_Table["NR40_DMRSetting"] as NR40_DMRSetting);
 			currSetInfo = currSetInfo.WriteEncryptInfo(NR40_Table["NR40_EncryptInfoList"] as List<NR40_EncryptInfo>);
 			currSetInfo = currSetInfo.WriteRxGroupList(NR40_Table["NR40_RxGroupsList"] as List<NR40_RxGroups>, NR40_Table["NR40_DMRContact"] as List<NR40_DMRContact>);
@@ -231,9 +230,9 @@ public static class NR40NewWriteUtil
 			// from it.
 			setRadio.MotorSwitch = setRadio.MotorTime.HasValue && setRadio.MotorTime != 255;
 			currSetInfo.commSetting.CommSetOther.RADIO14 = Convert.ToByte(setRadio.MotorSwitch ? (currSetInfo.commSetting.CommSetOther.RADIO14 | 4) : (currSetInfo.commSetting.CommSetOther.RADIO14 & -5));
-			// The motor time goes into bits 3 and 4 (mask 0x18), e.g. 2 becomes 0x10. This is an
-			// OR only, so bits left from the raw RADIO14 byte stay set.
-			currSetInfo.commSetting.CommSetOther.RADIO14 = Convert.ToByte(currSetInfo.commSetting.CommSetOther.RADIO14 | ((((setRadio.MotorTime.HasValue && setRadio.MotorTime.GetValueOrDefault() != 255) ? setRadio.MotorTime.GetValueOrDefault() : 0) << 3) & 0x18));
+			// The motor time goes into bits 3 and 4 (mask 0x18), e.g. 2 becomes 0x10. Bits 3 and 4
+			// are cleared first, so bits left from the raw RADIO14 byte do not persist.
+			currSetInfo.commSetting.CommSetOther.RADIO14 = Convert.ToByte((currSetInfo.commSetting.CommSetOther.RADIO14 & -25) | ((((setRadio.MotorTime.HasValue && setRadio.MotorTime.GetValueOrDefault() != 255) ? setRadio.MotorTime.GetValueOrDefault() : 0) << 3) & 0x18));
 			// A VoiceSwitch above 0 clears bit 7, and 0 or null sets it.
 			currSetInfo.commSetting.CommSetOther.RADIO13 = Convert.ToByte((setRadio.VoiceSwitch.HasValue & ((setRadio.VoiceSwitch.GetValueOrDefault() > 0) ? true : false)) ? (currSetInfo.commSetting.CommSetOther.RADIO13 & -129) : (currSetInfo.commSetting.CommSetOther.RADIO13 | 0x80));
 			// VoiceSwitch 1 or 2 maps to language 0 or 1. Any other value gives 0.
@@ -286,7 +285,7 @@ public static class NR40NewWriteUtil
 			currSetInfo.commSetting.RadioInfo.P1_Short = Convert.ToByte(keyOpt.P1_Short);
 			currSetInfo.commSetting.RadioInfo.P1_Long = Convert.ToByte(keyOpt.P1_Long);
 			currSetInfo.commSetting.RadioInfo.P2_Short = Convert.ToByte(keyOpt.P2_Short);
-			currSetInfo.commSetting.RadioInfo.P1_Long = Convert.ToByte(keyOpt.P2_Long);
+			currSetInfo.commSetting.RadioInfo.P2_Long = Convert.ToByte(keyOpt.P2_Long);
 			currSetInfo.commSetting.RadioInfo.UP_KEY = Convert.ToByte(keyOpt.UPKey);
 			currSetInfo.commSetting.RadioInfo.DOWN_KEY = Convert.ToByte(keyOpt.DownKey);
 			currSetInfo.commSetting.RadioInfo.ChannelSwitchType = Convert.ToByte(keyOpt.ChannelSwitchType);
@@ -564,7 +563,7 @@ public static class NR40NewWriteUtil
 			currSetInfo.AprsInfo.SysFlag_4 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_4, 5, 4, Convert.ToByte(model.AprsUnit_Baro));
 			currSetInfo.AprsInfo.SysFlag_3 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_3, 5, 5, Convert.ToByte(model.AprsUnit_Temp));
 			currSetInfo.AprsInfo.SysFlag_3 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_3, 6, 6, Convert.ToByte(model.AprsUnit_Rain));
-			currSetInfo.AprsInfo.SysFlag_6 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_4, 7, 6, Convert.ToByte(model.AprsUnit_Wind));
+			currSetInfo.AprsInfo.SysFlag_4 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_4, 7, 6, Convert.ToByte(model.AprsUnit_Wind));
 			currSetInfo.AprsInfo.SysFlag_2 = DataConvertUtil.SetBits(currSetInfo.AprsInfo.SysFlag_2, 7, 6, Convert.ToByte(model.SmartBeaconing_Select));
 			currSetInfo.AprsInfo.SmartBeaconing[0].LowSpeed = Convert.ToByte(model.SmartBeaconing1_LowSpeed);
 			currSetInfo.AprsInfo.SmartBeaconing[0].HighSpeed = Convert.ToByte(model.SmartBeaconing1_HighSpeed);
