@@ -351,7 +351,7 @@ namespace CpsHelper.Spec
                 // 1.信道写入bytes
                 #region ---读取信道 分组内的数据---
                 var channels = hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>;
-                if (channels == null && channels.Count < 30)
+                if (channels == null || channels.Count < (isPro ? 32 : 30))
                 {
                     return false;
                 }
@@ -364,7 +364,7 @@ namespace CpsHelper.Spec
                     if (_channel.ReciverFre.HasValue)
                     {
                         // 低->高**PS:将UI的小数点去掉转为整数**为设备数据
-                        string strReceiveFre = (_channel.ReciverFre.GetValueOrDefault() * 100000d).ToString().PadLeft(8, '0');
+                        string strReceiveFre = Math.Round(_channel.ReciverFre.GetValueOrDefault() * 100000d).ToString().PadLeft(8, '0');
                         channelRWByte[0 + i * 16] = Convert.ToByte(strReceiveFre.Substring(6, 2), 16);
                         channelRWByte[1 + i * 16] = Convert.ToByte(strReceiveFre.Substring(4, 2), 16);
                         channelRWByte[2 + i * 16] = Convert.ToByte(strReceiveFre.Substring(2, 2), 16);
@@ -384,7 +384,7 @@ namespace CpsHelper.Spec
                     if (_channel.LaunchFre.HasValue)
                     {
                         // 低->高**PS:将UI的小数点去掉转为整数**为设备数据
-                        string strLaunchFre = (_channel.LaunchFre.GetValueOrDefault() * 100000d).ToString().PadLeft(8, '0');
+                        string strLaunchFre = Math.Round(_channel.LaunchFre.GetValueOrDefault() * 100000d).ToString().PadLeft(8, '0');
                         channelRWByte[0 + i * 16 + 4] = Convert.ToByte(strLaunchFre.Substring(6, 2), 16);
                         channelRWByte[0 + i * 16 + 5] = Convert.ToByte(strLaunchFre.Substring(4, 2), 16);
                         channelRWByte[0 + i * 16 + 6] = Convert.ToByte(strLaunchFre.Substring(2, 2), 16);
