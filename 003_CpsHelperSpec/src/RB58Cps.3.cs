@@ -653,7 +653,7 @@ namespace CpsHelper.Spec
                     }
                     // Records are laid out by loop position, at 6 + vii * 31, not by
                     // ChannelSheetIndex.
-                    for (int vii = 0; vii < vfoChannelSheetList.ChannelSheetCount; vii++)
+                    for (int vii = 0; vii < vfoChannelSelectedList.Count; vii++)
                     {
                         RB58_Channel vch = vfoChannelSelectedList[vii];
                         byte[] vfoSheetIndex = DataConvertUtil.NumToDoubleBytes(vch.ChannelSheetIndex, true);
