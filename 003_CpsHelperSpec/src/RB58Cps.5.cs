@@ -626,21 +626,21 @@ namespace CpsHelper.Spec
                     for (int i = 0; i < vfoscanlist.Count; i++)
                     {
                         int offset = i * 12;
-                        bytesVFOScanName[2 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[2 + offset], 7, 4, Convert.ToByte(vfoscan.VFOScanSheetList[i].DesignatedTransmissionChannel));
-                        bytesVFOScanName[2 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[2 + offset], 3, 0, Convert.ToByte(vfoscan.VFOScanSheetList[i].ScanConditions));
+                        bytesVFOScanName[2 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[2 + offset], 7, 4, Convert.ToByte(vfoscanlist[i].DesignatedTransmissionChannel));
+                        bytesVFOScanName[2 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[2 + offset], 3, 0, Convert.ToByte(vfoscanlist[i].ScanConditions));
 
-                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 7, 4, Convert.ToByte(vfoscan.VFOScanSheetList[i].HangTime));
-                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 3, 3, Convert.ToByte(vfoscan.VFOScanSheetList[i].IsTalkback));
-                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 2, 2, Convert.ToByte(vfoscan.VFOScanSheetList[i].StartCondition));
+                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 7, 4, Convert.ToByte(vfoscanlist[i].HangTime));
+                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 3, 3, Convert.ToByte(vfoscanlist[i].IsTalkback));
+                        bytesVFOScanName[3 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[3 + offset], 2, 2, Convert.ToByte(vfoscanlist[i].StartCondition));
 
-                        bytesVFOScanName[4 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[4 + offset], 7, 0, Convert.ToByte(vfoscan.VFOScanSheetList[i].ScanMode));
+                        bytesVFOScanName[4 + offset] = DataConvertUtil.SetBits(bytesVFOScanName[4 + offset], 7, 0, Convert.ToByte(vfoscanlist[i].ScanMode));
 
                         // The start and end frequencies are stored as 4-byte hertz values at +5
                         // and +9 of each record.
-                        byte[] fre1 = BitConverter.GetBytes(Convert.ToInt32(vfoscan.VFOScanSheetList[i].FrequencyStart * int_Num));
+                        byte[] fre1 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyStart * int_Num));
                         bytesVFOScanName = DataConvertUtil.CopyModifyToTotal(bytesVFOScanName, fre1, 4, 5 + offset);
 
-                        byte[] fre2 = BitConverter.GetBytes(Convert.ToInt32(vfoscan.VFOScanSheetList[i].FrequencyEnd * int_Num));
+                        byte[] fre2 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyEnd * int_Num));
                         bytesVFOScanName = DataConvertUtil.CopyModifyToTotal(bytesVFOScanName, fre2, 4, 9 + offset);
                     }
                 }
