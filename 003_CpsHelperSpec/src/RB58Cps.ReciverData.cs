@@ -537,8 +537,8 @@ namespace CpsHelper.Spec
 					VFOScanData.IsTalkback = Convert.ToBoolean(DataConvertUtil.GetBits(VFOScan_Bytes[7 + index], 3, 3));
 					VFOScanData.HangTime = (int)DataConvertUtil.GetBits(VFOScan_Bytes[7 + index], 7, 4);
 					VFOScanData.ScanMode = (int)DataConvertUtil.GetBits(VFOScan_Bytes[8 + index], 7, 0);
-					VFOScanData.FrequencyStart = (decimal)(DataConvertUtil.BytesToInt(VFOScan_Bytes, 9 + index, 4) / 1000000);
-					VFOScanData.FrequencyEnd = (decimal)(DataConvertUtil.BytesToInt(VFOScan_Bytes, 13 + index, 4) / 1000000);
+					VFOScanData.FrequencyStart = (decimal)DataConvertUtil.BytesToInt(VFOScan_Bytes, 9 + index, 4) / 1000000;
+					VFOScanData.FrequencyEnd = (decimal)DataConvertUtil.BytesToInt(VFOScan_Bytes, 13 + index, 4) / 1000000;
 					VFOScanList_item.VFOScanSheetList.Add(VFOScanData);
 				}
 				RB58_Table.Add("RB58_VFOScanData", VFOScanList_item);
