@@ -340,7 +340,7 @@ namespace CpsHelper.Spec
                                         ZentaRo.Utils.LogsUtil.Error("RB58写频失败超时");
                                         UpdateProgress?.Invoke("Fail", 0, 0);
                                         ClosePort();
-                                        Task.Delay(30).Wait();
+                                        await Task.Delay(30);
                                         return;
                                     }
                                     if (i != 0)
@@ -351,7 +351,7 @@ namespace CpsHelper.Spec
                                         }
                                     }
 
-                                    Task.Delay(100).Wait();
+                                    await Task.Delay(100);
                                     i++;
                                 }
 
