@@ -352,8 +352,8 @@ namespace CpsHelper.Spec
                 // DataVer is shown high byte first. For example, bytes [0x05, 0x01] display as
                 // "0105". GetAllInfor parses the string as hex and writes it back in swapped
                 // order, so the bytes round-trip.
-                paraData.DataVer = data.radioVer.DataVer[1].ToString().PadLeft(2, '0') +
-                                   data.radioVer.DataVer[0].ToString().PadLeft(2, '0');
+                paraData.DataVer = data.radioVer.DataVer[1].ToString("X2") +
+                                   data.radioVer.DataVer[0].ToString("X2");
                 paraData.SoftVer =
                     $"V{data.radioVer.SoftVer[0]}.{data.radioVer.SoftVer[1].ToString().PadLeft(2, '0')}.{data.radioVer.SoftVer[2].ToString().PadLeft(2, '0')}.{data.radioVer.SoftVer[3].ToString().PadLeft(2, '0')}";
                 RM15_Table.Add("RM15_ParaData", paraData);
@@ -689,7 +689,7 @@ namespace CpsHelper.Spec
                     //销售地
                     obj.radioInfo.SaleTerr = (ushort)(radioInfo.SaleArea ?? 0);
                     //支持模式
-                    obj.radioInfo.RadioMode = (byte)((obj.radioInfo.RadioMode) & ((radioInfo.DigitalMode ?? 0) << 4));
+                    obj.radioInfo.RadioMode = (byte)((obj.radioInfo.RadioMode) | ((radioInfo.DigitalMode ?? 0) & 0xF0));
                     obj.radioInfo.RadioMode = (byte)((obj.radioInfo.RadioMode) | (radioInfo.AnalogMode ?? 0));
                     //dataVer
                     if (!string.IsNullOrEmpty(radioInfo.DataVer))
@@ -931,8 +931,8 @@ namespace CpsHelper.Spec
                         channelInfo.TxPermit = (byte)(channelInfo.TxPermit | ((model.LaunchPermissions ?? 0) << 6 & 0xC0));
                         channelInfo.TxPermit = (byte)(channelInfo.TxPermit | ((model.LaunchTime ?? 0) & 0x3F));
 
-                        channelInfo.ChannelSwitch = (byte)(model.Companding ? (channelInfo.ChannelSwitch | 0x10) : (channelInfo.ChannelSwitch & ~0x10));
-                        channelInfo.ChannelSwitch = (byte)(model.Scramble ? (channelInfo.ChannelSwitch | 0x08) : (channelInfo.ChannelSwitch & ~0x08));
+                        channelInfo.ChannelSwitch = (byte)(model.Companding ? (channelInfo.ChannelSwitch | 0x08) : (channelInfo.ChannelSwitch & ~0x08));
+                        channelInfo.ChannelSwitch = (byte)(model.Scramble ? (channelInfo.ChannelSwitch | 0x04) : (channelInfo.ChannelSwitch & ~0x04));
                         channelInfo.ChannelSwitch = (byte)(model.OffLine ? (channelInfo.ChannelSwitch | 0x02) : (channelInfo.ChannelSwitch & ~0x02));
                         channelInfo.ChannelSwitch = (byte)(model.Reversal ? (channelInfo.ChannelSwitch | 0x01) : (channelInfo.ChannelSwitch & ~0x01));
                         //最高优先有效
