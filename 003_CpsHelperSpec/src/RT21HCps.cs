@@ -45,12 +45,12 @@ namespace CpsHelper.Spec
         {
             var FactoryPath = AppDomain.CurrentDomain.BaseDirectory + @"/Assets/Resource/FactoryData/" + (IsPMR ? "RT21HPMR" : RadioType) + "_出厂设置参数.json";
             hashTable = ReadJsonFile_Cps(FactoryPath);
-            if (hashTable.ContainsKey("SettingData"))
+            if (hashTable.ContainsKey("SettingData") && hashTable["SettingData"] is RB48Plus_Setting)
             {
                 var setting = hashTable["SettingData"] as RB48Plus_Setting;
                 setting.SaleArea = IsPMR ? 1 : 0;
             }
-            if (hashTable.ContainsKey("ParaInfo"))
+            if (hashTable.ContainsKey("ParaInfo") && hashTable["ParaInfo"] is RB26H_Info)
             {
                 var para = hashTable["ParaInfo"] as RB26H_Info;
                 para.FrequencyStartStr = IsPMR ? "446.00625" : "462.56250";
