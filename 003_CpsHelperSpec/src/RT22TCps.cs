@@ -242,7 +242,7 @@ namespace CpsHelper.Spec
             byte[] byteArray = new byte[16];
 
             // 接收频率
-            if (channel.ReciverFre == 0)
+            if (channel.ReciverFre == null || channel.ReciverFre == 0)
             {
                 for (int i = 0; i < 4; i++)
                 {
@@ -253,7 +253,7 @@ namespace CpsHelper.Spec
             {
                 // This is the reverse of the BCD decode. 462.5625 becomes 46256250, padded to 8
                 // digits, and each pair of digits is read as hex to give 0x46 0x25 0x62 0x50. A
-                // null frequency is not 0, so it reaches this branch and encodes as 00 00 00 00.
+                // null frequency is written as erased bytes by the branch above.
                 long reciverFre_Value = (long)(Math.Round((channel.ReciverFre ?? 0) * 100000));
                 var reciverFreStr = reciverFre_Value.ToString("D8");
                 for (int i = 0; i < 4; i++)
@@ -263,7 +263,7 @@ namespace CpsHelper.Spec
             }
 
             // 发射频率
-            if (channel.LaunchFre == 0)
+            if (channel.LaunchFre == null || channel.LaunchFre == 0)
             {
                 for (int i = 0; i < 4; i++)
                 {
