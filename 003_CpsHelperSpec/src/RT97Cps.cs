@@ -143,9 +143,9 @@ public class RT97Cps : MivaVik_ReadAndWrite
                         // written over it.
                         CommUtil.GetAsciiBytesByStr("P3118", 5).CopyTo(chBytes, 0);
                         chBytes[5] = 0x03;
-                        // If info is null the shift gives null, the cast gives 0, and only the low
+                        // If info is null the frequency type is taken as 0, and only the low
                         // bits 0x03 stay.
-                        chBytes[5] |= (byte)((info?.FreqType << 4) & (0x70));
+                        chBytes[5] |= (byte)(((info?.FreqType ?? 0) << 4) & (0x70));
                     }
                     Array.Copy(chBytes, 0, newChannelBytes, i * 16, chBytes.Length);
                     continue;
