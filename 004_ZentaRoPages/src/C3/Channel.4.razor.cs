@@ -56,8 +56,8 @@ namespace ZentaRo.Pages.C3
             //首次呈现 
             if (firstRender)
             {
-                // Labels are filled once, off the render thread, after the first render.
-                _ = Task.Run(() =>
+                // Labels are filled once, on the render thread, after the first render.
+                await InvokeAsync(() =>
                 {
                     if (List_Model != null && List_Model.Count > 0)
                     {
@@ -65,6 +65,7 @@ namespace ZentaRo.Pages.C3
                         {
                             FormatterItem(l);
                         });
+                        StateHasChanged();
                     }
                 });
             }
@@ -116,7 +117,9 @@ namespace ZentaRo.Pages.C3
                 byte[] bytes = Encoding.UTF8.GetBytes(model.ChannelSheetName);
                 if (bytes.Length > 12)
                 {
-                    model.ChannelSheetName = Encoding.UTF8.GetString(bytes.Take(12).ToArray());
+                    int len = 12;
+                    while (len > 0 && (bytes[len] & 0xC0) == 0x80) len--;
+                    model.ChannelSheetName = Encoding.UTF8.GetString(bytes, 0, len);
                 }
             }
         }
