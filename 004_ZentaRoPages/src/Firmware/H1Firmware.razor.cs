@@ -429,6 +429,11 @@ namespace ZentaRo.Pages.Firmware
 				}
 				catch (Exception)
 				{
+					ShowProgress = false;
+					ProgressVal = 0;
+					alertColor = "red";
+					await InvokeAsync(StateHasChanged);
+					await ShowMsgInfo(T("FirmwareStartLinkError"), AlertTypes.Error);
 				}
 			}
 			finally
