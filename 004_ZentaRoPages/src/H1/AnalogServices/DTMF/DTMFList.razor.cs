@@ -567,7 +567,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.DTMF
 
             // A single system-name mismatch rejects the whole import. List_Model stays as it was,
             // and the dialog offers the rows for download instead.
-            if (flag)
+            if (flag && ImportDTMFList.Count > 0)
             {
                 progressDlg.SetProgress(100);
                 List_Model = ImportDTMFList;
@@ -577,12 +577,17 @@ namespace ZentaRo.Pages.H1.AnalogServices.DTMF
 
                 await ShowMsgInfo(T("导入成功"), AlertTypes.Success);
             }
-            else
+            else if (!flag)
             {
                 dialog = true;
                 // ImportData runs on a worker thread, so the re-render is marshalled through
                 // InvokeAsync.
                 await InvokeAsync(StateHasChanged);
+            }
+            else
+            {
+                // A file with no rows would empty the list, so it is refused and the list stays.
+                await ShowMsgInfo(T("导入失败"), AlertTypes.Error);
             }
         }
         #endregion
