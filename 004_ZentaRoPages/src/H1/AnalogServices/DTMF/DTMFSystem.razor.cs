@@ -670,7 +670,7 @@ public class DTMFSystem : ProComponentBase
         int count = 0;
         bool isSuccess = true;
         int total = ImportDTMFSystemList.Count;
-        for (i = 8; i < ImportDTMFSystemList.Count; i++) { ImportDTMFSystemList.RemoveAt(i); }
+        for (i = ImportDTMFSystemList.Count - 1; i >= 8; i--) { ImportDTMFSystemList.RemoveAt(i); }
         #endregion 错误信息初始化,预处理
 
         #region 枚举
