@@ -140,7 +140,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.FiveTone
                             {
                                 RenderLabel(row, 0, "13104");
                                 RenderSelect(row, 1, 5, SecondFrames, true, () => Model.SecondFrame, v => Model.SecondFrame = v, () => Model.SecondFrame);
-                                RenderFrameData(row, 2, () => Model.FirstFrameData, v => Model.FirstFrameData = v, () => Model.FirstFrameData);
+                                RenderFrameData(row, 2, () => Model.SecondFrameData, v => Model.SecondFrameData = v, () => Model.SecondFrameData);
                             });
                             RenderRow(left, 4, row =>
                             {
