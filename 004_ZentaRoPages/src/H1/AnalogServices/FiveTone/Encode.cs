@@ -317,7 +317,7 @@ public class Encode : ProComponentBase
             Name = "1",
             Value = "1",
         });
-        this.FirstFrames.Add(new CTCSS_DCSComBoboxType()
+        this.SecondFrames.Add(new CTCSS_DCSComBoboxType()
         {
             Name = "1",
             Value = "1",
