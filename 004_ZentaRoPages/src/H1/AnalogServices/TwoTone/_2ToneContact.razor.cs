@@ -207,22 +207,22 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                             if (Convert.ToBoolean(value.Data))
                             {
                                 List_Model.DTMFSheetList[Index].DTMFSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value);
-                                List_Model.DTMFSheetList[Index].DTMFSheetName = Sheet.Cells[row, 1].Value.ToString();
-                                List_Model.DTMFSheetList[Index].DTMFCodeLength = Convert.ToInt32(Sheet.Cells[row, 2].Value);
-                                List_Model.DTMFSheetList[Index].GroupCode = Convert.ToInt32(Sheet.Cells[row, 3].Value);
-                                List_Model.DTMFSheetList[Index].FastCall1 = Sheet.Cells[row, 4].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall2 = Sheet.Cells[row, 5].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall3 = Sheet.Cells[row, 6].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall4 = Sheet.Cells[row, 7].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall5 = Sheet.Cells[row, 8].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall6 = Sheet.Cells[row, 9].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall7 = Sheet.Cells[row, 10].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall8 = Sheet.Cells[row, 11].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall9 = Sheet.Cells[row, 12].Value.ToString();
-                                List_Model.DTMFSheetList[Index].FastCall10 = Sheet.Cells[row, 13].Value.ToString();
+                                List_Model.DTMFSheetList[Index].DTMFSheetName = CellText(row, 1);
+                                List_Model.DTMFSheetList[Index].DTMFCodeLength = CellInt(row, 2);
+                                List_Model.DTMFSheetList[Index].GroupCode = CellInt(row, 3);
+                                List_Model.DTMFSheetList[Index].FastCall1 = CellText(row, 4);
+                                List_Model.DTMFSheetList[Index].FastCall2 = CellText(row, 5);
+                                List_Model.DTMFSheetList[Index].FastCall3 = CellText(row, 6);
+                                List_Model.DTMFSheetList[Index].FastCall4 = CellText(row, 7);
+                                List_Model.DTMFSheetList[Index].FastCall5 = CellText(row, 8);
+                                List_Model.DTMFSheetList[Index].FastCall6 = CellText(row, 9);
+                                List_Model.DTMFSheetList[Index].FastCall7 = CellText(row, 10);
+                                List_Model.DTMFSheetList[Index].FastCall8 = CellText(row, 11);
+                                List_Model.DTMFSheetList[Index].FastCall9 = CellText(row, 12);
+                                List_Model.DTMFSheetList[Index].FastCall10 = CellText(row, 13);
 
-                                List_Model.DTMFSheetList[Index].IsEncodingEnable = Convert.ToBoolean(Sheet.Cells[row, 14].Value);
-                                List_Model.DTMFSheetList[Index].IsDecodingEnable = Convert.ToBoolean(Sheet.Cells[row, 15].Value);
+                                List_Model.DTMFSheetList[Index].IsEncodingEnable = CellBool(row, 14);
+                                List_Model.DTMFSheetList[Index].IsDecodingEnable = CellBool(row, 15);
                             }
                             else
                             {
@@ -304,7 +304,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                         // value for a row with no entry does nothing.
                         if (Convert.ToBoolean(value.Data))
                         {
-                            List_Model.DTMFSheetList.Add(new HA1UV_DTMF() { DTMFSheetIndex = row, DTMFSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value), DTMFSheetName = (Sheet.Cells[row, 1].Value).ToString(), DTMFCodeLength = Convert.ToInt32(Sheet.Cells[row, 2].Value), GroupCode = Convert.ToInt32(Sheet.Cells[row, 3].Value), FastCall1 = Sheet.Cells[row, 4].Value.ToString(), FastCall2 = Sheet.Cells[row, 5].Value.ToString(), FastCall3 = Sheet.Cells[row, 6].Value.ToString(), FastCall4 = Sheet.Cells[row, 7].Value.ToString(), FastCall5 = Sheet.Cells[row, 8].Value.ToString(), FastCall6 = Sheet.Cells[row, 9].Value.ToString(), FastCall7 = Sheet.Cells[row, 10].Value.ToString(), FastCall8 = Sheet.Cells[row, 11].Value.ToString(), FastCall9 = Sheet.Cells[row, 12].Value.ToString(), FastCall10 = Sheet.Cells[row, 13].Value.ToString(), IsEncodingEnable = Convert.ToBoolean(Sheet.Cells[row, 14].Value), IsDecodingEnable = Convert.ToBoolean(Sheet.Cells[row, 15].Value) });
+                            List_Model.DTMFSheetList.Add(new HA1UV_DTMF() { DTMFSheetIndex = row, DTMFSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value), DTMFSheetName = CellText(row, 1), DTMFCodeLength = CellInt(row, 2), GroupCode = CellInt(row, 3), FastCall1 = CellText(row, 4), FastCall2 = CellText(row, 5), FastCall3 = CellText(row, 6), FastCall4 = CellText(row, 7), FastCall5 = CellText(row, 8), FastCall6 = CellText(row, 9), FastCall7 = CellText(row, 10), FastCall8 = CellText(row, 11), FastCall9 = CellText(row, 12), FastCall10 = CellText(row, 13), IsEncodingEnable = CellBool(row, 14), IsDecodingEnable = CellBool(row, 15) });
                         }
                     }
                 }
@@ -318,6 +318,22 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                 CpsHelper.Spec.HA1UVCps.HA1UV_Table.Add("HA1UV_DTMFData", List_Model);
 
             }
+        }
+
+        private string CellText(int row, int col)
+        {
+            if (col >= Sheet.NumCols) return string.Empty;
+            return Sheet.Cells[row, col].Value?.ToString() ?? string.Empty;
+        }
+
+        private int CellInt(int row, int col)
+        {
+            return CellText(row, col).Length == 0 ? 0 : Convert.ToInt32(Sheet.Cells[row, col].Value);
+        }
+
+        private bool CellBool(int row, int col)
+        {
+            return CellText(row, col).Length != 0 && Convert.ToBoolean(Sheet.Cells[row, col].Value);
         }
     }
 }
