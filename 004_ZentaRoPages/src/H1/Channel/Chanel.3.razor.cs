@@ -255,7 +255,7 @@ public partial class Chanel : ProComponentBase
             if (!string.IsNullOrEmpty(path))
             {
                 using StreamWriter sw = new StreamWriter(path, false, GetGB2312Encoding());
-                CsvWriter csv = new CsvWriter(sw, CultureInfo.InvariantCulture, leaveOpen: false);
+                using CsvWriter csv = new CsvWriter(sw, CultureInfo.InvariantCulture, leaveOpen: false);
                 csv.Context.RegisterClassMap<ChannelMap>();
                 csv.WriteRecords(ImportChannelList);
                 // This message is shown only when the save dialog returned a path. An empty path
