@@ -190,8 +190,8 @@ namespace ZentaRo.Pages.H1.Channel
                             // AdjFrequency keeps the value set by the map. An in-range value is
                             // rounded to a multiple of 10 when its last digit is 5 to 9. For
                             // example, 47 becomes 50 and 43 stays 43. A negative value whose
-                            // remainder is -5 to -9 is only decreased by one, e.g. -47 becomes
-                            // -48.
+                            // remainder is -5 to -9 is rounded the same way, e.g. -47 becomes
+                            // -50.
                             if (!string.IsNullOrWhiteSpace(record.AdjFrequencyName) && int.TryParse(record.AdjFrequencyName, out int dd))
                             {
                                 if (CSVMap.Channel.ChannelMap.ChannelList.Any(l => l.FieldName.Equals("AdjFrequencyName")))
@@ -213,7 +213,7 @@ namespace ZentaRo.Pages.H1.Channel
                                         }
                                         else if ((dd % 10) < -4)
                                         {
-                                            record.AdjFrequency = (dd - 1);
+                                            record.AdjFrequency = (((dd / 10) - 1) * 10);
                                         }
                                         else
                                         {
