@@ -366,7 +366,7 @@ namespace ZentaRo.Pages.H1.Common.Aprs
             double doubleValue = 0;
             // Text that does not parse as a number leaves ChannelFreq and ChannelFreqStr
             // untouched.
-            if (double.TryParse(item.ChannelFreqStr, out doubleValue))
+            if (TXList != null && TXList.Count > 0 && double.TryParse(item.ChannelFreqStr, out doubleValue))
             {
                 var min = TXList.Min(l => l.TXLoFreqRang);
                 // A value below every band is clamped to the lowest band start, and a value above
