@@ -115,10 +115,11 @@ public class AnalogMenu : ProComponentBase
         }
         else
         {
-            // No usable entry exists yet, so a full default entry is created, and its analog part
-            // is this page's own tree. With H1_Table null, nothing is stored and later saves do
-            // nothing.
-            CpsHelper.Spec.H1Cps.H1_Table?.Add(nameof(H1_MenuData), new H1_MenuData
+            // When an entry exists, its analog part becomes this page's own tree; otherwise a full
+            // default entry is created around that tree. With H1_Table null, nothing is stored
+            // and later saves do nothing.
+            if (menuData != null) menuData.AnalogMenuData = treeData;
+            else CpsHelper.Spec.H1Cps.H1_Table?.Add(nameof(H1_MenuData), new H1_MenuData
             {
                 CommonMenuData = H1_CommonMenu.NewCommonMenuData(),
                 SettingMenuData = H1_SettingMenu.NewSettingMenuData(),
