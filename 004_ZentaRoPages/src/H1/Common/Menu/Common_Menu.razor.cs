@@ -84,8 +84,8 @@ public class CommonMenu : ProComponentBase
                 menuData = CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_MenuData)] as H1_MenuData;
             }
         }
-        // An entry whose common list is null or empty falls through to the else branch. Because
-        // Add throws on an existing key, an existing H1_MenuData entry would make that Add fail.
+        // An entry whose common list is null or empty falls through to the branch below, which
+        // fills in the common part of that existing entry instead of adding it again.
         if (menuData != null && menuData.CommonMenuData != null && menuData.CommonMenuData.Count > 0)
         {
             // Deep clone keeps edits away from the shared configuration until SaveConfig runs.
@@ -99,6 +99,10 @@ public class CommonMenu : ProComponentBase
                     return l.Selected;
                 }).Select(l => { return l.Id; }).ToList();
             }
+        }
+        else if (menuData != null)
+        {
+            menuData.CommonMenuData = treeData;
         }
         else
         {
