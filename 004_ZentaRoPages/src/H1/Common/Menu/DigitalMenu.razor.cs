@@ -102,6 +102,7 @@ namespace ZentaRo.Pages.H1.Common.Menu
             {
                 // Works on a copy, so the stored list is only replaced when SaveConfig runs.
                 treeData = h1_Menudata.DigitalMenuData.TryDeepClone();
+                ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
                 if(treeData.Any(l => l.Selected))
                 {
                     // Only top-level Selected flags are read. Children are not searched.
@@ -122,10 +123,18 @@ namespace ZentaRo.Pages.H1.Common.Menu
             }
             else
             {
-                // Add throws if the key already exists. This branch is also reached when the entry
-                // exists but its digital list is null or empty.
-                if (H1Cps.H1_Table != null)
+                // This branch is also reached when the entry exists but its digital list is null
+                // or empty; then only the digital list of that entry is replaced.
+                if (h1_Menudata != null)
                 {
+                    h1_Menudata.DigitalMenuData = treeData;
+                }
+                else if (H1Cps.H1_Table != null)
+                {
+                    if (H1Cps.H1_Table.ContainsKey("H1_MenuData"))
+                    {
+                        H1Cps.H1_Table.Remove("H1_MenuData");
+                    }
                     H1Cps.H1_Table.Add("H1_MenuData", new H1_MenuData()
                     {
                         CommonMenuData = H1_CommonMenu.NewCommonMenuData(),
@@ -175,6 +184,22 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 if (item.Children != null && item.Children.Count > 0)
                 {
                     SetDataDisabled(item.Children);
+                }
+            }
+        }
+
+        private void ClearDataDisabled(List<H1_Menu> list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = false;
+                if (item.Children != null && item.Children.Count > 0)
+                {
+                    ClearDataDisabled(item.Children);
                 }
             }
         }
