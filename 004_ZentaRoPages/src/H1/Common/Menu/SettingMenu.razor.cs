@@ -45,7 +45,7 @@ namespace ZentaRo.Pages.H1.Common.Menu
         ILocalStorageService LocalStorageSer { get; set; }
 
         /// <summary>
-        /// Defaults until saved setting entries are found. On the fallback path this list itself
+        /// Defaults until saved setting entries are found. On the fallback path a copy of this list
         /// becomes the stored SettingMenuData.
         /// </summary>
         List<H1_Menu> TreeData = H1_SettingMenu.NewSettingMenuData();
@@ -102,6 +102,8 @@ namespace ZentaRo.Pages.H1.Common.Menu
             {
                 // A copy, so edits reach the configuration only through SaveConfig.
                 TreeData = h1_Menudata.SettingMenuData.TryDeepClone();
+                // A lock stored by an earlier session is cleared; it is set again below when due.
+                SetDataDisabled(TreeData, false);
                 if (TreeData.Any(l => l.Selected))
                 {
                     _value = TreeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
@@ -120,17 +122,21 @@ namespace ZentaRo.Pages.H1.Common.Menu
             }
             else
             {
-                // Add throws on an existing key. This path is also taken when the entry exists but
-                // SettingMenuData is null or empty.
-                if (H1Cps.H1_Table != null)
+                // This path is also taken when the entry exists but SettingMenuData is null or
+                // empty; that entry then keeps its other menu data.
+                if (h1_Menudata != null)
                 {
-                    H1Cps.H1_Table.Add("H1_MenuData", new H1_MenuData()
+                    h1_Menudata.SettingMenuData = TreeData.TryDeepClone();
+                }
+                else if (H1Cps.H1_Table != null)
+                {
+                    H1Cps.H1_Table["H1_MenuData"] = new H1_MenuData()
                     {
                         CommonMenuData = H1_CommonMenu.NewCommonMenuData(),
-                        SettingMenuData = TreeData,
+                        SettingMenuData = TreeData.TryDeepClone(),
                         DigitalMenuData = H1_DigitalMenu.NewDigitalMenuData(),
                         AnalogMenuData = H1_AnalogMenu.NewAnalogMenuData()
-                    });
+                    };
                 }
                 // Locks the tree even when H1_Table is null and nothing was stored.
                 SetDataDisabled(TreeData);
@@ -144,9 +150,9 @@ namespace ZentaRo.Pages.H1.Common.Menu
         }
 
         /// <summary>
-        /// Recursively marks the list and all descendants Disabled. A null list is ignored.
+        /// Recursively sets Disabled on the list and all descendants. A null list is ignored.
         /// </summary>
-        void SetDataDisabled(List<H1_Menu> list)
+        void SetDataDisabled(List<H1_Menu> list, bool disabled = true)
         {
             if (list == null)
             {
@@ -154,10 +160,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
             }
             foreach (var item in list)
             {
-                item.Disabled = true;
+                item.Disabled = disabled;
                 if (item.Children != null && item.Children.Count > 0)
                 {
-                    SetDataDisabled(item.Children);
+                    SetDataDisabled(item.Children, disabled);
                 }
             }
         }
