@@ -305,7 +305,7 @@ namespace ZentaRo.Pages.H1.Common.Others
             WaitTimeList.Add(new ComBoboxType() { Name = T("无"), Id = 0 });
             for (int i = 1; i <= 30; i++)
             {
-                WaitTimeList.Add(new ComBoboxType() { Name = i.ToString(), Id = i+1 });
+                WaitTimeList.Add(new ComBoboxType() { Name = i.ToString(), Id = i });
             }
 
 
@@ -400,7 +400,7 @@ namespace ZentaRo.Pages.H1.Common.Others
             if (double.TryParse(Model.MinVal_VHFStr, out _value))
             {
                 var limitFreq = FreqRangList.FirstOrDefault();
-                if (FreqRangList.Count > 0 && limitFreq.RXHiFreqRangValue >= _value && _value <= limitFreq.RXLoFreqRangValue)
+                if (FreqRangList.Count > 0 && limitFreq.RXHiFreqRangValue >= _value && _value >= limitFreq.RXLoFreqRangValue)
                 {
                     // Bit 0 of RadioTypeOption1 decides whether the step rounding below applies.
                     if ((RadioTypeOption1 & 1) == 0)
