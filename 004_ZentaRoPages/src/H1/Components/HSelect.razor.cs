@@ -222,8 +222,9 @@ public class HSelect<TItem, TValue, TItemValue> : ComponentBase
             object? value = ItemValue(item);
             // Goes through object to reach TValue. A null item value becomes default.
             SelectedValue = value != null ? (TValue)value : default;
-            // Raises only SelectedValueChanged. ValueChanged is raised from the Value setter.
+            // Raises SelectedValueChanged and ValueChanged so a two-way bound Value stays in step.
             SelectedValueChanged.InvokeAsync(SelectedValue);
+            ValueChanged.InvokeAsync(SelectedValue);
             IsDropdownOpen = false;
             await InvokeAsync(StateHasChanged);
         }
@@ -258,6 +259,10 @@ public class HSelect<TItem, TValue, TItemValue> : ComponentBase
                     {
                         SelectedText = ItemName(Options.Find(l => ItemValue(l)!.Equals(SelectedValue))!);
                         ValueChanged.InvokeAsync(value);
+                    }
+                    else
+                    {
+                        SelectedText = "";
                     }
                 }
             }
