@@ -204,14 +204,11 @@ namespace ZentaRo.Pages.H1.Components
         {
             dialog = true;
             IsLoading = true;
-            // The formatting runs on a thread-pool thread and is not awaited, so ShowDlg returns
-            // once the dialog has rendered with the spinner. FormatterData triggers its own
-            // re-render when it finishes.
-            Task.Run(() =>
-            {
-                FormatterData();
-            });
+            // The dialog renders with the spinner first, then the formatting runs on the
+            // renderer's dispatcher. FormatterData triggers its own re-render when it finishes.
             await InvokeAsync(StateHasChanged);
+            await Task.Yield();
+            await InvokeAsync(FormatterData);
         }
 
         /// <summary>
@@ -219,7 +216,7 @@ namespace ZentaRo.Pages.H1.Components
         /// swaps the spinner for the list. The table cells and the search filter read these fields,
         /// so they must be set before DataList is assigned.
         /// </summary>
-        private async void FormatterData()
+        private void FormatterData()
         {
             // The list is rebuilt on every open, so T() uses the current language each time.
             CallTypeList = new List<ComBoboxType>(){new ComBoboxType(){ Name =T("GroupCall"),Id=0},
@@ -247,9 +244,8 @@ namespace ZentaRo.Pages.H1.Components
             // onto the caller's contact objects.
             DataList = List_Model;
             IsLoading = false;
-            // This runs on a background thread, so the re-render has to go through InvokeAsync to
-            // reach the renderer's dispatcher.
-            await InvokeAsync(StateHasChanged);
+            // This runs on the renderer's dispatcher, so the re-render can be requested directly.
+            StateHasChanged();
         }
 
         private async Task SearchStrOnInput()
@@ -258,7 +254,7 @@ namespace ZentaRo.Pages.H1.Components
             // Contains is an ordinal, case-sensitive substring match on the alias or the ID text.
             // For example, "10" matches the IDs 100 and 2101. The filter starts from the full
             // List_Model each time, so deleting characters widens the results again.
-            DataList = List_Model.FindAll(l=> l.CallAlias.Contains(SearchStr)|| l.ContactIDStr.Contains(SearchStr));
+            DataList = List_Model?.FindAll(l=> l.CallAlias?.Contains(SearchStr) == true || l.ContactIDStr?.Contains(SearchStr) == true);
         }
 
         public async void OnSave()
