@@ -280,7 +280,7 @@ namespace ZentaRo.Pages.H1.DMRService
                             callID++;
                             continue;
                         }
-                        item.ContactID = callID;
+                        mixID = callID;
                         break;
                     }
                 }
@@ -442,8 +442,15 @@ namespace ZentaRo.Pages.H1.DMRService
                     DispatchService.Dispatch(new DispatchEntry<VMMsgData>() { Entry = new VMMsgData(MsgType.H1_NoSelectCOM) });
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                LogsUtil.Error(e.Message);
+                await InvokeAsync(() =>
+                {
+                    progDlg = false;
+                    StateHasChanged();
+                });
+                await ShowMsgInfo(T("ConnectFail"), AlertTypes.Error);
                 return;
             }
         }
