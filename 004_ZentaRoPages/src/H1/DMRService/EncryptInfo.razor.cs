@@ -285,6 +285,7 @@ namespace ZentaRo.Pages.H1.DMRService
                     new H1_EncryptInfo
                     {
                         EncryptID=0,
+                        EncryptInfoDataSheetIndex = 0,
                         Index = "1",
                         EncryptAlias=T("EncryptKey")+" 0",
                         EncryptPassword=key,
