@@ -209,7 +209,7 @@ namespace ZentaRo.Pages.H1.List
                 // This picks the lowest unused number for the default name, starting at 1. If
                 // names 1 and 2 exist, the new entry is named 3. The Count bound stops the search
                 // once every number up to the list size has been tried.
-                while(index <= List_Model.Count&&List_Model.Any(l => l.Alias.Equals($"{T("EncryptKey")} {index}"))){
+                while(index <= List_Model.Count&&List_Model.Any(l => string.Equals(l.Alias, $"{T("EncryptKey")} {index}"))){
                     index++;
                 }
                 entity = new H1_AutoRptFreq
@@ -230,7 +230,8 @@ namespace ZentaRo.Pages.H1.List
             }
             catch (Exception e)
             { 
-                // Any failure while adding leaves the page as it is, with no message shown.
+                // Any failure while adding is logged and leaves the page as it is.
+                LogsUtil.Info(e.ToString());
                 return; 
             }
         }
@@ -251,7 +252,7 @@ namespace ZentaRo.Pages.H1.List
                 H1_AutoRptFreq entity = null;
                 int index = 1;
                 // This uses the same lowest-free-number rule as OnAdd.
-                while (index <= List_Model.Count && List_Model.Any(l => l.Alias.Equals($"{T("EncryptKey")} {index}")))
+                while (index <= List_Model.Count && List_Model.Any(l => string.Equals(l.Alias, $"{T("EncryptKey")} {index}")))
                 {
                     index++;
                 }
@@ -269,6 +270,8 @@ namespace ZentaRo.Pages.H1.List
             }
             catch (Exception e)
             { 
+                // Any failure while inserting is logged and leaves the page as it is.
+                LogsUtil.Info(e.ToString());
                 return; 
             } 
         }
