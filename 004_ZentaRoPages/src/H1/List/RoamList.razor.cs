@@ -1103,10 +1103,11 @@ namespace ZentaRo.Pages.H1.List
                 }
                 using StreamWriter writer = new StreamWriter(selectedFile, false, GetGB2312Encoding());
 
-                CsvWriter csv = new CsvWriter(writer, CultureInfo.InvariantCulture);
+                using CsvWriter csv = new CsvWriter(writer, CultureInfo.InvariantCulture);
                 csv.Context.RegisterClassMap<RoamMap>();
                 csv.WriteRecords(ImportRoamList);
                 //flush
+                csv.Flush();
                 writer.Flush();
                 await ShowMsgInfo(T("CSVDownloadSuccess"), AlertTypes.Success);
                 dialog = false;
