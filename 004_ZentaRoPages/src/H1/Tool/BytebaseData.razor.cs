@@ -481,9 +481,9 @@ namespace ZentaRo.Pages.H1.Tool
             Progress = 0;
             ProgressTip = T("IsConnecting");
             await InvokeAsync(StateHasChanged);
-            // Port, Spec and the password flag are read from session storage, not from the Com
-            // field. A port picked in the dropdown but never stored is not used on this path.
-            var com = await SessionStorageSer.GetItem<string>("Com");
+            // The port comes from the Com field. Spec and the password flag are read from
+            // session storage.
+            var com = Com;
             var spec = await SessionStorageSer.GetItem<string>("Spec");
             var isNeedPwd = await SessionStorageSer.GetItem<bool>("IsNeedPwd");
 
