@@ -166,7 +166,8 @@ public class Firmware : ProComponentBase
     }
 
     /// <summary>
-    /// Receives progress from the transfer. Values 0–100 drive the bar; 101 means finished.
+    /// Receives progress from the transfer. Values 0–100 drive the bar; 101 means finished and -1
+    /// failed.
     /// </summary>
     private async Task DownloadProgress(int prog)
     {
@@ -175,6 +176,15 @@ public class Firmware : ProComponentBase
         if (prog == 101)
         {
             await DownloadFinish(true);
+        }
+        else if (prog == -1)
+        {
+            // -1 reports a failed transfer (an error, a stall or the time limit): the bar is
+            // hidden and the failure shown.
+            ShowProgress = false;
+            ProgressVal = 0;
+            await InvokeAsync(StateHasChanged);
+            await ShowMsgInfo(T("FirmwareStartLinkError"), AlertTypes.Error);
         }
         else
         {
