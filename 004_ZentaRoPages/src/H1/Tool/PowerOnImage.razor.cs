@@ -372,7 +372,7 @@ public class PowerOnImage : ProComponentBase
                 // The file is taken as raw RGB565 data. A file shorter than 40960 bytes throws out
                 // of range in the loop below and ends in the error message. Bytes past 40960 are
                 // not previewed, but they stay in imageData and are saved and written with it.
-                imageData = File.ReadAllBytes(selectedFile);
+                var binData = File.ReadAllBytes(selectedFile);
 
                 // The preview is rebuilt as a PNG because the raw data has no image header that
                 // the browser could show.
@@ -383,7 +383,7 @@ public class PowerOnImage : ProComponentBase
                     {
                         // 获取 RGB565 格式的像素值
                         int index = y * iii.Width * 2 + x * 2;
-                        ushort rgb565 = (ushort)((imageData[index] << 8) | imageData[index + 1]);
+                        ushort rgb565 = (ushort)((binData[index] << 8) | binData[index + 1]);
 
                         // 将 RGB565 转换为 Color
                         byte r = (byte)((rgb565 >> 8) & 0xF8); // 取高 5 位
@@ -400,6 +400,7 @@ public class PowerOnImage : ProComponentBase
 
                 using var ms = new MemoryStream();
                 iii.Save(ms, ImageFormat.Png);
+                imageData = binData;
                 byte[] imageBytes = ms.ToArray();
                 fileContent = Convert.ToBase64String(imageBytes);
                 if (!string.IsNullOrEmpty(fileContent) && !fileContent.StartsWith("data:image/png;base64,", StringComparison.OrdinalIgnoreCase))
