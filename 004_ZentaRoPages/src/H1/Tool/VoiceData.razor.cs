@@ -512,9 +512,9 @@ namespace ZentaRo.Pages.H1.Tool
             Progress = 0;
             ProgressTip = T("IsConnecting");
             await InvokeAsync(StateHasChanged);
-            // The port is read back from session storage here, not from the page's Com property.
-            // So a port picked on this page but never stored is not the one used on this path.
-            var com = await SessionStorageSer.GetItem<string>("Com");
+            // The port is taken from the page's Com property, the same one Write used.
+            // So a port picked on this page is the one used on this path.
+            var com = Com;
             var spec = await SessionStorageSer.GetItem<string>("Spec");
             var isNeedPwd = await SessionStorageSer.GetItem<bool>("IsNeedPwd");
             if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))
