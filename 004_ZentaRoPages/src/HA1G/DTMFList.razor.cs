@@ -371,10 +371,11 @@ namespace ZentaRo.Pages.HA1G
                     case 2:
                         // The cell holds display text, so the stored code length is found by
                         // matching each translated entry of DTMFCodeLengthArray against that text.
-                        // FindIndex returns -1 when nothing matches, and that -1 is stored as it
-                        // is.
+                        // FindIndex returns -1 when nothing matches, and then the stored value is
+                        // kept.
                         var d1 = HA1G_Array.DTMFCodeLengthArray.FindIndex(x=> T(x) == value.Data.ToString());
-                        List_Model.DTMFSheetList[row].DTMFCodeLength = d1;
+                        if (d1 >= 0)
+                            List_Model.DTMFSheetList[row].DTMFCodeLength = d1;
                         break;
 
                     case 3:
@@ -383,7 +384,8 @@ namespace ZentaRo.Pages.HA1G
                         // The sheet shows T("None") as its first choice, so the lookup only
                         // matches if the array entries translate to the same strings.
                         var d = HA1G_Array.GroupCodeArray.FindIndex(x => T(x) == value.Data.ToString());
-                        List_Model.DTMFSheetList[row].GroupCode = d;
+                        if (d >= 0)
+                            List_Model.DTMFSheetList[row].GroupCode = d;
                         break;
 
                     case 4:
