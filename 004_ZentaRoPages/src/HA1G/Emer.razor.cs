@@ -389,39 +389,39 @@ public class Emer : ProComponentBase
                     break;
                 case 2:
                     // The displayed text is turned back into an index by translating each array
-                    // entry and comparing. FindIndex returns -1 if nothing matches, and that -1 is
-                    // stored as is.
-                    List_Model.EmerSheetList[row].AlarmType = HA1G_Array.AlarmTypeArray.FindIndex(x => T(x) == value.Data.ToString())!;
+                    // entry and comparing. FindIndex returns -1 if nothing matches, and then the
+                    // stored index is kept.
+                    List_Model.EmerSheetList[row].AlarmType = KeepIndex(HA1G_Array.AlarmTypeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmType);
                     break;
                 case 3:
-                    List_Model.EmerSheetList[row].AlarmMode = HA1G_Array.AlarmModeArray.FindIndex(x => T(x) == value.Data.ToString())!;
+                    List_Model.EmerSheetList[row].AlarmMode = KeepIndex(HA1G_Array.AlarmModeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmMode);
                     break;
                 case 4:
                     // Each entry is passed through T() before the comparison, but channel names
                     // were added to AlarmRevertChList untranslated. A match therefore depends on T
                     // leaving those names unchanged.
-                    List_Model.EmerSheetList[row].AlarmRevertCh = AlarmRevertChList.FindIndex(x => T(x) == value.Data.ToString())!;
+                    List_Model.EmerSheetList[row].AlarmRevertCh = KeepIndex(AlarmRevertChList.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmRevertCh);
                     break;
                 case 5:
                     List_Model.EmerSheetList[row].LocalAlarmTone = Convert.ToBoolean(value.Data);
                     break;
                 case 6:
-                    List_Model.EmerSheetList[row].AlarmToneMode = HA1G_Array.AlarmToneModeArray.FindIndex(x => T(x) == value.Data.ToString())!;
+                    List_Model.EmerSheetList[row].AlarmToneMode = KeepIndex(HA1G_Array.AlarmToneModeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmToneMode);
                     break;
                 case 7:
-                    List_Model.EmerSheetList[row].AlarmCycle = HA1G_Array.AlarmCycleArray.FindIndex(x => T(x) == value.Data.ToString())!;
+                    List_Model.EmerSheetList[row].AlarmCycle = KeepIndex(HA1G_Array.AlarmCycleArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmCycle);
                     break;
                 case 8:
                     // This compares numbers rather than text, so AlarmTimeArray must hold the same
                     // minute values, in order, as the AlarmTime validator list. Convert.ToInt32
                     // throws on non-numeric data.
-                    List_Model.EmerSheetList[row].AlarmDuration = HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data))!;
+                    List_Model.EmerSheetList[row].AlarmDuration = KeepIndex(HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmDuration);
                     break;
                 case 9:
-                    List_Model.EmerSheetList[row].AlarmInterval = HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data))!;
+                    List_Model.EmerSheetList[row].AlarmInterval = KeepIndex(HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmInterval);
                     break;
                 case 10:
-                    List_Model.EmerSheetList[row].AlarmMICTime = HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data))!;
+                    List_Model.EmerSheetList[row].AlarmMICTime = KeepIndex(HA1G_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmMICTime);
                     break;
                 default:
                     break;
@@ -436,6 +436,11 @@ public class Emer : ProComponentBase
     }
 
     #region 成员方法
+    private static int? KeepIndex(int found, int? current)
+    {
+        return found >= 0 ? found : current;
+    }
+
     /// <summary>
     /// 将当前报警设置保存到配置表
     /// </summary>
