@@ -24,7 +24,7 @@ using ZentaRo.Model;
 namespace ZentaRo.Pages.HA1G
 {
     [Route("/HA1G/Firmware")]
-    public class Firmware : ProComponentBase
+    public class Firmware : ProComponentBase, IDisposable
     {
 
         #region 注入服务
@@ -459,6 +459,11 @@ namespace ZentaRo.Pages.HA1G
         private int _step = 1;
         private string DebugInfo = string.Empty;
 
+        /// <summary>
+        /// 固件传输任务
+        /// </summary>
+        private Task downloadTask;
+
         #endregion
 
         #region 第1步
@@ -481,6 +486,7 @@ namespace ZentaRo.Pages.HA1G
             string pwd = PasswordUtil.GetPwd(r, w, true);
 
             //创建cps实例
+            Cps?.ClosePort();
             Cps = CpsService.NewCps(Spec);
             // The handshake result is not checked; GotoDownload is called whatever it returns, and
             // readiness is signalled only through the DeviceIsReadyToUpdate callback. It is awaited:
@@ -531,7 +537,12 @@ namespace ZentaRo.Pages.HA1G
         {
             // The port is closed and a fresh Cps is built for the same Spec because the previous
             // session's port was given up to the YMODEM transfer; the new instance only opens the
-            // port and sends the restart command, with no handshake.
+            // port and sends the restart command, with no handshake. A transfer still running is
+            // awaited first, so the port is not opened while YMODEM holds it.
+            if (downloadTask != null)
+            {
+                await downloadTask;
+            }
             Cps.ClosePort();
             Cps = CpsService.NewCps(Spec);
             Cps.OpenPort(Com);
@@ -554,6 +565,14 @@ namespace ZentaRo.Pages.HA1G
             // back to step 1 for a new update. The step 2 alert and progress state are not reset.
             Cps.ClosePort();
             _step = 1;
+        }
+
+        /// <summary>
+        /// 释放串口
+        /// </summary>
+        void IDisposable.Dispose()
+        {
+            Cps?.ClosePort();
         }
 
         #endregion
@@ -641,7 +660,7 @@ namespace ZentaRo.Pages.HA1G
             // returns at once; progress and the final result reach the page only through the
             // DownloadProgress and DownloadResult callbacks, each of which marshals its repaint
             // with InvokeAsync.
-            Task task = Task.Run(() => ymodem.YmodemUploadFile());
+            downloadTask = Task.Run(() => ymodem.YmodemUploadFile());
 
         }
 
@@ -668,8 +687,8 @@ namespace ZentaRo.Pages.HA1G
         /// <returns></returns>
         private async Task DownloadFinish(bool status)
         {
-            // Only a successful result changes the page; on failure the progress bar stays at its
-            // last value and the alert is left as it was.
+            // A successful result shows the success alert; a failure hides the progress bar and
+            // shows a failure alert.
             if (status)
             {
                 ShowProgress = false;
@@ -678,6 +697,14 @@ namespace ZentaRo.Pages.HA1G
                 ProgressVal = 0;
                 alertColor = "green";
                 AlertText = T("DownloadSuccessAlert");
+                await InvokeAsync(StateHasChanged);
+            }
+            else
+            {
+                ShowProgress = false;
+                ProgressVal = 0;
+                alertColor = "deep-orange";
+                AlertText = T("Firmware update failed");
                 await InvokeAsync(StateHasChanged);
             }
         }
