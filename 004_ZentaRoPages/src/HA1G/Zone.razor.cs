@@ -179,7 +179,9 @@ namespace ZentaRo.Pages.HA1G
                             {
                                 status = false;
                             }
-                            List_Model.AreaSheetList[index].AreaChannelCount = List_Model.AreaSheetList[index].AreaChannelList.Count;
+                            // Only entries naming an offered channel count, so the 0xFF fill of an
+                            // unassigned zone gives 0 while a real channel 255 still counts.
+                            List_Model.AreaSheetList[index].AreaChannelCount = List_Model.AreaSheetList[index].AreaChannelList.Distinct().Count(x => channelList.Any(c => c.ChannelSheetIndex == x));
                         }
                     }
                     ArealList.Add(new AreaChannelType()
@@ -222,7 +224,7 @@ namespace ZentaRo.Pages.HA1G
                     Sheet.EndBatchUpdates();
                     Sheet.Commands.ResumeHistory();
                 }
-                if (SaveConfig())
+                if (index != -1 && SaveConfig())
                 {
                     await ShowMsgInfo(this.T("SaveSuccessfully"), AlertTypes.Success);
                 }
