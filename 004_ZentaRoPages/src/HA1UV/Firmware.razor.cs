@@ -430,6 +430,7 @@ namespace ZentaRo.Pages.HA1UV
             // A new Cps replaces any earlier one each time step 1 runs, so later steps always use
             // the instance made here.
             Cps = CpsService.NewCps(Spec);
+            transferOk = null;
             Cps.Handshake(Com!, pwd);
 
             // The radio answers later through these callbacks. DeviceIsReadyToUpdate turns the
@@ -468,10 +469,17 @@ namespace ZentaRo.Pages.HA1UV
         /// <summary>
         /// The Next button in step 2. It closes the current port, opens a new Cps on the same port,
         /// and sends "4", the same value as the ReturnSystem option. The success alert is then
-        /// shown. Nothing here checks whether the transfer finished.
+        /// shown, or the failure text if the transfer failed. A transfer still running keeps the
+        /// page on step 2.
         /// </summary>
         private async Task GotoFinishStep()
         {
+            if (transfer is { IsCompleted: false })
+            {
+                ErrorText = T("Firmware download is not finished");
+                dialog = true;
+                return;
+            }
             // The old port is closed first, so that OpenPort on the new instance can take the same
             // port name.
             Cps!.ClosePort();
@@ -480,7 +488,8 @@ namespace ZentaRo.Pages.HA1UV
             Cps!.SendData("4");
 
             _step = 3;
-            ResultAlert = T("SuccessAlert");
+            ResultAlert = transferOk == false ? T("Firmware download failed") : T("SuccessAlert");
+            ResultAlertColor = transferOk == false ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
 
@@ -507,6 +516,9 @@ namespace ZentaRo.Pages.HA1UV
 
         private string? selectedFile;
         private string? fileContent;
+        // The running or last transfer, and its result (null until it reports one).
+        private Task? transfer;
+        private bool? transferOk;
 
         /// <summary>
         /// Opens the file picker. If the picker is cancelled, null comes back and FilePath stays as
@@ -570,11 +582,12 @@ namespace ZentaRo.Pages.HA1UV
             ymodem.BaudRate = BaudRate;
             ymodem.DownloadProgress = DownloadProgress;
             ymodem.DownloadResult = DownloadFinish;
+            transferOk = null;
 
             // The transfer runs on a thread-pool thread, and the task is not awaited, so this
             // handler returns at once. Progress and result arrive later through DownloadProgress
             // and DownloadFinish, and these re-render through InvokeAsync.
-            var t = Task.Run(() =>
+            transfer = Task.Run(() =>
             {
                 ymodem.YmodemUploadFile();
             });
@@ -598,10 +611,16 @@ namespace ZentaRo.Pages.HA1UV
         /// </summary>
         private async Task DownloadFinish(bool status)
         {
-            // A false result returns here, so the progress bar and the step-2 alert stay as they
-            // were. Only a true result resets them below.
+            // A false result shows the info dialog, and the progress bar and the step-2 alert stay
+            // as they were. Only a true result resets them below.
+            transferOk = status;
             if (!status)
+            {
+                ErrorText = T("Firmware download failed");
+                dialog = true;
+                await InvokeAsync(StateHasChanged);
                 return;
+            }
             // Hiding the bar and zeroing the value means a later download starts from an empty
             // bar.
             ShowProgress = false;
