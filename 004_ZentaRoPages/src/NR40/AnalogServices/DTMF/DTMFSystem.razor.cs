@@ -400,7 +400,7 @@ namespace ZentaRo.Pages.NR40.AnalogServices.DTMF
                         DigitSpeed= 0,
                         FirstDigitDelayTime= 0,
                         FirstDigitTime= 0,
-                        ToneE_F_Time= 0,
+                        ToneE_F_Time= ToneE_F_TimeList.First().Id,
                         DCodeAssignment= 0,
                         SystemFlag= 0,
                         DTMFsignalling= 0,
@@ -410,6 +410,8 @@ namespace ZentaRo.Pages.NR40.AnalogServices.DTMF
                         TranspondTime= 0,
                     }
                 };
+                // The fresh list goes into the shared table, so edits made in place are kept.
+                SaveConfig();
             }
             // PageList holds the first page of up to PageListLen rows; the table itself renders
             // List_Model directly through Virtualize.
@@ -723,7 +725,7 @@ namespace ZentaRo.Pages.NR40.AnalogServices.DTMF
                     DigitSpeed = 0,
                     FirstDigitDelayTime = 0,
                     FirstDigitTime = 0,
-                    ToneE_F_Time = 0,
+                    ToneE_F_Time = ToneE_F_TimeList.First().Id,
                     DCodeAssignment = 0,
                     IsSidetone = false,
                     DTMFsignalling = 0,
@@ -945,7 +947,11 @@ namespace ZentaRo.Pages.NR40.AnalogServices.DTMF
                 item.ErrorMsg = !string.IsNullOrWhiteSpace(item.ErrorMsg) ? item.ErrorMsg.Substring(1) : "";
             }
             // 赋值数据
-            if (validator)
+            if (validator && ImportDTMFSystemList.Count == 0)
+            {
+                await ShowMsgInfo(T("导入失败"), AlertTypes.Error);
+            }
+            else if (validator)
             {
                 progressDlg.SetProgress(100);
                 // The imported list replaces the model as a whole, so its rows carry the
