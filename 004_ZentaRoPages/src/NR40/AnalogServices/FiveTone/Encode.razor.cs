@@ -100,7 +100,7 @@ namespace ZentaRo.Pages.NR40.AnalogServices.FiveTone
             }
 
             FirstFrames.Add(new CTCSS_DCSComBoboxType { Name = "1", Value = "1" });
-            FirstFrames.Add(new CTCSS_DCSComBoboxType { Name = "1", Value = "1" });
+            SecondFrames.Add(new CTCSS_DCSComBoboxType { Name = "1", Value = "1" });
 
             ReplyDecodes.Add(new CTCSS_DCSComBoboxType { Name = "1", Value = "1" });
             ReplyDecodes.Add(new CTCSS_DCSComBoboxType { Name = "2", Value = "2" });
