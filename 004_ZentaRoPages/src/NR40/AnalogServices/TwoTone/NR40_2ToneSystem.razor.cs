@@ -77,9 +77,8 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
         private const string ListStyle = "max-width:300px;min-width:150px;";
 
         /// <summary>
-        /// One shared range for every decimal field: values from 2.5 to 5.0 in steps of 0.5, e.g.
-        /// 2.5, 3.0, … 5.0 gives six choices. It applies to the tone frequency fields in Hz as well
-        /// as to the durations in seconds.
+        /// One shared range for the duration fields: values from 2.5 to 5.0 in steps of 0.5, e.g.
+        /// 2.5, 3.0, … 5.0 gives six choices. The tone frequency fields in Hz are not bound by it.
         /// </summary>
         private static readonly Action<TextFieldNumberProperty> NumberRange = prop =>
         {
@@ -122,13 +121,13 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
                 Row(LabelCol(3, "礼貌等待时间[秒]"),
                     Col(3, Autocomplete(PatienceTimerList, false, Model.LimitedPatienceTimer, v => Model.LimitedPatienceTimer = v, () => Model.LimitedPatienceTimer)),
                     LabelCol(3, "A音频率[Hz]"),
-                    DecimalCol(3, Model.ATone, v => Model.ATone = v, () => Model.ATone)),
+                    DecimalCol(3, Model.ATone, v => Model.ATone = v, () => Model.ATone, null)),
                 Row(LabelCol(3, "B音频率[Hz]"),
-                    DecimalCol(3, Model.BTone, v => Model.BTone = v, () => Model.BTone),
+                    DecimalCol(3, Model.BTone, v => Model.BTone = v, () => Model.BTone, null),
                     LabelCol(3, "C音频率[Hz]"),
-                    DecimalCol(3, Model.CTone, v => Model.CTone = v, () => Model.CTone)),
+                    DecimalCol(3, Model.CTone, v => Model.CTone = v, () => Model.CTone, null)),
                 Row(LabelCol(3, "D音频率[Hz]"),
-                    DecimalCol(3, Model.DTone, v => Model.DTone = v, () => Model.DTone),
+                    DecimalCol(3, Model.DTone, v => Model.DTone = v, () => Model.DTone, null),
                     Col(6, Checkbox(T("空闲回复"), Model.ClearToTranspond, v => Model.ClearToTranspond = v, () => Model.ClearToTranspond))),
                 Row(Col(2),
                     LabelCol(3, "解码格式"),
@@ -232,6 +231,9 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
         }
 
         private RenderFragment DecimalCol(int md, decimal value, Action<decimal> setter, Expression<Func<decimal>> expression)
+            => DecimalCol(md, value, setter, expression, NumberRange);
+
+        private RenderFragment DecimalCol(int md, decimal value, Action<decimal> setter, Expression<Func<decimal>> expression, Action<TextFieldNumberProperty> numberProps)
         {
             // overflow:visible stops the subheader from clipping the outlined field's border.
             return Col(md, Subheader("overflow:visible", builder =>
@@ -241,7 +243,10 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
                 builder.AddComponentParameter(2, "Type", "number");
                 builder.AddComponentParameter(3, "Dense", true);
                 builder.AddComponentParameter(4, "SingleLine", true);
-                builder.AddComponentParameter(5, "NumberProps", NumberRange);
+                if (numberProps != null)
+                {
+                    builder.AddComponentParameter(5, "NumberProps", numberProps);
+                }
                 builder.AddComponentParameter(6, "Outlined", true);
                 builder.AddComponentParameter(7, "Style", "max-width:120px;");
                 // Value is captured when BuildRenderTree runs; the setter updates Model, and the
