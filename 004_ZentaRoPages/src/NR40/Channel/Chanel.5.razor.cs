@@ -47,6 +47,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 //模板错误处理
                 if (headList != null && ChannelMap.ChannelList.Any(l => !headList.Any(x => x.Equals(l.ExportName)) && !l.ExportName.Equals(T("Error"))))
                 {
+                    progressDlg.Close();
                     await ShowMsgInfo(T("TemplatErrMsg"), BlazorComponent.AlertTypes.Error);
                     return;
                 }
