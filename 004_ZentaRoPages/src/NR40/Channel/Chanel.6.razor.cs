@@ -231,6 +231,7 @@ namespace ZentaRo.Pages.NR40.Channel
                         csv.Context.RegisterClassMap<ChannelMap>();
 
                         csv.WriteRecords(ImportChannelList);
+                        csv.Flush();
 
                         await ShowMsgInfo(T("CSVDownloadSuccess"), BlazorComponent.AlertTypes.Success);
                         dialog = false;
