@@ -159,7 +159,7 @@ namespace ZentaRo.Pages.NR40.Channel
                     });
                 }
 
-                if ((RadioTypeOption1 & 0x16) != 0)
+                if ((RadioTypeOption1 & 0x10) != 0)
                 {
                     OptionSignalList.Add(new ComBoboxType()
                     {
@@ -168,7 +168,7 @@ namespace ZentaRo.Pages.NR40.Channel
                     });
                 }
 
-                if ((RadioTypeOption1 & 0x32) != 0)
+                if ((RadioTypeOption1 & 0x20) != 0)
                 {
                     OptionSignalList.Add(new ComBoboxType()
                     {
@@ -177,7 +177,7 @@ namespace ZentaRo.Pages.NR40.Channel
                     });
                 }
 
-                if ((RadioTypeOption1 & 0x64) != 0)
+                if ((RadioTypeOption1 & 0x40) != 0)
                 {
                     OptionSignalList.Add(new ComBoboxType()
                     {
