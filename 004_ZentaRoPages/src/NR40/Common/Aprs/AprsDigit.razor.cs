@@ -357,12 +357,12 @@ public class AprsDigit : ProComponentBase
                 var tablevel1 = Model.AprsDigitObjList[row];
                 // The cell holds the display text, so the stored value is recovered by matching
                 // that text against the list's names; an unmatched text falls back to index 0.
-                var tablevel1Obj = ChannelData.Find(l => l.Name.Equals(value.Data.ToString()))?.Id;
+                var tablevel1Obj = ChannelData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
                 tablevel1.ReportChannel = (int)(tablevel1Obj ?? 0);
                 break;
             case 1:
                 var tablevel2 = Model.AprsDigitObjList[row];
-                var tablevel2Obj = SlotData.Find(l => l.Name.Equals(value.Data.ToString()))?.Id;
+                var tablevel2Obj = SlotData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
                 tablevel2.ReportSlot = (int)(tablevel2Obj ?? 0);
                 break;
             case 2:
@@ -408,7 +408,7 @@ public class AprsDigit : ProComponentBase
 
             case 3:
                 var tablevel4 = Model.AprsDigitObjList[row];
-                var tablevel4Obj = CallTypeData.Find(l => l.Name.Equals(value.Data.ToString()))?.Id;
+                var tablevel4Obj = CallTypeData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
                 tablevel4.CallType = (int)(tablevel4Obj ?? 0);
                 break;
             default:
