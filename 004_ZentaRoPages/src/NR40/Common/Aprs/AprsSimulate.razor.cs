@@ -158,10 +158,10 @@ namespace ZentaRo.Pages.NR40.Common.Aprs
 
         void CallsignCodeOnInput(string code, int type)
         {
-            // Empty input returns before any assignment, so clearing a field leaves the previous
-            // code in the model rather than storing an empty string.
+            // Empty input is stored as an empty string, so clearing a field clears the code in the
+            // model.
             if (string.IsNullOrEmpty(code))
-                return;
+                code = string.Empty;
             code = CodeVer(code);
             // The limit is counted in GB2312 bytes, not characters; after filtering only ASCII
             // letters and digits remain, so eight bytes means eight characters.
