@@ -46,6 +46,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Works on a clone so tree edits do not touch the saved list until SaveConfig
                 // writes it back.
                 treeData = menuData.AnalogMenuData.TryDeepClone();
+                ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
 
                 if (treeData.Any(l => l.Selected))
                 {
@@ -118,6 +119,22 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 if (item.Children != null && item.Children.Count > 0)
                 {
                     SetDataDisabled(item.Children);
+                }
+            }
+        }
+
+        private void ClearDataDisabled(List<NR40_Menu>? list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = false;
+                if (item.Children != null && item.Children.Count > 0)
+                {
+                    ClearDataDisabled(item.Children);
                 }
             }
         }
