@@ -92,11 +92,12 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Works on a deep copy, so ticks change the stored configuration only when
                 // SaveConfig puts this list back.
                 treeData = config.DigitalMenuData.TryDeepClone();
-                if (treeData.Any(l => l.Selected))
+                List<string> selectedIds = new List<string>();
+                CollectSelectedIds(treeData, selectedIds);
+                if (selectedIds.Count > 0)
                 {
-                    // Only top-level nodes are scanned, so a ticked child is not restored into
-                    // _value.
-                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    // All levels are scanned, so ticked children are restored into _value too.
+                    _value = selectedIds;
                 }
                 if (config.CommonMenuData != null)
                 {
@@ -107,6 +108,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                         if (!config.CommonMenuData.Find(l => l.Id.Equals("Setting")).Selected)
                         {
                             SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                        }
+                        else
+                        {
+                            ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
                         }
                     }
                 }
@@ -137,13 +142,9 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// <param name="data"></param>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            // Selected is rebuilt from _value rather than from the event argument, and only on
-            // top-level nodes; children are never marked.
-            treeData.ForEach(l => l.Selected = false);
-            if (_value != null && _value.Count > 0)
-            {
-                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
-            }
+            // Selected is rebuilt from _value rather than from the event argument, on nodes at
+            // every level.
+            SetDataSelected(treeData);
             // Saves on every selection change, so the stored list always matches the last tick.
             SaveConfig();
         }
@@ -165,6 +166,48 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 {
                     SetDataDisabled(item.Children);
                 }
+            }
+        }
+
+        private void ClearDataDisabled(List<NR40_Menu> list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = false;
+                ClearDataDisabled(item.Children);
+            }
+        }
+
+        private void SetDataSelected(List<NR40_Menu> list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Selected = _value != null && _value.Contains(item.Id);
+                SetDataSelected(item.Children);
+            }
+        }
+
+        private void CollectSelectedIds(List<NR40_Menu> list, List<string> ids)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                if (item.Selected)
+                {
+                    ids.Add(item.Id);
+                }
+                CollectSelectedIds(item.Children, ids);
             }
         }
 
