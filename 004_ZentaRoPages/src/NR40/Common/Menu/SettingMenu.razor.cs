@@ -92,6 +92,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             {
                 // Edits go to a deep copy and reach the configuration only through SaveConfig.
                 TreeData = config.SettingMenuData.TryDeepClone();
+                SetDataEnabled(TreeData);
                 if (TreeData.Any(l => l.Selected))
                 {
                     // Only top-level ids are restored into _value; ticked children are not.
@@ -127,6 +128,19 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 SetDataDisabled(TreeData);
             }
             return base.OnInitializedAsync();
+        }
+
+        private void SetDataEnabled(List<NR40_Menu> list)
+        {
+            if (list == null)
+            {
+                return;
+            }
+            foreach (var item in list)
+            {
+                item.Disabled = false;
+                SetDataEnabled(item.Children);
+            }
         }
 
         private bool ItemDisabled(NR40_Menu item)
