@@ -160,7 +160,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
                     // is null.
                     AddCol(row, 2, 3, null);
                     AddLabel(row, 3, "呼叫提示");
-                    AddSelect(row, 4, SMSTipsList, Model.CallPrompt, v => Model.CallPrompt = v, () => Model.CallPrompt);
+                    AddSelect(row, 4, CallRromptList, Model.CallPrompt, v => Model.CallPrompt = v, () => Model.CallPrompt);
                 });
             });
             AddDivider(builder, 3);
@@ -458,7 +458,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
                 var lf_up = RXList.FindAll(l => v < l.RXLoFreqRangValue)?.Min(l => l.RXLoFreqRangValue) ?? 0;
                 var lf_dow = RXList.FindAll(l => v > l.RXHiFreqRangValue)?.Max(l => l.RXHiFreqRangValue) ?? 0;
                 // On equal distances the lower edge (lf_dow) is taken.
-                if (lf_up - v > v - lf_dow)
+                if (lf_up - v < v - lf_dow)
                 {
                     freq = (decimal)lf_up;
                     return freq.ToString("F5");
