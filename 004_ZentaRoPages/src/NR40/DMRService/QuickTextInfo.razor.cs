@@ -474,6 +474,13 @@ namespace ZentaRo.Pages.NR40.DMRService
                 return;
             }
 
+            if (ImportQuickTextList.Count == 0)
+            {
+                progressDlg.Close();
+                await ShowMsgInfo(T("导入失败"), AlertTypes.Error);
+                return;
+            }
+
             int index = 0;
             bool isSuccessful = true;
             int count = ImportQuickTextList.Count;
