@@ -764,6 +764,10 @@ public class RoamList : ProComponentBase
                     // order. Import splits them on the same separator.
                     model.RoamChListMembers = string.Join("|", channelList.Where(l => model.RoadChList.Any(x => x.Equals(l.ChNum))).Select(l => l.ChName));
                 }
+                else
+                {
+                    model.RoamChListMembers = string.Empty;
+                }
             }
             // Hides the Error column and sets translated headers, so a normal export has no error
             // column.
@@ -843,6 +847,12 @@ public class RoamList : ProComponentBase
         var index = 0;
         var success = true;
         var count = ImportRoamList.Count;
+        if (count == 0)
+        {
+            progressDlg!.Close();
+            await ShowMsgInfo(T("导入失败"), AlertTypes.Error);
+            return;
+        }
         var props = typeof(NR40_Roam).GetProperties();
         // Only the switch and numeric columns need converting from the text read into the *Name
         // properties.
