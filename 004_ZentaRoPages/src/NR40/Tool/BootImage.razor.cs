@@ -401,11 +401,16 @@ namespace ZentaRo.Pages.NR40.Tool
                 selectedFile = await this.FileService.SelectFile();
                 if (selectedFile != null)
                 {
-                    // The file is taken as raw RGB565 with no header. If it holds fewer than
-                    // 160*128*2 = 40960 bytes, the pixel loop below indexes past the end and the
-                    // catch shows the load error. Only the first 40960 bytes are drawn in the
-                    // preview.
-                    imageData = File.ReadAllBytes(selectedFile);
+                    // The file is taken as raw RGB565 with no header. It must hold exactly
+                    // 160*128*2 = 40960 bytes; any other size shows the load error and keeps the
+                    // current frame.
+                    var binData = File.ReadAllBytes(selectedFile);
+                    if (binData.Length != 160 * 128 * 2)
+                    {
+                        await ShowMsgInfo(T("UploadPowerOnImgErr"), AlertTypes.Error);
+                        return;
+                    }
+                    imageData = binData;
                     Bitmap bitmap = new Bitmap(160, 128);
 
                     // 将16位RGB565转换为24位RGB颜色
