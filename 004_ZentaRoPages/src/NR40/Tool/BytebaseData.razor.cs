@@ -432,8 +432,8 @@ namespace ZentaRo.Pages.NR40.Tool
         }
         /// <summary>
         /// Retry after the user types a password. ShowPg shows the progress bar inside the
-        /// still-open password modal while connecting. The port is read from session storage rather
-        /// than from the page's selection.
+        /// still-open password modal while connecting. The port is taken from the page's selection,
+        /// as in Write.
         /// </summary>
         private async Task EnterPwdHandle()
         {
@@ -446,7 +446,7 @@ namespace ZentaRo.Pages.NR40.Tool
                 ProgressTip = T("IsConnecting");
                 StateHasChanged();
             });
-            var com = await SessionStorageSer.GetItem<string>("Com");
+            var com = Com;
             var spec = await SessionStorageSer.GetItem<string>("Spec");
             var isNeedPwd = await SessionStorageSer.GetItem<bool>("IsNeedPwd");
             if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))
