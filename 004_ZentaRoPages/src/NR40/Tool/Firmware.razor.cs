@@ -353,7 +353,7 @@ public class Firmware : ProComponentBase
     }
 
 
-    private async void StartDownload()
+    private async Task StartDownload()
     {
         if (string.IsNullOrWhiteSpace(Com))
         {
