@@ -203,9 +203,9 @@ public class VoiceData : ProComponentBase
         Progress = 0;
         ProgressTip = T("IsConnecting");
         await InvokeAsync(StateHasChanged);
-        // Port, spec and the password flag are reread from session storage rather than taken from
-        // the page, so this retry uses the stored port even if the selection on the page changed.
-        string com = await SessionStorageSer.GetItem<string>("Com");
+        // The port is taken from the page selection; spec and the password flag are reread from
+        // session storage.
+        string com = Com;
         string spec = await SessionStorageSer.GetItem<string>("Spec");
         bool isNeedPwd = await SessionStorageSer.GetItem<bool>("IsNeedPwd");
         if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))
