@@ -228,9 +228,9 @@ public class Info : ProComponentBase
         if (CpsHelper.Spec.SYVENEXCps.SYVENEX_Table["SYVENEX_ParaData"] is SYVENEX_Para data)
         {
             Model = data.TryDeepClone();
-            // On load, only SaleArea 2 gives PR633. Null and every other value give PR33. Both
+            // On load, SaleArea 2 and 3 give PR633. Null and every other value give PR33. Both
             // codes show the same 400–470 range.
-            if (Model.SaleArea is 2)
+            if (Model.SaleArea is 2 or 3)
             {
                 Model.MachineCode = "PR633";
                 Model.FrequencyStart = 400;
