@@ -501,17 +501,18 @@ public class Setting : ProComponentBase
     private void AddIntroInput(RenderTreeBuilder builder, int sequence, Action onInput, string value,
         Action<string> setValue, Expression<Func<string>> valueExpression)
     {
+        var store = (Action<string>)(v => { setValue(v); onInput(); });
         AddColumn(builder, sequence, column =>
         {
             column.OpenComponent<MxInput<string>>(0);
-            column.AddAttribute(1, "OnInput", EventCallback.Factory.Create<string>(this, onInput));
+            column.AddAttribute(1, "OnInput", EventCallback.Factory.Create<string>(this, store));
             column.AddAttribute(2, "Label", "");
             column.AddAttribute(3, "Dense", true);
             column.AddAttribute(4, "SingleLine", true);
             column.AddAttribute(5, "Outlined", true);
             column.AddAttribute(6, "Style", "max-width:250px;min-width:150px;");
             column.AddAttribute(7, "Value", value);
-            column.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<string>(this, setValue));
+            column.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<string>(this, store));
             column.AddAttribute(9, "ValueExpression", valueExpression);
             column.CloseComponent();
         });
