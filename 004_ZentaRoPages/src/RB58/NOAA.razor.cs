@@ -80,10 +80,8 @@ namespace ZentaRo.Pages.RB58
                 Sheet.Cells[i, 1].Format = new BlazorDatasheet.Core.Formats.CellFormat { StringFormat = "N4", IsReadOnly = true };
 
 
-                // The count check only skips the lookup once the list holds no more than i
-                // entries; with three entries, rows 3 to 11 are blanked even if one of them has a
-                // matching index.
-                if ( List_Model != null && List_Model.NOAASheetList.Count() > i)
+                // Every row is looked up by index, whatever the length of the list.
+                if ( List_Model != null )
                 {
                     // Rows are matched by NOAASheetIndex, not by list position, so a list stored
                     // out of order still lands each channel on its own row; a missing index leaves
