@@ -84,12 +84,12 @@ public partial class Settings : ProComponentBase
 
             // A missing tone is shown as the lowest allowed value, 67.0, matching GetCTCNum's
             // fallback.
-            Model.CTC1Str = Model.CTC1!=null? Model.CTC1.Value.ToString("N1") : "67.0";
-            Model.CTC2Str = Model.CTC2!=null? Model.CTC2.Value.ToString("N1") : "67.0";
-            Model.CTC3Str = Model.CTC3!=null? Model.CTC3.Value.ToString("N1") : "67.0";
-            Model.CTC4Str = Model.CTC4!=null? Model.CTC4.Value.ToString("N1") : "67.0";
-            Model.CTC5Str = Model.CTC5!=null? Model.CTC5.Value.ToString("N1") : "67.0";
-            Model.CTC6Str = Model.CTC6!=null? Model.CTC6.Value.ToString("N1") : "67.0";
+            Model.CTC1Str = Model.CTC1!=null? Model.CTC1.Value.ToString("N1") : 67m.ToString("N1");
+            Model.CTC2Str = Model.CTC2!=null? Model.CTC2.Value.ToString("N1") : 67m.ToString("N1");
+            Model.CTC3Str = Model.CTC3!=null? Model.CTC3.Value.ToString("N1") : 67m.ToString("N1");
+            Model.CTC4Str = Model.CTC4!=null? Model.CTC4.Value.ToString("N1") : 67m.ToString("N1");
+            Model.CTC5Str = Model.CTC5!=null? Model.CTC5.Value.ToString("N1") : 67m.ToString("N1");
+            Model.CTC6Str = Model.CTC6!=null? Model.CTC6.Value.ToString("N1") : 67m.ToString("N1");
 
         }
         else
@@ -446,13 +446,13 @@ public partial class Settings : ProComponentBase
         if (decimal.TryParse(str, out decimal num))
         {
             if (num < 67)
-                return "67.0";
+                return 67m.ToString("N1");
             if (num > 255)
-                return "255.0";
+                return 255m.ToString("N1");
 
             return num.ToString("N1");
         }
-        return "67.0";
+        return 67m.ToString("N1");
     }
 
     /// <summary>
