@@ -220,8 +220,8 @@ namespace ZentaRo.Pages.RB58
                 else
                 {/*初始化区域*/
                     // A new zone starts disabled with an empty name and sixty-four entries of 255,
-                    // one per possible channel slot; below, this list is replaced whenever a
-                    // channel table exists.
+                    // one per possible channel slot; below, this list is replaced whenever the
+                    // channel table has an enabled channel.
                     var model = new RB58_Zone()
                     {
                         ZoneSheetIndex = row,
@@ -236,16 +236,16 @@ namespace ZentaRo.Pages.RB58
                                                             255,255,255,255,255,255,255,255,255,255,
                                                             255,255,255,255 }
                     };
-                    if ((ChannelList is null) || (ChannelList.ChannelSheetList is null))
+                    if ((ChannelList is null) || (ChannelList.ChannelSheetList is null) ||
+                        !ChannelList.ChannelSheetList.Any(l => l.ChannelStatus))
                     {
                         model.ZoneChannelCount = 0;
                     }
                     else
                     {
-                        // Unlike the branch for existing zones, this takes the first channel
-                        // whatever its status, so a new zone may start on a disabled channel; its
-                        // count is still shown as 1.
-                        model.ZoneChannelList = new List<int> { ChannelList.ChannelSheetList.First().ChannelSheetIndex };
+                        // Like the branch for existing zones, this takes the first enabled
+                        // channel; its count is shown as 1.
+                        model.ZoneChannelList = new List<int> { ChannelList.ChannelSheetList.First(l => l.ChannelStatus).ChannelSheetIndex };
                         model.ZoneChannelCount = 1;
                     }
                     // The model is added to the shared list in row order, so after this loop rows
@@ -435,20 +435,27 @@ namespace ZentaRo.Pages.RB58
                                 // only covers a null list.
                                 if ((List_Model.ZoneSheetList[row].ZoneChannelList is null)
                                     && (ChannelList != null)
-                                    && (ChannelList.ChannelSheetList != null))
+                                    && (ChannelList.ChannelSheetList != null)
+                                    && ChannelList.ChannelSheetList.Any(l => l.ChannelStatus))
                                 {
-                                    /*初始化用户启用后，若指向信道为null时，自动指向为信道列表第0位*/
+                                    /*初始化用户启用后，若指向信道为null时，自动指向为信道列表中第一个启用的信道*/
                                     List_Model.ZoneSheetList[row].ZoneChannelList = new List<int>
-                                    { ChannelList.ChannelSheetList.First().ChannelSheetIndex } ;
+                                    { ChannelList.ChannelSheetList.First(l => l.ChannelStatus).ChannelSheetIndex } ;
                                     List_Model.ZoneSheetList[row].ZoneChannelCount = 1;
                                 }
                                 else if ((ChannelList != null)
-                                    && (ChannelList.ChannelSheetList != null))
+                                    && (ChannelList.ChannelSheetList != null)
+                                    && ChannelList.ChannelSheetList.Any(l => l.ChannelStatus))
                                 {
                                     List_Model.ZoneSheetList[row].ZoneChannelList = new List<int>
-                                    { ChannelList.ChannelSheetList.First().ChannelSheetIndex };
+                                    { ChannelList.ChannelSheetList.First(l => l.ChannelStatus).ChannelSheetIndex };
                                     List_Model.ZoneSheetList[row].ZoneChannelCount = 1;
                                 }
+                                Sheet.BatchUpdates();
+                                Sheet.Commands.PauseHistory();
+                                Sheet.Cells[row, 2].Value = List_Model.ZoneSheetList[row].ZoneChannelCount;
+                                Sheet.EndBatchUpdates();
+                                Sheet.Commands.ResumeHistory();
                             }
 
                         }
