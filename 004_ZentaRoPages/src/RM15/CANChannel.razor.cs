@@ -231,10 +231,9 @@ namespace ZentaRo.Pages.RM15
         {
             if (firstRender)
             {
-                // The formatting work is started without being awaited. It clears every row's edit
-                // flag and fills StatusName and IsScanName off the render thread, and no re-render
-                // is requested once it finishes.
-                Task.Run(() =>
+                // The formatting work clears every row's edit flag and fills StatusName and
+                // IsScanName off the render thread, and a re-render is requested once it finishes.
+                await Task.Run(() =>
                 {
                     if (List_Model != null && List_Model.Count > 0)
                     {
@@ -245,6 +244,7 @@ namespace ZentaRo.Pages.RM15
                         });
                     }
                 });
+                StateHasChanged();
             }
         }
 
