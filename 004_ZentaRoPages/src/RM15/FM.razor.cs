@@ -52,10 +52,9 @@ namespace ZentaRo.Pages.RM15
         }
         private async void FreOnBlur(RM15_FM item)
         {
-            // Range is 76 to 108 MHz; the result is dereferenced at once, so input that yields
-            // null throws here.
+            // Range is 76 to 108 MHz; input that yields null keeps the previous frequency.
             decimal? num = CommUtil.GetNumByStrAndMaxAndMin(item.FreStr, 76, 108);
-            item.Fre = num.Value;
+            item.Fre = num ?? item.Fre;
             // Redisplays with five decimals, e.g. 87.5 becomes "87.50000", matching the five-digit
             // cap applied while typing.
             item.FreStr = string.Format("{0:F5}", item.Fre);
