@@ -287,11 +287,9 @@ namespace ZentaRo.Pages.RM15
         {
             if (firstRender)
             {
-                // The display names are filled in off the render thread and with no
-                // StateHasChanged, so StatusName and IsScanName can stay blank until something
-                // else triggers a render, such as a row click. The task is neither awaited nor
-                // observed, so any exception it throws is lost.
-                Task.Run(() =>
+                // The display names are filled in off the render thread; the task is awaited and
+                // the page is then re-rendered so StatusName and IsScanName appear.
+                await Task.Run(() =>
                 {
                     if (List_Model != null && List_Model.Count > 0)
                     {
@@ -307,6 +305,7 @@ namespace ZentaRo.Pages.RM15
                     }
 
                 });
+                this.StateHasChanged();
             }
         }
 
