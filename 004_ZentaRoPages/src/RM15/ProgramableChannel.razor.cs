@@ -174,13 +174,22 @@ namespace ZentaRo.Pages.RM15
             }
             else
             {
-                // Transmit is raised to the receive value whenever it would sit below it. This
+                // Transmit is raised to the receive value whenever it would sit below it, but never
+                // above 157.425. This
                 // check compares the decimals, so LaunchFre must already hold the value parsed at
                 // the transmit field's last blur.
                 if (model.LaunchFre < model.ReciverFre)
                 {
-                    model.LaunchFreStr = model.ReciverFreStr;
-                    model.LaunchFre = model.ReciverFre;
+                    if (model.ReciverFre > 157.425m)
+                    {
+                        model.LaunchFreStr = "157.42500";
+                        model.LaunchFre = 157.425m;
+                    }
+                    else
+                    {
+                        model.LaunchFreStr = model.ReciverFreStr;
+                        model.LaunchFre = model.ReciverFre;
+                    }
                 }
             }
             return;
