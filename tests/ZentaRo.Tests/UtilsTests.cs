@@ -38,6 +38,28 @@ namespace ZentaRo.Tests
             Assert.Equal((byte)'C', ffFilled[514]);
         }
 
+        [Fact]
+        public void ByteField_Rb58Scan_ScanModeLeavesTheFirstChannel()
+        {
+            var scan = new RB58_Scan { ScanMode = 1, ChannelsNum = 1, Channels = new List<int> { 5 } };
+
+            var back = new List<RB58_Scan> { scan }.ToByteArrayFromList().ToListFromByteArray<RB58_Scan>()[0];
+
+            Assert.Equal(1, back.ScanMode);
+            Assert.Equal(5, back.Channels[0]);
+        }
+
+        [Fact]
+        public void ByteField_Syvenex5Setting_KeepsBandCZone()
+        {
+            var setting = new ZentaRo.Model.Spec.Comm.SYVENEX5_Setting { BandC_PowerOn = 2, BandC_SpecifyZone = 7 };
+
+            var back = setting.ToByteArrayByModel().FromByteArray<ZentaRo.Model.Spec.Comm.SYVENEX5_Setting>();
+
+            Assert.Equal(7, back.BandC_SpecifyZone);
+            Assert.Equal(2, back.BandC_PowerOn);
+        }
+
         [Theory]
         [InlineData("en-US")]
         public void EmbededUtil_HasATableForEachCultureTheAppLists(string culture)
