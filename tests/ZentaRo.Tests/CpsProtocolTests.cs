@@ -51,6 +51,13 @@ namespace ZentaRo.Tests
             Assert.False(cps.IsErrorPwd);
         }
 
+        [Fact]
+        public void Handshake_PortThatDoesNotOpen_Fails()
+        {
+            // RT22T talks the MVN protocol (MivaVik_ReadAndWrite_New).
+            Assert.False(ZentaRo.Core.CpsService.HandShake("/tmp/no-such-radio-port", "RT22T").Success);
+        }
+
         [Theory]
         [InlineData("HD2")]
         public void CpsClass_IsCreatedByItsSpecName(string id)

@@ -60,6 +60,16 @@ namespace ZentaRo.Tests
             Assert.Equal(2, back.BandC_PowerOn);
         }
 
+        [Fact]
+        public void ByteField_BigEndianField_ReadsBackTheValueWritten()
+        {
+            // The RB58 tuning tx values are 2-byte fields marked big-endian (IsLittleEndian false).
+            var image = new ZentaRo.Model.Spec.RB58.RB58_TunerModel { U1_Narrow_tx = 0x0102 }.ToByteArrayByModel();
+
+            Assert.Equal(0x01, image[0x97]);
+            Assert.Equal(0x0102, image.FromByteArray<ZentaRo.Model.Spec.RB58.RB58_TunerModel>().U1_Narrow_tx);
+        }
+
         [Theory]
         [InlineData("en-US")]
         public void EmbededUtil_HasATableForEachCultureTheAppLists(string culture)
