@@ -91,6 +91,8 @@ public class AnalogMenu : ProComponentBase
             // Works on a deep clone, so edits stay local until SaveConfig writes this tree back
             // into the shared entry.
             treeData = menuData.AnalogMenuData.TryDeepClone();
+            // A lock stored by an earlier session is cleared; it is set again below when due.
+            SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
             // Only top-level entries are read for selection; Selected on child entries never
             // reaches _value here.
             if (treeData.Any(l => l.Selected))
@@ -155,17 +157,18 @@ public class AnalogMenu : ProComponentBase
     }
 
     /// <summary>
-    /// Locks the given entries and all their descendants recursively. A null list is ignored.
+    /// Locks (or unlocks) the given entries and all their descendants recursively. A null list is
+    /// ignored.
     /// </summary>
-    private void SetDataDisabled(List<H1_Menu> list)
+    private void SetDataDisabled(List<H1_Menu> list, bool disabled = true)
     {
         if (list == null) return;
         foreach (var item in list)
         {
-            item.Disabled = true;
+            item.Disabled = disabled;
             if (item.Children != null && item.Children.Count > 0)
             {
-                SetDataDisabled(item.Children);
+                SetDataDisabled(item.Children, disabled);
             }
         }
     }
