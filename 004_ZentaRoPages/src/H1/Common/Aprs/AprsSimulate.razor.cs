@@ -171,10 +171,10 @@ namespace ZentaRo.Pages.H1.Common.Aprs
         }
         private void CallsignCodeOnInput(string code, int type)
         {
-            // An empty entry is not stored, so clearing the box leaves the previous value in the
-            // model.
+            // An empty entry is stored as an empty string, so clearing the box clears the code in
+            // the model.
             if (string.IsNullOrEmpty(code))
-                return;
+                code = string.Empty;
 
             // Uppercasing first lets lowercase letters survive the A–Z0–9 filter instead of being
             // dropped.
