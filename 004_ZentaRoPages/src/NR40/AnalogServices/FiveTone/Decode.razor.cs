@@ -108,8 +108,8 @@ public class Decode : ProComponentBase
             RenderLabel(row, 0, "13102");
             RenderCol(row, 1, 7, 12, col => RenderSelect(col, Standards, false, Model.Standard, v => Model.Standard = v, () => Model.Standard));
         });
-        RenderFrameRow(builder, 2, "13103", FirstFrames, Model.FirstFrame, v => Model.FirstFrame = v, () => Model.FirstFrame);
-        RenderFrameRow(builder, 3, "13104", SecondFrames, Model.SecondFrame, v => Model.SecondFrame = v, () => Model.SecondFrame);
+        RenderFrameRow(builder, 2, "13103", FirstFrames, Model.FirstFrame, v => Model.FirstFrame = v, () => Model.FirstFrame, Model.FirstFrameData, v => Model.FirstFrameData = v, () => Model.FirstFrameData);
+        RenderFrameRow(builder, 3, "13104", SecondFrames, Model.SecondFrame, v => Model.SecondFrame = v, () => Model.SecondFrame, Model.SecondFrameData, v => Model.SecondFrameData = v, () => Model.SecondFrameData);
         RenderSelectRow(builder, 4, "13107", Monitors, Model.Monitor, v => Model.Monitor = v, () => Model.Monitor);
         RenderSelectRow(builder, 5, "13108", RemoteControls, Model.RemoteControl, v => Model.RemoteControl = v, () => Model.RemoteControl);
         RenderSelectRow(builder, 6, "13109", Scans, Model.Scan, v => Model.Scan = v, () => Model.Scan);
@@ -191,7 +191,7 @@ public class Decode : ProComponentBase
     /// Like RenderSelectRow, but the select is narrowed to 5 columns so a read-only text field fits
     /// in the remaining 2 (5 + 5 + 2 = 12).
     /// </summary>
-    private void RenderFrameRow(RenderTreeBuilder builder, int sequence, string labelKey, List<CTCSS_DCSComBoboxType> items, string value, Action<string> setter, Expression<Func<string>> field)
+    private void RenderFrameRow(RenderTreeBuilder builder, int sequence, string labelKey, List<CTCSS_DCSComBoboxType> items, string value, Action<string> setter, Expression<Func<string>> field, string data, Action<string> dataSetter, Expression<Func<string>> dataField)
     {
         RenderRow(builder, sequence, row =>
         {
@@ -207,7 +207,7 @@ public class Decode : ProComponentBase
                 col.AddAttribute(5, "Outlined", true);
                 // The frame data field is display only; the user cannot edit it here.
                 col.AddAttribute(6, "Disabled", true);
-                AddBinding(col, 7, Model.FirstFrameData, v => Model.FirstFrameData = v, () => Model.FirstFrameData);
+                AddBinding(col, 7, data, dataSetter, dataField);
                 col.CloseComponent();
             });
         });
