@@ -51,6 +51,11 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 }
 
             }
+            else if (menuData != null)
+            {
+                // The entry exists with an empty common list: only that part is filled in.
+                menuData.CommonMenuData = treeData;
+            }
             else//首次载入数据
             {
                 // Seeds every menu section at once, so the other pages find a table entry on their
