@@ -107,6 +107,22 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// An H1 file whose menu entry holds no menu lists: each menu page opens and fills in its
+        /// own list of that entry.
+        /// </summary>
+        [Fact]
+        public async Task H1MenuPagesOpenOnAMenuEntryWithoutLists()
+        {
+            await OpenH1("{\"H1_MenuData\":{}}");
+            Render<ZentaRo.Pages.H1.Common.Menu.CommonMenu>();
+            Render<ZentaRo.Pages.H1.Common.Menu.SettingMenu>();
+            Render<ZentaRo.Pages.H1.Common.Menu.DigitalMenu>();
+            Render<ZentaRo.Pages.H1.Common.Menu.AnalogMenu>();
+            var menus = Assert.IsType<ZentaRo.Model.Spec.H1.Menu.H1_MenuData>(H1Cps.H1_Table["H1_MenuData"]);
+            Assert.All(new[] { menus.CommonMenuData, menus.SettingMenuData, menus.DigitalMenuData, menus.AnalogMenuData }, l => Assert.NotEmpty(l));
+        }
+
+        /// <summary>
         /// HA1UV's power-on image (H1's page): Write with no picture gives the page's message and
         /// sends nothing; with a picture its 40 pages reach the radio and the dialog ends on success.
         /// </summary>
