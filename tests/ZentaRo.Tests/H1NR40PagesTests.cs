@@ -123,6 +123,23 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// A DTMF contact file with the headers but no rows, imported on the H1 page, leaves the
+        /// contact list as it was (never empty).
+        /// </summary>
+        [Fact]
+        public async Task H1DtmfContactImportOfAFileWithoutRowsKeepsTheList()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var page = Render<ZentaRo.Pages.H1.AnalogServices.DTMF.DTMFList>();
+            typeof(ZentaRo.Pages.H1.AnalogServices.DTMF.DTMFList).GetMethod("SetCsvFileName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(page.Instance, [false]);
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, [string.Join(",", ZentaRo.Model.Spec.H1.CSVMap.DTMF.DTMFListMap.cSVModels.Where(l => l.Name != "Error").Select(l => l.ExportName))], CommUtil.GetGB2312Encoding());
+            await PageFile(page, "ImportData", file);
+            File.Delete(file);
+            Assert.NotEmpty(page.Instance.List_Model);
+        }
+
+        /// <summary>
         /// HA1UV's power-on image (H1's page): Write with no picture gives the page's message and
         /// sends nothing; with a picture its 40 pages reach the radio and the dialog ends on success.
         /// </summary>
