@@ -301,6 +301,7 @@ public class EncryptInfo : ProComponentBase
                 new NR40_EncryptInfo()
                 {
                     EncryptID=0,
+                    EncryptInfoDataSheetIndex=0,
                     Index="1",
                     EncryptAlias=T("EncryptKey")+" 0",
                     EncryptPassword=key
