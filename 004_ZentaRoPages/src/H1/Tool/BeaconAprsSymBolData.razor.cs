@@ -152,9 +152,8 @@ namespace ZentaRo.Pages.H1.Tool
             this.Progress = 0;
             this.ProgressTip = T("IsConnecting");
             await InvokeAsync(StateHasChanged);
-            // The port comes from session storage, not from the Com property, so a port picked on
-            // this page but never stored is not what the retry uses.
-            string com = await this.SessionStorageSer.GetItem<string>(nameof(Com));
+            // The port comes from the Com property, the one the first attempt used.
+            string com = this.Com;
             string spec = await this.SessionStorageSer.GetItem<string>("Spec");
             bool isNeedPwd = await this.SessionStorageSer.GetItem<bool>("IsNeedPwd");
             if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))

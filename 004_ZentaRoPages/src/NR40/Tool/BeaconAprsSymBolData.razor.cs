@@ -188,7 +188,7 @@ public partial class BeaconAprsSymBolData : ProComponentBase
         ProgressTip = T("IsConnecting");
         await InvokeAsync(() => StateHasChanged());
 
-        string com = await SessionStorageSer.GetItem<string>("Com");
+        string com = Com;
         string spec = await SessionStorageSer.GetItem<string>("Spec");
         bool isNeedPwd = await SessionStorageSer.GetItem<bool>("IsNeedPwd");
         if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))
