@@ -1890,9 +1890,8 @@ Model.RoamingArea
 
         for (int i = 1; i <= 30; i++)
         {
-            // The stored Id is one more than the seconds shown. For example "1" is stored as 2 and
-            // "30" as 31, so Id 1 is never produced here.
-            WaitTimeList.Add(new ComBoboxType() { Name = i.ToString(), Id = i + 1 });
+            // The stored Id equals the seconds shown, so "1" is stored as 1 and "30" as 30.
+            WaitTimeList.Add(new ComBoboxType() { Name = i.ToString(), Id = i });
         }
         
 
@@ -2040,7 +2039,7 @@ Model.RoamingArea
             var first = this.FreqRangList.FirstOrDefault();
             if (this.FreqRangList.Count > 0)
             {
-                if (first.RXHiFreqRangValue >= rxNum && rxNum <= first.RXLoFreqRangValue)
+                if (first.RXHiFreqRangValue >= rxNum && rxNum >= first.RXLoFreqRangValue)
                 {
                     if ((RadioTypeOption1 & 0x01) == 0x00)
                     {
