@@ -70,5 +70,35 @@ namespace ZentaRo.Tests
                 foreach (var f in new[] { link, dump, fw }) File.Delete(f);
             }
         }
+
+        /// <summary>
+        /// H1's firmware page, radio in flash mode: the transfer stops (the firmware key is a
+        /// placeholder, the file can't be decrypted), and the page hides its bar and says so.
+        /// </summary>
+        [Fact]
+        public async Task H1FirmwarePage_ReportsAStoppedTransfer()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("H1", "--boot");
+            var fw = link + ".bin";
+            File.WriteAllBytes(fw, new byte[64]);
+            try
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", "H1");
+                var page = Render<Pages.H1.Tool.Firmware>();
+                typeof(Pages.H1.Tool.Firmware).GetProperty("FilePath", BindingFlags.NonPublic | BindingFlags.Instance)!.SetValue(page.Instance, fw);
+                await page.FindAll("button").First(b => b.TextContent.Trim() == "Download").ClickAsync(new());
+                var popups = Services.GetRequiredService<IPopupService>();
+                page.WaitForAssertion(() => Assert.Equal("FirmwareStartLinkError", Assert.Single(popups.Snackbars).Content), TimeSpan.FromSeconds(30));
+                Assert.False((bool)typeof(Pages.H1.Tool.Firmware).GetProperty("ShowProgress", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(page.Instance)!);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                foreach (var f in new[] { link, fw }) File.Delete(f);
+            }
+        }
     }
 }

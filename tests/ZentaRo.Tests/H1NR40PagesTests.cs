@@ -362,6 +362,18 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// Add on the H1 auto relay frequency list after File ▸ New (one blank entry) adds one.
+        /// </summary>
+        [Fact]
+        public void NewH1AutoRelayFrequencyListAddsAnEntry()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var page = Render<ZentaRo.Pages.H1.List.AutoRptFreq>();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            Assert.Equal(2, Assert.IsType<List<H1_AutoRptFreq>>(H1Cps.H1_Table["H1_AutoRptFreqList"]).Count);
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {
