@@ -48,11 +48,11 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 treeData = menuData.AnalogMenuData.TryDeepClone();
                 ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
 
-                if (treeData.Any(l => l.Selected))
+                if (AllNodes(treeData).Any(l => l.Selected))
                 {
-                    // Only top-level nodes are checked, so a selected child is never restored into
-                    // the bound value.
-                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    // Nodes at every level are checked, so a selected child is restored into the
+                    // bound value too.
+                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
 
                 if (menuData.CommonMenuData != null)
@@ -89,20 +89,23 @@ namespace ZentaRo.Pages.NR40.Common.Menu
 
 
         /// <summary>
-        /// Rebuilds the Selected flags from the bound ids, then saves. Only top-level nodes are
+        /// Rebuilds the Selected flags from the bound ids, then saves. Nodes at every level are
         /// matched by id. An empty or null value leaves every node unselected.
         /// </summary>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            //激活项只能单选，所以这里需要把其他所有节点的状态重设一下
-            treeData.ForEach(l => l.Selected = false);
-            if (_value != null && _value.Count > 0)
+            foreach (var node in AllNodes(treeData))
             {
-                //再在原始层级里找到选中的将其选中状态更新成true
-                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
+                node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
+
+        /// <summary>
+        /// Every node of the tree, parents before their children.
+        /// </summary>
+        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
+            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Recursively disables a node and all of its descendants. A null list is a no-op.

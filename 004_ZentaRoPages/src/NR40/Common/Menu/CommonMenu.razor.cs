@@ -45,9 +45,9 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Cloned so unsaved tree state stays separate from the configuration.
                 treeData = menuData.CommonMenuData.TryDeepClone();
 
-                if (treeData.Any(l => l.Selected))
+                if (AllNodes(treeData).Any(l => l.Selected))
                 {
-                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
 
             }
@@ -74,20 +74,22 @@ namespace ZentaRo.Pages.NR40.Common.Menu
 
 
         /// <summary>
-        /// Clears every top-level Selected flag before re-marking the ids in _value. Child nodes
-        /// are never changed.
+        /// Re-marks the Selected flag of every node, at every level, from the ids in _value.
         /// </summary>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            //激活项只能单选，所以这里需要把其他所有节点的状态重设一下
-            treeData.ForEach(l => l.Selected = false);
-            if (_value != null && _value.Count > 0)
+            foreach (var node in AllNodes(treeData))
             {
-                //再在原始层级里找到选中的将其选中状态更新成true
-                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
+                node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
+
+        /// <summary>
+        /// Every node of the tree, parents before their children.
+        /// </summary>
+        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
+            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         private void SaveConfig()
         {

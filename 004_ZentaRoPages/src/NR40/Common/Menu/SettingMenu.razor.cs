@@ -93,10 +93,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Edits go to a deep copy and reach the configuration only through SaveConfig.
                 TreeData = config.SettingMenuData.TryDeepClone();
                 SetDataEnabled(TreeData);
-                if (TreeData.Any(l => l.Selected))
+                if (AllNodes(TreeData).Any(l => l.Selected))
                 {
-                    // Only top-level ids are restored into _value; ticked children are not.
-                    _value = TreeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    // Ticked ids at every level are restored into _value.
+                    _value = AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (config.CommonMenuData != null)
                 {
@@ -174,16 +174,21 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// <param name="data"></param>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            // Clears every top-level flag first so unticked entries lose Selected; children are
-            // not touched.
-            TreeData.ForEach(l => l.Selected = false);
-            if (_value != null && _value.Count > 0)
+            // Every node, at every level, is re-marked from _value so unticked entries lose
+            // Selected.
+            foreach (var node in AllNodes(TreeData))
             {
-                TreeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l => l.Selected = true);
+                node.Selected = _value != null && _value.Contains(node.Id);
             }
             // Persists after each change so the stored list follows the tree.
             SaveConfig();
         }
+
+        /// <summary>
+        /// Every node of the tree, parents before their children.
+        /// </summary>
+        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
+            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         private void SaveConfig()
         {
