@@ -374,6 +374,34 @@ namespace ZentaRo.Tests
             Assert.Equal(2, Assert.IsType<List<H1_AutoRptFreq>>(H1Cps.H1_Table["H1_AutoRptFreqList"]).Count);
         }
 
+        /// <summary>
+        /// A menu ticked and unticked again on the NR40 digital menu page unticks its entries too,
+        /// so the entries Write sends follow the tree.
+        /// </summary>
+        [Fact]
+        public void NR40DigitalMenuUntickedUnticksItsEntries()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var page = Render<ZentaRo.Pages.NR40.Common.Menu.DigitalMenu>();
+            AngleSharp.Dom.IElement Box() => page.FindAll(".m-treeview-node__root").First(n => n.TextContent.Contains("联系人")).QuerySelector("input")!;
+            Box().Change(true);
+            Box().Change(false);
+            var menus = Assert.IsType<ZentaRo.Model.Spec.NR40.Menu.NR40_MenuData>(NR40Cps.NR40_Table["NR40_MenuData"]);
+            Assert.DoesNotContain(menus.DigitalMenuData.Find(m => m.Id == "Contact")!.Children, c => c.Selected);
+        }
+
+        /// <summary>
+        /// A DTMF system added on the NR40 page gets an E/F tone time its list offers (100 ms).
+        /// </summary>
+        [Fact]
+        public void NR40DTMFSystemAddedHasAListedToneTime()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            Render<ZentaRo.Pages.NR40.AnalogServices.DTMF.DTMFSystem>().FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            var systems = Assert.IsType<List<ZentaRo.Model.Spec.NR40.List.NR40_DTMFSystem>>(NR40Cps.NR40_Table["NR40_DTMFSystemList"]);
+            Assert.Equal(("100", 10), (systems[^1].ToneE_F_TimeName, systems[^1].ToneE_F_Time));
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {
