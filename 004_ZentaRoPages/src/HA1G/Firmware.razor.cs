@@ -464,6 +464,11 @@ namespace ZentaRo.Pages.HA1G
         /// </summary>
         private Task downloadTask;
 
+        /// <summary>
+        /// 固件传输结果（未结束时为 null）
+        /// </summary>
+        private bool? downloadOk;
+
         #endregion
 
         #region 第1步
@@ -551,7 +556,9 @@ namespace ZentaRo.Pages.HA1G
             // the download result was.
             Cps.SendData("4");
             _step = 3;
-            ResultAlert = T("SuccessAlert");
+            // A failed transfer is reported here rather than the success text.
+            ResultAlert = downloadOk == false ? T("Firmware update failed") : T("SuccessAlert");
+            ResultAlertColor = downloadOk == false ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
 
@@ -660,6 +667,7 @@ namespace ZentaRo.Pages.HA1G
             // returns at once; progress and the final result reach the page only through the
             // DownloadProgress and DownloadResult callbacks, each of which marshals its repaint
             // with InvokeAsync.
+            downloadOk = null;
             downloadTask = Task.Run(() => ymodem.YmodemUploadFile());
 
         }
@@ -689,6 +697,7 @@ namespace ZentaRo.Pages.HA1G
         {
             // A successful result shows the success alert; a failure hides the progress bar and
             // shows a failure alert.
+            downloadOk = status;
             if (status)
             {
                 ShowProgress = false;
