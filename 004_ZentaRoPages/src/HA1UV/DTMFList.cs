@@ -462,16 +462,18 @@ public class DTMFList : ProComponentBase
                     // The displayed text is mapped back to a position by translating each entry of
                     // HA1UV_Array.DTMFCodeLengthArray. This works only while that array lists the
                     // same entries in the same order as the validator source. When no entry
-                    // matches, FindIndex stores -1.
-                    List_Model.DTMFSheetList[row].DTMFCodeLength =
-                        HA1UV_Array.DTMFCodeLengthArray.FindIndex(x => T(x) == value.Data.ToString());
+                    // matches, the stored value is kept.
+                    var d1 = HA1UV_Array.DTMFCodeLengthArray.FindIndex(x => T(x) == value.Data.ToString());
+                    if (d1 >= 0)
+                        List_Model.DTMFSheetList[row].DTMFCodeLength = d1;
                     break;
                 case 3:
                     // This uses the same translate-and-match lookup against
                     // HA1UV_Array.GroupCodeArray, so "None" must translate the same way here as in
-                    // the validator. No match stores -1.
-                    List_Model.DTMFSheetList[row].GroupCode =
-                        HA1UV_Array.GroupCodeArray.FindIndex(x => T(x) == value.Data.ToString());
+                    // the validator. No match keeps the stored value.
+                    var d = HA1UV_Array.GroupCodeArray.FindIndex(x => T(x) == value.Data.ToString());
+                    if (d >= 0)
+                        List_Model.DTMFSheetList[row].GroupCode = d;
                     break;
                 case 4:
                     // Text is stored exactly as typed. The regex validator created during
