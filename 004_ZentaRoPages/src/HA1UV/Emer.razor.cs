@@ -358,11 +358,11 @@ public class Emer : ProComponentBase
                 case 2:
                     // Maps the chosen label back to an index by translating each HA1UV_Array
                     // entry. This only works if that array lists the same keys in the same order
-                    // as the validator list built above. A label with no match stores -1.
-                    List_Model.EmerSheetList[row].AlarmType = HA1UV_Array.AlarmTypeArray.FindIndex(x => T(x) == value.Data.ToString());
+                    // as the validator list built above. A label with no match keeps the stored index.
+                    List_Model.EmerSheetList[row].AlarmType = KeepIndex(HA1UV_Array.AlarmTypeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmType);
                     break;
                 case 3:
-                    List_Model.EmerSheetList[row].AlarmMode = HA1UV_Array.AlarmModeArray.FindIndex(x => T(x) == value.Data.ToString());
+                    List_Model.EmerSheetList[row].AlarmMode = KeepIndex(HA1UV_Array.AlarmModeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmMode);
                     break;
                 case 4:
                     // Position 0 is "None", which is stored as 65535, not 0. An unmatched name
@@ -386,22 +386,22 @@ public class Emer : ProComponentBase
                     List_Model.EmerSheetList[row].LocalAlarmTone = Convert.ToBoolean(value.Data);
                     break;
                 case 6:
-                    List_Model.EmerSheetList[row].AlarmToneMode = HA1UV_Array.AlarmToneModeArray.FindIndex(x => T(x) == value.Data.ToString());
+                    List_Model.EmerSheetList[row].AlarmToneMode = KeepIndex(HA1UV_Array.AlarmToneModeArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmToneMode);
                     break;
                 case 7:
-                    List_Model.EmerSheetList[row].AlarmCycle = HA1UV_Array.AlarmCycleArray.FindIndex(x => T(x) == value.Data.ToString());
+                    List_Model.EmerSheetList[row].AlarmCycle = KeepIndex(HA1UV_Array.AlarmCycleArray.FindIndex(x => T(x) == value.Data.ToString()), List_Model.EmerSheetList[row].AlarmCycle);
                     break;
                 case 8:
                     // The timer columns hold the raw numbers shown, and the stored value is their
                     // position in AlarmTimeArray. In the validator list, 10 is position 0 and 160
                     // is position 15. Convert.ToInt32 throws when the cell holds non-numeric text.
-                    List_Model.EmerSheetList[row].AlarmDuration = HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data));
+                    List_Model.EmerSheetList[row].AlarmDuration = KeepIndex(HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmDuration);
                     break;
                 case 9:
-                    List_Model.EmerSheetList[row].AlarmInterval = HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data));
+                    List_Model.EmerSheetList[row].AlarmInterval = KeepIndex(HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmInterval);
                     break;
                 case 10:
-                    List_Model.EmerSheetList[row].AlarmMICTime = HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data));
+                    List_Model.EmerSheetList[row].AlarmMICTime = KeepIndex(HA1UV_Array.AlarmTimeArray.FindIndex(x => x == Convert.ToInt32(value.Data)), List_Model.EmerSheetList[row].AlarmMICTime);
                     break;
 
             }
@@ -410,6 +410,14 @@ public class Emer : ProComponentBase
             SaveConfig();
         }
     }
+    /// <summary>
+    /// The option's position, or the stored value when FindIndex found none (-1).
+    /// </summary>
+    private static int? KeepIndex(int found, int? current)
+    {
+        return found >= 0 ? found : current;
+    }
+
     private bool SaveConfig()
     {
         try
