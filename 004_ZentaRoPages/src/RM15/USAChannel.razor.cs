@@ -252,11 +252,10 @@ namespace ZentaRo.Pages.RM15
         {
             if (firstRender)
             {
-                // This pass runs on a worker thread and is not awaited. It clears IsEdit and fills
-                // in StatusName and IsScanName for every row after the first render, and no
-                // StateHasChanged follows it. The text labels therefore show up only on a later
-                // re-render, such as the one triggered by a row click.
-                _ = Task.Run(() =>
+                // This pass runs on a worker thread and is awaited. It clears IsEdit and fills in
+                // StatusName and IsScanName for every row after the first render, and a
+                // StateHasChanged follows it, so the text labels show up at once.
+                await Task.Run(() =>
                 {
                     if (List_Model != null && List_Model.Count > 0)
                     {
@@ -267,6 +266,7 @@ namespace ZentaRo.Pages.RM15
                         });
                     }
                 });
+                StateHasChanged();
             }
         }
 
