@@ -113,6 +113,18 @@ namespace ZentaRo.Tests
             page => Assert.Equal(new int?[] { 0, 1, 2, 2 }, (HA1GCps.HA1G_Table["HA1G_ChannelData"] as List<HA1G_Channel>)!.Select(c => c.ChNum == 3 ? c.ChannelPower : c.ChNum)),
             ShowsHigh);
 
+        /// <summary>HA1G's alarm sheet given an alarm type not in its list keeps the stored one, so it opens again.</summary>
+        [Fact]
+        public void EmerSheet_HA1G_OpensAgainAfterAnUnlistedAlarmType()
+        {
+            CpsService.InitFactoryDataByNewCps("HA1G");
+            var page = Render<ZentaRo.Pages.HA1G.Emer>();
+            page.WaitForAssertion(() => Cell(page, 0, 2));
+            Cell(page, 0, 2).MouseDown();
+            page.Find("select.ds-select").Change("Siren 2");
+            Assert.Equal("AlarmType_Siren", Cell(Render<ZentaRo.Pages.HA1G.Emer>(), 0, 2).TextContent);
+        }
+
         /// <summary>File ▸ New for HA1G loads the factory file, which Write takes to the radio: a Read gives its three VFO channels back.</summary>
         [Fact]
         public Task New_HA1G() => ShellJobsTests.OnRadio("HA1G", async link =>
