@@ -391,6 +391,7 @@ namespace ZentaRo.Pages.RA88
             // the single password sent with the handshake.
             var pwd = PasswordUtil.GetPwd(pwd_read, pwd_write, true);
             Cps = CpsService.NewCps(Spec); ;
+            transferOk = null;
             var result = await Cps.Handshake(Com, pwd);
             if (result != null)
             {
@@ -423,6 +424,13 @@ namespace ZentaRo.Pages.RA88
 
         private async Task GotoFinishStep()
         {
+            // A transfer still running keeps the page on step 2.
+            if (transfer is { IsCompleted: false })
+            {
+                ErrorText = T("Firmware download is not finished");
+                dialog = true;
+                return;
+            }
             Cps.ClosePort();
             // This replaces the Cps used for the download with a new one on the same port. It then
             // sends "4", the same value as the ReturnSystem entry in UpdateOptions.
@@ -431,7 +439,9 @@ namespace ZentaRo.Pages.RA88
             Cps.SendData("4");
 
             _step = 3;
-            ResultAlert = T("SuccessAlert");
+            // A failed transfer is reported here rather than the success text.
+            ResultAlert = transferOk == false ? T("Firmware download failed") : T("SuccessAlert");
+            ResultAlertColor = transferOk == false ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
         private async Task FinishDownload()
@@ -458,6 +468,9 @@ namespace ZentaRo.Pages.RA88
             }
         }
         string ResultAlertColor { set; get; } = "green";
+        // The running or last transfer, and its result (null until it reports one).
+        private Task transfer;
+        private bool? transferOk;
         private void StartDownload()
         {
             // The option value ("1", "2" or "4" from UpdateOptions) is sent over the open Cps
@@ -503,7 +516,8 @@ namespace ZentaRo.Pages.RA88
                 // The transfer runs on a thread-pool thread so this handler can return.
                 // DownloadProgress and DownloadFinish are then called from that thread, which is
                 // why they re-render through InvokeAsync.
-                Task.Run(() =>
+                transferOk = null;
+                transfer = Task.Run(() =>
                 {
                     ymd.YmodemUploadFile();
                 });
@@ -526,9 +540,15 @@ namespace ZentaRo.Pages.RA88
         private async Task DownloadFinish(bool status)
         {
             // Only a successful result hides the bar, resets it to 0 and turns the alert green. A
-            // false status leaves the bar and alert text as they were.
+            // false status shows the info dialog and leaves the bar and alert text as they were.
+            transferOk = status;
             if (!status)
+            {
+                ErrorText = T("Firmware download failed");
+                dialog = true;
+                await InvokeAsync(StateHasChanged);
                 return;
+            }
             ShowProgress = false;
             ProgressVal = 0;
             alertColor = "green";
