@@ -24,7 +24,7 @@ using Microsoft.AspNetCore.Components.Web;
 namespace ZentaRo.Pages.HA1UV
 {
     [Route("/HA1UV/Firmware")]
-    public class Firmware : ProComponentBase
+    public class Firmware : ProComponentBase, IDisposable
     {
         [Inject] private UtilService UtilSer { get; set; } = default!;
         [Inject] private AvaloniaFileService FileService { get; set; } = default!;
@@ -427,8 +427,9 @@ namespace ZentaRo.Pages.HA1UV
             // The two stored passwords are combined into the one passed to Handshake. The third
             // argument is passed as it is.
             var pwd = PasswordUtil.GetPwd(pwd_read, pwd_write, true);
-            // A new Cps replaces any earlier one each time step 1 runs, so later steps always use
-            // the instance made here.
+            // A new Cps replaces any earlier one (its port closed first) each time step 1 runs, so
+            // later steps always use the instance made here.
+            Cps?.ClosePort();
             Cps = CpsService.NewCps(Spec);
             transferOk = null;
             Cps.Handshake(Com!, pwd);
@@ -501,6 +502,14 @@ namespace ZentaRo.Pages.HA1UV
         {
             Cps!.ClosePort();
             _step = 1;
+        }
+
+        /// <summary>
+        /// 释放串口
+        /// </summary>
+        void IDisposable.Dispose()
+        {
+            Cps?.ClosePort();
         }
 
         /// <summary>

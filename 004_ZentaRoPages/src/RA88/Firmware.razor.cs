@@ -22,7 +22,7 @@ using System.Threading.Tasks;
 namespace ZentaRo.Pages.RA88
 {
     [Route("/RA88/Firmware")]
-    public class Firmware : ProComponentBase
+    public class Firmware : ProComponentBase, IDisposable
     {
         bool dialog = false;
         bool overlay = false;
@@ -390,6 +390,7 @@ namespace ZentaRo.Pages.RA88
             // The read and write passwords saved in the session are combined by PasswordUtil into
             // the single password sent with the handshake.
             var pwd = PasswordUtil.GetPwd(pwd_read, pwd_write, true);
+            Cps?.ClosePort();
             Cps = CpsService.NewCps(Spec); ;
             transferOk = null;
             var result = await Cps.Handshake(Com, pwd);
@@ -449,6 +450,14 @@ namespace ZentaRo.Pages.RA88
 
             await Task.CompletedTask;
         }
+        /// <summary>
+        /// 释放串口
+        /// </summary>
+        void IDisposable.Dispose()
+        {
+            Cps?.ClosePort();
+        }
+
         private async Task DeviceIsReadyToUpdate()
         {
             alertColor = "green";
