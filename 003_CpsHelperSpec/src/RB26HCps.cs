@@ -283,7 +283,7 @@ namespace CpsHelper.Spec
                         // This is the reverse of the BCD decode. 462.5625 becomes "46256250", and
                         // each digit pair is written as a hex byte, low pair first. That gives 50
                         // 62 25 46.
-                        var reciver = ((double)channel.ReciverFre * 100000).ToString().PadLeft(8, '0');
+                        var reciver = Math.Round((double)channel.ReciverFre * 100000).ToString().PadLeft(8, '0');
                         bytes[i * 16 + 0] = Convert.ToByte(reciver.Substring(6, 2), 16);
                         bytes[i * 16 + 1] = Convert.ToByte(reciver.Substring(4, 2), 16);
                         bytes[i * 16 + 2] = Convert.ToByte(reciver.Substring(2, 2), 16);
@@ -301,7 +301,7 @@ namespace CpsHelper.Spec
 
                     if (channel.LaunchFre != null)
                     {
-                        var transmit = ((double)channel.LaunchFre * 100000).ToString().PadLeft(8, '0');
+                        var transmit = Math.Round((double)channel.LaunchFre * 100000).ToString().PadLeft(8, '0');
                         bytes[i * 16 + 4] = Convert.ToByte(transmit.Substring(6, 2), 16);
                         bytes[i * 16 + 5] = Convert.ToByte(transmit.Substring(4, 2), 16);
                         bytes[i * 16 + 6] = Convert.ToByte(transmit.Substring(2, 2), 16);

@@ -198,7 +198,7 @@ namespace CpsHelper.Spec
                         // padded to 8 digits, and each digit pair is parsed as hex so it lands as
                         // the same two nibbles. For example, 462.5625 gives "46256250", which
                         // becomes bytes 0x50 0x62 0x25 0x46.
-                        string Rtmp = (item.ReciverFre.Value * 100000).ToString().PadLeft(8, '0');
+                        string Rtmp = Math.Round(item.ReciverFre.Value * 100000).ToString().PadLeft(8, '0');
                         data[i * 16] = Convert.ToByte(Rtmp.Substring(6, 2), 16);
                         data[i * 16 + 1] = Convert.ToByte(Rtmp.Substring(4, 2), 16);
                         data[i * 16 + 2] = Convert.ToByte(Rtmp.Substring(2, 2), 16);
@@ -216,7 +216,7 @@ namespace CpsHelper.Spec
 
                     if (item.LaunchFre != null)
                     {
-                        string Ltmp = (item.LaunchFre.Value * 100000).ToString().PadLeft(8, '0');
+                        string Ltmp = Math.Round(item.LaunchFre.Value * 100000).ToString().PadLeft(8, '0');
                         data[i * 16 + 4] = Convert.ToByte(Ltmp.Substring(6, 2), 16);
                         data[i * 16 + 5] = Convert.ToByte(Ltmp.Substring(4, 2), 16);
                         data[i * 16 + 6] = Convert.ToByte(Ltmp.Substring(2, 2), 16);

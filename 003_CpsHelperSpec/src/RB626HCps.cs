@@ -261,7 +261,7 @@ namespace CpsHelper.Spec
                         // Reverses the decode: MHz times 100000 gives the BCD digits, and each
                         // pair of digits is written as one hex byte, low pair first. For example,
                         // 462.5625 becomes "46256250", which is written as 50 62 25 46.
-                        var str = ((ch.ReciverFre ?? 0) * 100000).ToString().PadLeft(8, '0');
+                        var str = Math.Round((ch.ReciverFre ?? 0) * 100000).ToString().PadLeft(8, '0');
                         ba[i * 16 + 0] = Convert.ToByte(str.Substring(6, 2), 16);
                         ba[i * 16 + 1] = Convert.ToByte(str.Substring(4, 2), 16);
                         ba[i * 16 + 2] = Convert.ToByte(str.Substring(2, 2), 16);
@@ -279,7 +279,7 @@ namespace CpsHelper.Spec
 
                     if (ch.LaunchFre.HasValue)
                     {
-                        var str = ((ch.LaunchFre ?? 0) * 100000).ToString().PadLeft(8, '0');
+                        var str = Math.Round((ch.LaunchFre ?? 0) * 100000).ToString().PadLeft(8, '0');
                         ba[i * 16 + 4] = Convert.ToByte(str.Substring(6, 2), 16);
                         ba[i * 16 + 5] = Convert.ToByte(str.Substring(4, 2), 16);
                         ba[i * 16 + 6] = Convert.ToByte(str.Substring(2, 2), 16);
