@@ -526,9 +526,9 @@ namespace CpsHelper.Spec
                 int l1 = 10;
                 var newByte2 = startArr.Take(l1).ToArray();
                 startArr = startArr.Skip(l1).ToArray();
-                // Two bytes are printed in reverse order as decimal digits. For example, bytes
-                // [5,12] become "1205".
-                RA88_Paradata.DataVer = Convert.ToString(newByte2[1], 10).PadLeft(2, '0') + Convert.ToString(newByte2[0], 10).PadLeft(2, '0');
+                // Two bytes are printed in reverse order as hex digits, as the write parses them.
+                // For example, bytes [5,12] become "0C05".
+                RA88_Paradata.DataVer = newByte2[1].ToString("X2") + newByte2[0].ToString("X2");
                 // Formats bytes 2-5 as a version string. For example, 1,2,3,4 becomes
                 // V1.02.03.004. GetAllInfor parses it back by splitting on dots.
                 RA88_Paradata.SoftVer = $"V{Convert.ToInt32(newByte2[2])}.{Convert.ToInt32(newByte2[3]).ToString().PadLeft(2, '0')}.{Convert.ToInt32(newByte2[4]).ToString().PadLeft(2, '0')}.{Convert.ToInt32(newByte2[5]).ToString().PadLeft(3, '0')}";

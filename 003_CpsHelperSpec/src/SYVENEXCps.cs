@@ -396,9 +396,9 @@ namespace CpsHelper.Spec
                 data.SaleArea = (int)radioInfo.SaleTerr;
                 data.DigitalMode = radioInfo.RadioMode & 0xF0;
                 data.AnalogMode = radioInfo.RadioMode & 0x0F;
-                // The two bytes are shown high byte first, each as two decimal digits. Example:
-                // {2,1} gives "0102".
-                data.DataVer = radioVer.DataVer[1].ToString().PadLeft(2, '0') + radioVer.DataVer[0].ToString().PadLeft(2, '0');
+                // The two bytes are shown high byte first, each as two hex digits, as the write
+                // parses them. Example: {2,1} gives "0102".
+                data.DataVer = radioVer.DataVer[1].ToString("X2") + radioVer.DataVer[0].ToString("X2");
                 if (IsB5)
                 {
                     data.SoftVer = $"V{radioVer.SoftVer[0]}.{radioVer.SoftVer[1]}.{radioVer.SoftVer[2].ToString()}.{radioVer.SoftVer[3].ToString()}";
@@ -732,9 +732,9 @@ namespace CpsHelper.Spec
                 radioInfo.FreqMin = (uint)(model.FrequencyStart * 1000000);
                 radioInfo.FreqMax = (uint)(model.FrequencyEnd * 1000000);
                 radioInfo.SaleTerr = (ushort)model.SaleArea;
-                // AND with a freshly zeroed byte always gives 0, so RadioMode ends up with only
-                // the analog nibble from the next line.
-                radioInfo.RadioMode = (byte)(radioInfo.RadioMode & (model.DigitalMode << 4));
+                // DigitalMode holds the high nibble unshifted (as read), so it is OR-ed in as it
+                // is, then the analog nibble from the next line.
+                radioInfo.RadioMode = (byte)(radioInfo.RadioMode | (model.DigitalMode & 0xF0));
                 radioInfo.RadioMode = (byte)(radioInfo.RadioMode | model.AnalogMode);
                 if (!string.IsNullOrEmpty(model.DataVer))
                 {

@@ -116,7 +116,7 @@ namespace CpsHelper.Spec.HA1G
             // The sale area goes into the high byte, so area 2 is stored as 0x0200.
             radioInfo.SaleTerr = (ushort)(para.SaleArea << 8);
 
-            radioInfo.RadioMode = (byte)(radioInfo.RadioMode & (para.DigitalMode << 4));
+            radioInfo.RadioMode = (byte)(radioInfo.RadioMode | (para.DigitalMode & 0xF0));
             // The analog mode is OR-ed into the low bits after the digital-mode step above.
             radioInfo.RadioMode |= (byte)para.AnalogMode;
 
