@@ -875,19 +875,19 @@ namespace CpsHelper.Spec
                     for (int vsii = 0; vsii < vfoScanSelectedList.Count; vsii++)
                     {
                         int nextStart = vsii * 12;
-                        byte[] vfoSheetIndex = DataConvertUtil.NumToDoubleBytes(vfoScanList.VFOScanSheetList[vsii].ScanSheetIndex, true);
+                        byte[] vfoSheetIndex = DataConvertUtil.NumToDoubleBytes(vfoScanSelectedList[vsii].ScanSheetIndex, true);
                         ART_VFOScanData = DataConvertUtil.CopyModifyToTotal(ART_VFOScanData, vfoSheetIndex, 2, vsii * 2 + 2);
-                        ART_VFOScanData[6 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[6 + nextStart], 7, 4, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].DesignatedTransmissionChannel));
-                        ART_VFOScanData[6 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[6 + nextStart], 3, 0, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].ScanConditions));
-                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 7, 4, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].HangTime));
-                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 3, 3, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].IsTalkback));
-                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 2, 2, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].StartCondition));
-                        ART_VFOScanData[8 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[8 + nextStart], 7, 0, Convert.ToByte(vfoScanList.VFOScanSheetList[vsii].ScanMode));
+                        ART_VFOScanData[6 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[6 + nextStart], 7, 4, Convert.ToByte(vfoScanSelectedList[vsii].DesignatedTransmissionChannel));
+                        ART_VFOScanData[6 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[6 + nextStart], 3, 0, Convert.ToByte(vfoScanSelectedList[vsii].ScanConditions));
+                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 7, 4, Convert.ToByte(vfoScanSelectedList[vsii].HangTime));
+                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 3, 3, Convert.ToByte(vfoScanSelectedList[vsii].IsTalkback));
+                        ART_VFOScanData[7 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[7 + nextStart], 2, 2, Convert.ToByte(vfoScanSelectedList[vsii].StartCondition));
+                        ART_VFOScanData[8 + nextStart] = DataConvertUtil.SetBits(ART_VFOScanData[8 + nextStart], 7, 0, Convert.ToByte(vfoScanSelectedList[vsii].ScanMode));
                         // Start and end scan frequencies are whole hertz, at record offsets 3 and
                         // 7.
-                        byte[] vfoScanFrequencyStart = BitConverter.GetBytes(Convert.ToInt32(vfoScanList.VFOScanSheetList[vsii].FrequencyStart * rateFrequencyPoint));
+                        byte[] vfoScanFrequencyStart = BitConverter.GetBytes(Convert.ToInt32(vfoScanSelectedList[vsii].FrequencyStart * rateFrequencyPoint));
                         ART_VFOScanData = DataConvertUtil.CopyModifyToTotal(ART_VFOScanData, vfoScanFrequencyStart, 4, 9 + nextStart);
-                        byte[] vfoScanFrequencyEnd = BitConverter.GetBytes(Convert.ToInt32(vfoScanList.VFOScanSheetList[vsii].FrequencyEnd * rateFrequencyPoint));
+                        byte[] vfoScanFrequencyEnd = BitConverter.GetBytes(Convert.ToInt32(vfoScanSelectedList[vsii].FrequencyEnd * rateFrequencyPoint));
                         ART_VFOScanData = DataConvertUtil.CopyModifyToTotal(ART_VFOScanData, vfoScanFrequencyEnd, 4, 13 + nextStart);
                     }
                 }
