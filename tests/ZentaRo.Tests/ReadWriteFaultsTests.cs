@@ -43,6 +43,28 @@ namespace ZentaRo.Tests
             Assert.Equal(factory, JsonConvert.SerializeObject(RB58Cps.RB58_Table["RB58_ChannelData"]));
         });
 
+        /// <summary>After New, an edit on the VFO page counts both VFO rows, none in use; the image is still made.</summary>
+        [Fact]
+        public void RB58_NewWithBothVfoRowsCountedBuildsTheImage()
+        {
+            CpsService.InitFactoryDataByNewCps("RB58");
+            (RB58Cps.RB58_Table["RB58_VFOChannelData"] as RB58_ChannelList)!.ChannelSheetCount = 2;
+            Assert.True(new RB58Cps().GetAllInfor());
+        }
+
+        /// <summary>An RM15 channel's scramble (not companding) comes back from the image made for it.</summary>
+        [Fact]
+        public async Task RM15_ScrambleComesBackAsScramble()
+        {
+            CpsService.InitFactoryDataByNewCps("RM15");
+            (RM15Cps.RM15_Table["RM15_ChannelData"] as List<RM15_Channel>)!.Add(new RM15_Channel { ChNum = 0, ReciverFre = 156.05M, LaunchFre = 156.05M, Scramble = true });
+            var cps = new RM15Cps();
+            Assert.True(cps.GetAllInfor());
+            await cps.HandleReciverEvent();
+            var channel = (RM15Cps.RM15_Table["RM15_ChannelData"] as List<RM15_Channel>)!.Single();
+            Assert.Equal((false, true), (channel.Companding, channel.Scramble));
+        }
+
         /// <summary>A channel in the USA zone (shorter than the zone's 220 slots) is written with its alias.</summary>
         [Fact]
         public Task RM15_ZoneWithAChannelIsWritten() => ShellJobsTests.OnRadio("RM15", async link =>
