@@ -18,7 +18,7 @@ namespace CpsHelper.Spec.H1
             foreach (H1_Menu item in list)
             {
                 if (item.LeafLevel == 0)
-                    item.Selected = (menuCovert[0] & BitAry[item.BitNum]) != 0;
+                    item.Selected = (menuCovert[item.ByteOffsetIndex] & BitAry[item.BitNum]) != 0;
 
                 if (item.Children != null && item.Children.Count > 0)
                 {
@@ -64,8 +64,7 @@ namespace CpsHelper.Spec.H1
             for (int i = 0; i < list.Count; i++)
             {
                 var item = list[i];
-                if ((StateData[i / 8 + item.ByteOffsetIndex] & BitAry[i % 8]) != 0)
-                    item.Selected = true;
+                item.Selected = (StateData[i / 8 + item.ByteOffsetIndex] & BitAry[i % 8]) != 0;
             }
         }
 
