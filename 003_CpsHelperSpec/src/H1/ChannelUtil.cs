@@ -400,9 +400,9 @@ namespace CpsHelper.Spec.H1
             if (model.TXContactNameType != null)
             {
                 // This replaces the whole CH_Func1Bit byte with the contact's bits 16-18, then
-                // clears bit 3. The type value itself is never written.
+                // writes the type value into bit 3.
                 info.CH_Func1Bit = Convert.ToByte((model.TXContactName >> 16) & 0x07);
-                info.CH_Func1Bit = Convert.ToByte(info.CH_Func1Bit & ~BIT3);
+                info.CH_Func1Bit = Convert.ToByte((info.CH_Func1Bit & ~BIT3) | (((int)model.TXContactNameType & 1) << 3));
             }
 
             //数字紧急系统
