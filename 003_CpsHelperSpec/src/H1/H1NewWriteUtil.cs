@@ -295,13 +295,14 @@ namespace CpsHelper.Spec.H1
                 currSetInfo = WriteAprsSimulat(currSetInfo, H1_Table["H1_AprsSimulate"] as H1_AprsSimulate);
                 currSetInfo = WritePowerOption(currSetInfo, H1_Table["H1_PowerOption"] as H1_PowerOption
                     ,H1_Table["H1_ZoneList"] as List<H1_Zone> );
-                // Zones are written before channels, and channel 0 and channel 1 are skipped here
-                // because those two entries are the VFO A and VFO B settings.
-                currSetInfo = WriteZoneList(currSetInfo, H1_Table["H1_ZoneList"] as List<H1_Zone>
-                    ,H1_Table["H1_ChannelList"] as List<H1_Channel>);
                 // Writing the channels sets ChannelListNewPageLen on the model. The page count for
                 // the channel step is later read from that value.
                 currSetInfo = WriteChannelInfo(currSetInfo, H1_Table, ref h1ConfigModel);
+                // Zones are written after channels, so channels numbered there match here; channel
+                // 0 and channel 1 are skipped because those two entries are the VFO A and VFO B
+                // settings.
+                currSetInfo = WriteZoneList(currSetInfo, H1_Table["H1_ZoneList"] as List<H1_Zone>
+                    ,H1_Table["H1_ChannelList"] as List<H1_Channel>);
                 currSetInfo = WriteDMRSetting(currSetInfo, H1_Table["H1_DMRSetting"] as H1_DMRSetting);
                 currSetInfo = WriteEncryptInfo(currSetInfo, H1_Table["H1_EncryptInfoList"] as List<H1_EncryptInfo>);
                 currSetInfo = WriteRxGroupList(currSetInfo, H1_Table["H1_RxGroupsList"] as List<H1_RxGroups>
@@ -576,7 +577,7 @@ namespace CpsHelper.Spec.H1
                 currSetInfo.RadioInfo.P1_Short = Convert.ToByte(keyOpt.P1_Short ?? 0);
                 currSetInfo.RadioInfo.P1_Long = Convert.ToByte(keyOpt.P1_Long ?? 0);
                 currSetInfo.RadioInfo.P2_Short = Convert.ToByte(keyOpt.P2_Short ?? 0);
-                currSetInfo.RadioInfo.P1_Long = Convert.ToByte(keyOpt.P2_Long ?? 0);
+                currSetInfo.RadioInfo.P2_Long = Convert.ToByte(keyOpt.P2_Long ?? 0);
                 currSetInfo.RadioInfo.UP_KEY = Convert.ToByte(keyOpt.UPKey ?? 0);
                 currSetInfo.RadioInfo.DOWN_KEY = Convert.ToByte(keyOpt.DownKey ?? 0);
                 currSetInfo.RadioInfo.ChannelSwitchType = Convert.ToByte(keyOpt.ChannelSwitchType ?? 0);
@@ -869,8 +870,8 @@ namespace CpsHelper.Spec.H1
                     currSetInfo.AprsInfo.SysFlag_3.SetBits(5, 5, Convert.ToByte(model.AprsUnit_Temp ?? 0));
                 currSetInfo.AprsInfo.SysFlag_3 =
                     currSetInfo.AprsInfo.SysFlag_3.SetBits(6, 6, Convert.ToByte(model.AprsUnit_Rain ?? 0));
-                currSetInfo.AprsInfo.SysFlag_6 =
-                    currSetInfo.AprsInfo.SysFlag_6.SetBits(7, 6, Convert.ToByte(model.AprsUnit_Wind ?? 0));
+                currSetInfo.AprsInfo.SysFlag_4 =
+                    currSetInfo.AprsInfo.SysFlag_4.SetBits(7, 6, Convert.ToByte(model.AprsUnit_Wind ?? 0));
                 currSetInfo.AprsInfo.SysFlag_2 =
                     currSetInfo.AprsInfo.SysFlag_2.SetBits(7, 6, Convert.ToByte(model.SmartBeaconing_Select ?? 0));
 
