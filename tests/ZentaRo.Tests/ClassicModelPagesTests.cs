@@ -54,6 +54,23 @@ namespace ZentaRo.Tests
         });
 
         /// <summary>
+        /// NR30S: a VHF frequency whose MHz × 100000 is not a whole double (136.0125) is written as
+        /// its own digits.
+        /// </summary>
+        [Fact]
+        public void NR30S_VhfFrequencyIsWrittenAsItsDigits()
+        {
+            var cps = new CpsHelper.Spec.NR30SCps();
+            cps.InitFactoryDataByNewCps();
+            MivaVik_ReadAndWrite.Allbytes = new byte[864 + 100];
+            var ch = ((List<ZentaRo.Model.Spec.NR30S_Channel>)MivaVik_ReadAndWrite.hashTable["ChannelData"])[0];
+            (ch.ReciverFre, ch.LaunchFre) = (136.0125, 136.0125);
+            Assert.True(cps.GetAllInfo());
+            cps.HandleReciverEvent();
+            Assert.Equal("136.01250", ((List<ZentaRo.Model.Spec.NR30S_Channel>)MivaVik_ReadAndWrite.hashTable["ChannelData"])[0].ReciverFreStr);
+        }
+
+        /// <summary>
         /// RB48 (RB48Cps: a tone as one byte, busy lock and power one bit each) at its menu's routes:
         /// its 22 channels, and a tone, busy lock, power and setting edited there come back.
         /// </summary>

@@ -402,6 +402,17 @@ namespace ZentaRo.Tests
             Assert.Equal(("100", 10), (systems[^1].ToneE_F_TimeName, systems[^1].ToneE_F_Time));
         }
 
+        /// <summary>NR40's P1 and P2 long-press keys, written and read, each keep their own function.</summary>
+        [Fact]
+        public void NR40P1AndP2LongPressKeepTheirOwnKeys()
+        {
+            CpsService.InitFactoryDataByNewCps("NR40");
+            var keys = (NR40_KeyOpt)NR40Cps.NR40_Table["NR40_KeyOpt"];
+            (keys.P1_Long, keys.P2_Long) = (3, 5);
+            var back = CpsHelper.Spec.NR40.NR40NewReadUtil.GetKeyOpt(CpsHelper.Spec.NR40.NR40NewWriteUtil.WriteKeyOpt(new CpsHelper.Spec.NR40.Model.NR40NewDataModel.NewProgramData(1), keys));
+            Assert.Equal(((int?)3, (int?)5), (back.P1_Long, back.P2_Long));
+        }
+
         /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
         private static async Task OpenH1(string json)
         {
