@@ -121,19 +121,19 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                     // through T.
                     RenderSelectCol(row, 1, PatienceTimerList, false, Model.LimitedPatienceTimer, v => Model.LimitedPatienceTimer = v, () => Model.LimitedPatienceTimer);
                     RenderLabelCol(row, 2, 3, "A音频率[Hz]");
-                    RenderDecimalCol(row, 3, 3, Model.ATone, v => Model.ATone = v, () => Model.ATone);
+                    RenderDecimalCol(row, 3, 3, Model.ATone, v => Model.ATone = v, () => Model.ATone, false);
                 });
                 RenderRow(body, 1, row =>
                 {
                     RenderLabelCol(row, 0, 3, "B音频率[Hz]");
-                    RenderDecimalCol(row, 1, 3, Model.BTone, v => Model.BTone = v, () => Model.BTone);
+                    RenderDecimalCol(row, 1, 3, Model.BTone, v => Model.BTone = v, () => Model.BTone, false);
                     RenderLabelCol(row, 2, 3, "C音频率[Hz]");
-                    RenderDecimalCol(row, 3, 3, Model.CTone, v => Model.CTone = v, () => Model.CTone);
+                    RenderDecimalCol(row, 3, 3, Model.CTone, v => Model.CTone = v, () => Model.CTone, false);
                 });
                 RenderRow(body, 2, row =>
                 {
                     RenderLabelCol(row, 0, 3, "D音频率[Hz]");
-                    RenderDecimalCol(row, 1, 3, Model.DTone, v => Model.DTone = v, () => Model.DTone);
+                    RenderDecimalCol(row, 1, 3, Model.DTone, v => Model.DTone = v, () => Model.DTone, false);
                     // This is the only checkbox with a caption. The text is translated here
                     // because RenderCheckboxCol passes its label through unchanged.
                     RenderCheckboxCol(row, 2, 6, T("空闲回复"), Model.ClearToTranspond, v => Model.ClearToTranspond = v, () => Model.ClearToTranspond);
@@ -321,8 +321,10 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
 
         /// <summary>
         /// The numeric field sits inside a subheader so its height matches the label columns.
+        /// secondsRange is false for the tone frequency fields in Hz, which the seconds range does
+        /// not bound.
         /// </summary>
-        private void RenderDecimalCol(RenderTreeBuilder builder, int sequence, int md, decimal value, Action<decimal> setValue, Expression<Func<decimal>> valueExpression)
+        private void RenderDecimalCol(RenderTreeBuilder builder, int sequence, int md, decimal value, Action<decimal> setValue, Expression<Func<decimal>> valueExpression, bool secondsRange = true)
         {
             RenderCol(builder, sequence, md, col =>
             {
@@ -337,14 +339,17 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                     header.AddComponentParameter(2, "Type", "number");
                     header.AddComponentParameter(3, "Dense", true);
                     header.AddComponentParameter(4, "SingleLine", true);
-                    // These limits are applied in this helper, so every decimal field rendered
-                    // through it shares the same Min, Max and Step.
-                    header.AddComponentParameter(5, "NumberProps", new Action<TextFieldNumberProperty>(prop =>
+                    // These limits are applied in this helper, so every duration field in seconds
+                    // rendered through it shares the same Min, Max and Step.
+                    if (secondsRange)
                     {
-                        prop.Min = 2.5m;
-                        prop.Max = 5.0m;
-                        prop.Step = 0.5m;
-                    }));
+                        header.AddComponentParameter(5, "NumberProps", new Action<TextFieldNumberProperty>(prop =>
+                        {
+                            prop.Min = 2.5m;
+                            prop.Max = 5.0m;
+                            prop.Step = 0.5m;
+                        }));
+                    }
                     header.AddComponentParameter(6, "Outlined", true);
                     header.AddComponentParameter(7, "Style", "max-width:120px;");
                     header.AddComponentParameter(8, "Value", value);
