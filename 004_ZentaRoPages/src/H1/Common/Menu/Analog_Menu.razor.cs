@@ -93,14 +93,10 @@ public class AnalogMenu : ProComponentBase
             treeData = menuData.AnalogMenuData.TryDeepClone();
             // A lock stored by an earlier session is cleared; it is set again below when due.
             SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
-            // Only top-level entries are read for selection; Selected on child entries never
-            // reaches _value here.
-            if (treeData.Any(l => l.Selected))
+            // Entries at every level are read for selection, so ticked children reach _value too.
+            if (AllNodes(treeData).Any(l => l.Selected))
             {
-                _value = treeData.FindAll(l =>
-                {
-                    return l.Selected;
-                }).Select(l => { return l.Id; }).ToList();
+                _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
             }
             if (menuData.CommonMenuData != null)
             {
@@ -141,20 +137,20 @@ public class AnalogMenu : ProComponentBase
     /// </summary>
     private void TreeActiveUpdate(List<H1_Menu> data)
     {
-        // Clearing every entry first makes an empty _value unselect everything. Only top-level
-        // entries are touched.
-        treeData.ForEach((l) => { l.Selected = false; });
-        if (_value != null && _value.Count > 0)
+        // Every entry, at every level, is re-marked, so an empty _value unselects everything.
+        foreach (var node in AllNodes(treeData))
         {
-            treeData.FindAll(l =>
-            {
-                return _value.Any(k => { return k.Equals(l.Id); });
-            })?.ForEach(l =>
-            { l.Selected = true; });
+            node.Selected = _value != null && _value.Contains(node.Id);
         }
         //更新configTree
         SaveConfig();
     }
+
+    /// <summary>
+    /// Every entry of the tree, parents before their children.
+    /// </summary>
+    private static IEnumerable<H1_Menu> AllNodes(List<H1_Menu>? list) =>
+        list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
     /// <summary>
     /// Locks (or unlocks) the given entries and all their descendants recursively. A null list is

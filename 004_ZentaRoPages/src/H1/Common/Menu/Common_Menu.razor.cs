@@ -92,12 +92,9 @@ public class CommonMenu : ProComponentBase
             treeData = menuData.CommonMenuData.TryDeepClone();
             // _value keeps its empty default when nothing is selected, so the tree starts fully
             // unselected.
-            if (treeData.Any(l => l.Selected))
+            if (AllNodes(treeData).Any(l => l.Selected))
             {
-                _value = treeData.FindAll(l =>
-                {
-                    return l.Selected;
-                }).Select(l => { return l.Id; }).ToList();
+                _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
             }
         }
         else if (menuData != null)
@@ -120,23 +117,24 @@ public class CommonMenu : ProComponentBase
     }
 
     /// <summary>
-    /// Selection is rebuilt from _value, not from the data argument. Clearing all entries first
-    /// lets an empty selection unselect every top-level entry.
+    /// Selection is rebuilt from _value, not from the data argument, on entries at every level, so
+    /// an empty selection unselects every entry.
     /// </summary>
     private void TreeActiveUpdate(List<H1_Menu> data)
     {
-        treeData.ForEach((l) => { l.Selected = false; });
-        if (_value != null && _value.Count > 0)
+        foreach (var node in AllNodes(treeData))
         {
-            treeData.FindAll(l =>
-            {
-                return _value.Any(k => { return k.Equals(l.Id); });
-            })?.ForEach(l =>
-            { l.Selected = true; });
+            node.Selected = _value != null && _value.Contains(node.Id);
         }
         //更新configTree
         SaveConfig();
     }
+
+    /// <summary>
+    /// Every entry of the tree, parents before their children.
+    /// </summary>
+    private static IEnumerable<H1_Menu> AllNodes(List<H1_Menu>? list) =>
+        list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
     /// <summary>
     /// Saving changes only CommonMenuData; the other menu lists of the entry are kept. Without a

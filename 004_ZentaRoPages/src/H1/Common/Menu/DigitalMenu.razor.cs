@@ -52,7 +52,7 @@ namespace ZentaRo.Pages.H1.Common.Menu
         List<H1_Menu> treeData = H1_DigitalMenu.NewDigitalMenuData();
 
         /// <summary>
-        /// Ids of the selected top-level entries. The tree binds to this list, and TreeActiveUpdate
+        /// Ids of the selected entries at every level. The tree binds to this list, and TreeActiveUpdate
         /// reads it to set Selected flags.
         /// </summary>
         List<string> _value = new List<string>();
@@ -103,10 +103,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 // Works on a copy, so the stored list is only replaced when SaveConfig runs.
                 treeData = h1_Menudata.DigitalMenuData.TryDeepClone();
                 ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
-                if(treeData.Any(l => l.Selected))
+                if(AllNodes(treeData).Any(l => l.Selected))
                 {
-                    // Only top-level Selected flags are read. Children are not searched.
-                    _value = treeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    // Selected flags are read at every level, so ticked children are restored too.
+                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (h1_Menudata.CommonMenuData != null)
                 {
@@ -150,23 +150,23 @@ namespace ZentaRo.Pages.H1.Common.Menu
             return base.OnInitializedAsync();
         }
         /// <summary>
-        /// Rebuilds top-level Selected flags from _value and ignores the data argument. For
-        /// example, _value ["A"] on entries A and B gives A true and B false.
+        /// Rebuilds the Selected flags of entries at every level from _value and ignores the data
+        /// argument. For example, _value ["A"] on entries A and B gives A true and B false.
         /// </summary>
         void TreeActiveUpdate(List<H1_Menu> data)
         {
-            treeData.ForEach(l => {
-                l.Selected = false;
-            });
-            if(_value != null && _value.Count > 0)
+            foreach (var node in AllNodes(treeData))
             {
-                treeData.FindAll(l => _value.Any(k => k.Equals(l.Id)))?.ForEach(l =>
-                {
-                    l.Selected = true;
-                });
+                node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
+
+        /// <summary>
+        /// Every entry of the tree, parents before their children.
+        /// </summary>
+        static IEnumerable<H1_Menu> AllNodes(List<H1_Menu> list) =>
+            list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Sets Disabled on every entry in the list and recursively on their children. A null list

@@ -104,9 +104,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 TreeData = h1_Menudata.SettingMenuData.TryDeepClone();
                 // A lock stored by an earlier session is cleared; it is set again below when due.
                 SetDataDisabled(TreeData, false);
-                if (TreeData.Any(l => l.Selected))
+                if (AllNodes(TreeData).Any(l => l.Selected))
                 {
-                    _value = TreeData.FindAll(l => l.Selected).Select(l => l.Id).ToList();
+                    // Ticked ids at every level are restored into _value.
+                    _value = AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (h1_Menudata.CommonMenuData != null)
                 {
@@ -169,23 +170,23 @@ namespace ZentaRo.Pages.H1.Common.Menu
         }
 
         /// <summary>
-        /// Resets every top-level Selected flag, then sets those whose Id is in _value. The data
-        /// argument is unused. An empty _value clears all selections.
+        /// Sets the Selected flag of every entry, at every level, to whether its Id is in _value.
+        /// The data argument is unused. An empty _value clears all selections.
         /// </summary>
         void TreeActiveUpdate(List<H1_Menu> data)
         {
-            TreeData.ForEach(l => {
-                l.Selected = false;
-            });
-            if (_value != null && _value.Count > 0)
+            foreach (var node in AllNodes(TreeData))
             {
-                TreeData.FindAll(l=>_value.Any(k=>k.Equals(l.Id)))?.ForEach(l =>
-                {
-                    l.Selected = true;
-                });
+                node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
+
+        /// <summary>
+        /// Every entry of the tree, parents before their children.
+        /// </summary>
+        static IEnumerable<H1_Menu> AllNodes(List<H1_Menu> list) =>
+            list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Replaces SettingMenuData with the working tree. It is skipped when no H1_MenuData entry
