@@ -773,8 +773,13 @@ public class DTMFSystem : ProComponentBase
 
         }
         // Import is all-or-nothing. If any row has a mismatch, List_Model and the saved table are
-        // left as they were, and only the error dialog is opened.
-        if (isSuccess)
+        // left as they were, and only the error dialog is opened. A file with no rows would empty
+        // the list, so it is refused and the list stays.
+        if (isSuccess && ImportDTMFSystemList.Count == 0)
+        {
+            await ShowMsgInfo(T("导入失败"), AlertTypes.Error);
+        }
+        else if (isSuccess)
         {
             //关闭进度条，刷新界面，展示导入成功信息
             progressDlg.SetProgress(100);
