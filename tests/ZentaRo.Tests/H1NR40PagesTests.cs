@@ -391,6 +391,22 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// A menu ticked and unticked again on the H1 digital menu page unticks its entries too,
+        /// so the entries Write sends follow the tree.
+        /// </summary>
+        [Fact]
+        public void H1DigitalMenuUntickedUnticksItsEntries()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var page = Render<ZentaRo.Pages.H1.Common.Menu.DigitalMenu>();
+            AngleSharp.Dom.IElement Box() => page.FindAll(".m-treeview-node__root").First(n => n.TextContent.Contains("联系人")).QuerySelector("input")!;
+            Box().Change(true);
+            Box().Change(false);
+            var menus = Assert.IsType<ZentaRo.Model.Spec.H1.Menu.H1_MenuData>(H1Cps.H1_Table["H1_MenuData"]);
+            Assert.DoesNotContain(menus.DigitalMenuData.Find(m => m.Id == "Contact")!.Children, c => c.Selected);
+        }
+
+        /// <summary>
         /// A DTMF system added on the NR40 page gets an E/F tone time its list offers (100 ms).
         /// </summary>
         [Fact]
