@@ -159,8 +159,8 @@ namespace ZentaRo.Pages.NR40.Channel
                     {
                         var sussCsvModel = ChannelMap.ChannelList.Find(l => l.FieldName.Equals(nameof(record.AdjFrequencyName)));
                         // The step is clamped to the column's MinNum..MaxNum. A value in range
-                        // with units digit 5–9 rounds up to the next ten, so 27 becomes 30, and
-                        // one with units 0–4 is kept, so 24 stays 24.
+                        // with units digit 5–9 rounds up to the next ten, so 27 becomes 30 (and
+                        // -27 becomes -30), and one with units 0–4 is kept, so 24 stays 24.
                         if (adjf > sussCsvModel.MaxNum)
                         {
                             record.AdjFrequency = (int)sussCsvModel.MaxNum;
@@ -175,7 +175,7 @@ namespace ZentaRo.Pages.NR40.Channel
                         }
                         else if (adjf % 10 < -4)
                         {
-                            record.AdjFrequency = adjf - 1;
+                            record.AdjFrequency = (adjf / 10 - 1) * 10;
                         }
                         else
                         {
