@@ -70,9 +70,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             else//首次载入数据
             {
-                // Add throws if the key already exists, for example when the entry is present but
-                // its analog list is null or empty.
-                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", new NR40_MenuData
+                // An entry present with a null or empty analog list gets this page's tree as that
+                // list; otherwise a full default entry is added.
+                if (menuData != null) menuData.AnalogMenuData = treeData;
+                else CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData", new NR40_MenuData
                 {
                     CommonMenuData = NR40_CommonMenu.NewCommonMenuData(),
                     SettingMenuData = NR40_SettingMenu.NewSettingMenuData(),

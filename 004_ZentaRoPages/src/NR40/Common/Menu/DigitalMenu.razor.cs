@@ -118,9 +118,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             else
             {
-                // No usable menu data: a full default set is created, and this page's tree becomes
-                // the stored digital list itself, not a copy.
-                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData",
+                // No usable digital list: this page's tree becomes the stored digital list itself,
+                // not a copy, of the present entry or of a full default set created here.
+                if (config != null) config.DigitalMenuData = treeData;
+                else CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData",
                         new NR40_MenuData()
                         {
                             CommonMenuData = NR40_CommonMenu.NewCommonMenuData(),

@@ -113,9 +113,11 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             else
             {
-                // Creates all four default lists at once so the digital and analog pages find data
-                // too; this page's tree is stored by reference.
-                CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData",
+                // Fills the present entry's empty setting list, or creates all four default lists
+                // at once so the digital and analog pages find data too; this page's tree is
+                // stored by reference.
+                if (config != null) config.SettingMenuData = TreeData;
+                else CpsHelper.Spec.NR40Cps.NR40_Table.Add("NR40_MenuData",
                         new NR40_MenuData()
                         {
                             CommonMenuData = NR40_CommonMenu.NewCommonMenuData(),
