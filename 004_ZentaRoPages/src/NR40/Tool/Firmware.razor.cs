@@ -399,6 +399,16 @@ public class Firmware : ProComponentBase
     /// </summary>
     private async Task DownloadProgress(int prog)
     {
+        if (prog == -1)
+        {
+            // -1 reports a failed transfer (an error, a stall or the time limit): the bar is
+            // hidden and the failure shown.
+            ShowProgress = false;
+            ProgressVal = 0;
+            await InvokeAsync(StateHasChanged);
+            await ShowMsgInfo($"{T("FirmwareStartLinkError")}", AlertTypes.Error);
+            return;
+        }
         ShowProgress = true;
         ProgressVal = prog;
 
