@@ -123,6 +123,25 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// An NR40 file whose menu entry holds no menu lists: each menu page opens and fills in its
+        /// own list of that entry.
+        /// </summary>
+        [Fact]
+        public async Task NR40MenuPagesOpenOnAMenuEntryWithoutLists()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"NR40_{Guid.NewGuid():N}.json");
+            File.WriteAllText(path, "{\"NR40_MenuData\":{}}");
+            Assert.True(await CpsService.Open(path, "NR40"));
+            File.Delete(path);
+            Render<ZentaRo.Pages.NR40.Common.Menu.CommonMenu>();
+            Render<ZentaRo.Pages.NR40.Common.Menu.SettingMenu>();
+            Render<ZentaRo.Pages.NR40.Common.Menu.DigitalMenu>();
+            Render<ZentaRo.Pages.NR40.Common.Menu.AnalogMenu>();
+            var menus = Assert.IsType<ZentaRo.Model.Spec.NR40.Menu.NR40_MenuData>(NR40Cps.NR40_Table["NR40_MenuData"]);
+            Assert.All(new[] { menus.CommonMenuData, menus.SettingMenuData, menus.DigitalMenuData, menus.AnalogMenuData }, l => Assert.NotEmpty(l));
+        }
+
+        /// <summary>
         /// A DTMF contact file with the headers but no rows, imported on the H1 page, leaves the
         /// contact list as it was (never empty).
         /// </summary>
