@@ -47,9 +47,9 @@ namespace CpsHelper.Spec
 				// "V<major>.<minor>".
 				commomInfo.FirmwareVersion = "V" + DataConvertUtil.BytesToStr(CommomInfo_Bytes, 32, 1) + "." + DataConvertUtil.BytesToStr(CommomInfo_Bytes, 33, 1);
 				commomInfo.SerialNumber = DataConvertUtil.BytesToStr(CommomInfo_Bytes, 34, 16);
-				// Hz are divided by 1000000 in integer arithmetic. Example: 136500000 gives 136.
-				commomInfo.FrequencyStart = DataConvertUtil.BytesToInt(CommomInfo_Bytes, 50, 4) / 1000000;
-				commomInfo.FrequencyEnd = DataConvertUtil.BytesToInt(CommomInfo_Bytes, 54, 4) / 1000000;
+				// Hz are divided by 1000000 as a fraction. Example: 136500000 gives 136.5.
+				commomInfo.FrequencyStart = (double)DataConvertUtil.BytesToInt(CommomInfo_Bytes, 50, 4) / 1000000;
+				commomInfo.FrequencyEnd = (double)DataConvertUtil.BytesToInt(CommomInfo_Bytes, 54, 4) / 1000000;
 				commomInfo.SaleArea = DataConvertUtil.GetBits(CommomInfo_Bytes[59], 7, 0);
 				// Any sale area outside 1 to 3 is forced to 1.
 				if (commomInfo.SaleArea != 1 && commomInfo.SaleArea != 2 && commomInfo.SaleArea != 3)
