@@ -102,7 +102,7 @@ namespace ZentaRo.Pages.H1.Common.Menu
             {
                 // Works on a copy, so the stored list is only replaced when SaveConfig runs.
                 treeData = h1_Menudata.DigitalMenuData.TryDeepClone();
-                ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
                 if(AllNodes(treeData).Any(l => l.Selected))
                 {
                     // Selected flags are read at every level, so ticked children are restored too.
@@ -169,10 +169,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
             list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
-        /// Sets Disabled on every entry in the list and recursively on their children. A null list
-        /// is ignored.
+        /// Sets (or clears) Disabled on every entry in the list and recursively on their children.
+        /// A null list is ignored.
         /// </summary>
-        void SetDataDisabled(List<H1_Menu> list)
+        void SetDataDisabled(List<H1_Menu> list, bool disabled = true)
         {
             if (list == null)
             {
@@ -180,29 +180,14 @@ namespace ZentaRo.Pages.H1.Common.Menu
             }
             foreach (var item in list)
             {
-                item.Disabled = true;
+                item.Disabled = disabled;
                 if (item.Children != null && item.Children.Count > 0)
                 {
-                    SetDataDisabled(item.Children);
+                    SetDataDisabled(item.Children, disabled);
                 }
             }
         }
 
-        private void ClearDataDisabled(List<H1_Menu> list)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                item.Disabled = false;
-                if (item.Children != null && item.Children.Count > 0)
-                {
-                    ClearDataDisabled(item.Children);
-                }
-            }
-        }
 
         bool ItemDisabled(H1_Menu item)
         {

@@ -46,7 +46,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Works on a clone so tree edits do not touch the saved list until SaveConfig
                 // writes it back.
                 treeData = menuData.AnalogMenuData.TryDeepClone();
-                ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
 
                 if (AllNodes(treeData).Any(l => l.Selected))
                 {
@@ -109,9 +109,9 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
-        /// Recursively disables a node and all of its descendants. A null list is a no-op.
+        /// Recursively disables (or enables) a node and all of its descendants. A null list is a no-op.
         /// </summary>
-        private void SetDataDisabled(List<NR40_Menu>? list)
+        private void SetDataDisabled(List<NR40_Menu>? list, bool disabled = true)
         {
             if (list == null)
             {
@@ -119,29 +119,14 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             foreach (var item in list)
             {
-                item.Disabled = true;
+                item.Disabled = disabled;
                 if (item.Children != null && item.Children.Count > 0)
                 {
-                    SetDataDisabled(item.Children);
+                    SetDataDisabled(item.Children, disabled);
                 }
             }
         }
 
-        private void ClearDataDisabled(List<NR40_Menu>? list)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                item.Disabled = false;
-                if (item.Children != null && item.Children.Count > 0)
-                {
-                    ClearDataDisabled(item.Children);
-                }
-            }
-        }
 
         private bool ItemDisabled(NR40_Menu item)
         {

@@ -111,7 +111,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                         }
                         else
                         {
-                            ClearDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")));
+                            SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
                         }
                     }
                 }
@@ -154,7 +154,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// 设为禁用状态
         /// </summary>
         /// <param name="list">菜单节点</param>
-        private void SetDataDisabled(List<NR40_Menu> list)
+        private void SetDataDisabled(List<NR40_Menu> list, bool disabled = true)
         {
             if (list == null)
             {
@@ -162,26 +162,14 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             foreach (var item in list)
             {
-                item.Disabled = true;
+                item.Disabled = disabled;
                 if (item.Children != null && item.Children.Count > 0)
                 {
-                    SetDataDisabled(item.Children);
+                    SetDataDisabled(item.Children, disabled);
                 }
             }
         }
 
-        private void ClearDataDisabled(List<NR40_Menu> list)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                item.Disabled = false;
-                ClearDataDisabled(item.Children);
-            }
-        }
 
         private void SetDataSelected(List<NR40_Menu> list)
         {

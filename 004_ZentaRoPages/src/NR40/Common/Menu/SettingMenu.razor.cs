@@ -92,7 +92,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             {
                 // Edits go to a deep copy and reach the configuration only through SaveConfig.
                 TreeData = config.SettingMenuData.TryDeepClone();
-                SetDataEnabled(TreeData);
+                SetDataDisabled(TreeData, false);
                 if (AllNodes(TreeData).Any(l => l.Selected))
                 {
                     // Ticked ids at every level are restored into _value.
@@ -132,18 +132,6 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             return base.OnInitializedAsync();
         }
 
-        private void SetDataEnabled(List<NR40_Menu> list)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                item.Disabled = false;
-                SetDataEnabled(item.Children);
-            }
-        }
 
         private bool ItemDisabled(NR40_Menu item)
         {
@@ -154,7 +142,7 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// 设为禁用状态
         /// </summary>
         /// <param name="list">菜单节点</param>
-        private void SetDataDisabled(List<NR40_Menu> list)
+        private void SetDataDisabled(List<NR40_Menu> list, bool disabled = true)
         {
             if (list == null)
             {
@@ -162,10 +150,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             }
             foreach (var item in list)
             {
-                item.Disabled = true;
+                item.Disabled = disabled;
                 if (item.Children != null && item.Children.Count > 0)
                 {
-                    SetDataDisabled(item.Children);
+                    SetDataDisabled(item.Children, disabled);
                 }
             }
         }
