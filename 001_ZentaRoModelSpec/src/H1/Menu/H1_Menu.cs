@@ -33,5 +33,11 @@ namespace ZentaRo.Model.Spec.H1.Menu
         /// Starts as an empty list rather than null, so a leaf can be walked without a null check.
         /// </summary>
         public List<H1_Menu> Children { get; set; } = new List<H1_Menu>();
+
+        /// <summary>
+        /// Every entry of the tree, parents before their children. A null list gives none.
+        /// </summary>
+        public static IEnumerable<H1_Menu> AllNodes(List<H1_Menu> list) =>
+            list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
     }
 }

@@ -45,4 +45,10 @@ public class NR40_Menu
         /// 是否禁用
         /// </summary>
         public bool Disabled { get; set; }
+
+        /// <summary>
+        /// Every node of the tree, parents before their children. A null list gives none.
+        /// </summary>
+        public static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu> list) =>
+            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
     }

@@ -94,9 +94,9 @@ public class AnalogMenu : ProComponentBase
             // A lock stored by an earlier session is cleared; it is set again below when due.
             SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
             // Entries at every level are read for selection, so ticked children reach _value too.
-            if (AllNodes(treeData).Any(l => l.Selected))
+            if (H1_Menu.AllNodes(treeData).Any(l => l.Selected))
             {
-                _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                _value = H1_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
             }
             if (menuData.CommonMenuData != null)
             {
@@ -138,19 +138,13 @@ public class AnalogMenu : ProComponentBase
     private void TreeActiveUpdate(List<H1_Menu> data)
     {
         // Every entry, at every level, is re-marked, so an empty _value unselects everything.
-        foreach (var node in AllNodes(treeData))
+        foreach (var node in H1_Menu.AllNodes(treeData))
         {
             node.Selected = _value != null && _value.Contains(node.Id);
         }
         //更新configTree
         SaveConfig();
     }
-
-    /// <summary>
-    /// Every entry of the tree, parents before their children.
-    /// </summary>
-    private static IEnumerable<H1_Menu> AllNodes(List<H1_Menu>? list) =>
-        list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
     /// <summary>
     /// Locks (or unlocks) the given entries and all their descendants recursively. A null list is

@@ -92,9 +92,9 @@ public class CommonMenu : ProComponentBase
             treeData = menuData.CommonMenuData.TryDeepClone();
             // _value keeps its empty default when nothing is selected, so the tree starts fully
             // unselected.
-            if (AllNodes(treeData).Any(l => l.Selected))
+            if (H1_Menu.AllNodes(treeData).Any(l => l.Selected))
             {
-                _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                _value = H1_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
             }
         }
         else if (menuData != null)
@@ -122,19 +122,13 @@ public class CommonMenu : ProComponentBase
     /// </summary>
     private void TreeActiveUpdate(List<H1_Menu> data)
     {
-        foreach (var node in AllNodes(treeData))
+        foreach (var node in H1_Menu.AllNodes(treeData))
         {
             node.Selected = _value != null && _value.Contains(node.Id);
         }
         //更新configTree
         SaveConfig();
     }
-
-    /// <summary>
-    /// Every entry of the tree, parents before their children.
-    /// </summary>
-    private static IEnumerable<H1_Menu> AllNodes(List<H1_Menu>? list) =>
-        list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
     /// <summary>
     /// Saving changes only CommonMenuData; the other menu lists of the entry are kept. Without a

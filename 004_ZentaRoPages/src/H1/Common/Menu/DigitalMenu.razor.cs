@@ -103,10 +103,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 // Works on a copy, so the stored list is only replaced when SaveConfig runs.
                 treeData = h1_Menudata.DigitalMenuData.TryDeepClone();
                 SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
-                if(AllNodes(treeData).Any(l => l.Selected))
+                if(H1_Menu.AllNodes(treeData).Any(l => l.Selected))
                 {
                     // Selected flags are read at every level, so ticked children are restored too.
-                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = H1_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (h1_Menudata.CommonMenuData != null)
                 {
@@ -155,18 +155,12 @@ namespace ZentaRo.Pages.H1.Common.Menu
         /// </summary>
         void TreeActiveUpdate(List<H1_Menu> data)
         {
-            foreach (var node in AllNodes(treeData))
+            foreach (var node in H1_Menu.AllNodes(treeData))
             {
                 node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
-
-        /// <summary>
-        /// Every entry of the tree, parents before their children.
-        /// </summary>
-        static IEnumerable<H1_Menu> AllNodes(List<H1_Menu> list) =>
-            list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Sets (or clears) Disabled on every entry in the list and recursively on their children.
@@ -187,7 +181,6 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 }
             }
         }
-
 
         bool ItemDisabled(H1_Menu item)
         {

@@ -104,10 +104,10 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 TreeData = h1_Menudata.SettingMenuData.TryDeepClone();
                 // A lock stored by an earlier session is cleared; it is set again below when due.
                 SetDataDisabled(TreeData, false);
-                if (AllNodes(TreeData).Any(l => l.Selected))
+                if (H1_Menu.AllNodes(TreeData).Any(l => l.Selected))
                 {
                     // Ticked ids at every level are restored into _value.
-                    _value = AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = H1_Menu.AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (h1_Menudata.CommonMenuData != null)
                 {
@@ -175,18 +175,12 @@ namespace ZentaRo.Pages.H1.Common.Menu
         /// </summary>
         void TreeActiveUpdate(List<H1_Menu> data)
         {
-            foreach (var node in AllNodes(TreeData))
+            foreach (var node in H1_Menu.AllNodes(TreeData))
             {
                 node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
-
-        /// <summary>
-        /// Every entry of the tree, parents before their children.
-        /// </summary>
-        static IEnumerable<H1_Menu> AllNodes(List<H1_Menu> list) =>
-            list == null ? Enumerable.Empty<H1_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Replaces SettingMenuData with the working tree. It is skipped when no H1_MenuData entry

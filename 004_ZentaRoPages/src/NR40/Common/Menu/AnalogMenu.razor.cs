@@ -48,11 +48,11 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 treeData = menuData.AnalogMenuData.TryDeepClone();
                 SetDataDisabled(treeData.FindAll(l => l.Id.Equals("ChannelInfo")), false);
 
-                if (AllNodes(treeData).Any(l => l.Selected))
+                if (NR40_Menu.AllNodes(treeData).Any(l => l.Selected))
                 {
                     // Nodes at every level are checked, so a selected child is restored into the
                     // bound value too.
-                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = NR40_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
 
                 if (menuData.CommonMenuData != null)
@@ -95,18 +95,12 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// </summary>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            foreach (var node in AllNodes(treeData))
+            foreach (var node in NR40_Menu.AllNodes(treeData))
             {
                 node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
-
-        /// <summary>
-        /// Every node of the tree, parents before their children.
-        /// </summary>
-        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
-            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         /// <summary>
         /// Recursively disables (or enables) a node and all of its descendants. A null list is a no-op.
@@ -126,7 +120,6 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 }
             }
         }
-
 
         private bool ItemDisabled(NR40_Menu item)
         {

@@ -45,9 +45,9 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Cloned so unsaved tree state stays separate from the configuration.
                 treeData = menuData.CommonMenuData.TryDeepClone();
 
-                if (AllNodes(treeData).Any(l => l.Selected))
+                if (NR40_Menu.AllNodes(treeData).Any(l => l.Selected))
                 {
-                    _value = AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = NR40_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
 
             }
@@ -78,18 +78,12 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         /// </summary>
         private void TreeActiveUpdate(List<NR40_Menu> data)
         {
-            foreach (var node in AllNodes(treeData))
+            foreach (var node in NR40_Menu.AllNodes(treeData))
             {
                 node.Selected = _value != null && _value.Contains(node.Id);
             }
             SaveConfig();
         }
-
-        /// <summary>
-        /// Every node of the tree, parents before their children.
-        /// </summary>
-        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
-            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         private void SaveConfig()
         {

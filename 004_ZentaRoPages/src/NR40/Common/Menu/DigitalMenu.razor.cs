@@ -92,12 +92,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Works on a deep copy, so ticks change the stored configuration only when
                 // SaveConfig puts this list back.
                 treeData = config.DigitalMenuData.TryDeepClone();
-                List<string> selectedIds = new List<string>();
-                CollectSelectedIds(treeData, selectedIds);
-                if (selectedIds.Count > 0)
+                if (NR40_Menu.AllNodes(treeData).Any(l => l.Selected))
                 {
                     // All levels are scanned, so ticked children are restored into _value too.
-                    _value = selectedIds;
+                    _value = NR40_Menu.AllNodes(treeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (config.CommonMenuData != null)
                 {
@@ -145,7 +143,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         {
             // Selected is rebuilt from _value rather than from the event argument, on nodes at
             // every level.
-            SetDataSelected(treeData);
+            foreach (var node in NR40_Menu.AllNodes(treeData))
+            {
+                node.Selected = _value != null && _value.Contains(node.Id);
+            }
             // Saves on every selection change, so the stored list always matches the last tick.
             SaveConfig();
         }
@@ -167,36 +168,6 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 {
                     SetDataDisabled(item.Children, disabled);
                 }
-            }
-        }
-
-
-        private void SetDataSelected(List<NR40_Menu> list)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                item.Selected = _value != null && _value.Contains(item.Id);
-                SetDataSelected(item.Children);
-            }
-        }
-
-        private void CollectSelectedIds(List<NR40_Menu> list, List<string> ids)
-        {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (var item in list)
-            {
-                if (item.Selected)
-                {
-                    ids.Add(item.Id);
-                }
-                CollectSelectedIds(item.Children, ids);
             }
         }
 

@@ -93,10 +93,10 @@ namespace ZentaRo.Pages.NR40.Common.Menu
                 // Edits go to a deep copy and reach the configuration only through SaveConfig.
                 TreeData = config.SettingMenuData.TryDeepClone();
                 SetDataDisabled(TreeData, false);
-                if (AllNodes(TreeData).Any(l => l.Selected))
+                if (NR40_Menu.AllNodes(TreeData).Any(l => l.Selected))
                 {
                     // Ticked ids at every level are restored into _value.
-                    _value = AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
+                    _value = NR40_Menu.AllNodes(TreeData).Where(l => l.Selected).Select(l => l.Id).ToList();
                 }
                 if (config.CommonMenuData != null)
                 {
@@ -132,7 +132,6 @@ namespace ZentaRo.Pages.NR40.Common.Menu
             return base.OnInitializedAsync();
         }
 
-
         private bool ItemDisabled(NR40_Menu item)
         {
             return item.Disabled;
@@ -166,19 +165,13 @@ namespace ZentaRo.Pages.NR40.Common.Menu
         {
             // Every node, at every level, is re-marked from _value so unticked entries lose
             // Selected.
-            foreach (var node in AllNodes(TreeData))
+            foreach (var node in NR40_Menu.AllNodes(TreeData))
             {
                 node.Selected = _value != null && _value.Contains(node.Id);
             }
             // Persists after each change so the stored list follows the tree.
             SaveConfig();
         }
-
-        /// <summary>
-        /// Every node of the tree, parents before their children.
-        /// </summary>
-        private static IEnumerable<NR40_Menu> AllNodes(List<NR40_Menu>? list) =>
-            list == null ? Enumerable.Empty<NR40_Menu>() : list.SelectMany(l => new[] { l }.Concat(AllNodes(l.Children)));
 
         private void SaveConfig()
         {
