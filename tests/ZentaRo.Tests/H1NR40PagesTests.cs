@@ -84,7 +84,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task FmFrequencyOutsideTheBandIsSetToItsEnd()
         {
-            await OpenH1("{\"H1_Radio\":{\"FMFreqList\":[{\"Frequency\":98.5,\"FrequencyStr\":\"98.50000\",\"ScanAdd\":1}]}}");
+            await OpenModelFile("H1", "{\"H1_Radio\":{\"FMFreqList\":[{\"Frequency\":98.5,\"FrequencyStr\":\"98.50000\",\"ScanAdd\":1}]}}");
             var page = Render<ZentaRo.Pages.H1.Common.FM>();
             Assert.Equal("98.50000", page.Find("tbody input").GetAttribute("value"));
             page.Find("tbody input").Input("120");
@@ -100,7 +100,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task AnalogAprsViewEditsTheCallsignThroughThePageCheck()
         {
-            await OpenH1("{\"H1_AprsSimulate\":{\"AprsCommon_CallsignCode\":\"AB1CD\"}}");
+            await OpenModelFile("H1", "{\"H1_AprsSimulate\":{\"AprsCommon_CallsignCode\":\"AB1CD\"}}");
             var page = Render<ZentaRo.Pages.H1.Common.Aprs.AprsSimulate>();
             page.FindAll("input").First(i => i.GetAttribute("value") == "AB1CD").Input("ze-9x");
             Assert.Equal("ZE9X", Assert.IsType<H1_AprsSimulate>(H1Cps.H1_Table["H1_AprsSimulate"]).AprsCommon_CallsignCode);
@@ -113,7 +113,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task H1MenuPagesOpenOnAMenuEntryWithoutLists()
         {
-            await OpenH1("{\"H1_MenuData\":{}}");
+            await OpenModelFile("H1", "{\"H1_MenuData\":{}}");
             Render<ZentaRo.Pages.H1.Common.Menu.CommonMenu>();
             Render<ZentaRo.Pages.H1.Common.Menu.SettingMenu>();
             Render<ZentaRo.Pages.H1.Common.Menu.DigitalMenu>();
@@ -129,10 +129,7 @@ namespace ZentaRo.Tests
         [Fact]
         public async Task NR40MenuPagesOpenOnAMenuEntryWithoutLists()
         {
-            var path = Path.Combine(Path.GetTempPath(), $"NR40_{Guid.NewGuid():N}.json");
-            File.WriteAllText(path, "{\"NR40_MenuData\":{}}");
-            Assert.True(await CpsService.Open(path, "NR40"));
-            File.Delete(path);
+            await OpenModelFile("NR40", "{\"NR40_MenuData\":{}}");
             Render<ZentaRo.Pages.NR40.Common.Menu.CommonMenu>();
             Render<ZentaRo.Pages.NR40.Common.Menu.SettingMenu>();
             Render<ZentaRo.Pages.NR40.Common.Menu.DigitalMenu>();
@@ -401,10 +398,7 @@ namespace ZentaRo.Tests
         public void NR40DigitalMenuUntickedUnticksItsEntries()
         {
             CpsService.InitFactoryDataByNewCps("NR40");
-            var page = Render<ZentaRo.Pages.NR40.Common.Menu.DigitalMenu>();
-            AngleSharp.Dom.IElement Box() => page.FindAll(".m-treeview-node__root").First(n => n.TextContent.Contains("联系人")).QuerySelector("input")!;
-            Box().Change(true);
-            Box().Change(false);
+            TickThenUntick(Render<ZentaRo.Pages.NR40.Common.Menu.DigitalMenu>(), "联系人");
             var menus = Assert.IsType<ZentaRo.Model.Spec.NR40.Menu.NR40_MenuData>(NR40Cps.NR40_Table["NR40_MenuData"]);
             Assert.DoesNotContain(menus.DigitalMenuData.Find(m => m.Id == "Contact")!.Children, c => c.Selected);
         }
@@ -417,10 +411,7 @@ namespace ZentaRo.Tests
         public void H1DigitalMenuUntickedUnticksItsEntries()
         {
             CpsService.InitFactoryDataByNewCps("H1");
-            var page = Render<ZentaRo.Pages.H1.Common.Menu.DigitalMenu>();
-            AngleSharp.Dom.IElement Box() => page.FindAll(".m-treeview-node__root").First(n => n.TextContent.Contains("联系人")).QuerySelector("input")!;
-            Box().Change(true);
-            Box().Change(false);
+            TickThenUntick(Render<ZentaRo.Pages.H1.Common.Menu.DigitalMenu>(), "联系人");
             var menus = Assert.IsType<ZentaRo.Model.Spec.H1.Menu.H1_MenuData>(H1Cps.H1_Table["H1_MenuData"]);
             Assert.DoesNotContain(menus.DigitalMenuData.Find(m => m.Id == "Contact")!.Children, c => c.Selected);
         }
@@ -448,12 +439,20 @@ namespace ZentaRo.Tests
             Assert.Equal(((int?)3, (int?)5), (back.P1_Long, back.P2_Long));
         }
 
-        /// <summary>File ▸ Open of an H1 file holding the given JSON.</summary>
-        private static async Task OpenH1(string json)
+        /// <summary>Ticks the tree entry whose text holds the label, then unticks it.</summary>
+        private static void TickThenUntick<T>(IRenderedComponent<T> page, string label) where T : Microsoft.AspNetCore.Components.IComponent
         {
-            var path = Path.Combine(Path.GetTempPath(), $"H1_{Guid.NewGuid():N}.json");
+            AngleSharp.Dom.IElement Box() => page.FindAll(".m-treeview-node__root").First(n => n.TextContent.Contains(label)).QuerySelector("input")!;
+            Box().Change(true);
+            Box().Change(false);
+        }
+
+        /// <summary>File ▸ Open of a file of the given model holding the given JSON.</summary>
+        private static async Task OpenModelFile(string model, string json)
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"{model}_{Guid.NewGuid():N}.json");
             File.WriteAllText(path, json);
-            Assert.True(await CpsService.Open(path, "H1"));
+            Assert.True(await CpsService.Open(path, model));
             File.Delete(path);
         }
 
