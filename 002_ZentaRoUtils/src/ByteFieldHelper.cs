@@ -376,16 +376,8 @@ public static class ByteFieldHelper
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    var nestedBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
-                                       type.GetGenericArguments()[0]);
-                                    if (nestedBytes != null)
-                                    {
-                                       Array.Copy(nestedBytes, 0, byteArry, propertyAttribute.ByteStartIndex,
-                                          nestedBytes.Length > propertyAttribute.ByteLen
-                                             ? propertyAttribute.ByteLen
-                                             : nestedBytes.Length);
-                                    }
-                                    resultBytes = byteArry;
+                                    resultBytes = GetBytesFromNestedList(byteArry, property.GetValue(data),
+                                       type.GetGenericArguments()[0], propertyAttribute);
                                     break;
                                  default:
                                     resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
@@ -561,16 +553,8 @@ public static class ByteFieldHelper
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    var nestedBytes = InvokeGenericGetBytesFromList(property.GetValue(data),
-                                       type.GetGenericArguments()[0]);
-                                    if (nestedBytes != null)
-                                    {
-                                       Array.Copy(nestedBytes, 0, byteArry, propertyAttribute.ByteStartIndex,
-                                          nestedBytes.Length > propertyAttribute.ByteLen
-                                             ? propertyAttribute.ByteLen
-                                             : nestedBytes.Length);
-                                    }
-                                    resultBytes = byteArry;
+                                    resultBytes = GetBytesFromNestedList(byteArry, property.GetValue(data),
+                                       type.GetGenericArguments()[0], propertyAttribute);
                                     break;
                                  default:
                                     resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
@@ -1337,6 +1321,21 @@ public static class ByteFieldHelper
          ?.MakeGenericMethod(elementType);
       // Null when the element type has no model attribute or the method is not found.
       return (byte[]?)method?.Invoke(null, new object[] { list, null, null, Type.Missing });
+   }
+
+   /// <summary>
+   /// Encodes a nested list and copies it into the field's bytes, cut to the field's length. A
+   /// list that can't be encoded leaves the field as it was.
+   /// </summary>
+   private static byte[] GetBytesFromNestedList(byte[] byteArys, object list, Type elementType, ByteFieldAttribute attribute)
+   {
+      var nestedBytes = InvokeGenericGetBytesFromList(list, elementType);
+      if (nestedBytes != null)
+      {
+         Array.Copy(nestedBytes, 0, byteArys, attribute.ByteStartIndex,
+            nestedBytes.Length > attribute.ByteLen ? attribute.ByteLen : nestedBytes.Length);
+      }
+      return byteArys;
    }
 
    /// <summary>
