@@ -156,10 +156,12 @@ namespace ZentaRo.Pages.RM15
                 model.ReciverFreStr = "156.05000";
                 model.ReciverFre = 156.05000m;
             }
-            // An empty transmit field is filled from receive, but never above 157.425, the
-            // transmit upper bound. For example, receive 160.6 gives transmit 157.425, while
-            // receive 156.8 gives transmit 156.8.
-            if (string.IsNullOrEmpty(model.LaunchFreStr))
+            // An empty transmit field is filled from receive, and transmit is raised to the
+            // receive value whenever it would sit below it, but never above 157.425, the transmit
+            // upper bound. For example, receive 160.6 gives transmit 157.425, while receive 156.8
+            // gives transmit 156.8. The comparison is of the decimals, so LaunchFre must already
+            // hold the value parsed at the transmit field's last blur.
+            if (string.IsNullOrEmpty(model.LaunchFreStr) || model.LaunchFre < model.ReciverFre)
             {
                 if (model.ReciverFre > 157.425m)
                 {
@@ -170,26 +172,6 @@ namespace ZentaRo.Pages.RM15
                 {
                     model.LaunchFreStr = model.ReciverFreStr;
                     model.LaunchFre = model.ReciverFre;
-                }
-            }
-            else
-            {
-                // Transmit is raised to the receive value whenever it would sit below it, but never
-                // above 157.425. This
-                // check compares the decimals, so LaunchFre must already hold the value parsed at
-                // the transmit field's last blur.
-                if (model.LaunchFre < model.ReciverFre)
-                {
-                    if (model.ReciverFre > 157.425m)
-                    {
-                        model.LaunchFreStr = "157.42500";
-                        model.LaunchFre = 157.425m;
-                    }
-                    else
-                    {
-                        model.LaunchFreStr = model.ReciverFreStr;
-                        model.LaunchFre = model.ReciverFre;
-                    }
                 }
             }
             return;
