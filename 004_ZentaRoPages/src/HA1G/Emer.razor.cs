@@ -436,11 +436,6 @@ public class Emer : ProComponentBase
     }
 
     #region 成员方法
-    private static int? KeepIndex(int found, int? current)
-    {
-        return found >= 0 ? found : current;
-    }
-
     /// <summary>
     /// 将当前报警设置保存到配置表
     /// </summary>

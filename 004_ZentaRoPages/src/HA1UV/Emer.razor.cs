@@ -410,14 +410,6 @@ public class Emer : ProComponentBase
             SaveConfig();
         }
     }
-    /// <summary>
-    /// The option's position, or the stored value when FindIndex found none (-1).
-    /// </summary>
-    private static int? KeepIndex(int found, int? current)
-    {
-        return found >= 0 ? found : current;
-    }
-
     private bool SaveConfig()
     {
         try

@@ -22,5 +22,11 @@ namespace Mxl.Web.Global
 
         /// <summary>The lowest number no entry holds: a new list entry's slot in the Cps's layout.</summary>
         protected static int Free(IEnumerable<int?> used) => Enumerable.Range(0, int.MaxValue).First(n => !used.Contains(n));
+
+        /// <summary>
+        /// The option's position, or the stored value when FindIndex found none (-1), so no -1 is
+        /// stored for text that matches no option.
+        /// </summary>
+        protected static int? KeepIndex(int found, int? current) => found >= 0 ? found : current;
     }
 }
