@@ -131,17 +131,13 @@ namespace ZentaRo.Pages.H1.Common.Menu
                 }
                 else if (H1Cps.H1_Table != null)
                 {
-                    if (H1Cps.H1_Table.ContainsKey("H1_MenuData"))
-                    {
-                        H1Cps.H1_Table.Remove("H1_MenuData");
-                    }
-                    H1Cps.H1_Table.Add("H1_MenuData", new H1_MenuData()
+                    H1Cps.H1_Table["H1_MenuData"] = new H1_MenuData()
                     {
                         CommonMenuData = H1_CommonMenu.NewCommonMenuData(),
                         SettingMenuData = H1_SettingMenu.NewSettingMenuData(),
                         DigitalMenuData = treeData,
                         AnalogMenuData = H1_AnalogMenu.NewAnalogMenuData()
-                    });
+                    };
                 }
                 // Runs even when H1_Table is null, which leaves the page locked with nothing
                 // stored.
