@@ -204,6 +204,8 @@ namespace ZentaRo.Tests
             // The rows show once the page has loaded and the list has sized itself.
             page.WaitForAssertion(() => Assert.Contains("VFOA", page.Markup));
             page.Find("button").Click();
+            // The list renders the added row in a later pass.
+            page.WaitForAssertion(() => Assert.Contains("CH-01", page.Markup));
             page.FindAll("tbody tr").First(r => r.TextContent.Contains("CH-01")).Click();
             page.FindAll("tbody tr input")[1].Input("145.5");
             page.FindAll("tbody tr input")[1].Blur();
