@@ -109,6 +109,7 @@ namespace ZentaRo.Pages.RT81S
                 {
                     FormatterItem(l);
                 });
+                await InvokeAsync(StateHasChanged);
             }
             await base.OnAfterRenderAsync(firstRender);
         }
@@ -151,11 +152,13 @@ namespace ZentaRo.Pages.RT81S
         {
             try
             {
-                // Only switches CurrentItem when another row was current; while CurrentItem is
-                // null it stays null here, and SetChannelValue then reports SaveFail.
-                if (CurrentItem != null && CurrentItem != model)
+                // Switches CurrentItem to this row, ending editing of any other current row.
+                if (CurrentItem != model)
                 {
-                    CurrentItem.IsEdit = false;
+                    if (CurrentItem != null)
+                    {
+                        CurrentItem.IsEdit = false;
+                    }
                     CurrentItem = model;
                 }
 
