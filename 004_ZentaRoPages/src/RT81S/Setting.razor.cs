@@ -108,12 +108,13 @@ public class Setting : ProComponentBase
         }
 
         // This read does not go through the null and ContainsKey checks used for the other
-        // entries. A missing or mistyped entry falls back to a fresh HD2_DMRSetting, which is not
+        // entries. A missing or mistyped entry falls back to a fresh HD2_DMRSetting, which is then
         // written back to the table.
         DMRModel = RDTP_RRCP_ReadAndWrite.hashTable["HD2_DMRSettingData"] as HD2_DMRSetting;
         if (DMRModel == null)
         {
             DMRModel = new HD2_DMRSetting();
+            RDTP_RRCP_ReadAndWrite.hashTable["HD2_DMRSettingData"] = DMRModel;
         }
 
         if (RDTP_RRCP_ReadAndWrite.hashTable != null && RDTP_RRCP_ReadAndWrite.hashTable.ContainsKey("HD2_ZoneData"))
