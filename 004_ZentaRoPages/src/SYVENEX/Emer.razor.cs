@@ -205,6 +205,7 @@ namespace ZentaRo.Pages.SYVENEX
             {
                 this.list=new();
                 this.Model=new SYVENEX_Emer();
+                this.list.Add(this.Model);
             }
 
             // Clearing first keeps a repeated initialisation from appending a second set of
