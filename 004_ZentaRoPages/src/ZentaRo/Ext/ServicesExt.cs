@@ -48,7 +48,7 @@ namespace ZentaRo.Ext
                 opts.Locale = new BlazorComponent.Locale("en-US", "zh-CN");
                 opts.ConfigureIcons(IconSet.FontAwesome6, alais =>
                 {
-                    alais = iconfont;
+                    alais.CssFormatter = iconfont.CssFormatter;
                 });
 
             })
