@@ -84,13 +84,17 @@ namespace ZentaRo.Shared
             });
         }
         /// <summary>
-        /// Refresh re-reads state but does not rebuild the tree, so a spec first seen here shows
-        /// the tree built at initialization.
+        /// Refresh re-reads state and rebuilds the tree when connected, so a spec first seen here
+        /// shows its menu.
         /// </summary>
         public async Task Refresh()
         {
             IsConnected = await SessionStorageSer.GetItem<bool?>("IsConnected");
             ConnectedSpec = await SessionStorageSer.GetItem<string>("Spec");
+            if (IsConnected == true && !string.IsNullOrEmpty(ConnectedSpec))
+            {
+                InitTreeData(ConnectedSpec);
+            }
             await InvokeAsync(StateHasChanged);
         }
         private void TreeNodeClick(string url)
