@@ -30,12 +30,12 @@ namespace ZentaRo.Shared
 
         protected override async Task OnInitializedAsync()
         {
-            // The target comes only from the "ReturnUrl" session entry, which must be set before
-            // navigating here.
+            // The target comes only from the "ReturnUrl" session entry; when it is missing,
+            // the base page is used.
             string url = await SessionStorageSer.GetItem<string>("ReturnUrl");
-            // replace: false keeps /Trans in history, so going back lands here and redirects
-            // forward again.
-            NavMan.NavigateTo(url, forceLoad: false, replace: false);
+            if (string.IsNullOrEmpty(url)) url = NavMan.BaseUri;
+            // replace: true drops /Trans from history, so going back skips this page.
+            NavMan.NavigateTo(url, forceLoad: false, replace: true);
         }
     }
 }
