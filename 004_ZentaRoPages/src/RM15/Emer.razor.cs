@@ -154,8 +154,8 @@ public class Emer : ProComponentBase
     protected override Task OnInitializedAsync()
     {
         List<RM15_Emer> emerList = CpsHelper.Spec.RM15Cps.RM15_Table["RM15_EmerData"] as List<RM15_Emer>;
-        // A missing or empty table entry leaves the page bound to a fresh default model, so the
-        // selects still render.
+        // A missing or empty table entry gives a fresh default model, stored at once as the list's
+        // one alarm (the page has no Save button), so the edits reach Write.
         if (emerList != null && emerList.Count > 0)
         {
             list = emerList;
@@ -166,6 +166,8 @@ public class Emer : ProComponentBase
         {
             list = new List<RM15_Emer>();
             Model = new RM15_Emer();
+            list.Add(Model);
+            CpsHelper.Spec.RM15Cps.RM15_Table["RM15_EmerData"] = list;
         }
 
 
