@@ -97,6 +97,22 @@ namespace ZentaRo.Tests
         }
 
         [Fact]
+        public void SyvenexAndRm15EmerPages_EditsOfAnEmptyAlarmListReachTheTable()
+        {
+            CpsService.InitFactoryDataByNewCps("PR33");
+            SYVENEXCps.SYVENEX_Table["SYVENEX_EmerData"] = new List<SYVENEX_Emer>();
+            var syvenex = Render<ZentaRo.Pages.SYVENEX.Emer>();
+            syvenex.Find("select").Change("1");
+            syvenex.Find("button").Click();
+            Assert.Equal(1, Assert.Single((List<SYVENEX_Emer>)SYVENEXCps.SYVENEX_Table["SYVENEX_EmerData"]).AlarmType);
+
+            CpsService.InitFactoryDataByNewCps("RM15");
+            RM15Cps.RM15_Table["RM15_EmerData"] = new List<RM15_Emer>();
+            Render<ZentaRo.Pages.RM15.Emer>().Find("select").Change("1");
+            Assert.Equal(1, Assert.Single((List<RM15_Emer>)RM15Cps.RM15_Table["RM15_EmerData"]).LocalAlarmTone);
+        }
+
+        [Fact]
         public async Task CtrlS_SavesAsTheFileMenuSays()
         {
             CpsService.InitFactoryDataByNewCps("RT97P");
