@@ -42,18 +42,8 @@ namespace ZentaRo.Shared
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            IsConnected = await SessionStorageSer.GetItem<bool?>("IsConnected");
-            ConnectedSpec = await SessionStorageSer.GetItem<string>("Spec");
+            await Refresh();
             await base.OnInitializedAsync();
-            // A null flag, as before any connection, counts as not connected and shows the connect
-            // button.
-            if (IsConnected == true)
-            {
-                if (!string.IsNullOrEmpty(ConnectedSpec))
-                {
-                    InitTreeData(ConnectedSpec);   
-                }
-            }
         }
 
         private void InitTreeData(string specname)
@@ -91,6 +81,8 @@ namespace ZentaRo.Shared
         {
             IsConnected = await SessionStorageSer.GetItem<bool?>("IsConnected");
             ConnectedSpec = await SessionStorageSer.GetItem<string>("Spec");
+            // A null flag, as before any connection, counts as not connected and shows the connect
+            // button.
             if (IsConnected == true && !string.IsNullOrEmpty(ConnectedSpec))
             {
                 InitTreeData(ConnectedSpec);
