@@ -14,7 +14,7 @@ usage: RadioStub --model <Id> [--link /tmp/radio0] [--image f.bin [--image-offse
   --boot      start in the bootloader (firmware upgrade: menu + YModem; H1/NR40: flash mode)
   --crc       RDTP CRC-16 initial value and byte order, else learnt from the first frame
   --page      RDTP whole-image read page size (default per model)
-  --src       003_CpsHelperSpec/src, for the RDTP item tables (found from here by default)
+  --src       CpsHelper/src, for the RDTP item tables (found from here by default)
   --log       every byte in and out, in hex
 """;
 

@@ -17,7 +17,7 @@ internal sealed class RdtpRadio : Radio
     /// <param name="Names">the radio's model name(s); it calls itself by the first unless --name picks another</param>
     /// <param name="Size">memory size; 0 = the highest item address + 1024</param>
     /// <param name="Page">data bytes per whole-image read page</param>
-    /// <param name="Items">where the item ids and addresses are (folder with Enum/, or one file), under 003_CpsHelperSpec/src</param>
+    /// <param name="Items">where the item ids and addresses are (folder with Enum/, or one file), under CpsHelper/src</param>
     /// <param name="Boot">what --boot starts: 'Y' bootloader menu + YModem, 'F' flash mode (any frame → 06)</param>
     /// <param name="Kept">what the radio keeps in a blank memory whatever the fill (offset, bytes): the
     /// unused marks of its slot tables, the entries it never goes without</param>
@@ -103,8 +103,8 @@ internal sealed class RdtpRadio : Radio
         if (given != null) return given;
         foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
             for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
-                if (Directory.Exists(Path.Combine(d.FullName, "003_CpsHelperSpec/src"))) return Path.Combine(d.FullName, "003_CpsHelperSpec/src");
-        throw new DirectoryNotFoundException("003_CpsHelperSpec/src not found; pass --src");
+                if (Directory.Exists(Path.Combine(d.FullName, "CpsHelper/src"))) return Path.Combine(d.FullName, "CpsHelper/src");
+        throw new DirectoryNotFoundException("CpsHelper/src not found; pass --src");
     }
 
     static Dictionary<string, int> ReadEnum(string file, string enumName)
