@@ -1,5 +1,5 @@
 using Bunit;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Ext;
@@ -17,7 +17,7 @@ namespace ZentaRo.Tests
         protected AppTestContext()
         {
             JSInterop.Mode = JSRuntimeMode.Loose;
-            Services.AddMxlBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
+            Services.AddMasaBlazor(o => o.Locale = new BlazorComponent.Locale("en-US", "zh-CN"))
                 .AddI18n(EmbededUtil.GetRes().Select(r => (r.Key, BlazorComponent.I18n.I18nReader.Read(new StreamReader(EmbededUtil.GetSpecifiedLocaleStream(r.Value)).ReadToEnd()))).ToArray());
             Services.AddAppServices();
             Services.AddHotKeys2();

@@ -2,7 +2,7 @@ using Bunit;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Core;

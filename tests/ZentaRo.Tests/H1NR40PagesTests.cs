@@ -2,7 +2,7 @@ using BlazorComponent;
 using Bunit;
 using CpsHelper.Spec;
 using Microsoft.Extensions.DependencyInjection;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Core;

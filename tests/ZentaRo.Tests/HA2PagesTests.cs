@@ -1,7 +1,7 @@
 using AngleSharp.Dom;
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
 using ZentaRo.Core;

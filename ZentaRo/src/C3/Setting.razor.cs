@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using BlazorComponent;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Utils;

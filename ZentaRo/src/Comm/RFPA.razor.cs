@@ -1,7 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -1,5 +1,5 @@
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
@@ -33,7 +33,7 @@ namespace ZentaRo.Pages.HA1 {
         private AvaloniaFileService FileService { get; set; }
         
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
         
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }

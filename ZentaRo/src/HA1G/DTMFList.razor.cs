@@ -12,7 +12,7 @@ using ZentaRo.Services;
 using ZentaRo.Utils;
 using Spec = CpsHelper.Spec;
 using ZentaRo.Model.VM;
-using Mxl.Blazor;
+using Masa.Blazor;
 
 namespace ZentaRo.Pages.HA1G
 {

@@ -61,7 +61,7 @@ namespace ZentaRo.Pages.HA1G
         [Inject]
         ZentaRo.Services.AvaloniaFileService FileService { get; set; }
         [Inject]
-        Mxl.Blazor.IPopupService PopupService { get; set; }
+        Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { get; set; }
         [Inject]

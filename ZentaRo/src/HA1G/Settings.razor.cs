@@ -6,7 +6,7 @@ using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using ZentaRo.Model;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Pages.HA1;

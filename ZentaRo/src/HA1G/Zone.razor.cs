@@ -8,14 +8,14 @@ using BlazorDatasheet.Core.Validation;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using BlazorComponent;
 using BlazorDatasheet.Core.Events.Layout;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 

@@ -235,7 +235,7 @@ namespace ZentaRo.Pages.HA1UV
 
         [Inject] UtilService UtilSer { get; set; } = null!;
         [Inject] AvaloniaFileService FileService { get; set; } = null!;
-        [Inject] Mxl.Blazor.IPopupService PopupService { get; set; } = null!;
+        [Inject] Masa.Blazor.IPopupService PopupService { get; set; } = null!;
         [Inject] Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = null!;
         [Inject] NavigationManager NavMan { get; set; } = null!;
         [Inject] ISessionStorageService SessionStorageSer { get; set; } = null!;

@@ -4,8 +4,8 @@ using System.IO;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.RenderTree;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Services;
 using ZentaRo.Model;
 using ZentaRo.Model.VM;
@@ -147,14 +147,14 @@ namespace ZentaRo.Pages.HA1UV
                     __builder3.AddComponentParameter(53, "Step", 1);
                     __builder3.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder4) =>
                     {
-                        __builder4.OpenComponent<Mxl.Blazor.MCard>(55);
+                        __builder4.OpenComponent<Masa.Blazor.MCard>(55);
                         __builder4.AddComponentParameter(56, "Class", "mb-12");
                         __builder4.AddComponentParameter(57, "Height", (StringNumber)200);
                         __builder4.AddComponentParameter(58, "Color", @" lighten-1");
                         __builder4.AddComponentParameter(59, "Elevation", (StringNumber)0);
                         __builder4.AddAttribute(60, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder5) =>
                         {
-                            __builder5.OpenComponent<Mxl.Blazor.MCardText>(61);
+                            __builder5.OpenComponent<Masa.Blazor.MCardText>(61);
                             __builder5.AddComponentParameter(62, "Class", "my-4 text-left ");
                             __builder5.AddAttribute(63, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder6) =>
                             {
@@ -164,7 +164,7 @@ namespace ZentaRo.Pages.HA1UV
                         }));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(65, "\r\n            ");
-                        __builder4.OpenComponent<Mxl.Blazor.MButton>(66);
+                        __builder4.OpenComponent<Masa.Blazor.MButton>(66);
                         __builder4.AddComponentParameter(67, "Color", "primary");
                         // Step1Disabled is never set in this class, so the step-1 button stays
                         // enabled.
@@ -191,7 +191,7 @@ namespace ZentaRo.Pages.HA1UV
                     __builder3.AddComponentParameter(79, "Step", 2);
                     __builder3.AddAttribute(80, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder4) =>
                     {
-                        __builder4.OpenComponent<Mxl.Blazor.MCard>(81);
+                        __builder4.OpenComponent<Masa.Blazor.MCard>(81);
                         __builder4.AddComponentParameter(82, "Class", "mb-12");
                         __builder4.AddComponentParameter(83, "Height", (StringNumber)200);
                         __builder4.AddComponentParameter(84, "Color", @" lighten-1");
@@ -299,7 +299,7 @@ namespace ZentaRo.Pages.HA1UV
                         }));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(142, "\r\n            ");
-                        __builder4.OpenComponent<Mxl.Blazor.MButton>(143);
+                        __builder4.OpenComponent<Masa.Blazor.MButton>(143);
                         __builder4.AddComponentParameter(144, "Outlined", true);
                         __builder4.AddComponentParameter(145, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => GotoFirstStep()));
                         __builder4.AddAttribute(146, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder5) =>
@@ -316,7 +316,7 @@ namespace ZentaRo.Pages.HA1UV
                         }));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(153, "\r\n            ");
-                        __builder4.OpenComponent<Mxl.Blazor.MButton>(154);
+                        __builder4.OpenComponent<Masa.Blazor.MButton>(154);
                         __builder4.AddComponentParameter(155, "Color", "primary");
                         __builder4.AddComponentParameter(156, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => GotoFinishStep()));
                         __builder4.AddAttribute(157, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder5) =>
@@ -340,7 +340,7 @@ namespace ZentaRo.Pages.HA1UV
                     __builder3.AddComponentParameter(166, "Step", 3);
                     __builder3.AddAttribute(167, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder4) =>
                     {
-                        __builder4.OpenComponent<Mxl.Blazor.MCard>(168);
+                        __builder4.OpenComponent<Masa.Blazor.MCard>(168);
                         __builder4.AddComponentParameter(169, "Class", "mb-12");
                         __builder4.AddComponentParameter(170, "Height", (StringNumber)200);
                         __builder4.AddComponentParameter(171, "Color", @"  lighten-1");
@@ -359,7 +359,7 @@ namespace ZentaRo.Pages.HA1UV
                         }));
                         __builder4.CloseComponent();
                         __builder4.AddMarkupContent(180, "\r\n            ");
-                        __builder4.OpenComponent<Mxl.Blazor.MButton>(181);
+                        __builder4.OpenComponent<Masa.Blazor.MButton>(181);
                         __builder4.AddComponentParameter(182, "Color", "primary");
                         __builder4.AddComponentParameter(183, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => FinishDownload()));
                         __builder4.AddAttribute(184, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((RenderTreeBuilder __builder5) =>

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Utils;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 
 namespace ZentaRo.Pages.HA1UV

@@ -2,7 +2,7 @@ using System.Collections;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Utils;
 using ZentaRo.Model.Spec;

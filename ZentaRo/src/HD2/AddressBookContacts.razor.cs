@@ -1,7 +1,7 @@
 using BlazorComponent;
 using CpsHelper.Comm;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using ZentaRo.Core;
 using ZentaRo.Model.Spec;

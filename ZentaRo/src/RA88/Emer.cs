@@ -13,7 +13,7 @@ using ZentaRo.Utils;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 
 namespace ZentaRo.Pages.RA88
 {
@@ -27,7 +27,7 @@ namespace ZentaRo.Pages.RA88
         private AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private IDispatchService<VMMsgData> DispatchService { get; set; }

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

@@ -46,7 +46,7 @@ namespace ZentaRo.Pages.RA89
         private ZentaRo.Services.AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }

@@ -14,7 +14,7 @@ using ZentaRo.Utils;
 
 using Toolbelt.Blazor.HotKeys2;
 using System.Text;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 

@@ -3,7 +3,7 @@ using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Core.Validation;
 using BlazorDatasheet.Formula.Core;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;

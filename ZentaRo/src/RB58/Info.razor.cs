@@ -2,7 +2,7 @@ using BlazorComponent;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;

@@ -3,7 +3,7 @@ using BlazorDatasheet.Core.Data;
 using BlazorDatasheet;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;

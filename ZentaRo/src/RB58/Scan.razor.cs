@@ -1,6 +1,6 @@
 using CpsHelper.Spec;
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Services;

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;

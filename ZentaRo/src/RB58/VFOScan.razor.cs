@@ -11,7 +11,7 @@ using System.Resources;
 using Mxl.Web.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 using ZentaRo.Model;
 using ZentaRo.Services;
 using CpsHelper.Spec;

@@ -10,8 +10,8 @@ using ZentaRo.Model.VM;
 using ZentaRo.Services;
 using ZentaRo.Utils;
 using CpsHelper.Spec;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using BlazorDatasheet.DataStructures.Geometry;
 using System.Linq.Expressions;
 

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Microsoft.JSInterop;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

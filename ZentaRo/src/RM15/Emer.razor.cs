@@ -2,7 +2,7 @@ using System.Linq.Expressions;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
@@ -18,7 +18,7 @@ public class Emer : ProComponentBase
     [Inject] private UtilService UtilSer { get; set; }
     [Inject] private AvaloniaFileService FileService { get; set; }
 
-    [Inject] Mxl.Blazor.IPopupService PopupService { get; set; }
+    [Inject] Masa.Blazor.IPopupService PopupService { get; set; }
 
     [Inject] private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
 

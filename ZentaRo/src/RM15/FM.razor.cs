@@ -1,7 +1,7 @@
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;

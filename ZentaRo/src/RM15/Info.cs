@@ -48,7 +48,7 @@ namespace ZentaRo.Pages.RM15
                             imageCol.AddComponentParameter(11, "Elevation", (StringNumber)2);
                             imageCol.AddAttribute(12, "ChildContent", (RenderFragment)(imageCard =>
                             {
-                                imageCard.OpenComponent<Mxl.Blazor.MImage>(13);
+                                imageCard.OpenComponent<Masa.Blazor.MImage>(13);
                                 imageCard.AddComponentParameter(14, "Src", ProductImage);
                                 // An aspect ratio of 1 keeps the picture square whatever the
                                 // column width is. The grey class fills the box while the image
@@ -362,7 +362,7 @@ namespace ZentaRo.Pages.RM15
         [Inject]
         AvaloniaFileService FileService { get; set; }
         [Inject]
-        Mxl.Blazor.IPopupService PopupService { get; set; }
+        Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
 

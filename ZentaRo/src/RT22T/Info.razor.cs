@@ -5,7 +5,7 @@ using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
@@ -21,7 +21,7 @@ public partial class Info : ProComponentBase
     [Parameter] public string currentStr { get; set; }
     [Inject] private UtilService UtilSer { get; set; }
     [Inject] private AvaloniaFileService FileService { get; set; }
-    [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; }
+    [Inject] private Masa.Blazor.IPopupService PopupService { get; set; }
     [Inject] private IDispatchService<VMMsgData> DispatchService { get; set; }
     [Inject] private NavigationManager NavMan { get; set; }
     [Inject] private ISessionStorageService SessionStorageSer { get; set; }

@@ -107,7 +107,7 @@ namespace ZentaRo.Pages.RT22T
         [Inject]
         private AvaloniaFileService FileService { get; set; }
         [Inject]
-        Mxl.Blazor.IPopupService PopupService { get; set; }
+        Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]

@@ -13,7 +13,7 @@ namespace ZentaRo.Pages.RT29
     {
         [Microsoft.AspNetCore.Components.Inject] UtilService UtilSer { get; set; }
         [Microsoft.AspNetCore.Components.Inject] AvaloniaFileService FileService { get; set; }
-        [Microsoft.AspNetCore.Components.Inject] Mxl.Blazor.IPopupService PopupService { get; set; }
+        [Microsoft.AspNetCore.Components.Inject] Masa.Blazor.IPopupService PopupService { get; set; }
         [Microsoft.AspNetCore.Components.Inject] Mxl.Web.Services.IDispatchService<Model.VM.VMMsgData> DispatchService { get; set; }
         [Microsoft.AspNetCore.Components.Inject] Microsoft.AspNetCore.Components.NavigationManager NavMan { get; set; }
         [Microsoft.AspNetCore.Components.Inject] ISessionStorageService SessionStorageSer { get; set; }

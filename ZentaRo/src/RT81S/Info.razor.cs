@@ -2,7 +2,7 @@ using Avalonia.Controls;
 using BlazorComponent;
 using BlazorDatasheet;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model;
 using ZentaRo.Model.Common;

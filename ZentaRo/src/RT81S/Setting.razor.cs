@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Mxl.Web.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Utils;
 using ZentaRo.Model.Spec;
@@ -29,7 +29,7 @@ public class Setting : ProComponentBase
     [Inject]
     private AvaloniaFileService FileService { get; set; }
     [Inject]
-    private Mxl.Blazor.IPopupService PopupService { get; set; }
+    private Masa.Blazor.IPopupService PopupService { get; set; }
     [Inject]
     private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
     [Inject]

@@ -1,7 +1,7 @@
 using BlazorComponent;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model;

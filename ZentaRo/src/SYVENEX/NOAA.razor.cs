@@ -1,5 +1,5 @@
 using CpsHelper.Spec;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using Mxl.Web.Components;
 using Mxl.Web.Global;

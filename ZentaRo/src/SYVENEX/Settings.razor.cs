@@ -3,7 +3,7 @@ using BlazorComponent;
 using CpsHelper.Spec;
 using BlazorDatasheet.DataStructures.Geometry;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;

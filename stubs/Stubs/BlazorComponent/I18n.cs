@@ -1,5 +1,5 @@
 // Stand-in for MASA Blazor's base package translation service (BlazorComponent.I18n), not
-// served. Tables come from AddMxlBlazor(...).AddI18n(...) (culture -> key -> text); one I18n per
+// served. Tables come from AddMasaBlazor(...).AddI18n(...) (culture -> key -> text); one I18n per
 // browser tab (scoped) holds the current culture. T(key) reads the current table, then the
 // fallback culture's table (Locale), else gives the key itself.
 using System.Globalization;

@@ -1,6 +1,6 @@
 // Stand-in for small types of MASA Blazor's base package (BlazorComponent), not served: the
 // enums with the members the pages name, the number-input limits, the props a menu/drawer
-// activator gets, and the locale pair given to AddMxlBlazor.
+// activator gets, and the locale pair given to AddMasaBlazor.
 namespace BlazorComponent
 {
     public enum AlignTypes

@@ -1,4 +1,4 @@
-using Mxl.Blazor;
+using Masa.Blazor;
 using System;
 using System.Collections.Generic;
 using BlazorDatasheet.Core.Commands;

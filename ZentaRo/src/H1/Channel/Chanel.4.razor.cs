@@ -1,6 +1,6 @@
 using BlazorComponent;
 using CpsHelper.Spec;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.CSVMap.Channel;

@@ -3,7 +3,7 @@ using BlazorDatasheet.Core.Interfaces;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Avalonia.Controls;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;

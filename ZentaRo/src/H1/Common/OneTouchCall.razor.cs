@@ -1,7 +1,7 @@
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Services;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

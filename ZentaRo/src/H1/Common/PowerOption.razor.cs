@@ -31,7 +31,7 @@ namespace ZentaRo.Pages.H1.Common
         [Inject]
         AvaloniaFileService FileService { get; set; }
         [Inject]
-        Mxl.Blazor.IPopupService PopupService { get; set; }
+        Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]

@@ -2,7 +2,7 @@ using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
@@ -33,7 +33,7 @@ namespace ZentaRo.Pages.H1.Common
         [Inject]
         private AvaloniaFileService FileService { get; set; }
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]

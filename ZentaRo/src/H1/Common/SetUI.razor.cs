@@ -21,7 +21,7 @@ public class SetUI : Mxl.Web.Global.ProComponentBase
 	private ZentaRo.Services.AvaloniaFileService FileService { get; set; }
 
 	[Inject]
-	private Mxl.Blazor.IPopupService PopupService { get; set; }
+	private Masa.Blazor.IPopupService PopupService { get; set; }
 
 	[Inject]
 	private Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { get; set; }

@@ -483,7 +483,7 @@ public class HSelect<TItem, TValue, TItemValue> : ComponentBase
     [Inject]
     private AvaloniaFileService FileService { get; set; }
     [Inject]
-    private Mxl.Blazor.IPopupService PopupService { get; set; }
+    private Masa.Blazor.IPopupService PopupService { get; set; }
     [Inject]
     private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
     [Inject]

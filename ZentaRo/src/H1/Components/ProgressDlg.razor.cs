@@ -103,7 +103,7 @@ public class ProgressDlg : ProComponentBase
 
     [Inject] private UtilService UtilSer { get; set; } = null!;
     [Inject] private AvaloniaFileService FileService { get; set; } = null!;
-    [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; } = null!;
+    [Inject] private Masa.Blazor.IPopupService PopupService { get; set; } = null!;
     [Inject] private Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { get; set; } = null!;
     [Inject] private NavigationManager NavMan { get; set; } = null!;
     [Inject] private ISessionStorageService SessionStorageSer { get; set; } = null!;

@@ -1,5 +1,5 @@
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -5,8 +5,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model;
@@ -29,7 +29,7 @@ namespace ZentaRo.Pages.H1.DMRService
     {
         [Inject] UtilService UtilSer { get; set; }
         [Inject] AvaloniaFileService FileService { get; set; }
-        [Inject] Mxl.Blazor.IPopupService PopupService { get; set; }
+        [Inject] Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject] Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject] NavigationManager NavMan { get; set; }
 

@@ -5,7 +5,7 @@ using BlazorDatasheet.Core.Validation;
 using BlazorDatasheet.DataStructures.Util;
 using BlazorDatasheet.Formula.Core;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;

@@ -1,7 +1,7 @@
 using BlazorComponent;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using ZentaRo.Model.Spec.H1;
 using ZentaRo.Model.Spec.H1.List;
 using ZentaRo.Model.VM;

@@ -1,5 +1,5 @@
 #pragma warning disable BL0007
-using Mxl.Blazor;
+using Masa.Blazor;
 using Avalonia.Controls;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;

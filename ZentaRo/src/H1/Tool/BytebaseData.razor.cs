@@ -8,10 +8,10 @@ using ZentaRo.Services;
 using ZentaRo.Utils;
 using System.Linq.Expressions;
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Core;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 
 namespace ZentaRo.Pages.H1.Tool
 {

@@ -7,7 +7,7 @@ using CsvHelper.Configuration;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using ZentaRo.Model.Common;
 using ZentaRo.Model.Spec.H1.CSVMap.Zone;
@@ -32,7 +32,7 @@ namespace ZentaRo.Pages.H1.Zone
         [Inject]
         private AvaloniaFileService FileService { get; set; }
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
@@ -781,7 +781,7 @@ namespace ZentaRo.Pages.H1.Zone
 
         private Task ShowMsgInfo(string content, AlertTypes type)
         {
-            return Mxl.Blazor.PopupServiceExtensions.EnqueueSnackbarAsync(PopupService, content, type, false, 5000);
+            return Masa.Blazor.PopupServiceExtensions.EnqueueSnackbarAsync(PopupService, content, type, false, 5000);
         }
 
         /// <summary> 添加分区 </summary>

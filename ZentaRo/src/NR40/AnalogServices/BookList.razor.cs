@@ -6,7 +6,7 @@ using ZentaRo.Utils;
 using BlazorDatasheet;
 using BlazorDatasheet.Core.Data;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web;

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;

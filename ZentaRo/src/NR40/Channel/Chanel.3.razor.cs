@@ -1,5 +1,5 @@
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec;

@@ -1,7 +1,7 @@
 using BlazorComponent;
 using CsvHelper;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Common;

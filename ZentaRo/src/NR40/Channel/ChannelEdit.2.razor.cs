@@ -1,7 +1,7 @@
 using BlazorComponent;
 using CpsHelper;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.Spec.NR40.List;

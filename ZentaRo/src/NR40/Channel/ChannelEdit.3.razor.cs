@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Services;
-using Mxl.Blazor;
+using Masa.Blazor;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
 using Mxl.Web.Services;

@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.VM;

@@ -70,7 +70,7 @@ namespace ZentaRo.Pages.NR40.Common
         private AvaloniaFileService FileService { get; set; }
 
         [Microsoft.AspNetCore.Components.Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; } = default!;
+        private Masa.Blazor.IPopupService PopupService { get; set; } = default!;
 
         [Microsoft.AspNetCore.Components.Inject]
         private Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { get; set; } = default!;
@@ -129,7 +129,7 @@ namespace ZentaRo.Pages.NR40.Common
             builder.AddComponentParameter(1, "Elevation", (StringNumber)2);
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(card =>
             {
-                card.OpenComponent<Mxl.Blazor.MImage>(0);
+                card.OpenComponent<Masa.Blazor.MImage>(0);
                 card.AddComponentParameter(1, "Src", ProductImage);
                 // AspectRatio 1 keeps the product picture square regardless of the column width.
                 card.AddComponentParameter(2, "AspectRatio", (StringNumber)1);

@@ -1,4 +1,4 @@
-using Mxl.Blazor;
+using Masa.Blazor;
 using Avalonia.Controls;
 using System;
 using System.Collections.Generic;

@@ -351,7 +351,7 @@ public class QuickDialInfo : ProComponentBase
     [Inject] private AvaloniaFileService FileService { get; set; }
     
     #region 服务注入
-    [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; }
+    [Inject] private Masa.Blazor.IPopupService PopupService { get; set; }
     
     /// <summary>
     /// 消息组件服务

@@ -3,7 +3,7 @@ using CpsHelper;
 using CpsHelper.Spec;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model;

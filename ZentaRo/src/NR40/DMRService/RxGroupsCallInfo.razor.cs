@@ -1,6 +1,6 @@
 using CsvHelper;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using BlazorComponent;
 using Mxl.Web.Services;
 using Mxl.Web.Global;

@@ -22,7 +22,7 @@ namespace ZentaRo.Pages.NR40.Emergency
 
         [Inject] private ZentaRo.Services.UtilService UtilSer { get; set; }
         [Inject] private ZentaRo.Services.AvaloniaFileService FileService { get; set; }
-        [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; }
+        [Inject] private Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject] private IDispatchService<Model.VM.VMMsgData> DispatchService { get; set; }
         [Inject] private NavigationManager NavMan { get; set; }
         [Inject] private ZentaRo.Services.ISessionStorageService SessionStorageSer { get; set; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text.Json;
 using System.Threading.Tasks;
 using BlazorComponent;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;
@@ -15,7 +15,7 @@ using CpsHelper;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using ZentaRo.Core;
 

@@ -1,6 +1,6 @@
 using CpsHelper.Abstract;
 using Microsoft.Extensions.DependencyInjection;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
@@ -43,7 +43,7 @@ namespace ZentaRo.Ext
 
             // Each culture's translation table is loaded from embedded resources through
             // EmbededUtil. A culture not listed in AddI18n has no table.
-            services.AddMxlBlazor(opts =>
+            services.AddMasaBlazor(opts =>
             {
                 opts.Locale = new BlazorComponent.Locale("en-US", "zh-CN");
                 opts.ConfigureIcons(IconSet.FontAwesome6, alais =>

@@ -4,8 +4,8 @@ using BlazorComponent.I18n;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Hosting;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using System.Linq.Expressions;
@@ -25,7 +25,7 @@ namespace ZentaRo.Shared
         [Inject]
         private AvaloniaFileService        FileService { get; set; }
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]

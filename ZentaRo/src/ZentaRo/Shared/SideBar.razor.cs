@@ -1,7 +1,7 @@
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -1,6 +1,6 @@
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model;

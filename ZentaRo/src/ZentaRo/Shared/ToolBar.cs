@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.RenderTree;
 using Microsoft.AspNetCore.Components.Web;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using ZentaRo.Core;
 using ZentaRo.Model;
@@ -35,7 +35,7 @@ namespace ZentaRo.Shared
         [Inject] private HotKeys HotKeys { get; set; }
         [Inject] private UtilService UtilSer { get; set; }
         [Inject] private AvaloniaFileService FileService { get; set; }
-        [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; }
+        [Inject] private Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject] private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject] private NavigationManager NavMan { get; set; }
         [Inject] private ISessionStorageService SessionStorageSer { get; set; }

@@ -5,8 +5,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
-using Mxl.Blazor;
-using Mxl.Blazor.Presets;
+using Masa.Blazor;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Common;
@@ -32,7 +32,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.DTMF
         private AvaloniaFileService FileService { get; set; }
         public List<H1_DTMFContact> List_Model { get; set; }
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }
         [Inject]

@@ -6,7 +6,7 @@ using CpsHelper.Spec;
 
 using CsvHelper;
 
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
@@ -35,7 +35,7 @@ using Toolbelt.Blazor.HotKeys2;
 
 using Action = System.Action;
 using Environment = System.Environment;
-using ModalActionEventArgs = Mxl.Blazor.Presets.ModalActionEventArgs;
+using ModalActionEventArgs = Masa.Blazor.Presets.ModalActionEventArgs;
 
 namespace ZentaRo.Pages.H1.AnalogServices.DTMF;
 

@@ -6,7 +6,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.FiveTone
     using Microsoft.AspNetCore.Components.Routing;
     using Microsoft.AspNetCore.Components.Web;
     using Microsoft.Extensions.FileProviders;
-    using Mxl.Blazor;
+    using Masa.Blazor;
     using Mxl.Web.Components;
     using Mxl.Web.Global;
     using Mxl.Web.Services;

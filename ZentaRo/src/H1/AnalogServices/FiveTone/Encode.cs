@@ -12,7 +12,7 @@ using BlazorDatasheet;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
@@ -350,7 +350,7 @@ public class Encode : ProComponentBase
 
     [Inject] private UtilService UtilSer { get; set; }
     [Inject] private AvaloniaFileService FileService { get; set; }
-    [Inject] private Mxl.Blazor.IPopupService PopupService { get; set; }
+    [Inject] private Masa.Blazor.IPopupService PopupService { get; set; }
     [Inject] private IDispatchService<VMMsgData> DispatchService { get; set; }
     [Inject] private NavigationManager NavMan { get; set; }
     [Inject] private ISessionStorageService SessionStorageSer { get; set; }

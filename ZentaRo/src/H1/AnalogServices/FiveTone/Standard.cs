@@ -25,7 +25,7 @@ namespace ZentaRo.Pages.H1.AnalogServices.FiveTone
         private AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }

@@ -1,5 +1,5 @@
 using Microsoft.AspNetCore.Components;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using ZentaRo.Model.VM;
 using ZentaRo.Services;

@@ -4,7 +4,7 @@ using BlazorDatasheet.Core.Data;
 using BlazorDatasheet.Formula.Core;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;

@@ -43,7 +43,7 @@ namespace ZentaRo.Pages.H1.Common.Aprs
         private AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }

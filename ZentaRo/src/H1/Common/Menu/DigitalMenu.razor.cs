@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using BlazorComponent;
 using CpsHelper;
 using CpsHelper.Spec;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Microsoft.AspNetCore.Components;

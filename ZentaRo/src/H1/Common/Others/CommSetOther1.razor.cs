@@ -22,7 +22,7 @@ namespace ZentaRo.Pages.H1.Common.Others
         [Inject]
         private AvaloniaFileService FileService { get; set; } = default!;
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; } = default!;
+        private Masa.Blazor.IPopupService PopupService { get; set; } = default!;
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = default!;
         [Inject]

@@ -2,7 +2,7 @@ using BlazorComponent;
 using BlazorDatasheet.Formula.Core.Interpreter;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.FileProviders;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using Mxl.Web.Components;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
@@ -32,7 +32,7 @@ namespace ZentaRo.Pages.H1.Common.UserDefinedTone
 		[Inject]
 		private ZentaRo.Services.AvaloniaFileService FileService { get; set; }
 		[Inject]
-		private Mxl.Blazor.IPopupService PopupService { get; set; }
+		private Masa.Blazor.IPopupService PopupService { get; set; }
 		[Inject]
 		private IDispatchService<VMMsgData> DispatchService { get; set; }
 		[Inject]

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using CpsHelper.Spec;
 using ZentaRo.Model.Spec.H1;

@@ -19,7 +19,7 @@ public class Decode : ProComponentBase
     [Inject]
     private AvaloniaFileService FileService { get; set; } = null!;
     [Inject]
-    private Mxl.Blazor.IPopupService PopupService { get; set; } = null!;
+    private Masa.Blazor.IPopupService PopupService { get; set; } = null!;
     [Inject]
     private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = null!;
     [Inject]

@@ -83,7 +83,7 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
         private ZentaRo.Services.AvaloniaFileService FileService { get; set; }
 
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService { get; set; }
+        private Masa.Blazor.IPopupService PopupService { get; set; }
 
         [Inject]
         private Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { get; set; }

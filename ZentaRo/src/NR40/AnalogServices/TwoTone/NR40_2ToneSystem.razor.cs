@@ -3,7 +3,7 @@ using BlazorDatasheet.DataStructures.Geometry;
 using CpsHelper;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Components;
 using Mxl.Web.Services;
 using ZentaRo.Model;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Global;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec;

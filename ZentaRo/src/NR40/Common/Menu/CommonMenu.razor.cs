@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using ZentaRo.Model.VM;
-using Mxl.Blazor;
+using Masa.Blazor;
 using BlazorComponent;
 using Mxl.Web.Services;
 using ZentaRo.Model.Spec.NR40;

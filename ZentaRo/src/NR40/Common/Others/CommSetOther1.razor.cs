@@ -1992,7 +1992,7 @@ Model.RoamingArea
 
     [Inject] private UtilService UtilSer { set; get; }
     [Inject] private AvaloniaFileService FileService { set; get; }
-    [Inject] private Mxl.Blazor.IPopupService PopupService { set; get; }
+    [Inject] private Masa.Blazor.IPopupService PopupService { set; get; }
     [Inject] private Mxl.Web.Services.IDispatchService<ZentaRo.Model.VM.VMMsgData> DispatchService { set; get; }
     [Inject] private NavigationManager NavMan { set; get; }
     [Inject] private ISessionStorageService SessionStorageSer { set; get; }

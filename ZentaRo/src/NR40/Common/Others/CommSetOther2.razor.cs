@@ -23,7 +23,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
         [Inject]
         private AvaloniaFileService  FileService      { get; set; }
         [Inject]
-        private Mxl.Blazor.IPopupService PopupService       { get; set; }
+        private Masa.Blazor.IPopupService PopupService       { get; set; }
         [Inject]
         private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService  { get; set; }
         [Inject]

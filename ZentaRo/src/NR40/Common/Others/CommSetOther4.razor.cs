@@ -26,7 +26,7 @@ public class CommSetOther4 : ProComponentBase
     private Services.AvaloniaFileService FileService { get; set; }
 
     [Inject]
-    private Mxl.Blazor.IPopupService PopupService { get; set; }
+    private Masa.Blazor.IPopupService PopupService { get; set; }
 
     [Inject]
     private Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; }

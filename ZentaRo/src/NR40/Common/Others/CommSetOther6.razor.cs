@@ -1,5 +1,5 @@
 using System.Linq.Expressions;
-using Mxl.Blazor;
+using Masa.Blazor;
 using Mxl.Web.Services;
 using Mxl.Web.Components;
 using Microsoft.AspNetCore.Components;

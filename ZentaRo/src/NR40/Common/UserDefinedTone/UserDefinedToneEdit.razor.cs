@@ -1,6 +1,6 @@
 using Mxl.Web.Global;
 using BlazorComponent;
-using Mxl.Blazor.Presets;
+using Masa.Blazor.Presets;
 using ZentaRo.Model;
 using ZentaRo.Model.Spec.NR40.List;
 using ZentaRo.Model.VM;
@@ -60,7 +60,7 @@ namespace ZentaRo.Pages.NR40.Common.UserDefinedTone
 
         [Inject] UtilService UtilSer { get; set; } = default!;
         [Inject] AvaloniaFileService FileService { get; set; } = default!;
-        [Inject] Mxl.Blazor.IPopupService PopupService { get; set; } = default!;
+        [Inject] Masa.Blazor.IPopupService PopupService { get; set; } = default!;
         [Inject] Mxl.Web.Services.IDispatchService<VMMsgData> DispatchService { get; set; } = default!;
         [Inject] NavigationManager NavMan { get; set; } = default!;
         [Inject] ISessionStorageService SessionStorageSer { get; set; } = default!;

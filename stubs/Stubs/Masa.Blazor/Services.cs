@@ -1,5 +1,5 @@
-// Stand-in for MASA Blazor (here named Mxl.Blazor), not served: the registration the program
-// calls in ServicesExt, services.AddMxlBlazor(opts => { opts.Locale; opts.ConfigureIcons(...) })
+// Stand-in for MASA Blazor (Masa.Blazor), not served: the registration the program
+// calls in ServicesExt, services.AddMasaBlazor(opts => { opts.Locale; opts.ConfigureIcons(...) })
 // .AddI18n([(culture, table), ...]). It registers the translation service (BlazorComponent.I18n.I18n)
 // and the popup service (IPopupService), one of each per browser tab.
 using BlazorComponent;
@@ -7,28 +7,28 @@ using BlazorComponent.I18n;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
-    public static class MxlBlazorServiceCollectionExtensions
+    public static class MasaBlazorServiceCollectionExtensions
     {
-        public static MxlBlazorBuilder AddMxlBlazor(this IServiceCollection services, Action<MxlBlazorOptions> configure = null)
+        public static MasaBlazorBuilder AddMasaBlazor(this IServiceCollection services, Action<MasaBlazorOptions> configure = null)
         {
-            var options = new MxlBlazorOptions();
+            var options = new MasaBlazorOptions();
             configure?.Invoke(options);
             var tables = new I18nTables();
             services.AddSingleton(options);
             services.AddSingleton(tables);
             services.TryAddScoped(sp => new BlazorComponent.I18n.I18n(tables, options.Locale));
             services.TryAddScoped<IPopupService, PopupService>();
-            return new MxlBlazorBuilder(services, tables);
+            return new MasaBlazorBuilder(services, tables);
         }
     }
 
-    public class MxlBlazorBuilder
+    public class MasaBlazorBuilder
     {
         private readonly I18nTables _tables;
 
-        internal MxlBlazorBuilder(IServiceCollection services, I18nTables tables)
+        internal MasaBlazorBuilder(IServiceCollection services, I18nTables tables)
         {
             Services = services;
             _tables = tables;
@@ -37,7 +37,7 @@ namespace Mxl.Blazor
         public IServiceCollection Services { get; }
 
         /// <summary>Adds translation tables: (culture name, key -> text). A null table is skipped.</summary>
-        public MxlBlazorBuilder AddI18n(params (string culture, Dictionary<string, string> table)[] locales)
+        public MasaBlazorBuilder AddI18n(params (string culture, Dictionary<string, string> table)[] locales)
         {
             foreach (var (culture, table) in locales)
             {
@@ -47,7 +47,7 @@ namespace Mxl.Blazor
         }
     }
 
-    public class MxlBlazorOptions
+    public class MasaBlazorOptions
     {
         public Locale Locale { get; set; }
 

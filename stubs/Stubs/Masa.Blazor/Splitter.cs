@@ -1,4 +1,4 @@
-// Stand-ins for MASA Blazor's splitter (here Mxl.Blazor.MSplitter/MSplitterPane), not served: two
+// Stand-ins for MASA Blazor's splitter (Masa.Blazor.MSplitter/MSplitterPane), not served: two
 // panes side by side with a bar between them. The first pane has Size percent of the width (kept
 // within Min..Max); dragging the bar resizes it in the browser (_content/Stubs/stubs.js).
 using System.Globalization;
@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Stubs;
 
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
     public class MSplitter : StubComponentBase
     {

@@ -1,4 +1,4 @@
-// Stand-ins for MASA Blazor's basic components (here in Mxl.Blazor), not served: MButton, MCard,
+// Stand-ins for MASA Blazor's basic components (Masa.Blazor), not served: MButton, MCard,
 // MCardText, MImage, MAlert, MDivider, MSpacer, MRow, MContainer, MIcon. Each renders plain HTML
 // with the parameters the pages pass; other parameters are absorbed (StubComponentBase).
 using BlazorComponent;
@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.RenderTree;
 using Microsoft.AspNetCore.Components.Web;
 using Stubs;
 
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
     public class MButton : StubComponentBase
     {
@@ -193,7 +193,7 @@ namespace Mxl.Blazor
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            var icons = (Services.GetService(typeof(MxlBlazorOptions)) as MxlBlazorOptions)?.Icons;
+            var icons = (Services.GetService(typeof(MasaBlazorOptions)) as MasaBlazorOptions)?.Icons;
             var name = IconName();
             builder.OpenElement(0, "i");
             builder.AddAttribute(1, "class", Join("m-icon", icons != null ? icons.Format(name) : name, Small ? "m-icon--small" : null, Class));

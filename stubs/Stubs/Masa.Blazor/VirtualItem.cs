@@ -1,6 +1,6 @@
-// Stand-in for MASA Blazor's item wrapper of virtualized lists (here Mxl.Blazor.VirtualItem<T>),
+// Stand-in for MASA Blazor's item wrapper of virtualized lists (Masa.Blazor.VirtualItem<T>),
 // not served: the pages read its Item.
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
     public class VirtualItem<T>
     {

@@ -1,4 +1,4 @@
-// Stand-in for MASA Blazor's popup service (here Mxl.Blazor.IPopupService), not served: snackbar
+// Stand-in for MASA Blazor's popup service (Masa.Blazor.IPopupService), not served: snackbar
 // messages (EnqueueSnackbarAsync(content, type, closeable, duration)) and a yes/no confirm
 // (ConfirmAsync). The service keeps what is showing and raises Changed; PopupProvider, rendered
 // once in the app's root (MxApp), shows it.
@@ -6,7 +6,7 @@ using BlazorComponent;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
     public interface IPopupService
     {

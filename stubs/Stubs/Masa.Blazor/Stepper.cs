@@ -1,11 +1,11 @@
-// Stand-ins for MASA Blazor's stepper (here Mxl.Blazor.MStepper, MStepperHeader, MStepperStep,
+// Stand-ins for MASA Blazor's stepper (Masa.Blazor.MStepper, MStepperHeader, MStepperStep,
 // MStepperItems, MStepperContent), not served: a header of numbered steps (a check mark when
 // Complete, highlighted when current) and the content of the step given by MStepper's Value.
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Stubs;
 
-namespace Mxl.Blazor
+namespace Masa.Blazor
 {
     public class MStepper : StubComponentBase
     {

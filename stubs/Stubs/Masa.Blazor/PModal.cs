@@ -1,4 +1,4 @@
-// Stand-in for MASA Blazor's preset modal (here Mxl.Blazor.Presets.PModal), not served, with its
+// Stand-in for MASA Blazor's preset modal (Masa.Blazor.Presets.PModal), not served, with its
 // event args and button props. While Value is true it shows a dialog with the title, the content
 // and Cancel/Save buttons: Save fires OnSave, Cancel fires OnCancel (the page closes the modal by
 // setting Value); without an OnCancel handler, Cancel closes it. The close mark, and a click
@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Stubs;
 
-namespace Mxl.Blazor.Presets
+namespace Masa.Blazor.Presets
 {
     public class ModalActionEventArgs : EventArgs
     {
