@@ -300,11 +300,10 @@ namespace ZentaRo.Utils
         /// <returns></returns>
         public static byte[] NumToDoubleBytes(int num, bool IsFirstLow = true)
         {
-            // Despite the names, low holds the high byte. IsFirstLow true puts the low byte first,
-            // so 0x1234 gives {0x34, 0x12}.
-            int low = num / 256;
-            int high = num % 256;
-            return IsFirstLow ? [(byte)high, (byte)low] : [(byte)low, (byte)high];
+            // IsFirstLow true puts the low byte first, so 0x1234 gives {0x34, 0x12}.
+            int highByte = num / 256;
+            int lowByte = num % 256;
+            return IsFirstLow ? [(byte)lowByte, (byte)highByte] : [(byte)highByte, (byte)lowByte];
         }
         /// <summary>
         /// 字节数据转10进制
@@ -480,9 +479,9 @@ namespace ZentaRo.Utils
         {
             var outStr = string.Empty;
             // Text that does not parse as an int gives all zeros of length len.
-            if (int.TryParse(str, out int qianzhui))
+            if (int.TryParse(str, out int number))
             {
-                outStr = Convert.ToString(qianzhui, 2);
+                outStr = Convert.ToString(number, 2);
             }
             while (outStr.Length < len)
             {

@@ -8,7 +8,7 @@ namespace ZentaRo.Utils;
 
 public class SortUtil
 {
-    public class ReviewDateTimeComparer : IComparer<RA88_NOAA>
+    public class NoaaIndexDescendingComparer : IComparer<RA88_NOAA>
     {
         /// <summary>
         /// Orders by Index, highest first. A null sorts before any non-null entry, and two nulls
