@@ -315,7 +315,7 @@ public static class ByteFieldHelper
                   {
                      // Each item is encoded into a copy of its current slot, so bits not covered
                      // by a field keep the fill byte.
-                     var byteArry = byteArray.Skip(byteModelAttribute.ItemStartIndex +
+                     var itemBytes = byteArray.Skip(byteModelAttribute.ItemStartIndex +
                                                    i * (byteModelAttribute.ByteItemLen))
                         .Take(byteModelAttribute.ByteItemLen).ToArray();
                      // An index property can move the item to another slot; it must come before
@@ -358,36 +358,36 @@ public static class ByteFieldHelper
                               switch (property.PropertyType)
                               {
                                  case var type when type == typeof(string):
-                                    resultBytes = GetBytesFromString(byteArry,
+                                    resultBytes = GetBytesFromString(itemBytes,
                                        property.GetValue(data)?.ToString(), propertyAttribute);
                                     break;
                                  case var type when type == typeof(bool):
-                                    resultBytes = GetBytesFromBool(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromBool(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type == typeof(byte[]):
-                                    resultBytes = GetBytesFromByteArray(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromByteArray(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type == typeof(List<int>):
-                                    resultBytes = GetBytesFromList(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromList(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    resultBytes = GetBytesFromNestedList(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromNestedList(itemBytes, property.GetValue(data),
                                        type.GetGenericArguments()[0], propertyAttribute);
                                     break;
                                  default:
-                                    resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromValue(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                               }
 
                               // Each encoder returns the buffer it wrote into, so the following
                               // fields build on earlier ones.
-                              byteArry = resultBytes;
+                              itemBytes = resultBytes;
                               // 使用byteArry 代替byteArray
                            }
                         }
@@ -395,10 +395,10 @@ public static class ByteFieldHelper
 
                      // The copy is limited to ByteItemLen, so a larger nested result is cut; a
                      // slot past the buffer end throws.
-                     Array.Copy(byteArry, 0, byteArray,
+                     Array.Copy(itemBytes, 0, byteArray,
                         byteModelAttribute.ItemStartIndex + indexValue * byteModelAttribute.ByteItemLen,
-                        byteModelAttribute.ByteItemLen > byteArry.Length
-                           ? byteArry.Length
+                        byteModelAttribute.ByteItemLen > itemBytes.Length
+                           ? itemBytes.Length
                            : byteModelAttribute
                               .ByteItemLen); // 将数值拷贝给bytearray
                   }
@@ -496,7 +496,7 @@ public static class ByteFieldHelper
                   T data = list[i];
                   if (byteArray.Length > byteModelAttribute.ItemStartIndex + i * (byteModelAttribute.ByteItemLen))
                   {
-                     var byteArry = byteArray.Skip(byteModelAttribute.ItemStartIndex +
+                     var itemBytes = byteArray.Skip(byteModelAttribute.ItemStartIndex +
                                                    i * (byteModelAttribute.ByteItemLen))
                         .Take(byteModelAttribute.ByteItemLen).ToArray();
                      int indexValue = i;
@@ -535,43 +535,43 @@ public static class ByteFieldHelper
                               switch (property.PropertyType)
                               {
                                  case var type when type == typeof(string):
-                                    resultBytes = GetBytesFromString(byteArry,
+                                    resultBytes = GetBytesFromString(itemBytes,
                                        property.GetValue(data)?.ToString(), propertyAttribute);
                                     break;
                                  case var type when type == typeof(bool):
-                                    resultBytes = GetBytesFromBool(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromBool(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type == typeof(byte[]):
-                                    resultBytes = GetBytesFromByteArray(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromByteArray(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type == typeof(List<int>):
-                                    resultBytes = GetBytesFromList(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromList(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                                  case var type when type.IsGenericType &&
                                                     type.GetGenericTypeDefinition() == typeof(List<>):
                                     //务必注意一点：调用ByteFieldHelper.ToByteArrayFromList的T类型 要与对象的list类型T一致
-                                    resultBytes = GetBytesFromNestedList(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromNestedList(itemBytes, property.GetValue(data),
                                        type.GetGenericArguments()[0], propertyAttribute);
                                     break;
                                  default:
-                                    resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
+                                    resultBytes = GetBytesFromValue(itemBytes, property.GetValue(data),
                                        propertyAttribute);
                                     break;
                               }
 
-                              byteArry = resultBytes;
+                              itemBytes = resultBytes;
                               // 使用byteArry 代替byteArray
                            }
                         }
                      }
 
-                     Array.Copy(byteArry, 0, byteArray,
+                     Array.Copy(itemBytes, 0, byteArray,
                         byteModelAttribute.ItemStartIndex + indexValue * byteModelAttribute.ByteItemLen,
-                        byteModelAttribute.ByteItemLen > byteArry.Length
-                           ? byteArry.Length
+                        byteModelAttribute.ByteItemLen > itemBytes.Length
+                           ? itemBytes.Length
                            : byteModelAttribute
                               .ByteItemLen); // 将数值拷贝给bytearray
                   }
@@ -653,7 +653,7 @@ public static class ByteFieldHelper
                   // Items that would start past bytelen are dropped.
                   if (byteArray.Length > i * (byteModelAttribute.ByteItemLen))
                   {
-                     var byteArry = byteArray.Skip(i * (byteModelAttribute.ByteItemLen))
+                     var itemBytes = byteArray.Skip(i * (byteModelAttribute.ByteItemLen))
                         .Take(byteModelAttribute.ByteItemLen).ToArray();
                      //遍历所有属性与值
                      foreach (var property in properties)
@@ -674,35 +674,35 @@ public static class ByteFieldHelper
                            switch (property.PropertyType)
                            {
                               case var type when type == typeof(string):
-                                 resultBytes = GetBytesFromString(byteArry,
+                                 resultBytes = GetBytesFromString(itemBytes,
                                     property.GetValue(data)?.ToString(), propertyAttribute);
                                  break;
                               case var type when type == typeof(bool):
-                                 resultBytes = GetBytesFromBool(byteArry, property.GetValue(data),
+                                 resultBytes = GetBytesFromBool(itemBytes, property.GetValue(data),
                                     propertyAttribute);
                                  break;
                               case var type when type == typeof(byte[]):
-                                 resultBytes = GetBytesFromByteArray(byteArry, property.GetValue(data),
+                                 resultBytes = GetBytesFromByteArray(itemBytes, property.GetValue(data),
                                     propertyAttribute);
                                  break;
                               case var type when type == typeof(List<int>):
-                                 resultBytes = GetBytesFromList(byteArry, property.GetValue(data),
+                                 resultBytes = GetBytesFromList(itemBytes, property.GetValue(data),
                                     propertyAttribute);
                                  break;
                               default:
-                                 resultBytes = GetBytesFromValue(byteArry, property.GetValue(data),
+                                 resultBytes = GetBytesFromValue(itemBytes, property.GetValue(data),
                                     propertyAttribute);
                                  break;
                            }
 
-                           byteArry = resultBytes;
+                           itemBytes = resultBytes;
                            // 使用byteArry 代替byteArray
                         }
                      }
 
-                     Array.Copy(byteArry, 0, byteArray, i * byteModelAttribute.ByteItemLen,
-                        byteModelAttribute.ByteItemLen > byteArry.Length
-                           ? byteArry.Length
+                     Array.Copy(itemBytes, 0, byteArray, i * byteModelAttribute.ByteItemLen,
+                        byteModelAttribute.ByteItemLen > itemBytes.Length
+                           ? itemBytes.Length
                            : byteModelAttribute
                               .ByteItemLen); // 将数值拷贝给bytearray
                   }
