@@ -1557,7 +1557,7 @@ public static class ByteFieldHelper
    /// <returns></returns>
    private static bool TryGetPropertyValue(PropertyInfo property, byte[] bytes, ByteFieldAttribute attr, out object value)
    {
-      object? rs = property.PropertyType switch 
+      value = property.PropertyType switch 
       {
          var type when type == typeof(string) => GetStringValueByByte(bytes, attr),
          var type when type == typeof(bool) => GetboolValueByByte(bytes, attr),
@@ -1565,7 +1565,6 @@ public static class ByteFieldHelper
          var type when type == typeof(List<int>) => GetintListByByte(bytes, attr),
          _ => GetValueByByte(bytes, attr, property.PropertyType)
       };
-      value = rs;
       // Returning false for null lets the caller keep the property's default.
       return value != null;
    }

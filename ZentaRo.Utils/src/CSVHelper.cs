@@ -86,10 +86,9 @@ namespace ZentaRo.Utils
             csvReader.Context.RegisterClassMap<S>();
             // Take(count) caps how many rows are imported. Any further rows in the file are never
             // read.
-            var records = csvReader.GetRecords<T>()
+            return csvReader.GetRecords<T>()
                 .Take(count)
                 .ToList();
-            return records;
         }
         /// <summary>
         /// Fills the enum lists first and then writes a display name into every row. The callback
@@ -231,8 +230,7 @@ namespace ZentaRo.Utils
                                     if (errorProp != null)
                                     {
                                         isScuuess = false;
-                                        PropertyInfo errorPropInfo = errorProp;
-                                        var val = errorPropInfo.GetValue(model);
+                                        var val = errorProp.GetValue(model);
                                         // Each failure appends the current error text, then a
                                         // comma, then "<ExportName> Error".
                                         sb.Append($"{val},{item.ExportName} Error");

@@ -262,8 +262,7 @@ namespace ZentaRo.Utils
         public static string Int32ToDoubleStr(int data, int length = 2)
         {
             // The text is padded with zeros up to length digits.
-            var str = LimitLength(data.ToString("x").ToUpper(), length);
-            return str;
+            return LimitLength(data.ToString("x").ToUpper(), length);
         }
         public static string DecimalToDoubleStr(decimal data, int length = 2, bool IsExchange = false)
         {
@@ -493,8 +492,7 @@ namespace ZentaRo.Utils
         {
             var d = BitConverter.ToString(data.Skip(startIndex).Take(len).ToArray()).Replace("-", "");
             // Each byte becomes one char and NUL padding is removed. pwdLen is not used.
-            var str = DataConvertUtil.HEXtoString(d).Replace("\0", "");
-            return str;
+            return DataConvertUtil.HEXtoString(d).Replace("\0", "");
         }
         public static string Int10ToInt2(int value, int len)
         {

@@ -43,9 +43,9 @@ namespace ZentaRo.Utils
         /// </summary>
         public static ushort ColorConvertToRGB565(Color color)
         {
-            return (ushort)(((ushort)(((ushort)(((ushort)(color.R << 8)) & 63488))
-                        | ((ushort)((color.G << 3) & 2016))))
-                        | (ushort)(color.B >> 3));
+            return (ushort)(((color.R << 8) & 63488)
+                        | ((color.G << 3) & 2016)
+                        | (color.B >> 3));
         }
 
         /// <summary>
