@@ -53,19 +53,19 @@ namespace ZentaRo.Model.Spec
         /// Frequencies are four byte fields at 3, 7, 11 and 15. The Str companions are not mapped,
         /// so they must be kept in line with the doubles separately.
         /// </summary>
-        [ByteField(3, 4)] public double? VHFFreq_Start { get; set; } = (double)136;
+        [ByteField(3, 4)] public double? VHFFreq_Start { get; set; } = 136;
 
         public string? VHFFreq_StartStr { get; set; } = "136.00000";
 
-        [ByteField(7, 4)] public double? VHFFreq_End { get; set; } = (double)480;
+        [ByteField(7, 4)] public double? VHFFreq_End { get; set; } = 480;
 
         public string? VHFFreq_EndStr { get; set; } = "480.00000";
 
-        [ByteField(11, 4)] public double? UHFFreq_Start { get; set; } = (double)136;
+        [ByteField(11, 4)] public double? UHFFreq_Start { get; set; } = 136;
 
         public string? UHFFreq_StartStr { get; set; } = "136.00000";
 
-        [ByteField(15, 4)] public double? UHFFreq_End { get; set; } = (double)480;
+        [ByteField(15, 4)] public double? UHFFreq_End { get; set; } = 480;
 
         public string? UHFFreq_EndStr { get; set; } = "480.00000";
 
