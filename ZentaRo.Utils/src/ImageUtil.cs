@@ -174,7 +174,6 @@ namespace ZentaRo.Utils
         /// </summary>
         public static string ImageOverlay(string overlayimage, string baseImage, double opacity = 1.0, int x = 0, int y = 0)
         {
-            var result = string.Empty;
             // 将Base64字符串转换为Bitmap
             var baseBitmap = SKBitmap.Decode(Convert.FromBase64String(baseImage));
             var overlayBitmap = SKBitmap.Decode(Convert.FromBase64String(overlayimage));
@@ -199,9 +198,7 @@ namespace ZentaRo.Utils
             using var data = image.Encode(SKEncodedImageFormat.Png, 100);
             using var memoryStream = new MemoryStream();
             data.SaveTo(memoryStream);
-            result=Convert.ToBase64String(memoryStream.ToArray());
-
-            return result;
+            return Convert.ToBase64String(memoryStream.ToArray());
         }
     }
 }
