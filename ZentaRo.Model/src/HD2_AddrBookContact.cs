@@ -7,11 +7,11 @@ namespace ZentaRo.Model.Spec
     /// Attribute and constants share 34000004 as the total size and 68 as the record size; 500000
     /// records of 68 bytes take 34000000 bytes, which leaves 4 more bytes.
     /// </summary>
-    [ByteModel(0, 34000004, 0, 4, 4, 68, MaxCount)]
+    [ByteModel(0, ByteOverallLen, 0, 4, 4, ByteItemLen, MaxCount)]
     public class HD2_AddrBookContact
     {
         /// <summary>
-        /// These constants must stay equal to the matching attribute arguments.
+        /// The ByteModel above takes its total and record sizes from these constants.
         /// </summary>
         public const int ByteOverallLen = 34000004;
         public const int ByteItemLen = 68;

@@ -9,9 +9,9 @@ namespace ZentaRo.Model.Spec
     /// ByteOverallLen. Each variant's layout index must match the index of the ByteField on ChNum.
     /// </summary>
     [ByteModel(0, ByteOverallLen, 0, 2, 6002, 64, MaxCount, 0)]
-    [ByteModel(0, VFOByteOverallLen,0,2,8,64,3,1)]//VFO区域
-    [ByteModel(0, RB48DByteOverallLen, 0, 2, 1026, 64, 512, 2)]//RB48D
-    [ByteModel(0, RT81SByteOverallLen, 0, 2, 514, 64, 256, 3)]//RT81S
+    [ByteModel(0, VFOByteOverallLen,0,2,8,64,VFOMaxCount,1)]//VFO区域
+    [ByteModel(0, RB48DByteOverallLen, 0, 2, 1026, 64, RB48DMaxCount, 2)]//RB48D
+    [ByteModel(0, RT81SByteOverallLen, 0, 2, 514, 64, RT81SMaxCount, 3)]//RT81S
     public class HD2_Channel
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace ZentaRo.Model.Spec
     /// = 842 = ByteOverallLen. Changing the count or the record size means changing this attribute
     /// and the constants together.
     /// </summary>
-    [ByteModel(0, ByteOverallLen, 0, 2, 82, 190, 4)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 82, 190, MaxCount)]
     public class HD2_DTMFInfo
     {
         public HD2_DTMFInfo()
@@ -29,7 +29,7 @@ namespace ZentaRo.Model.Spec
         /// <summary>
         /// Record numbers use 2 bytes each, after a 2-byte lead, for up to 4 entries.
         /// </summary>
-        [ByteField(true, 2, 2, 4)]
+        [ByteField(true, 2, 2, MaxCount)]
         public int DTMFNum { get; set; }
         [ByteField(0, 14, EncodingType.ASCII)]
         public string DTMFSheetName { get; set; } = string.Empty;

@@ -7,7 +7,7 @@ namespace ZentaRo.Model.Spec
     /// The header is 66 bytes (2 + 32 × 2), followed by 32 records of 54 bytes: 66 + 32 × 54 =
     /// 1794.
     /// </summary>
-    [ByteModel(0, ByteOverallLen, 0, 2, 66, 54, 32)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 66, 54, MaxCount)]
     public class HD2_Encrypt
     {
         public const int MaxCount = 32;
@@ -28,7 +28,7 @@ namespace ZentaRo.Model.Spec
         public string EncryptAlias { get; set; } = string.Empty;
 
         public string Index { get; set; }
-        [ByteField(true, 2, 2, 32)]
+        [ByteField(true, 2, 2, MaxCount)]
         public int? EncryptNum { get; set; }
         [ByteField(16, 2)]
         public int? EncryptID { get; set; }

@@ -7,7 +7,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// The header is 68 bytes (2 + 33 × 2), followed by 33 records of 22 bytes: 68 + 33 × 22 = 794.
     /// </summary>
-    [ByteModel(0, ByteOverallLen, 0, 2,68, 22, 33)]
+    [ByteModel(0, ByteOverallLen, 0, 2,68, 22, MaxCount)]
     public class HD2_FM
     {
         public const int ByteOverallLen = 794;
@@ -15,7 +15,7 @@ namespace ZentaRo.Model.Spec
 
         public int FMSheetIndex { get; set; }
         public string Index { get; set; }
-        [ByteField(true, 2, 2, 33)]
+        [ByteField(true, 2, 2, MaxCount)]
         public int FMNum { get; set; }
         [ByteField(0, 14, EncodingType.ASCII)]
         public string FMSheetName { get; set; } = string.Empty;

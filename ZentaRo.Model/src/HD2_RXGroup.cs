@@ -9,8 +9,8 @@ namespace ZentaRo.Model.Spec
     /// Variant 1 has 64 groups: 130 + 64 × 276 = 17794 bytes. Variant 0 has 250 groups: 502 + 250 ×
     /// 276 = 69502 bytes. Both use a 276-byte record.
     /// </summary>
-    [ByteModel(0, RB48DByteOverallLen, 0, 2, 64 * 2 + 2, 276, 64, 1)]//48D
-    [ByteModel(0, ByteOverallLen, 0, 2, 250 * 2 + 2, 276, 250, 0)]//48
+    [ByteModel(0, RB48DByteOverallLen, 0, 2, RB48DMaxCount * 2 + 2, 276, RB48DMaxCount, 1)]//48D
+    [ByteModel(0, ByteOverallLen, 0, 2, MaxCount * 2 + 2, 276, MaxCount, 0)]//48
     public class HD2_RXGroup
     {
         public const int MaxCount = 250;
@@ -19,7 +19,7 @@ namespace ZentaRo.Model.Spec
         public const int RB48DByteOverallLen = RB48DMaxCount * 276 + RB48DMaxCount * 2 + 2;
         public int? RXGroupSheetIndex { get; set; } = 0;
         public string Index { get; set; }
-        [ByteField(true, 2, 2, 250)]
+        [ByteField(true, 2, 2, MaxCount)]
         public int? RXGroupNum { get; set; }
         [ByteField(0, 16, EncodingType.ASCII)]
         public string Alias { get; set; } = string.Empty;

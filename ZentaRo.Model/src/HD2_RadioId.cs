@@ -6,14 +6,14 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// The header is 66 bytes (2 + 32 × 2), followed by 32 records of 22 bytes: 66 + 32 × 22 = 770.
     /// </summary>
-    [ByteModel(0, ByteOverallLen, 0, 2,66, 22, 32)]
+    [ByteModel(0, ByteOverallLen, 0, 2,66, 22, MaxCount)]
     public class HD2_RadioId
     {
         public const int MaxCount = 32;
         public const int ByteOverallLen = 770;
         public int? SheetIndex { get; set; } = 0;
         public string Index { get; set; }
-        [ByteField(true, 2, 2, 32)]
+        [ByteField(true, 2, 2, MaxCount)]
         public int? RadioIdNum { get; set; }
         [ByteField(0, 16, EncodingType.ASCII)]
         public string Alias { get; set; } = string.Empty;

@@ -8,7 +8,7 @@ namespace ZentaRo.Model.Spec
     /// The header is 34 bytes (2 + 16 × 2), followed by 16 records of 224 bytes: 34 + 16 × 224 =
     /// 3618.
     /// </summary>
-    [ByteModel(0, ByteOverallLen, 0, 2, 34, 224, 16)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 34, 224, MaxCount)]
     public class HD2_Scan
     {
         public const int MaxCount = 16;
@@ -16,7 +16,7 @@ namespace ZentaRo.Model.Spec
 
         public int? ScanSheetIndex { get; set; } = 0;
         public string Index { get; set; }
-        [ByteField(true, 2,2,16)]
+        [ByteField(true, 2,2,MaxCount)]
         public int? ScanNum { get; set; }
         [ByteField(0, 14,EncodingType.ASCII)]
         public string ScanSheetName { get; set; } = string.Empty;

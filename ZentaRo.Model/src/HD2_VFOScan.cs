@@ -4,9 +4,9 @@ using ZentaRo.Model.Enum;
 namespace ZentaRo.Model.Spec
 {
     /// <summary>
-    /// A scan record is 0x44 bytes, matching ByteOverallLen. Keep these two values in step.
+    /// A scan record is ByteOverallLen (0x44) bytes, as its ByteModel gives.
     /// </summary>
-    [ByteModel(0x00, 0x44, 0x00, 0x02, 0x08, 0x14, 0x03)]
+    [ByteModel(0x00, ByteOverallLen, 0x00, 0x02, 0x08, 0x14, 0x03)]
     public class HD2_VFOScan
     {
         public const int ByteOverallLen = 0x44;

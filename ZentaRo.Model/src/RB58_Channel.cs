@@ -6,8 +6,8 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// 通道参数
     /// </summary>
-    [ByteModel(0, 0x2102, 0, 2, 0x202, 0x1F, 0x100, 0)]
-    [ByteModel(0, 0x23, 0, 2, 0x4, 0x1F, 0x01, 0x1)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 0x202, 0x1F, 0x100, 0)]
+    [ByteModel(0, GroupByteOverallLen, 0, 2, 0x4, 0x1F, 0x01, 0x1)]
     public class RB58_Channel
     {
         /// <summary>

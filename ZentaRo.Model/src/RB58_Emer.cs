@@ -6,7 +6,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// 紧急警报参数
     /// </summary>
-    [ByteModel(0, 0x22, 0, 2, 0x4, 0x1E, 0x1, 0)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 0x4, 0x1E, 0x1, 0)]
     public class RB58_Emer
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// NOAA
     /// </summary>
-    [ByteModel(0, 0x122, 0, 2, 0x1A, 0x16, 0xC)]
+    [ByteModel(0, byteOverallLen, 0, 2, 0x1A, 0x16, 0xC)]
     public class RB58_NOAA
     {
         /// <summary>

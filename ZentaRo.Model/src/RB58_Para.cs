@@ -6,7 +6,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// 设备参数
     /// </summary>
-    [ByteModel(0, 78)]
+    [ByteModel(0, ByteOverallLen)]
     public class RB58_Para
     {
         /// <summary>

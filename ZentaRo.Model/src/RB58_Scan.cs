@@ -7,7 +7,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// 扫描参数
     /// </summary>
-    [ByteModel(0, 0x9C, 0, 2, 0x04, 0x98, 0x1, 0)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 0x04, 0x98, 0x1, 0)]
     public class RB58_Scan
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// 系统设置
     /// </summary>
-    [ByteModel(0, 0x5E)]
+    [ByteModel(0, ByteOverallLen)]
     public class RB58_Settings
     {
         /// <summary>

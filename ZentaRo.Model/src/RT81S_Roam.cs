@@ -8,11 +8,11 @@ namespace ZentaRo.Model.Spec
     /// <summary>
     /// Roam record of 104 bytes; at most two are kept, as MaxCount shows.
     /// </summary>
-    [ByteModel(0, 104, 0, 2, 6, 49, 2)]
+    [ByteModel(0, ByteOverallLen, 0, 2, 6, 49, MaxCount)]
     public class RT81S_Roam
     {
         /// <summary>
-        /// Must match the length given in ByteModel.
+        /// The length its ByteModel gives.
         /// </summary>
         public const int ByteOverallLen = 104;
         public const int MaxCount = 2;
