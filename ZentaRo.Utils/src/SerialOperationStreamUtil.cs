@@ -171,7 +171,7 @@ namespace ZentaRo.Utils
                 stream.DataReceived += Sp_DataReceived;//绑定数据接收事件Sp_DataReceived方法
                 // Handlers are attached before Open so that no data arriving right after opening
                 // is missed.
-                stream.PinChanged += new EventHandler<RJCP.IO.Ports.SerialPinChangedEventArgs>(Sp_PortChanged);
+                stream.PinChanged += new EventHandler<RJCP.IO.Ports.SerialPinChangedEventArgs>(Sp_PinChanged);
                 try
                 {
                     stream.Open();//打开串口
@@ -204,7 +204,7 @@ namespace ZentaRo.Utils
             {
                 stream.ErrorReceived -= Sp_ErrorReceived;//绑定接收错误事件Sp_ErrorReceived方法
                 stream.DataReceived -= Sp_DataReceived;//绑定数据接收事件Sp_DataReceived方法
-                stream.PinChanged -= Sp_PortChanged;
+                stream.PinChanged -= Sp_PinChanged;
                 stream.DiscardInBuffer();
                 stream.Close();//关闭串口
                 LogsUtil.Info("关闭串口" + stream?.PortName);
@@ -326,7 +326,7 @@ namespace ZentaRo.Utils
                 LogsUtil.Error("接收数据失败" + ex.ToString() + ex.StackTrace);
             }
         }
-        public void Sp_PortChanged(object sender, RJCP.IO.Ports.SerialPinChangedEventArgs e)
+        public void Sp_PinChanged(object sender, RJCP.IO.Ports.SerialPinChangedEventArgs e)
         {
         }
         //发送数据,串口直接发送字符串
