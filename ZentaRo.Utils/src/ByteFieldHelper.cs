@@ -388,7 +388,7 @@ public static class ByteFieldHelper
                               // Each encoder returns the buffer it wrote into, so the following
                               // fields build on earlier ones.
                               itemBytes = resultBytes;
-                              // 使用byteArry 代替byteArray
+                              // 使用itemBytes 代替byteArray
                            }
                         }
                      }
@@ -563,7 +563,7 @@ public static class ByteFieldHelper
                               }
 
                               itemBytes = resultBytes;
-                              // 使用byteArry 代替byteArray
+                              // 使用itemBytes 代替byteArray
                            }
                         }
                      }
@@ -696,7 +696,7 @@ public static class ByteFieldHelper
                            }
 
                            itemBytes = resultBytes;
-                           // 使用byteArry 代替byteArray
+                           // 使用itemBytes 代替byteArray
                         }
                      }
 
