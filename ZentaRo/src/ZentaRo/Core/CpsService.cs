@@ -199,7 +199,7 @@ namespace ZentaRo.Core
                 var ha1uv = new CpsHelper.Spec.HA1UVCps();
                 ha1uv.InitSerialOperationStream();
                 ha1uv.UpdateProgress = progress;
-                // HA1UV takes only a type 99 (0x63) answer as a picture page written (HA1UVCps.5.cs).
+                // HA1UV takes only a type 99 (0x63) answer as a picture page written (HA1UVCps.HandleReciverFeedbackEvent).
                 ha1uv.WritePowerOnImage(com, 99, imageBuffer);
                 return;
             }
