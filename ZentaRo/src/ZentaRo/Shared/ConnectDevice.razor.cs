@@ -208,7 +208,7 @@ namespace ZentaRo.Shared
                     col.OpenElement(55, "div");
                     col.AddAttribute(56, "class", "d-flex flex-row");
                     col.OpenComponent<MxAutocomplete<SpecModel, string, string>>(57);
-                    col.AddComponentParameter(58, "Items", (IList<SpecModel>)SpecList);
+                    col.AddComponentParameter(58, "Items", SpecList);
                     col.AddComponentParameter(59, "Label", T("Specification"));
                     col.AddComponentParameter(60, "ItemText", (Func<SpecModel, string>)(r => r.Name));
                     col.AddComponentParameter(61, "ItemValue", (Func<SpecModel, string>)(r => r.Id));

@@ -141,8 +141,7 @@ namespace ZentaRo.Shared
 
         private Task ShowMsgInfo(string content, AlertTypes type)
         {
-            var result = PopupService.EnqueueSnackbarAsync(content, type);
-            return result;
+            return PopupService.EnqueueSnackbarAsync(content, type);
         }
 
         private void PwdVer()

@@ -95,7 +95,7 @@ public class SelectSpec : ProComponentBase
             col.AddAttribute(3, "ChildContent", (RenderFragment)(select =>
             {
                 select.OpenComponent<MxAutocomplete<SpecModel, string, string>>(0);
-                select.AddComponentParameter(1, "Items", (IList<SpecModel>)SpecList);
+                select.AddComponentParameter(1, "Items", SpecList);
                 select.AddComponentParameter(2, "Label", T("Specification"));
                 select.AddComponentParameter(3, "ItemText", new Func<SpecModel, string>(r => r.Name));
                 // The autocomplete stores the Id rather than the Name, so Spec holds an Id that

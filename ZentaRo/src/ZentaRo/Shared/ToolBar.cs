@@ -357,8 +357,7 @@ namespace ZentaRo.Shared
             IsConnected = await SessionStorageSer.GetItem<bool?>("IsConnected");
             if (IsConnected != null)
             {
-                var temp = IsConnected.Value.ToString();
-                if (bool.TryParse(temp, out isConnect))
+                if (bool.TryParse(IsConnected.Value.ToString(), out isConnect))
                 {
                     IsDisabled = !isConnect;
                 }
@@ -867,7 +866,7 @@ namespace ZentaRo.Shared
                         // Percentage of t rounded to a whole number. p 37 of t 120 gives 30.83,
                         // shown as 31. Math.Round rounds a midpoint to even, so p 1 of t 8 gives
                         // 12.5, shown as 12.
-                        Progress = Math.Ceiling(Math.Round((double)(p) / (double)t * 100, 0));
+                        Progress = Math.Ceiling(Math.Round((double)p / t * 100, 0));
                         await InvokeAsync(() =>
                         {
                             StateHasChanged();
@@ -918,7 +917,7 @@ namespace ZentaRo.Shared
                     if (p > 0)
                     {
                         // Same rounding as the read callback: p 60 of t 200 gives 30.
-                        Progress = Math.Ceiling(Math.Round((double)(p) / (double)t * 100, 0));
+                        Progress = Math.Ceiling(Math.Round((double)p / t * 100, 0));
                         await InvokeAsync(() =>
                         {
                             StateHasChanged();
