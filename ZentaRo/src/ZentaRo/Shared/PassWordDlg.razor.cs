@@ -39,7 +39,7 @@ namespace ZentaRo.Shared
         private ILocalStorageService LocalStorageSer { get; set; }
         private bool dialog = false;
 
-        private bool show1 { get; set; } = false;
+        private bool showPwd { get; set; } = false;
         private bool show2 { get; set; } = false;
         private bool show3 { get; set; } = false;
         private IEnumerable<Func<string, StringBoolean>> Rules { get; set; }
@@ -127,10 +127,10 @@ namespace ZentaRo.Shared
 
                 return true;
             }
-            catch (Exception eee)
+            catch (Exception ex)
             {
                 // A failure is logged and shown as an error snackbar, not rethrown.
-                LogsUtil.Info( eee.ToString());
+                LogsUtil.Info( ex.ToString());
                 ShowMsgInfo(T("SaveFail"), AlertTypes.Error);
                 return false;
             }
