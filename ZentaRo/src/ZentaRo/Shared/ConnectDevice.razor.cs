@@ -469,23 +469,23 @@ namespace ZentaRo.Shared
                             }
                             // A missing stored list is treated as empty. Entries are only ever
                             // appended, and an existing key is left untouched rather than moved.
-                            var v = await LocalStorageSer.GetItem<List<VMRecentDevice>?>("UserRecentDevice");
-                            if (v == null)
+                            var recentDevices = await LocalStorageSer.GetItem<List<VMRecentDevice>?>("UserRecentDevice");
+                            if (recentDevices == null)
                             {
-                                v = new List<VMRecentDevice>();
+                                recentDevices = new List<VMRecentDevice>();
                             }
                             // The key is the port name followed directly by the spec id, for
                             // example "COM3" and "7" give "COM37".
                             var key = Com + Spec;
-                            if (!v.Any(u => u.Key == key))
+                            if (!recentDevices.Any(u => u.Key == key))
                             {
-                                v.Add(new VMRecentDevice()
+                                recentDevices.Add(new VMRecentDevice()
                                 {
                                     Key = key,
                                     ComAndSpec = (Com, Spec)
                                 });
                             }
-                            await LocalStorageSer.SetItem("UserRecentDevice", v);
+                            await LocalStorageSer.SetItem("UserRecentDevice", recentDevices);
                         }
                         else
                         {
