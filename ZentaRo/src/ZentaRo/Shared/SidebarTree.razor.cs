@@ -37,7 +37,7 @@ namespace ZentaRo.Shared
         {
             base.OnInitialized();
         }
-        private async Task CtxItem1Handler(VMMenu item)
+        private async Task CtxItemAddHandler(VMMenu item)
         {
             item.AddChild();
         }
