@@ -46,9 +46,9 @@ namespace ZentaRo.Ext
             services.AddMasaBlazor(opts =>
             {
                 opts.Locale = new BlazorComponent.Locale("en-US", "zh-CN");
-                opts.ConfigureIcons(IconSet.FontAwesome6, alais =>
+                opts.ConfigureIcons(IconSet.FontAwesome6, aliases =>
                 {
-                    alais.CssFormatter = iconfont.CssFormatter;
+                    aliases.CssFormatter = iconfont.CssFormatter;
                 });
 
             })
