@@ -1,4 +1,4 @@
-// Device stand-in: the CRC-16 a stand-in radio checks and sends (same algorithm as 002 Crc16Ccitt / RT22TCrc16Ccitt).
+// Device stand-in: the CRC-16 a stand-in radio checks and sends (same algorithm as ZentaRo.Utils' Crc16Ccitt / RT22TCrc16Ccitt).
 namespace RadioStub;
 
 /// <summary>

@@ -42,7 +42,7 @@ namespace ZentaRo.Tests
             var page = Render<ZentaRo.Pages.NR30S.Channel>();
             page.Find("#row-0").Click();
             page.FindAll("input")[0].Input("462.6125");
-            // The receive tone list: OFF, then 001's tones from "67.0".
+            // The receive tone list: OFF, then ZentaRo.Model's tones from "67.0".
             page.FindAll("select")[0].Change("1");
             page.FindAll("input")[1].Input("462.6125");
             await RadioFamiliesTests.Job(link, "NR30S", read: false);
