@@ -125,7 +125,7 @@ internal sealed class RdtpRadio : Radio
     {
         if (booting && m.Boot == 'F')
         {
-            // Flash mode: the flash commands are not in the repo yet; every command is acknowledged.
+            // Flash mode: the flash commands are not known here; every command is acknowledged.
             if (idleMs < 40) return 0;
             Reply([0x06], $"flash: {b.Length} bytes, 06");
             return b.Length;
