@@ -8,8 +8,7 @@ namespace RadioStub;
 /// </summary>
 internal sealed class MvRadio : Radio
 {
-    /// <param name="Hand">wake-up string as hex; null when the model's Cps class does not exist yet
-    /// (then any 7 bytes starting with 'P' wake the radio)</param>
+    /// <param name="Hand">wake-up string as hex; null: any 7 bytes starting with 'P' wake the radio</param>
     /// <param name="Len">DataByteLen, the memory the program reads</param>
     /// <param name="Sum">write pages carry a sum byte: 0 none, 1 over the data (RT97), 2 over the whole command (RT97P)</param>
     internal record Model(string Hand, int Len, int Sum = 0);
