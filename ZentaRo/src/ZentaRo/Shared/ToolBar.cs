@@ -688,15 +688,15 @@ namespace ZentaRo.Shared
 
 
         /// <summary>
-        /// Runs on a pool thread, so every UI change goes through InvokeAsync. Com and Spec are
-        /// fresh locals from session storage; they hide the properties and leave them unchanged.
+        /// Runs on a pool thread, so every UI change goes through InvokeAsync. Port and model are
+        /// fresh locals from session storage; the Com and Spec properties stay unchanged.
         /// </summary>
         private async Task Connect(bool IsRead = true)
         {
-            var Com = await SessionStorageSer.GetItem<string>("Com");
-            var Spec = await SessionStorageSer.GetItem<string>("Spec");
+            var com = await SessionStorageSer.GetItem<string>("Com");
+            var spec = await SessionStorageSer.GetItem<string>("Spec");
             var isNeedPwd = await SessionStorageSer.GetItem<bool?>("IsNeedPwd");
-            if (!string.IsNullOrEmpty(Com) && !string.IsNullOrEmpty(Spec))
+            if (!string.IsNullOrEmpty(com) && !string.IsNullOrEmpty(spec))
             {
                 string Pwd_read = "";
                 string Pwd_write = "";
@@ -709,7 +709,7 @@ namespace ZentaRo.Shared
                 var password = PasswordUtil.GetPwd(Pwd_read, Pwd_write, IsRead);
                 try
                 {
-                    ReturnResult? handShakeStatus = CpsService.HandShake(Com, Spec, password);
+                    ReturnResult? handShakeStatus = CpsService.HandShake(com, spec, password);
 
                     //handshake成功
                     if (handShakeStatus != null && handShakeStatus.Success == true)
@@ -723,7 +723,7 @@ namespace ZentaRo.Shared
                             });
                             // Closing the dialog and navigating after a read happen in
                             // ShowReadProgress, not here.
-                            await CpsService.Read(Com, Spec, ShowReadProgress);
+                            await CpsService.Read(com, spec, ShowReadProgress);
 
                         }
                         else
@@ -733,10 +733,10 @@ namespace ZentaRo.Shared
                             {
                                 StateHasChanged();
                             });
-                            await CpsService.Write(Com, Spec, ShowWriteProgress);
+                            await CpsService.Write(com, spec, ShowWriteProgress);
                             // The RM15 prompt appears once Write has returned, after the write
                             // has ended.
-                            if (Spec == "RM15")
+                            if (spec == "RM15")
                             {
                                 ShowPromptMsg?.Invoke(T("RMWrited"));
                             }
