@@ -17,7 +17,7 @@ namespace ZentaRo.Pages.NR40.Channel
 {
     public partial class Chanel
     {
-        string? downloadPath;
+        string? downloadContent;
         private async Task ReadFile(string file)
         {
             // The header check compares against ExportName, so every column's translated name is
@@ -356,7 +356,7 @@ namespace ZentaRo.Pages.NR40.Channel
             {
                 return;
             }
-            string? content = downloadPath;
+            string? content = downloadContent;
             if (string.IsNullOrEmpty(content))
             {
                 return;

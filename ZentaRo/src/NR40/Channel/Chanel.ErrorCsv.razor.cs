@@ -23,7 +23,7 @@ namespace ZentaRo.Pages.NR40.Channel
 
         /// <summary>
         /// Writes the channels of the failed import, each with its error text, as CSV into
-        /// downloadPath and names the file. True when there is no such list, which ends the
+        /// downloadContent and names the file. True when there is no such list, which ends the
         /// download.
         /// </summary>
         private async Task<bool> GetContentAsync()
@@ -41,7 +41,7 @@ namespace ZentaRo.Pages.NR40.Channel
             csv.Context.RegisterClassMap<ChannelMap>();
             await csv.WriteRecordsAsync(ImportChannelList);
             await csv.FlushAsync();
-            downloadPath = writer.ToString();
+            downloadContent = writer.ToString();
             downloadFileName = "Channel_Error_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".csv";
             return false;
         }

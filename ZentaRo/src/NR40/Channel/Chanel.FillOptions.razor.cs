@@ -203,7 +203,7 @@ namespace ZentaRo.Pages.NR40.Channel
         /// 导出导入失败的信道
         /// </summary>
         /// <returns></returns>
-        public async void OnImportCsv()
+        public async void OnExportImportErrors()
         {
             // Only the first column named "Error" is flagged for export, so the written file
             // carries the error text for each channel.

@@ -48,7 +48,7 @@ public partial class Chanel : ProComponentBase
         builder.AddComponentParameter(9, "Persistent", true);
         // Save on this modal triggers the error-list download, and Cancel closes it. Persistent
         // stops the dialog from being dismissed by clicking outside it.
-        builder.AddComponentParameter(10, "OnSave", EventCallback.Factory.Create<ModalActionEventArgs>(this, () => OnImportCsv()));
+        builder.AddComponentParameter(10, "OnSave", EventCallback.Factory.Create<ModalActionEventArgs>(this, () => OnExportImportErrors()));
         builder.AddComponentParameter(11, "CancelText", T("Cancel"));
         builder.AddComponentParameter(12, "SaveText", T("Download"));
         builder.AddComponentParameter(13, "OnCancel", EventCallback.Factory.Create<ModalActionEventArgs>(this, () => OnCancel()));

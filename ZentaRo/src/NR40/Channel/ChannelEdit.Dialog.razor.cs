@@ -84,8 +84,8 @@ namespace ZentaRo.Pages.NR40.Channel
         private bool dialog { get; set; }
         public async void ShowDlg()
         {
-            GetDecSubToneTypeList();
-            GetEncSubToneTypeList();
+            SetDecSubToneType();
+            SetEncSubToneType();
             DecSubToneTypeOnChange();
             EncSubToneTypeOnChange();
             // Model is the copy of the chosen channel that the page set before calling, and

@@ -14,13 +14,13 @@ namespace ZentaRo.Pages.NR40.Channel
         /// Tone type of the decode tone, from its text: 0 off, 1 a CTCSS tone (not starting with
         /// "D"), 2 a "D…N" code, 3 any other "D" code. The type picks the list of tones offered.
         /// </summary>
-        private void GetDecSubToneTypeList()
+        private void SetDecSubToneType()
         {
             Model.DecSubToneType = GetSubToneType(Model.DecSubTone, Model.DecSubToneStr);
             Model.DecSubToneTypeName = GetName(DecSubToneTypeList, Model.DecSubToneType, Model.DecSubToneTypeName);
         }
 
-        private void GetEncSubToneTypeList()
+        private void SetEncSubToneType()
         {
             Model.EncSubToneType = GetSubToneType(Model.EncSubTone, Model.EncSubToneStr);
         }
