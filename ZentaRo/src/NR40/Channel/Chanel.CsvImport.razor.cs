@@ -75,11 +75,11 @@ namespace ZentaRo.Pages.NR40.Channel
             // Duplicate channel numbers are flagged on every row in the group. The message is
             // assigned rather than appended, and its leading ';' is stripped once the row is
             // finished.
-            var wrongRept = ChList.GroupBy(l => l.ChNumStr).Where(l => l.Count() > 1);
-            if (wrongRept is not null && wrongRept.Any())
+            var duplicateNumbers = ChList.GroupBy(l => l.ChNumStr).Where(l => l.Count() > 1);
+            if (duplicateNumbers is not null && duplicateNumbers.Any())
             {
                 result = false;
-                foreach (var item in wrongRept)
+                foreach (var item in duplicateNumbers)
                 {
                     foreach (var emp in item)
                     {
@@ -89,11 +89,11 @@ namespace ZentaRo.Pages.NR40.Channel
             }
             // Duplicate names are checked after numbers, so a row with both duplicates keeps only
             // the name message.
-            var wrongRept1 = ChList.GroupBy(l => l.ChName).Where(l => l.Count() > 1);
-            if (wrongRept1 is not null && wrongRept1.Any())
+            var duplicateNames = ChList.GroupBy(l => l.ChName).Where(l => l.Count() > 1);
+            if (duplicateNames is not null && duplicateNames.Any())
             {
                 result = false;
-                foreach (var item in wrongRept1)
+                foreach (var item in duplicateNames)
                 {
                     foreach (var emp in item)
                     {
@@ -132,7 +132,7 @@ namespace ZentaRo.Pages.NR40.Channel
                 // Names are cut to 16 bytes as measured by CommUtil.SubstringByBytes, not to 16
                 // characters.
                 record.ChName = CommUtil.SubstringByBytes(record.ChName, 16);
-                if (!string.IsNullOrEmpty(record.RxFrequencyStr) && decimal.TryParse(record.RxFrequencyStr, out decimal aaa))
+                if (!string.IsNullOrEmpty(record.RxFrequencyStr) && decimal.TryParse(record.RxFrequencyStr, out decimal _))
                 {
                     record.RxFrequencyStr = record.RxFrequencyStr;
                     ValidateRxNum(record);
@@ -157,17 +157,17 @@ namespace ZentaRo.Pages.NR40.Channel
                     //步进频率
                     if (ChannelMap.ChannelList.Any(l => l.FieldName.Equals(nameof(record.AdjFrequencyName))))
                     {
-                        var sussCsvModel = ChannelMap.ChannelList.Find(l => l.FieldName.Equals(nameof(record.AdjFrequencyName)));
+                        var adjFrequencyColumn = ChannelMap.ChannelList.Find(l => l.FieldName.Equals(nameof(record.AdjFrequencyName)));
                         // The step is clamped to the column's MinNum..MaxNum. A value in range
                         // with units digit 5–9 rounds up to the next ten, so 27 becomes 30 (and
                         // -27 becomes -30), and one with units 0–4 is kept, so 24 stays 24.
-                        if (adjf > sussCsvModel.MaxNum)
+                        if (adjf > adjFrequencyColumn.MaxNum)
                         {
-                            record.AdjFrequency = (int)sussCsvModel.MaxNum;
+                            record.AdjFrequency = (int)adjFrequencyColumn.MaxNum;
                         }
-                        else if (adjf < sussCsvModel.MinNum)
+                        else if (adjf < adjFrequencyColumn.MinNum)
                         {
-                            record.AdjFrequency = (int)sussCsvModel.MinNum;
+                            record.AdjFrequency = (int)adjFrequencyColumn.MinNum;
                         }
                         else if (adjf % 10 > 4)
                         {
@@ -233,8 +233,8 @@ namespace ZentaRo.Pages.NR40.Channel
                     if (matchingProperties.Any(l => l.Name.Equals(val)) && matchingProperties.Any(l => l.Name.Equals(field)))
                     {
                         var prop = matchingProperties.First(l => l.Name.Equals(val));
-                        var val1 = matchingProperties.First(l => l.Name.Equals(field));
-                        var aa = prop.GetValue(record);
+                        var valueProp = matchingProperties.First(l => l.Name.Equals(field));
+                        var cellText = prop.GetValue(record);
                         // Busy-lock options depend on the row's channel type, so ChType must
                         // already be resolved above.
                         if (item.FieldName == nameof(record.BusyLock) && record.ChType is not null)
@@ -253,23 +253,23 @@ namespace ZentaRo.Pages.NR40.Channel
                         }
                         if (item.IsBool || item.IsEnum)
                         {
-                            if (aa is not null && !string.IsNullOrWhiteSpace(aa.ToString()))
+                            if (cellText is not null && !string.IsNullOrWhiteSpace(cellText.ToString()))
                             {
                                 // Translated entries are matched on T(Name), others on the raw
                                 // Name.
-                                if (item.IsNeedT && item.EnumList.Any(l => T(l.Name).Equals(aa.ToString())) || !item.IsNeedT && item.EnumList.Any(l => l.Name.Equals(aa.ToString())))
+                                if (item.IsNeedT && item.EnumList.Any(l => T(l.Name).Equals(cellText.ToString())) || !item.IsNeedT && item.EnumList.Any(l => l.Name.Equals(cellText.ToString())))
                                 {
-                                    var com = item.IsNeedT ? item.EnumList.Find(l => T(l.Name).Equals(aa.ToString())) : item.EnumList.Find(l => l.Name.Equals(aa.ToString()));
+                                    var com = item.IsNeedT ? item.EnumList.Find(l => T(l.Name).Equals(cellText.ToString())) : item.EnumList.Find(l => l.Name.Equals(cellText.ToString()));
                                     if (item.IsBool && matchingProperties.Any(l => l.Name.Equals(val)))
                                     {
                                         // A boolean option is true for any entry whose Id is not
                                         // 0.
-                                        val1.SetValue(record, com.Id != 0);
+                                        valueProp.SetValue(record, com.Id != 0);
                                         continue;
                                     }
                                     if (item.IsEnum)
                                     {
-                                        val1.SetValue(record, com.Id);
+                                        valueProp.SetValue(record, com.Id);
                                     }
                                     continue;
                                 }
@@ -283,21 +283,21 @@ namespace ZentaRo.Pages.NR40.Channel
                         }
                         // Whole numbers are clamped to MinNum..MaxNum: with a range of 0..10, 15
                         // is stored as 10. Non-integers are reported as errors.
-                        if (item.IsNum && aa is not null && !string.IsNullOrWhiteSpace(aa.ToString()))
+                        if (item.IsNum && cellText is not null && !string.IsNullOrWhiteSpace(cellText.ToString()))
                         {
-                            if (int.TryParse(aa.ToString(), out int a))
+                            if (int.TryParse(cellText.ToString(), out int a))
                             {
                                 if (a > item.MaxNum)
                                 {
-                                    val1.SetValue(record, (int)item.MaxNum);
+                                    valueProp.SetValue(record, (int)item.MaxNum);
                                 }
                                 else if (a < item.MinNum)
                                 {
-                                    val1.SetValue(record, (int)item.MinNum);
+                                    valueProp.SetValue(record, (int)item.MinNum);
                                 }
                                 else
                                 {
-                                    val1.SetValue(record, a);
+                                    valueProp.SetValue(record, a);
                                 }
                             }
                             else

@@ -112,15 +112,15 @@ namespace ZentaRo.Pages.NR40.Channel
                 }
 
                 //获取报警系统
-                var disitalStstem = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_DigitalSystemList"] as List<NR40_DigitalSystem>;
-                if (disitalStstem != null && disitalStstem.Any())
+                var digitalSystems = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_DigitalSystemList"] as List<NR40_DigitalSystem>;
+                if (digitalSystems != null && digitalSystems.Any())
                 {
-                    for (int i = 0; i < disitalStstem.Count; i++)
+                    for (int i = 0; i < digitalSystems.Count; i++)
                     {
                         // Both alarm lists get the same aliases with table index plus one as Id,
                         // so one Id names the same system in both.
-                        AnaAlarmSysList.Add(new ComBoboxType() { Name = disitalStstem[i].AlarmSystemAlias, Id = i + 1 });
-                        EmergencySystemList.Add(new ComBoboxType() { Name = disitalStstem[i].AlarmSystemAlias, Id = i + 1 });
+                        AnaAlarmSysList.Add(new ComBoboxType() { Name = digitalSystems[i].AlarmSystemAlias, Id = i + 1 });
+                        EmergencySystemList.Add(new ComBoboxType() { Name = digitalSystems[i].AlarmSystemAlias, Id = i + 1 });
                     }
                 }
 
