@@ -101,11 +101,11 @@ namespace ZentaRo.Pages.H1.Channel
                         // message, not just the second copy. These messages start with ';' like
                         // the others, so the leading-character trim at the end of the loop works
                         // the same way.
-                        var ql = records.GroupBy(l => l.ChNumStr).Where(l => l.Count() > 1);
-                        if (ql != null && ql.Any())
+                        var duplicateNumbers = records.GroupBy(l => l.ChNumStr).Where(l => l.Count() > 1);
+                        if (duplicateNumbers != null && duplicateNumbers.Any())
                         {
                             isVal = false;
-                            foreach (var item in ql)
+                            foreach (var item in duplicateNumbers)
                             {
                                 foreach (var xl in item)
                                 {
@@ -115,11 +115,11 @@ namespace ZentaRo.Pages.H1.Channel
                         }
                         // A duplicated name overwrites a duplicate-number message set just above,
                         // because it assigns instead of appending.
-                        var qlName = records.GroupBy(l => l.ChName).Where(l => l.Count() > 1);
-                        if (qlName != null && qlName.Any())
+                        var duplicateNames = records.GroupBy(l => l.ChName).Where(l => l.Count() > 1);
+                        if (duplicateNames != null && duplicateNames.Any())
                         {
                             isVal = false;
-                            foreach (var item in qlName)
+                            foreach (var item in duplicateNames)
                             {
                                 foreach (var xl in item)
                                 {
@@ -196,14 +196,14 @@ namespace ZentaRo.Pages.H1.Channel
                             {
                                 if (CSVMap.Channel.ChannelMap.ChannelList.Any(l => l.FieldName.Equals("AdjFrequencyName")))
                                 {
-                                    var hae = CSVMap.Channel.ChannelMap.ChannelList.Find(l => l.FieldName.Equals("AdjFrequencyName"));
-                                    if (dd > hae.MaxNum)
+                                    var adjFrequencyColumn = CSVMap.Channel.ChannelMap.ChannelList.Find(l => l.FieldName.Equals("AdjFrequencyName"));
+                                    if (dd > adjFrequencyColumn.MaxNum)
                                     {
-                                        record.AdjFrequency = (int)hae.MaxNum;
+                                        record.AdjFrequency = (int)adjFrequencyColumn.MaxNum;
                                     }
-                                    else if (dd < hae.MinNum)
+                                    else if (dd < adjFrequencyColumn.MinNum)
                                     {
-                                        record.AdjFrequency = (int)hae.MinNum;
+                                        record.AdjFrequency = (int)adjFrequencyColumn.MinNum;
                                     }
                                     else
                                     {
@@ -242,8 +242,8 @@ namespace ZentaRo.Pages.H1.Channel
                             // unset, and no error is recorded for it.
                             if (!string.IsNullOrEmpty(record.TXContactNameTypeName) && TXContactNameTypeList.Any(l => l.Name.Equals(record.TXContactNameTypeName)))
                             {
-                                var cs = TXContactNameTypeList.First(l => l.Name.Equals(record.TXContactNameTypeName));
-                                record.TXContactNameType = cs.Id;
+                                var contactType = TXContactNameTypeList.First(l => l.Name.Equals(record.TXContactNameTypeName));
+                                record.TXContactNameType = contactType.Id;
                             }
                             // Type id 1 means the contact name is looked up in the imported
                             // contact list. Any other value, including none, uses the local list.
@@ -257,8 +257,8 @@ namespace ZentaRo.Pages.H1.Channel
                             }
                             if (!string.IsNullOrEmpty(record.TXContactNameName) && record.TXContactNameList != null && record.TXContactNameList.Any(l => l.Name.Equals(record.TXContactNameName)))
                             {
-                                var cs = record.TXContactNameList.First(l => l.Name.Equals(record.TXContactNameName));
-                                record.TXContactName = cs.Id;
+                                var contact = record.TXContactNameList.First(l => l.Name.Equals(record.TXContactNameName));
+                                record.TXContactName = contact.Id;
                             }
                             record.DecSubToneStr = record.DecSubToneStr;
                             record.EncSubToneStr = record.EncSubToneStr;
@@ -365,10 +365,10 @@ namespace ZentaRo.Pages.H1.Channel
                             }
                             // Progress is a percentage of the rows read, e.g. row 50 of 200 gives
                             // 25. It only moves forward.
-                            var e = index * 100L / count;
-                            if (progressDlg.CurrentProgress < e)
+                            var percent = index * 100L / count;
+                            if (progressDlg.CurrentProgress < percent)
                             {
-                                progressDlg.SetProgress(e);
+                                progressDlg.SetProgress(percent);
                             }
                             index++;
                             // Every message fragment starts with ';', so dropping the first
