@@ -86,8 +86,8 @@ namespace ZentaRo.Pages.H1.DMRService
         {
             // Each drop-down accepts only the entries in its list. Each entry is the translated
             // text for a numbered key.
-            SourceValidator collect_mode_valid = new(new List<string> { T("12403"), T("12404"), T("12405"), T("12406"), T("12407"), T("12408"), T("12409"), T("12410"), T("12411"), T("12412"), T("12413") }, false);
-            SourceValidator sminute_mode_valid = new(new List<string> { T("12414"), T("12415"), T("12416"), T("12417"), T("12418") }, false);
+            SourceValidator encodingValidator = new(new List<string> { T("12403"), T("12404"), T("12405"), T("12406"), T("12407"), T("12408"), T("12409"), T("12410"), T("12411"), T("12412"), T("12413") }, false);
+            SourceValidator decodingValidator = new(new List<string> { T("12414"), T("12415"), T("12416"), T("12417"), T("12418") }, false);
             var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"];
             // Any stored value that is not a DTMF list, including a missing one, falls back to an
             // empty list. This way the later code never meets a null model.
@@ -115,9 +115,9 @@ namespace ZentaRo.Pages.H1.DMRService
             {
                 // The "select" cell type shows the validator's source list as a drop-down.
                 Sheet.Cells[m, 0].Type = "select";
-                Sheet.Validators.Add(m, 0, collect_mode_valid);
+                Sheet.Validators.Add(m, 0, encodingValidator);
                 Sheet.Cells[m, 1].Type = "select";
-                Sheet.Validators.Add(m, 1, sminute_mode_valid);
+                Sheet.Validators.Add(m, 1, decodingValidator);
                 if (List_Model != null && List_Model.DTMFSheetList.Count() > 0)
                 {
                     var data = List_Model.DTMFSheetList.FirstOrDefault(x => x.DTMFSheetIndex == m);
@@ -126,19 +126,19 @@ namespace ZentaRo.Pages.H1.DMRService
                         // Both columns take their starting choice from the same stored GroupCode,
                         // used as a position in each drop-down list. For example, a GroupCode of 2
                         // selects the third entry of each list.
-                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[(int)data.GroupCode];
-                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[(int)data.GroupCode];
+                        Sheet.Cells[m, 0].Value = encodingValidator.ValidationSource[(int)data.GroupCode];
+                        Sheet.Cells[m, 1].Value = decodingValidator.ValidationSource[(int)data.GroupCode];
                     }
                     else
                     {
-                        Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[0];
-                        Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[0];
+                        Sheet.Cells[m, 0].Value = encodingValidator.ValidationSource[0];
+                        Sheet.Cells[m, 1].Value = decodingValidator.ValidationSource[0];
                     }
                 }
                 else
                 {
-                    Sheet.Cells[m, 0].Value = collect_mode_valid.ValidationSource[0];
-                    Sheet.Cells[m, 1].Value = sminute_mode_valid.ValidationSource[0];
+                    Sheet.Cells[m, 0].Value = encodingValidator.ValidationSource[0];
+                    Sheet.Cells[m, 1].Value = decodingValidator.ValidationSource[0];
                 }
             }
 

@@ -91,7 +91,7 @@ public class QuickDialInfo : ProComponentBase
     /// </summary>
     protected override Task OnInitializedAsync()
     {
-        var Encoding = new SourceValidator(new()
+        var encodingValidator = new SourceValidator(new()
         {
             T("12403"),
             T("12404"),
@@ -106,7 +106,7 @@ public class QuickDialInfo : ProComponentBase
             T("12413")
         }, false);
 
-        var Decoding = new SourceValidator(new()
+        var decodingValidator = new SourceValidator(new()
         {
             T("12414"),
             T("12415"),
@@ -143,9 +143,9 @@ public class QuickDialInfo : ProComponentBase
         for (int i = 0; i < 2; i++)
         {
             Sheet.Cells[i, 0].Type = "select";
-            Sheet.Validators.Add(i, 0, Encoding);
+            Sheet.Validators.Add(i, 0, encodingValidator);
             Sheet.Cells[i, 1].Type = "select";
-            Sheet.Validators.Add(i, 1, Decoding);
+            Sheet.Validators.Add(i, 1, decodingValidator);
             
             if(List_Model!=null && List_Model.DTMFSheetList.Count()>0)
             {
@@ -156,19 +156,19 @@ public class QuickDialInfo : ProComponentBase
                 {
                     // GroupCode indexes both option lists. Encoding has 11 entries but Decoding
                     // has 5, so only GroupCode 0 to 4 can be looked up in both.
-                    Sheet.Cells[i, 0].Value = Encoding.ValidationSource[(int)Model.GroupCode];
-                    Sheet.Cells[i, 1].Value = Decoding.ValidationSource[(int)Model.GroupCode];
+                    Sheet.Cells[i, 0].Value = encodingValidator.ValidationSource[(int)Model.GroupCode];
+                    Sheet.Cells[i, 1].Value = decodingValidator.ValidationSource[(int)Model.GroupCode];
                 }
                 else
                 {
-                    Sheet.Cells[i,0].Value = Encoding.ValidationSource[0];
-                    Sheet.Cells[i, 1].Value = Decoding.ValidationSource[0];
+                    Sheet.Cells[i,0].Value = encodingValidator.ValidationSource[0];
+                    Sheet.Cells[i, 1].Value = decodingValidator.ValidationSource[0];
                 }
             }
             else
             {
-		        Sheet.Cells[i,0].Value = Encoding.ValidationSource[0];
-                Sheet.Cells[i, 1].Value = Decoding.ValidationSource[0];
+		        Sheet.Cells[i,0].Value = encodingValidator.ValidationSource[0];
+                Sheet.Cells[i, 1].Value = decodingValidator.ValidationSource[0];
             }
         }
         Sheet.EndBatchUpdates();
