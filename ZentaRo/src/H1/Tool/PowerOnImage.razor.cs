@@ -376,13 +376,13 @@ public class PowerOnImage : ProComponentBase
 
                 // The preview is rebuilt as a PNG because the raw data has no image header that
                 // the browser could show.
-                var iii = new Bitmap(160, 128);
-                for (int y = 0; y < iii.Height; y++)
+                var preview = new Bitmap(160, 128);
+                for (int y = 0; y < preview.Height; y++)
                 {
-                    for (int x = 0; x < iii.Width; x++)
+                    for (int x = 0; x < preview.Width; x++)
                     {
                         // 获取 RGB565 格式的像素值
-                        int index = y * iii.Width * 2 + x * 2;
+                        int index = y * preview.Width * 2 + x * 2;
                         ushort rgb565 = (ushort)((binData[index] << 8) | binData[index + 1]);
 
                         // 将 RGB565 转换为 Color
@@ -393,13 +393,13 @@ public class PowerOnImage : ProComponentBase
                         // and g at most 0xFC + 1 = 253, so FromArgb never gets a value above 255.
                         Color color = Color.FromArgb(r + 3, g + 1, b + 3);
                         // 设置当前像素的颜色
-                        iii.SetPixel(x, y, color);
+                        preview.SetPixel(x, y, color);
                     }
                 }
 
 
                 using var ms = new MemoryStream();
-                iii.Save(ms, ImageFormat.Png);
+                preview.Save(ms, ImageFormat.Png);
                 imageData = binData;
                 byte[] imageBytes = ms.ToArray();
                 fileContent = Convert.ToBase64String(imageBytes);
