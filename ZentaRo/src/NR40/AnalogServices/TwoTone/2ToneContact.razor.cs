@@ -102,10 +102,10 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
             // The page reads its data from the shared spec table under "HA1UV_DTMFData". If that
             // entry is missing or is not an HA1UV_DTMFList, an empty list is used, so List_Model
             // is never null after this point.
-            HA1UV_DTMFList Get1 = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] as HA1UV_DTMFList);
-            if (Get1 != null)
+            HA1UV_DTMFList storedList = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] as HA1UV_DTMFList);
+            if (storedList != null)
             {
-                List_Model = Get1;
+                List_Model = storedList;
             }
             else
             {
@@ -210,10 +210,10 @@ namespace ZentaRo.Pages.NR40.AnalogServices.TwoTone
                 // lookup. If that yields nothing, a new empty list is used.
                 if (List_Model == null || List_Model.DTMFSheetList.Count() <= 0)
                 {
-                    HA1UV_DTMFList Get1 = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] as HA1UV_DTMFList);
-                    if (Get1 != null)
+                    HA1UV_DTMFList storedList = (CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"] as HA1UV_DTMFList);
+                    if (storedList != null)
                     {
-                        List_Model = Get1;
+                        List_Model = storedList;
                     }
                     else
                     {
