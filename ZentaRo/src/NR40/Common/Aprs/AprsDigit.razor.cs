@@ -354,16 +354,16 @@ public class AprsDigit : ProComponentBase
         switch (col)
         {
             case 0:
-                var tablevel1 = Model.AprsDigitObjList[row];
+                var channelRow = Model.AprsDigitObjList[row];
                 // The cell holds the display text, so the stored value is recovered by matching
                 // that text against the list's names; an unmatched text falls back to index 0.
-                var tablevel1Obj = ChannelData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                tablevel1.ReportChannel = (int)(tablevel1Obj ?? 0);
+                var channelId = ChannelData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
+                channelRow.ReportChannel = (int)(channelId ?? 0);
                 break;
             case 1:
-                var tablevel2 = Model.AprsDigitObjList[row];
-                var tablevel2Obj = SlotData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                tablevel2.ReportSlot = (int)(tablevel2Obj ?? 0);
+                var slotRow = Model.AprsDigitObjList[row];
+                var slotId = SlotData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
+                slotRow.ReportSlot = (int)(slotId ?? 0);
                 break;
             case 2:
                 // Digit-only input is cut to its first 6 characters before conversion, so
@@ -407,9 +407,9 @@ public class AprsDigit : ProComponentBase
                 break;
 
             case 3:
-                var tablevel4 = Model.AprsDigitObjList[row];
-                var tablevel4Obj = CallTypeData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                tablevel4.CallType = (int)(tablevel4Obj ?? 0);
+                var callTypeRow = Model.AprsDigitObjList[row];
+                var callTypeId = CallTypeData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
+                callTypeRow.CallType = (int)(callTypeId ?? 0);
                 break;
             default:
                 break;
