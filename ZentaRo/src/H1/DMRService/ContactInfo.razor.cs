@@ -934,7 +934,7 @@ namespace ZentaRo.Pages.H1.DMRService
                             // makes that 38. The outer Math.Ceiling then leaves the whole number
                             // as it is. Only calls with p greater than 0 update the bar, so a zero
                             // first report never divides by t.
-                            Progress = Math.Ceiling(Math.Round((double)p / (double)t * 100));
+                            Progress = Math.Ceiling(Math.Round((double)p / t * 100));
                             await InvokeAsync(() => StateHasChanged());
                         }
 

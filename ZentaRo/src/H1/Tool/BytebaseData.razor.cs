@@ -578,7 +578,7 @@ namespace ZentaRo.Pages.H1.Tool
                         // Rounds to a whole percentage. For example, p = 37 and t = 120 gives
                         // 30.83, which rounds to 31. Ceiling then leaves the already whole number
                         // at 31.
-                        Progress = Math.Ceiling(Math.Round((double)p / (double)t * 100));
+                        Progress = Math.Ceiling(Math.Round((double)p / t * 100));
                         await InvokeAsync(StateHasChanged);
                     }
                     break;

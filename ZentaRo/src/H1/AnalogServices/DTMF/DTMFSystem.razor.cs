@@ -700,7 +700,7 @@ public class DTMFSystem : ProComponentBase
             // (count 2) gives 2*100/8 = 25.
             var progress = count * 100 / total;//进度计算
             // The progress bar only ever moves forward.
-            if (progressDlg.CurrentProgress < progress) { progressDlg.SetProgress((int)progress); }
+            if (progressDlg.CurrentProgress < progress) { progressDlg.SetProgress(progress); }
             count++;
             #endregion 序号
             #region 值处理

@@ -358,12 +358,12 @@ public class AprsDigit : ProComponentBase
                 // The cell holds the display text, so the stored value is recovered by matching
                 // that text against the list's names; an unmatched text falls back to index 0.
                 var channelId = ChannelData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                channelRow.ReportChannel = (int)(channelId ?? 0);
+                channelRow.ReportChannel = channelId ?? 0;
                 break;
             case 1:
                 var slotRow = Model.AprsDigitObjList[row];
                 var slotId = SlotData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                slotRow.ReportSlot = (int)(slotId ?? 0);
+                slotRow.ReportSlot = slotId ?? 0;
                 break;
             case 2:
                 // Digit-only input is cut to its first 6 characters before conversion, so
@@ -409,7 +409,7 @@ public class AprsDigit : ProComponentBase
             case 3:
                 var callTypeRow = Model.AprsDigitObjList[row];
                 var callTypeId = CallTypeData.Find(l => T(l.Name).Equals(value.Data.ToString()))?.Id;
-                callTypeRow.CallType = (int)(callTypeId ?? 0);
+                callTypeRow.CallType = callTypeId ?? 0;
                 break;
             default:
                 break;
