@@ -695,7 +695,7 @@ namespace ZentaRo.Pages.H1.List
                 // 添加新的记录
                 H1_Roam newItem = new()
                 {
-                    RoamListAlias = (string)$"{zoneName} {index}",
+                    RoamListAlias = $"{zoneName} {index}",
                     RoadChList = new(),
                     // The first list of an empty list gets index 0.
                     DataSheetIndex = (List_Model.Max(l => (int?)l.DataSheetIndex) ?? -1) + 1,

@@ -71,7 +71,7 @@ public partial class AutoRptFreq : ProComponentBase
 
             NR40_AutoRptFreq item = new NR40_AutoRptFreq()
             {
-                Alias = (string)$"{T("EncryptKey")} {i}",
+                Alias = $"{T("EncryptKey")} {i}",
                 DataSheetIndex = List_Model.Max(l => l.DataSheetIndex) + 1, //系统生成：当前所有值的最大值+1
             };
             List_Model.Add(item);
