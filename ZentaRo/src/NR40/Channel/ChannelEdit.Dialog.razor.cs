@@ -93,8 +93,8 @@ namespace ZentaRo.Pages.NR40.Channel
             SetColorCode();
             SetReStartTime();
             SetAnaAlarmSys();
-            ValidateRxNum1();
-            ValidateTxNum1();
+            ValidateRxNum();
+            ValidateTxNum();
             SetDMS_GPS();
             SetSqlMode();
             SetDMRSelectIDType();
@@ -294,16 +294,16 @@ namespace ZentaRo.Pages.NR40.Channel
             base.OnInitialized();
 
         }
-        private void RxNumOnIput1()
+        private void RxNumOnIput()
         {
-            Model.RxFrequencyStr = GetNumStr1(Model.RxFrequencyStr);
+            Model.RxFrequencyStr = GetNumStr(Model.RxFrequencyStr);
 
         }
-        private void TxNumOnIput1()
+        private void TxNumOnIput()
         {
-            Model.TxFrequencyStr = GetNumStr1(Model.TxFrequencyStr);
+            Model.TxFrequencyStr = GetNumStr(Model.TxFrequencyStr);
         }
-        public string GetNumStr1(string str)
+        public string GetNumStr(string str)
         {
             // Strips everything except digits and dots, then keeps at most five digits after the
             // first dot. Example: "145.1234567" becomes "145.12345". A second dot is not removed,
@@ -321,7 +321,7 @@ namespace ZentaRo.Pages.NR40.Channel
             }
             return str;
         }
-        private void ValidateRxNum1()
+        private void ValidateRxNum()
         {
             // Unparsable text leaves both RxFrequency and RxFrequencyStr as they are. Accepted
             // values are written back with five decimals, so "145.5" becomes "145.50000".
@@ -373,9 +373,9 @@ namespace ZentaRo.Pages.NR40.Channel
                 }
             }
         }
-        private void ValidateTxNum1()
+        private void ValidateTxNum()
         {
-            // Mirrors ValidateRxNum1 using the TX band edges. A tie between the two nearest edges
+            // Mirrors ValidateRxNum using the TX band edges. A tie between the two nearest edges
             // also snaps to the lower one.
             if (double.TryParse(Model.TxFrequencyStr, out double value))
             {

@@ -87,11 +87,11 @@ namespace ZentaRo.Pages.NR40.Channel
                 // tie the two together.
                 AddCol(row, 3, col => AddInput(col, "number", false,
                     Model.RxFrequencyStr, v => Model.RxFrequencyStr = v, () => Model.RxFrequencyStr,
-                    onInput: () => RxNumOnIput1(), onBlur: () => ValidateRxNum1()));
+                    onInput: () => RxNumOnIput(), onBlur: () => ValidateRxNum()));
                 AddLabel(row, "LaunchFre");
                 AddCol(row, 3, col => AddInput(col, "number", !Model.RxFrequency.HasValue,
                     Model.TxFrequencyStr, v => Model.TxFrequencyStr = v, () => Model.TxFrequencyStr,
-                    onInput: () => TxNumOnIput1(), onBlur: () => ValidateTxNum1()));
+                    onInput: () => TxNumOnIput(), onBlur: () => ValidateTxNum()));
             });
             AddRow(builder, row =>
             {
