@@ -374,7 +374,7 @@ namespace ZentaRo.Pages.H1.Common.Others
         /// <summary>
         /// 过滤只能写入小数
         /// </summary>
-        public string GetNumStr1(string str)
+        public string GetNumStr(string str)
         {
             // Keeps digits and dots only, then cuts the fraction to five places. For "145.1234567"
             // the split gives a 3-digit integer part and a 7-digit fraction, so the result keeps 3
@@ -393,7 +393,7 @@ namespace ZentaRo.Pages.H1.Common.Others
 
         //自动中继B频率
         //只在设置5M和600K频点的时候，干在一起的接口。单发射的时候需要做限制
-        private void ValidateRxNum1()
+        private void ValidateRxNum()
         {
             double _value = 0;
             string _str = string.Empty;

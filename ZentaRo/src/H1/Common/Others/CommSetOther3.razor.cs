@@ -93,7 +93,7 @@ namespace ZentaRo.Pages.H1.Common.Others
                         () => this.Model.ScanFreqBandA_EndStr,
                         value => { this.Model.ScanFreqBandA_EndStr = value; },
                         () => this.Model.ScanFreqBandA_EndStr,
-                        ScanFreqBandA_EndOnIput1,
+                        ScanFreqBandA_EndOnIput,
                         ScanFreqBandA_EndOnBlur));
 
                     AddSettingRow(text, 10, "信道B扫描开始频率", FreqInput(
@@ -107,7 +107,7 @@ namespace ZentaRo.Pages.H1.Common.Others
                         () => this.Model.ScanFreqBandB_EndStr,
                         value => { this.Model.ScanFreqBandB_EndStr = value; },
                         () => this.Model.ScanFreqBandB_EndStr,
-                        ScanFreqBandB_EndOnIput1,
+                        ScanFreqBandB_EndOnIput,
                         ScanFreqBandB_EndOnBlur));
                 }));
                 card.CloseComponent();
@@ -237,22 +237,22 @@ namespace ZentaRo.Pages.H1.Common.Others
         /// </summary>
         private void ScanFreqBandA_BeginOnIput()
         {
-            this.Model.ScanFreqBandA_BeginStr = GetNumStr1(this.Model.ScanFreqBandA_BeginStr);
+            this.Model.ScanFreqBandA_BeginStr = GetNumStr(this.Model.ScanFreqBandA_BeginStr);
         }
 
-        private void ScanFreqBandA_EndOnIput1()
+        private void ScanFreqBandA_EndOnIput()
         {
-            this.Model.ScanFreqBandA_EndStr = GetNumStr1(this.Model.ScanFreqBandA_EndStr);
+            this.Model.ScanFreqBandA_EndStr = GetNumStr(this.Model.ScanFreqBandA_EndStr);
         }
 
         private void ScanFreqBandB_BeginOnIput()
         {
-            this.Model.ScanFreqBandB_BeginStr = GetNumStr1(this.Model.ScanFreqBandB_BeginStr);
+            this.Model.ScanFreqBandB_BeginStr = GetNumStr(this.Model.ScanFreqBandB_BeginStr);
         }
 
-        private void ScanFreqBandB_EndOnIput1()
+        private void ScanFreqBandB_EndOnIput()
         {
-            this.Model.ScanFreqBandB_EndStr = GetNumStr1(this.Model.ScanFreqBandB_EndStr);
+            this.Model.ScanFreqBandB_EndStr = GetNumStr(this.Model.ScanFreqBandB_EndStr);
         }
 
 
@@ -299,7 +299,7 @@ namespace ZentaRo.Pages.H1.Common.Others
         /// Keeps only digits and dots, then cuts anything past five digits after the first dot. For
         /// example "145.1234567" becomes "145.12345", and "14a5.5" becomes "145.5".
         /// </summary>
-        public string GetNumStr1(string str)
+        public string GetNumStr(string str)
         {
             var _tmp = System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]", "");
 

@@ -2008,7 +2008,7 @@ Model.RoamingArea
     /// dot. For example, "145.1234567MHz" becomes "145.1234567", which is cut to its integer length
     /// plus 6 characters, giving "145.12345".
     /// </summary>
-    public string GetNumStr1(string str)
+    public string GetNumStr(string str)
     {
         // Removing non-numeric characters first means unit suffixes and spaces never reach the
         // length check.
@@ -2027,7 +2027,7 @@ Model.RoamingArea
     /// <summary>
     /// 验证接收频率1
     /// </summary>
-    private void ValidateRxNum1()
+    private void ValidateRxNum()
     {
         double rxNum = 0;
         string value = string.Empty;

@@ -135,7 +135,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
                 AddRow(card, 1, row =>
                 {
                     AddLabel(row, 0, "信道A扫描结束频率");
-                    AddFreqInput(row, 1, Model.ScanFreqBandA_EndStr, v => Model.ScanFreqBandA_EndStr = v, () => Model.ScanFreqBandA_EndStr, ScanFreqBandA_EndOnIput1, ScanFreqBandA_EndOnBlur);
+                    AddFreqInput(row, 1, Model.ScanFreqBandA_EndStr, v => Model.ScanFreqBandA_EndStr = v, () => Model.ScanFreqBandA_EndStr, ScanFreqBandA_EndOnIput, ScanFreqBandA_EndOnBlur);
                 });
             });
             AddDivider(builder, 1);
@@ -365,12 +365,12 @@ namespace ZentaRo.Pages.NR40.Common.Others
         /// </summary>
         private void ScanFreqBandA_BeginOnIput()
         {
-            Model.ScanFreqBandA_BeginStr = GetNumStr1(Model.ScanFreqBandA_BeginStr);
+            Model.ScanFreqBandA_BeginStr = GetNumStr(Model.ScanFreqBandA_BeginStr);
         }
 
-        private void ScanFreqBandA_EndOnIput1()
+        private void ScanFreqBandA_EndOnIput()
         {
-            Model.ScanFreqBandA_EndStr = GetNumStr1(Model.ScanFreqBandA_EndStr);
+            Model.ScanFreqBandA_EndStr = GetNumStr(Model.ScanFreqBandA_EndStr);
         }
 
 
@@ -398,7 +398,7 @@ namespace ZentaRo.Pages.NR40.Common.Others
         /// "145.12345". More than one dot is left in place, and ValidateNum then fails to parse it
         /// on blur.
         /// </summary>
-        public string GetNumStr1(string str)
+        public string GetNumStr(string str)
         {
             string str1 = Regex.Replace(str, @"[^0-9.]", "");
             var strArray = str1.Split(".");
