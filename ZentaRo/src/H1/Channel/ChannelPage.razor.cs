@@ -475,23 +475,24 @@ public partial class Chanel
             }
             else
             {
-                // Gap case. r is the start of the nearest band above and l1 is the end of the
-                // nearest band below. With bands 136–174 and 400–480, an input of 300 is 126 from
-                // 174 and 100 from 400, so 400 is returned. Equal distances go to the upper band.
-                var rList = RXList.FindAll(l => freq < l.RXLoFreqRangValue);
-                var r = rList?.Min(l => l.RXLoFreqRangValue) ?? 0;
-                var lList = RXList.FindAll(l => freq > l.RXHiFreqRangValue);
-                var l1 = lList?.Max(l => l.RXHiFreqRangValue) ?? 0;
+                // Gap case. nearestAbove is the start of the nearest band above and nearestBelow is
+                // the end of the nearest band below. With bands 136–174 and 400–480, an input of 300
+                // is 126 from 174 and 100 from 400, so 400 is returned. Equal distances go to the
+                // upper band.
+                var bandsAbove = RXList.FindAll(l => freq < l.RXLoFreqRangValue);
+                var nearestAbove = bandsAbove?.Min(l => l.RXLoFreqRangValue) ?? 0;
+                var bandsBelow = RXList.FindAll(l => freq > l.RXHiFreqRangValue);
+                var nearestBelow = bandsBelow?.Max(l => l.RXHiFreqRangValue) ?? 0;
 
                 // Both lists are non-empty here, because the value lies strictly between the
                 // overall min and max and is in no band.
-                if ((r - freq) > (freq - l1))
+                if ((nearestAbove - freq) > (freq - nearestBelow))
                 {
-                    return l1;
+                    return nearestBelow;
                 }
                 else
                 {
-                    return r;
+                    return nearestAbove;
                 } 
             }
         }

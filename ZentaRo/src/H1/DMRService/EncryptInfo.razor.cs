@@ -405,16 +405,16 @@ namespace ZentaRo.Pages.H1.DMRService
             if (item.EncryptInfoDataSheetIndex.HasValue
                 && H1Cps.H1_Table.ContainsKey("H1_ChannelList"))
             {
-                var zl = H1Cps.H1_Table["H1_ChannelList"] as List<H1_Channel>;
+                var channels = H1Cps.H1_Table["H1_ChannelList"] as List<H1_Channel>;
                 // Channels refer to a key by its 1-based position (data-sheet index + 1), and 0
                 // means no key. Example: deleting the key at sheet index 2 gives enIndex 3.
                 var enIndex = item.EncryptInfoDataSheetIndex.Value + 1;
-                if (zl is not null
-                    && zl.Any(l => l.EncryptKey.HasValue && l.EncryptKey.Equals(enIndex)))
+                if (channels is not null
+                    && channels.Any(l => l.EncryptKey.HasValue && l.EncryptKey.Equals(enIndex)))
                 {
                     // Channels that used the deleted key fall back to 0 (no key) rather than
                     // pointing at whatever key moves into its slot.
-                    zl.FindAll(l =>
+                    channels.FindAll(l =>
                     {
                         if (l.EncryptKey.HasValue)
                         {
@@ -425,13 +425,13 @@ namespace ZentaRo.Pages.H1.DMRService
                     }).ForEach(l => { l.EncryptKey = 0; });
                 }
 
-                if (zl is not null
-                    && zl.Any(l => l.EncryptKey.HasValue && l.EncryptKey > 1 && l.EncryptKey > enIndex))
+                if (channels is not null
+                    && channels.Any(l => l.EncryptKey.HasValue && l.EncryptKey > 1 && l.EncryptKey > enIndex))
                 {
                     // Keys after the deleted one move up by one slot, so their channel references
                     // move down by one to keep pointing at the same key. With enIndex 3, a channel
                     // on 4 becomes 3.
-                    zl.FindAll(l =>
+                    channels.FindAll(l =>
                     {
                         if (l.EncryptKey.HasValue)
                         {

@@ -681,10 +681,10 @@ namespace ZentaRo.Pages.H1.DMRService
         /// </summary>
         public string SubstringByBytes(string value, int byteLength)
         {
-            var grb = GetGB2312Encoding();
+            var gb2312 = GetGB2312Encoding();
             if (string.IsNullOrEmpty(value) || byteLength <= 0)
                 return string.Empty;
-            var bytes = grb.GetBytes(value);
+            var bytes = gb2312.GetBytes(value);
             if (bytes.Length <= byteLength) return value;
             int count = 0;
             int charCount = 0;
@@ -697,7 +697,7 @@ namespace ZentaRo.Pages.H1.DMRService
                 charCount += size;
                 i += size - 1;
             }
-            return grb.GetString(bytes, 0, charCount);
+            return gb2312.GetString(bytes, 0, charCount);
         }
         public Encoding GetGB2312Encoding()
         {

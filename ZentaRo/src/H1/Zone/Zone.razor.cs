@@ -593,20 +593,20 @@ namespace ZentaRo.Pages.H1.Zone
                 item.ZoneChannel = new();
                 if (ChannelList.Count > 0)
                 {
-                    var fe = ChannelList.First();
-                    if (fe.RealChNum.HasValue)
+                    var firstChannel = ChannelList.First();
+                    if (firstChannel.RealChNum.HasValue)
                     {
-                        item.ZoneChannel.Add(fe.RealChNum.Value);
-                        channelTypes.Add(new ComBoboxType { Name = fe.ChName, Id = fe.RealChNum });
+                        item.ZoneChannel.Add(firstChannel.RealChNum.Value);
+                        channelTypes.Add(new ComBoboxType { Name = firstChannel.ChName, Id = firstChannel.RealChNum });
                     }
                 }
                 if (ChannelList.Count > 1)
                 {
-                    var se = ChannelList[1];
-                    if (se.RealChNum.HasValue)
+                    var secondChannel = ChannelList[1];
+                    if (secondChannel.RealChNum.HasValue)
                     {
-                        item.ZoneChannel.Add(se.RealChNum.Value);
-                        channelTypes.Add(new ComBoboxType { Name = se.ChName, Id = se.RealChNum });
+                        item.ZoneChannel.Add(secondChannel.RealChNum.Value);
+                        channelTypes.Add(new ComBoboxType { Name = secondChannel.ChName, Id = secondChannel.RealChNum });
                     }
                 }
             }
@@ -642,9 +642,9 @@ namespace ZentaRo.Pages.H1.Zone
             //重新赋值 sheetIndex
             for (int i = 0; i < List_Model.Count; i++)
             {
-                var od = List_Model[i];
-                od.ZoneSheetIndex = i;
-                od.ZoneIndex = (i + 1).ToString();
+                var zone = List_Model[i];
+                zone.ZoneSheetIndex = i;
+                zone.ZoneIndex = (i + 1).ToString();
             }
             SaveConfig();
             await InvokeAsync(StateHasChanged);
@@ -825,13 +825,13 @@ namespace ZentaRo.Pages.H1.Zone
                 {
                     if (ChannelList.Count >= 2)
                     {
-                        var se = ChannelList[1];
-                        item.ZoneChannel.Add(se.RealChNum.Value);
-                        zones.Add(new ComBoboxType { Name = se.ChName, Id = se.RealChNum });
+                        var secondChannel = ChannelList[1];
+                        item.ZoneChannel.Add(secondChannel.RealChNum.Value);
+                        zones.Add(new ComBoboxType { Name = secondChannel.ChName, Id = secondChannel.RealChNum });
                     }
-                    var fe = ChannelList[0];
-                    item.ZoneChannel.Add(fe.RealChNum.Value);
-                    zones.Add(new ComBoboxType { Name = fe.ChName, Id = fe.RealChNum });
+                    var firstChannel = ChannelList[0];
+                    item.ZoneChannel.Add(firstChannel.RealChNum.Value);
+                    zones.Add(new ComBoboxType { Name = firstChannel.ChName, Id = firstChannel.RealChNum });
                 }
                 item.ZoneCh_Sum = item.ZoneChannel.Count;
                 item.ZoneChannelList = zones;
