@@ -303,14 +303,14 @@ namespace ZentaRo.Pages.NR40.Common
                         // ZoneChannel, in the channel list's order rather than the zone's order. A
                         // ChNum listed twice in ZoneChannel still yields one entry, while
                         // duplicate ChNum values in the channel list all come through.
-                        var TmpChannel = ChannelList.FindAll(x => zone.ZoneChannel.Any(l=>l.Equals(x.ChNum)));
-                        if (TmpChannel.Any())
+                        var zoneChannels = ChannelList.FindAll(x => zone.ZoneChannel.Any(l=>l.Equals(x.ChNum)));
+                        if (zoneChannels.Any())
                         {
-                            for (int j = 0; j < TmpChannel.Count; j++)
+                            for (int j = 0; j < zoneChannels.Count; j++)
                             {
                                 // The option Id is the channel number (ChNum), not the position in
                                 // the list, so BootChannel_A/B store channel numbers.
-                                ZoneModel.SpecifyChannelList.Add(new() { Name = TmpChannel[j].ChName, Id = TmpChannel[j].ChNum });
+                                ZoneModel.SpecifyChannelList.Add(new() { Name = zoneChannels[j].ChName, Id = zoneChannels[j].ChNum });
                             }
 
                         }

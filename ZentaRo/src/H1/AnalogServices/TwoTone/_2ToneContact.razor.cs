@@ -232,13 +232,13 @@ namespace ZentaRo.Pages.H1.AnalogServices.TwoTone
                             }
                             break;
                         case 1:
-                            var SheetNode1 = value.Data.ToString();
+                            var sheetName = value.Data.ToString();
                             // Only names whose characters are all in the 0–127 range are accepted.
                             // Otherwise the cell is set back to the stored name, so the sheet and
                             // the model keep matching.
-                            if (SheetNode1.All(v => v <= 127))
+                            if (sheetName.All(v => v <= 127))
                             {
-                                List_Model.DTMFSheetList[Index].DTMFSheetName = SheetNode1;
+                                List_Model.DTMFSheetList[Index].DTMFSheetName = sheetName;
                             }
                             else
                             {

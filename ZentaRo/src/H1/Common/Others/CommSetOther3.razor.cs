@@ -216,16 +216,16 @@ namespace ZentaRo.Pages.H1.Common.Others
                 Model = _model;
             }
 
-            var _model2 = (CpsHelper.Spec.H1Cps.H1_Table != null
+            var radioInfo = (CpsHelper.Spec.H1Cps.H1_Table != null
                     && CpsHelper.Spec.H1Cps.H1_Table.ContainsKey(nameof(H1_RedioInfo)))
                         ? CpsHelper.Spec.H1Cps.H1_Table[nameof(H1_RedioInfo)] as H1_RedioInfo : null;
 
             // Only bands marked as receive bands limit the scan range; if the radio info is
             // missing, RXList stays null and typed values are not clamped.
-            if (_model2 != null)
+            if (radioInfo != null)
             {
                 //接收列表
-                RXList = _model2.FreqRangList.FindAll(l => l.IsRX.GetValueOrDefault( ));
+                RXList = radioInfo.FreqRangList.FindAll(l => l.IsRX.GetValueOrDefault( ));
             }
 
             return base.OnInitializedAsync();

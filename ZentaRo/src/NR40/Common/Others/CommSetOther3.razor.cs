@@ -310,10 +310,10 @@ namespace ZentaRo.Pages.NR40.Common.Others
         /// </summary>
         protected override Task OnInitializedAsync()
         {
-            var t = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_SetRadio"] as NR40_SetRadio;
-            if (t != null)
+            var setRadio = CpsHelper.Spec.NR40Cps.NR40_Table["NR40_SetRadio"] as NR40_SetRadio;
+            if (setRadio != null)
             {
-                Model = t;
+                Model = setRadio;
             }
             NR40_RedioInfo redioInfo = null;
             // Radio info is optional. Without it, RXList stays null and ValidateNum accepts any
