@@ -412,13 +412,13 @@ public partial class Chanel
     {
         var str1 = Regex.Replace(str, "[^0-9.]", "");
 
-        var m = str1.Split(".");
+        var parts = str1.Split(".");
 
-        if (m.Length > 1)
+        if (parts.Length > 1)
         {
-            if (m[1].Length > 5)
+            if (parts[1].Length > 5)
             {
-                str1 = str1[..(m[0].Length + 6)];
+                str1 = str1[..(parts[0].Length + 6)];
             }
         }
 
@@ -455,9 +455,9 @@ public partial class Chanel
     /// </summary>
     private double? ValidateFreNum(string freStr)
     {
-        var re = double.TryParse(freStr, out var freq);
+        var parsed = double.TryParse(freStr, out var freq);
 
-        if (re && RXList != null)
+        if (parsed && RXList != null)
         {
             if (freq < RXList.Min(l => l.RXLoFreqRangValue))
             {
