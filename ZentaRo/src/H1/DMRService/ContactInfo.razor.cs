@@ -266,7 +266,7 @@ namespace ZentaRo.Pages.H1.DMRService
         {
             if (item.ContactID == null)
             {
-                int mixID = 1;
+                int freeID = 1;
                 if (item.ContactID == null)
                 {
 
@@ -280,11 +280,11 @@ namespace ZentaRo.Pages.H1.DMRService
                             callID++;
                             continue;
                         }
-                        mixID = callID;
+                        freeID = callID;
                         break;
                     }
                 }
-                item.ContactID = mixID;
+                item.ContactID = freeID;
             }
             item.ContactIDStr = item.ContactID.ToString();
         }
@@ -700,7 +700,7 @@ namespace ZentaRo.Pages.H1.DMRService
             // ImportDMRContactList is kept after the import so the error report can write these
             // same rows, with their ErrorMsg filled.
             ImportDMRContactList = new List<H1_DMRContact>();
-            int setp = 0;
+            int rowNumber = 0;
             try
             {
                 CSVHelper CSVHelper = new CSVHelper();
@@ -734,7 +734,7 @@ namespace ZentaRo.Pages.H1.DMRService
                 // This is the same row cap that is passed to the CSV reader.
                 if (index >= 5000000) break;
                 item.DataSheetIndex = index;
-                item.Index = (++setp).ToString();
+                item.Index = (++rowNumber).ToString();
                 // index is read before it is incremented, so the first row reports 0 and the last
                 // reports (count - 1) * 100 / count. With 8 rows the last one reports 87. The bar
                 // reaches 100 only through the success branch below. count is non-zero whenever

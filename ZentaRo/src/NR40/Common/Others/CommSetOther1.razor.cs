@@ -2012,20 +2012,20 @@ Model.RoamingArea
     {
         // Removing non-numeric characters first means unit suffixes and spaces never reach the
         // length check.
-        var v1 = System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]", "");
-        var arr = v1.Split(".");
+        var digits = System.Text.RegularExpressions.Regex.Replace(str, @"[^0-9.]", "");
+        var arr = digits.Split(".");
 
         if (arr.Length > 1 && arr[1].Length > 5)
         {
             // The substring length is the integer part, plus one for the dot, plus five decimals.
-            v1 = v1.Substring(0, arr[0].Length + 6);
+            digits = digits.Substring(0, arr[0].Length + 6);
         }
 
-        return v1;
+        return digits;
     }
 
     /// <summary>
-    /// 验证接收频率1
+    /// 验证接收频率
     /// </summary>
     private void ValidateRxNum()
     {
