@@ -742,10 +742,10 @@ public class EncryptInfo : ProComponentBase
                 // Integer percent, for example record 3 of 8 gives 37. The list always has at
                 // least one row here because DeleteItem keeps one, so the division is never by
                 // zero.
-                var p = processedRecords * 100 / totalRecords;
-                if (this.progressDlg.CurrentProgress < p)
+                var percent = processedRecords * 100 / totalRecords;
+                if (this.progressDlg.CurrentProgress < percent)
                 {
-                    this.progressDlg.SetProgress(p);
+                    this.progressDlg.SetProgress(percent);
                 }
             }
         }
@@ -839,10 +839,10 @@ public class EncryptInfo : ProComponentBase
 
             // Uses the index before the increment, so the bar stays below 100 until
             // SetProgress(100) after all rows pass. count is at least 1 inside this loop.
-            var pos = item_DataSheetIndex * 100 / count;
-            if (progressDlg.CurrentProgress < pos)
+            var percent = item_DataSheetIndex * 100 / count;
+            if (progressDlg.CurrentProgress < percent)
             {
-                progressDlg.SetProgress(pos);
+                progressDlg.SetProgress(percent);
             }
 
             item_DataSheetIndex++;

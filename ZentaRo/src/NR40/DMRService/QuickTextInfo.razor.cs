@@ -501,10 +501,10 @@ namespace ZentaRo.Pages.NR40.DMRService
                 // Percent done uses integer maths. For example, index 3 of 12 rows gives 3*100/12
                 // = 25. The count is never 0 here, because the loop body runs only when there are
                 // rows.
-                var tenNum = index * 100 / count;
-                if (progressDlg.CurrentProgress < tenNum)
+                var percent = index * 100 / count;
+                if (progressDlg.CurrentProgress < percent)
                 {
-                    progressDlg.SetProgress(tenNum);
+                    progressDlg.SetProgress(percent);
                 }
                 index++;
 
