@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components;
 using Mxl.Web.Global;
 using ZentaRo.Model.Spec;
 using ZentaRo.Model.VM;
+using H1_Data_Global = CpsHelper.Spec.H1.Model.H1_Data_Global;
 
 namespace ZentaRo.Pages.H1.Common
 {
@@ -49,7 +50,7 @@ namespace ZentaRo.Pages.H1.Common
         /// </summary>
         private static double? CheckFreq(string text, Action<string> show)
         {
-            double? freq = double.TryParse(text, out var value) ? Math.Clamp(value, 76, 108) : null;
+            double? freq = double.TryParse(text, out var value) ? Math.Clamp(value, H1_Data_Global.MinRadioFre, H1_Data_Global.MaxRadioFre) : null;
             show($"{freq:##0.00000}");
             return freq;
         }
