@@ -21,10 +21,10 @@ namespace CpsHelper.Spec
         private void InitFactoryData()
         {
             // CTCSS frequencies are stored in tenths of a hertz, so 67.0 becomes 670.
-            int KTag = 10;
+            int rateCTC = 10;
             // Frequencies in MHz are scaled to whole hertz. For example, 446.00625 MHz becomes
             // 446006250.
-            int int_Num = 1000000;
+            int rateFrequencyPoint = 1000000;
             try
             {
                 // Any failure from here on is caught below and only logged. Blocks already copied
@@ -151,19 +151,19 @@ namespace CpsHelper.Spec
                     bytestemp[57] = DataConvertUtil.SetBits(bytestemp[57], 7, 0, Convert.ToByte(settings.SingleTone));
                     bytestemp[58] = DataConvertUtil.SetBits(bytestemp[58], 0, 0, Convert.ToByte(settings.IsHeadsetKeyboardLock));
                     bytestemp[59] = DataConvertUtil.SetBits(bytestemp[59], 7, 0, Convert.ToByte(settings.TOT_RekeyDelay));
-                    // Six CTCSS presets fill bytes 60 to 71, two bytes each, scaled by KTag. For
+                    // Six CTCSS presets fill bytes 60 to 71, two bytes each, scaled by rateCTC. For
                     // example, 88.5 becomes 885.
-                    byte[] bytesctc1 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC1 * KTag), false);
+                    byte[] bytesctc1 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC1 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc1, 2, 60);
-                    byte[] bytesctc2 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC2 * KTag), false);
+                    byte[] bytesctc2 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC2 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc2, 2, 62);
-                    byte[] bytesctc3 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC3 * KTag), false);
+                    byte[] bytesctc3 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC3 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc3, 2, 64);
-                    byte[] bytesctc4 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC4 * KTag), false);
+                    byte[] bytesctc4 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC4 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc4, 2, 66);
-                    byte[] bytesctc5 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC5 * KTag), false);
+                    byte[] bytesctc5 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC5 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc5, 2, 68);
-                    byte[] bytesctc6 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC6 * KTag), false);
+                    byte[] bytesctc6 = DataConvertUtil.NumToDoubleBytes(Convert.ToInt32(settings.CTC6 * rateCTC), false);
                     bytestemp = DataConvertUtil.CopyModifyToTotal(bytestemp, bytesctc6, 2, 70);
                     // The DPL code's digits are parsed as octal. For example, 23 becomes 19 and
                     // 754 becomes 492. A digit 8 or 9 throws, which ends the whole method through
@@ -637,10 +637,10 @@ namespace CpsHelper.Spec
 
                         // The start and end frequencies are stored as 4-byte hertz values at +5
                         // and +9 of each record.
-                        byte[] fre1 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyStart * int_Num));
+                        byte[] fre1 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyStart * rateFrequencyPoint));
                         bytesVFOScanName = DataConvertUtil.CopyModifyToTotal(bytesVFOScanName, fre1, 4, 5 + offset);
 
-                        byte[] fre2 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyEnd * int_Num));
+                        byte[] fre2 = BitConverter.GetBytes(Convert.ToInt32(vfoscanlist[i].FrequencyEnd * rateFrequencyPoint));
                         bytesVFOScanName = DataConvertUtil.CopyModifyToTotal(bytesVFOScanName, fre2, 4, 9 + offset);
                     }
                 }
