@@ -618,101 +618,101 @@ namespace CpsHelper.Spec
 
                 // If the key is missing, or is not a C3_TunerModel, the first field access throws.
                 // The catch then returns the partly filled array.
-                C3_TunerModel model_kgxlh = table["C3_CommissioningData"] as C3_TunerModel;
+                C3_TunerModel commissioningData = table["C3_CommissioningData"] as C3_TunerModel;
                 byte[] dd = Encoding.ASCII.GetBytes("ABCD");
                 array = DataConvertUtil.CopyModifyToTotal(array, dd, 4, 0);
 
                 // Each tuning value is truncated to its low byte. The gaps in the offsets are left
                 // at zero.
-                array[34] = (byte)model_kgxlh.Power_U1_Power1;
-                array[36] = (byte)model_kgxlh.Power_U1_Power2;
-                array[37] = (byte)model_kgxlh.Power_U1_Power3;
-                array[39] = (byte)model_kgxlh.Power_U1_Power4;
-                array[40] = (byte)model_kgxlh.Power_U1_Power5;
-                array[42] = (byte)model_kgxlh.Power_U1_Power6;
-                array[43] = (byte)model_kgxlh.Power_U1_Power7;
-                array[45] = (byte)model_kgxlh.Power_U1_Power8;
-                array[46] = (byte)model_kgxlh.Power_U1_Power9;
-                array[48] = (byte)model_kgxlh.Power_U1_Power10;
+                array[34] = (byte)commissioningData.Power_U1_Power1;
+                array[36] = (byte)commissioningData.Power_U1_Power2;
+                array[37] = (byte)commissioningData.Power_U1_Power3;
+                array[39] = (byte)commissioningData.Power_U1_Power4;
+                array[40] = (byte)commissioningData.Power_U1_Power5;
+                array[42] = (byte)commissioningData.Power_U1_Power6;
+                array[43] = (byte)commissioningData.Power_U1_Power7;
+                array[45] = (byte)commissioningData.Power_U1_Power8;
+                array[46] = (byte)commissioningData.Power_U1_Power9;
+                array[48] = (byte)commissioningData.Power_U1_Power10;
                 byte[] cc = Encoding.ASCII.GetBytes("EFGH");
                 array = DataConvertUtil.CopyModifyToTotal(array, cc, 4, 49);
-                array[53] = (byte)model_kgxlh.Level;
-                array[54] = (byte)model_kgxlh.NarrowOn_V1_136812500;
-                array[55] = (byte)model_kgxlh.WideOn_V1_136812500;
-                array[56] = (byte)model_kgxlh.NarrowOff_V1_136812500;
-                array[57] = (byte)model_kgxlh.WideOff_V1_136812500;
-                array[58] = (byte)model_kgxlh.NarrowOn_V1_146062500;
-                array[59] = (byte)model_kgxlh.WideOn_V1_146062500;
-                array[60] = (byte)model_kgxlh.NarrowOff_V1_146062500;
-                array[61] = (byte)model_kgxlh.WideOff_V1_146062500;
-                array[62] = (byte)model_kgxlh.NarrowOn_V1_155312500;
-                array[63] = (byte)model_kgxlh.WideOn_V1_155312500;
-                array[64] = (byte)model_kgxlh.NarrowOff_V1_155312500;
-                array[65] = (byte)model_kgxlh.WideOff_V1_155312500;
-                array[66] = (byte)model_kgxlh.NarrowOn_V1_164562500;
-                array[67] = (byte)model_kgxlh.WideOn_V1_164562500;
-                array[68] = (byte)model_kgxlh.NarrowOff_V1_164562500;
-                array[69] = (byte)model_kgxlh.WideOff_V1_164562500;
-                array[70] = (byte)model_kgxlh.NarrowOn_V1_173812500;
-                array[71] = (byte)model_kgxlh.WideOn_V1_173812500;
-                array[72] = (byte)model_kgxlh.NarrowOff_V1_173812500;
-                array[73] = (byte)model_kgxlh.WideOff_V1_173812500;
-                array[94] = (byte)model_kgxlh.NarrowOn_U1_400812500;
-                array[95] = (byte)model_kgxlh.WideOn_U1_400812500;
-                array[96] = (byte)model_kgxlh.NarrowOff_U1_400812500;
-                array[97] = (byte)model_kgxlh.WideOff_U1_400812500;
-                array[98] = (byte)model_kgxlh.NarrowOn_U1_418062500;
-                array[99] = (byte)model_kgxlh.WideOn_U1_418062500;
-                array[100] = (byte)model_kgxlh.NarrowOff_U1_418062500;
-                array[101] = (byte)model_kgxlh.WideOff_U1_418062500;
-                array[102] = (byte)model_kgxlh.NarrowOn_U1_435312500;
-                array[103] = (byte)model_kgxlh.WideOn_U1_435312500;
-                array[104] = (byte)model_kgxlh.NarrowOff_U1_435312500;
-                array[105] = (byte)model_kgxlh.WideOff_U1_435312500;
-                array[106] = (byte)model_kgxlh.NarrowOn_U1_452562500;
-                array[107] = (byte)model_kgxlh.WideOn_U1_452562500;
-                array[108] = (byte)model_kgxlh.NarrowOff_U1_452562500;
-                array[109] = (byte)model_kgxlh.WideOff_U1_452562500;
-                array[110] = (byte)model_kgxlh.NarrowOn_U1_469812500;
-                array[111] = (byte)model_kgxlh.WideOn_U1_469812500;
-                array[112] = (byte)model_kgxlh.NarrowOff_U1_469812500;
-                array[113] = (byte)model_kgxlh.WideOff_U1_469812500;
+                array[53] = (byte)commissioningData.Level;
+                array[54] = (byte)commissioningData.NarrowOn_V1_136812500;
+                array[55] = (byte)commissioningData.WideOn_V1_136812500;
+                array[56] = (byte)commissioningData.NarrowOff_V1_136812500;
+                array[57] = (byte)commissioningData.WideOff_V1_136812500;
+                array[58] = (byte)commissioningData.NarrowOn_V1_146062500;
+                array[59] = (byte)commissioningData.WideOn_V1_146062500;
+                array[60] = (byte)commissioningData.NarrowOff_V1_146062500;
+                array[61] = (byte)commissioningData.WideOff_V1_146062500;
+                array[62] = (byte)commissioningData.NarrowOn_V1_155312500;
+                array[63] = (byte)commissioningData.WideOn_V1_155312500;
+                array[64] = (byte)commissioningData.NarrowOff_V1_155312500;
+                array[65] = (byte)commissioningData.WideOff_V1_155312500;
+                array[66] = (byte)commissioningData.NarrowOn_V1_164562500;
+                array[67] = (byte)commissioningData.WideOn_V1_164562500;
+                array[68] = (byte)commissioningData.NarrowOff_V1_164562500;
+                array[69] = (byte)commissioningData.WideOff_V1_164562500;
+                array[70] = (byte)commissioningData.NarrowOn_V1_173812500;
+                array[71] = (byte)commissioningData.WideOn_V1_173812500;
+                array[72] = (byte)commissioningData.NarrowOff_V1_173812500;
+                array[73] = (byte)commissioningData.WideOff_V1_173812500;
+                array[94] = (byte)commissioningData.NarrowOn_U1_400812500;
+                array[95] = (byte)commissioningData.WideOn_U1_400812500;
+                array[96] = (byte)commissioningData.NarrowOff_U1_400812500;
+                array[97] = (byte)commissioningData.WideOff_U1_400812500;
+                array[98] = (byte)commissioningData.NarrowOn_U1_418062500;
+                array[99] = (byte)commissioningData.WideOn_U1_418062500;
+                array[100] = (byte)commissioningData.NarrowOff_U1_418062500;
+                array[101] = (byte)commissioningData.WideOff_U1_418062500;
+                array[102] = (byte)commissioningData.NarrowOn_U1_435312500;
+                array[103] = (byte)commissioningData.WideOn_U1_435312500;
+                array[104] = (byte)commissioningData.NarrowOff_U1_435312500;
+                array[105] = (byte)commissioningData.WideOff_U1_435312500;
+                array[106] = (byte)commissioningData.NarrowOn_U1_452562500;
+                array[107] = (byte)commissioningData.WideOn_U1_452562500;
+                array[108] = (byte)commissioningData.NarrowOff_U1_452562500;
+                array[109] = (byte)commissioningData.WideOff_U1_452562500;
+                array[110] = (byte)commissioningData.NarrowOn_U1_469812500;
+                array[111] = (byte)commissioningData.WideOn_U1_469812500;
+                array[112] = (byte)commissioningData.NarrowOff_U1_469812500;
+                array[113] = (byte)commissioningData.WideOff_U1_469812500;
                 byte[] ee = Encoding.ASCII.GetBytes("IJKL");
                 array = DataConvertUtil.CopyModifyToTotal(array, ee, 4, 126);
                 //0x47：窄带 MIC 基准数据；调节范围为 0-255
-                array[150] = (byte)model_kgxlh.U1_Narrow_MIC;
+                array[150] = (byte)commissioningData.U1_Narrow_MIC;
                 //0x48：窄带发射基准，调节范围为 0-10000
-                byte[] _temp_1 = DataConvertUtil.NumToDoubleBytes(model_kgxlh.U1_Narrow_tx, false);
+                byte[] _temp_1 = DataConvertUtil.NumToDoubleBytes(commissioningData.U1_Narrow_tx, false);
                 // The two-byte transmit reference goes into offsets 151–152. Its byte order comes
                 // from NumToDoubleBytes with false.
                 array = DataConvertUtil.CopyModifyToTotal(array, _temp_1, 2, 151);
                 //0x4A：窄带 CTC 基准数据；调节范围为 0-255
-                array[153] = (byte)model_kgxlh.U1_Narrow_CTC;
+                array[153] = (byte)commissioningData.U1_Narrow_CTC;
                 //0x4B：窄带 CDC 基准数据；调节范围为 0-255
-                array[154] = (byte)model_kgxlh.U1_Narrow_CDC;
+                array[154] = (byte)commissioningData.U1_Narrow_CDC;
                 //0x4C：宽带 MIC 基准数据；调节范围为 0-255
-                array[155] = (byte)model_kgxlh.U1_Wide_MIC;
+                array[155] = (byte)commissioningData.U1_Wide_MIC;
                 //0x4D：宽带发射基准，调节范围为 0-10000
-                byte[] _temp_2 = DataConvertUtil.NumToDoubleBytes(model_kgxlh.U1_Wide_tx, false);
+                byte[] _temp_2 = DataConvertUtil.NumToDoubleBytes(commissioningData.U1_Wide_tx, false);
                 array = DataConvertUtil.CopyModifyToTotal(array, _temp_2, 2, 156);
                 //0x4F：宽带 CTC 基准数据；调节范围为 0-255
-                array[158] = (byte)model_kgxlh.U1_Wide_CTC;
+                array[158] = (byte)commissioningData.U1_Wide_CTC;
                 //0x50：宽带 CDC 基准数据；调节范围为 0-255
-                array[159] = (byte)model_kgxlh.U1_Wide_CDC;
+                array[159] = (byte)commissioningData.U1_Wide_CDC;
                 byte[] ff = Encoding.ASCII.GetBytes("MNOP");
                 array = DataConvertUtil.CopyModifyToTotal(array, ff, 4, 160);
                 //0x51：AD 检电基准；调节范围为 0-65535
-                byte[] vtemp = BitConverter.GetBytes(model_kgxlh.Voltage);
+                byte[] vtemp = BitConverter.GetBytes(commissioningData.Voltage);
                 // The voltage reference is written little-endian, low byte at 164 and high byte at
                 // 165. For example, 0x1234 gives 0x34 and then 0x12.
-                array[164] = (byte)model_kgxlh.Voltage;
-                array[165] = (byte)(model_kgxlh.Voltage >> 8);
+                array[164] = (byte)commissioningData.Voltage;
+                array[165] = (byte)(commissioningData.Voltage >> 8);
                 byte[] gg = Encoding.ASCII.GetBytes("QRST");
                 array = DataConvertUtil.CopyModifyToTotal(array, gg, 4, 166);
                 //0x52：VOX 启动阈值；调节范围为 0-65535
-                array[170] = (byte)model_kgxlh.VOX_Threshold;
+                array[170] = (byte)commissioningData.VOX_Threshold;
                 // The VOX threshold is also little-endian, stored in offsets 170–171.
-                array[171] = (byte)(model_kgxlh.VOX_Threshold >> 8);
+                array[171] = (byte)(commissioningData.VOX_Threshold >> 8);
                 return array;
             }
             catch
