@@ -822,13 +822,13 @@ public static class HA2ReadUtil
             for (int i = 0; i < aprsdata.chFreqData.Length; i++)
             {
                 var item = aprsdata.chFreqData[i];
-                var aab = BitConverter.ToUInt32(item.ChannelFre);
+                var storedFreq = BitConverter.ToUInt32(item.ChannelFre);
 
                 var m = new HA2_AnaChannelItem()
                 {
                     Index=i+1,
                     Status= (int)(i+1)==aprsdata.aprsPara.AnaAprs_Channel,
-                    ChannelFreq = (decimal)aab / 100000,
+                    ChannelFreq = (decimal)storedFreq / 100000,
                     Band = item.Band
                 };
                 m.ChannelFreqStr = $"{m.ChannelFreq:##0.00000}";
@@ -928,20 +928,20 @@ public static class HA2ReadUtil
             model.ReciverTypeCode = (item.RxCtdcssType & 0x20) >> 5;
             model.ReciverHighValue = DataConvertUtil.StrToInt2((item.RxCtdcssType & 0x0f).ToString(), 4);
             model.ReciverLowValue = DataConvertUtil.StrToInt2(item.RxCtdcssValue.ToString(), 8);
-            var aab = ((item.RxCtdcssType & 0x0f) << 8) | item.RxCtdcssValue;
+            var rxToneCode = ((item.RxCtdcssType & 0x0f) << 8) | item.RxCtdcssValue;
 
             model.ReciverValueIndex =
-                model.ReciverValueType == 0 ? "0" : model.ReciverValueType == 1 ? (Convert.ToDecimal(aab) / 10).ToString()
-                : model.ReciverValueType == 2 ? "D" + Convert.ToString(aab, 8).PadLeft(3, '0') + "N" : "D" + Convert.ToString(aab, 8).PadLeft(3, '0') + "I";
+                model.ReciverValueType == 0 ? "0" : model.ReciverValueType == 1 ? (Convert.ToDecimal(rxToneCode) / 10).ToString()
+                : model.ReciverValueType == 2 ? "D" + Convert.ToString(rxToneCode, 8).PadLeft(3, '0') + "N" : "D" + Convert.ToString(rxToneCode, 8).PadLeft(3, '0') + "I";
             model.SquelchLevel = (int)item.RxSqlMode;
             model.LaunchValueType = (item.TxCtdcssType & 0xc0) >> 6;
             model.LaunchTypeCode = (item.TxCtdcssType & 0x20) >> 5;
 
             model.LaunchHighValue = DataConvertUtil.StrToInt2((item.TxCtdcssType & 0x0f).ToString(), 4);
             model.LaunchLowValue = DataConvertUtil.StrToInt2(item.TxCtdcssValue.ToString(), 8);
-            var sda = ((item.TxCtdcssType & 0x0f) << 8) | item.TxCtdcssValue;
-            model.LaunchValueIndex = model.LaunchValueType == 0 ? "0" : model.LaunchValueType == 1 ? (Convert.ToDecimal(sda) / 10).ToString()
-                : model.LaunchValueType == 2 ? "D" + Convert.ToString(sda, 8).PadLeft(3, '0') + "N" : "D" + Convert.ToString(sda, 8).PadLeft(3, '0') + "I";
+            var txToneCode = ((item.TxCtdcssType & 0x0f) << 8) | item.TxCtdcssValue;
+            model.LaunchValueIndex = model.LaunchValueType == 0 ? "0" : model.LaunchValueType == 1 ? (Convert.ToDecimal(txToneCode) / 10).ToString()
+                : model.LaunchValueType == 2 ? "D" + Convert.ToString(txToneCode, 8).PadLeft(3, '0') + "N" : "D" + Convert.ToString(txToneCode, 8).PadLeft(3, '0') + "I";
             model.LaunchPermissions = (item.TxPermit & 0b11000000) >> 6;
             model.LaunchTime = item.TxPermit & 0b00111111;
             // A stored transmit time of 0 is shown as 1.
