@@ -748,10 +748,10 @@ namespace CpsHelper.Spec.NR40
                         ChAvild = true,
                         ScanAdd = ChannelListStatus_Read(i, model.NewTotalNumInfo.FmChanelScanAdd) == true ? 1 : 0,
                     };
-                    var wms = currSetInfo.fmData.FmChFrequency[i];
+                    var storedFreq = currSetInfo.fmData.FmChFrequency[i];
                     // Only stored values from 87500000 to 108000000 become a frequency. Anything
                     // else gives null, and then the text form below is an empty string.
-                    item.Frequency = (wms >= 87500000 && wms <= 108000000) ? (wms / 100000.0) : null;
+                    item.Frequency = (storedFreq >= 87500000 && storedFreq <= 108000000) ? (storedFreq / 100000.0) : null;
                     item.FrequencyStr = $"{item.Frequency:##0.00000}";
                     Data.FMFreqList.Add(item);
                 }
