@@ -45,8 +45,7 @@ namespace CpsHelper.Spec
         private Hashtable GetRB48DFactoryData()
         {
             var basePath = AppDomain.CurrentDomain.BaseDirectory + "/Assets/Resource/FactoryData/RB48D_出厂设置参数.json";
-            var CH = HD2ReadUtil.ReadJsonFile_HD2Cps(basePath);
-            return CH;
+            return HD2ReadUtil.ReadJsonFile_HD2Cps(basePath);
         }
 
         /// <summary>

@@ -575,8 +575,7 @@ namespace CpsHelper.Spec.H1
         /// <param name="currSetInfo"></param>
         public static List<H1_UserDefinedTone> GetUserDefinedToneList(NewProgramData currSetInfo, H1CpsModel model)
         {
-            var data = new List<H1_UserDefinedTone>();
-            return data;
+            return new List<H1_UserDefinedTone>();
         }
 
         /// <summary>
@@ -1373,8 +1372,7 @@ namespace CpsHelper.Spec.H1
         /// </summary>
         public static List<H1_5ToneInfo> GetTone5List(NewProgramData currSetInfo)
         {
-            var list = new List<H1_5ToneInfo>();
-            return list;
+            return new List<H1_5ToneInfo>();
         }
 
         /// <summary>
@@ -1382,8 +1380,7 @@ namespace CpsHelper.Spec.H1
         /// </summary>
         public static List<H1_2ToneSystem> GetTone2SysInoList(NewProgramData currSetInfo)
         {
-            var list = new List<H1_2ToneSystem>();
-            return list;
+            return new List<H1_2ToneSystem>();
         }
         /// <summary>
         /// 获取漫游列表

@@ -305,8 +305,7 @@ namespace CpsHelper.Spec.NR40
         public static List<NR40_UserDefinedTone> GetUserDefinedToneList(NR40NewDataModel.NewProgramData currSetInfo, NR40CpsModel model)
         {
             // This always returns an empty list. Neither argument is read.
-            List<NR40_UserDefinedTone> Data_List = new();
-            return Data_List;
+            return new();
         }
         public static NR40_AprsParams GetAprsParams(NR40NewDataModel.NewProgramData currSetInfo)
         {
@@ -710,16 +709,12 @@ namespace CpsHelper.Spec.NR40
         public static NR40_TalkAlias GetTalkAlias(NR40NewDataModel.NewProgramData currSetInfo)
         {
             // This returns a default object. The argument is not read.
-            NR40_TalkAlias Data = new NR40_TalkAlias();
-
-            return Data;
+            return new NR40_TalkAlias();
         }
         //录音
         public static NR40_Recode GetRecode(NR40NewDataModel.NewProgramData currSetInfo)
         {
-            NR40_Recode Data = new NR40_Recode();
-
-            return Data;
+            return new NR40_Recode();
         }
         //广播
         public static NR40_Radio GetFM(NR40NewDataModel.NewProgramData currSetInfo, NR40CpsModel model)

@@ -1116,9 +1116,7 @@ namespace CpsHelper.Spec.H1.Model
             // head is hex text with two characters per byte, so head.Length / 2 is the byte count
             // handed to the CRC. The CRC covers everything from NewheadStr onward, and "FF" is
             // appended after it.
-            var tmp = head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
-
-            return tmp;
+            return head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
         }
 
         /// <summary>
@@ -1132,9 +1130,7 @@ namespace CpsHelper.Spec.H1.Model
             // head.Length / 2 would not equal the byte count passed to the CRC.
             var head =
                 $"{H1CommModel.NewheadStr}{CommUtil.GetPackageNum((dataBuffer?.Length ?? 0) + 6, 2)}{System.Convert.ToString(dataType, 16).PadLeft(2, '0')}00{CommUtil.GetPackageNum(pageIndex, 2)}{CommUtil.GetPackageNum(pageCount, 2)}{DataConvertUtil.ByteToHexStr(dataBuffer).Replace(" ", "")}";
-            var tmp = head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
-
-            return tmp;
+            return head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
         }
 
         /// <summary>
@@ -1147,9 +1143,7 @@ namespace CpsHelper.Spec.H1.Model
         {
             var head =
                 $"{H1CommModel.NewheadStr}{CommUtil.GetPackageNum((dataBuffer?.Length ?? 0) + 6, 2)}{System.Convert.ToString(dataType, 16).PadLeft(2, '0')}00{CommUtil.GetPackageNum(pageIndex, 2)}{CommUtil.GetPackageNum(pageCount, 2)}{System.BitConverter.ToString(dataBuffer).Replace("-", "")}";
-            var tmp = head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
-
-            return tmp;
+            return head + CRCUtil.CalculateCRC16(head, (short)(head.Length / 2), 2) + "FF";
         }
 
         /// <summary>
