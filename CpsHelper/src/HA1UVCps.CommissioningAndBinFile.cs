@@ -26,7 +26,7 @@ namespace CpsHelper.Spec
                 byte[] copyBytes = Allbytes.Skip(63418).Take(radioDataCount).ToArray();
                 // The model comes from HA1UV_Table. If the entry is missing or of another type,
                 // the first field access throws and the method returns false.
-                HA1UV_TunerModel model = (HA1UV_TunerModel)(HA1UV_Table["HA1UV_CommissioningData"] as HA1UV_TunerModel);
+                HA1UV_TunerModel model = HA1UV_Table["HA1UV_CommissioningData"] as HA1UV_TunerModel;
 
                 //===========add identifiers to locate data
                 byte[] bufferOne = Encoding.ASCII.GetBytes("ABCD");

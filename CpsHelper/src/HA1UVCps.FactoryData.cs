@@ -168,7 +168,7 @@ namespace CpsHelper.Spec
                     }
 
                     // A missing frequency step defaults to 2500.
-                    byte[] fre = ZentaRo.Utils.DataConvertUtil.NumToDoubleBytes((int)(settings.FreStep == null ? 2500 : (int)settings.FreStep), true);
+                    byte[] fre = ZentaRo.Utils.DataConvertUtil.NumToDoubleBytes(settings.FreStep == null ? 2500 : (int)settings.FreStep, true);
                     _channelName = ZentaRo.Utils.DataConvertUtil.CopyModifyToTotal(_channelName, fre, 2, 82);
                     _channelName[0x55] = ZentaRo.Utils.DataConvertUtil.SetBits(_channelName[85], 7, 4, Convert.ToByte(settings.BacklightBrightness));
                     _channelName[0x55] = ZentaRo.Utils.DataConvertUtil.SetBits(_channelName[85], 3, 0, Convert.ToByte(settings.BacklightTime));

@@ -460,7 +460,7 @@ namespace CpsHelper.Spec
                         // 65535 (no revert channel) is stored as 0.
                         if (alarmReCh == 65535)
                         {
-                            emer.AlarmRevertCh = (int)0;
+                            emer.AlarmRevertCh = 0;
                         }
                         else
                         {

@@ -35,7 +35,7 @@ namespace CpsHelper.Spec
                     int pagesize = 1024;
                     // Page count rounds up, so a trailing partial page is still sent; 2500 bytes
                     // gives 3 pages of 1024, 1024 and 452.
-                    serial.totalpackage = (int)Math.Ceiling((double)Convert.ToDouble(buffers.Length) / pagesize);
+                    serial.totalpackage = (int)Math.Ceiling(Convert.ToDouble(buffers.Length) / pagesize);
                     do
                     {
                         // The last page can be shorter than 1024 bytes; Take stops at the end of

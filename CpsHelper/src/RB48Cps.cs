@@ -172,7 +172,7 @@ namespace CpsHelper.Spec
 
                 for (int i = 0; i < ChannelList.Count; i++)
                 {
-                    var channel = (RB48Plus_Channel)ChannelList[i];
+                    var channel = ChannelList[i];
 
                     if (channel.ReciverFre != null)
                     {

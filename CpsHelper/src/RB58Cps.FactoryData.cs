@@ -204,17 +204,17 @@ namespace CpsHelper.Spec
                         // Each zone record holds a 12-byte name at +2, a 2-byte channel count at
                         // +16, and 64 two-byte channel numbers from +18.
                         int offset = i * 144;
-                        byte[] bytes1 = Encoding.UTF8.GetBytes((zonelist[i] as RB58_Zone).ZoneSheetName);
+                        byte[] bytes1 = Encoding.UTF8.GetBytes(zonelist[i].ZoneSheetName);
                         bytesHand = DataConvertUtil.CopyModifyToTotal(bytesHand, bytes1, 12, offset + 2);
-                        byte[] bytes2 = DataConvertUtil.NumToDoubleBytes((zonelist[i] as RB58_Zone).ZoneChannelList?.Count ?? 0);
+                        byte[] bytes2 = DataConvertUtil.NumToDoubleBytes(zonelist[i].ZoneChannelList?.Count ?? 0);
                         bytesHand = DataConvertUtil.CopyModifyToTotal(bytesHand, bytes2, 2, offset + 16);
                         for (int j = 0; j < 64; j++)
                         {
                             // Slots beyond the zone's channel list are filled with 0xFFFF, which
                             // marks them empty.
-                            if (j < (zonelist[i] as RB58_Zone).ZoneChannelList.Count)
+                            if (j < zonelist[i].ZoneChannelList.Count)
                             {
-                                byte[] bytes3 = DataConvertUtil.NumToDoubleBytes((zonelist[i] as RB58_Zone).ZoneChannelList[j]);
+                                byte[] bytes3 = DataConvertUtil.NumToDoubleBytes(zonelist[i].ZoneChannelList[j]);
                                 bytesHand = DataConvertUtil.CopyModifyToTotal(bytesHand, bytes3, 2, j * 2 + 18 + offset);
                             }
                             else
@@ -254,7 +254,7 @@ namespace CpsHelper.Spec
                 {
                     for (int i = 0; i < ChannelEULis.Count; i++)
                     {
-                        RB58_Channel channel = ChannelEULis[i] as RB58_Channel;
+                        RB58_Channel channel = ChannelEULis[i];
                         // Record layout relative to offset: name at +2 (12 bytes), flags at +16,
                         // RX frequency at +17, TX frequency at +21, RX tone at +25 to +26, squelch
                         // at +27, TX tone at +28 to +29, TX permission and time at +30, and

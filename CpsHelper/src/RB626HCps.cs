@@ -370,7 +370,7 @@ namespace CpsHelper.Spec
                     }
 
 
-                    ba[i * 16 + 12] |= (byte)(((int)(ch.BandWidth ?? 0) & 0x01) << 4);
+                    ba[i * 16 + 12] |= (byte)(((ch.BandWidth ?? 0) & 0x01) << 4);
                     ba[816 + i] |= (byte)(ch.ChannelPower ?? 0);
                     ba[i * 16 + 12] |= (byte)(((ch.Audio ?? 0) << 6) & 0xc0);
                     ba[i * 16 + 12] |= (byte)((ch.Scramble ?? 0) & 0x07);

@@ -1227,7 +1227,7 @@ namespace CpsHelper.Spec.H1
                 currSetInfo.CommSetOther.Language = Convert.ToByte(powerOption.Language ?? 0);
 
                 // The battery display goes into bits 4–5 of RADIO2, and the other bits are kept.
-                currSetInfo.RadioInfo.RADIO2 = (byte)((currSetInfo.RadioInfo.RADIO2 & 0xcf) | ((int)(powerOption.BatteryDisplay ?? 0) << 4 & 0x30));
+                currSetInfo.RadioInfo.RADIO2 = (byte)((currSetInfo.RadioInfo.RADIO2 & 0xcf) | ((powerOption.BatteryDisplay ?? 0) << 4 & 0x30));
 
             }
             catch (Exception e)

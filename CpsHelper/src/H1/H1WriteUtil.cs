@@ -1962,7 +1962,7 @@ namespace CpsHelper.Spec.H1
             dataPkg.Add((byte)((len + 10) >> 8 & 0xFF));
             dataPkg.Add((byte)((len + 10) & 0xFF));
             dataPkg.Add((byte)0x57);// main link write
-            dataPkg.Add((byte)dataType);
+            dataPkg.Add(dataType);
             for (int i = 0; i <= len - 1; i++)
             {
                 dataPkg.Add(writeData[i + offset]);
@@ -1992,7 +1992,7 @@ namespace CpsHelper.Spec.H1
             dataPkg.Add((byte)((len + 16) >> 8 & 0xFF));
             dataPkg.Add((byte)((len + 16) & 0xFF));
             dataPkg.Add((byte)0x57);// main link write
-            dataPkg.Add((byte)dataType);
+            dataPkg.Add(dataType);
             dataPkg.Add((byte)((addrOrGroupNum >> 24) & 0xFF));
             dataPkg.Add((byte)(((addrOrGroupNum >> 16) & 0xFF)));
             dataPkg.Add((byte)((addrOrGroupNum >> 8) & 0xFF));

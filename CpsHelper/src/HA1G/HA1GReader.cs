@@ -198,7 +198,7 @@ namespace CpsHelper.Spec.HA1G
             if ((settingsData.BandA_SpecifyZone ?? 0) != 0xfff && settingsData.BandA_SpecifyChannel != null &&
                 zoneData != null && zoneData.Count() > settingsData.BandA_SpecifyZone)
             {
-                var zoneInfo = zoneData[(int)(settingsData.BandA_SpecifyZone ?? 0)];
+                var zoneInfo = zoneData[settingsData.BandA_SpecifyZone ?? 0];
                 if (zoneInfo.AreaChannelList != null && zoneInfo.AreaChannelList.Any(l => l.Equals(settingsData.BandA_SpecifyChannel))
                     && channelData != null && channelData.Any(l => l.ChNum.Equals(settingsData.BandA_SpecifyChannel)))//限定区域
                 {
@@ -248,7 +248,7 @@ namespace CpsHelper.Spec.HA1G
             if ((settingsData.BandB_SpecifyZone ?? 0) != 0xfff && settingsData.BandB_SpecifyChannel != null &&
                 zoneData != null && zoneData.Count() > settingsData.BandB_SpecifyZone)
             {
-                var zoneInfo = zoneData[(int)(settingsData.BandB_SpecifyZone ?? 0)];
+                var zoneInfo = zoneData[settingsData.BandB_SpecifyZone ?? 0];
                 if (zoneInfo.AreaChannelList != null && zoneInfo.AreaChannelList.Any(l => l.Equals(settingsData.BandB_SpecifyChannel))
                     && channelData != null && channelData.Any(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel)))//限定区域
                 {
@@ -271,7 +271,7 @@ namespace CpsHelper.Spec.HA1G
             if ((settingsData.BandC_SpecifyZone ?? 0) != 0xfff && settingsData.BandC_SpecifyChannel != null &&
                 zoneData != null && zoneData.Count() > settingsData.BandC_SpecifyZone)
             {
-                var zoneInfo = zoneData[(int)(settingsData.BandC_SpecifyZone ?? 0)];
+                var zoneInfo = zoneData[settingsData.BandC_SpecifyZone ?? 0];
                 if (zoneInfo.AreaChannelList != null && zoneInfo.AreaChannelList.Any(l => l.Equals(settingsData.BandC_SpecifyChannel))
                     && channelData != null && channelData.Any(l => l.ChNum.Equals(settingsData.BandC_SpecifyChannel)))//限定区域
                 {
@@ -408,7 +408,7 @@ namespace CpsHelper.Spec.HA1G
             result.TxCtdcssType |= (byte)((model.ReciverTypeCode << 5 & 0x20) ?? 0);
             if (double.TryParse(model.LaunchValueIndex?.Replace("D", "").Replace("N", "").Replace("I", "").Replace(" ", "") ?? "", out double result1))
             {
-                var convertValue1 = model.LaunchValueType > 1 ? Convert.ToInt32(result1.ToString(), 8) : (int)Convert.ToInt32(result1 * 10);
+                var convertValue1 = model.LaunchValueType > 1 ? Convert.ToInt32(result1.ToString(), 8) : Convert.ToInt32(result1 * 10);
                 result.TxCtdcssType |= (byte)(convertValue1 >> 8 & 0x0F);
                 result.TxCtdcssValue = (byte)(convertValue1 & 0xFF);
             }

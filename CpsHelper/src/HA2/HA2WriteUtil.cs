@@ -207,11 +207,11 @@ namespace CpsHelper.Spec.HA2
             }
             else if ((settingsData.BandB_SpecifyZone == 4095) && (channelData != null) && (channelData.Any(l => l.ChNum.Equals(settingsData.BandB_SpecifyChannel))))
             {
-                chNum1 = (int)(settingsData.BandB_SpecifyChannel ?? 0);
+                chNum1 = settingsData.BandB_SpecifyChannel ?? 0;
             }
             else
             {
-                chNum1 = (int)(channelData?.FirstOrDefault()?.ChNum ?? 0);
+                chNum1 = channelData?.FirstOrDefault()?.ChNum ?? 0;
             }
             model.Home2PwrupChnl = (ushort)(chNum1 < 0 ? 0 : chNum1);
 
@@ -242,11 +242,11 @@ namespace CpsHelper.Spec.HA2
             }
             else if ((settingsData.BandC_SpecifyZone == 4095) && (channelData != null) && (channelData.Any(l => l.ChNum.Equals(settingsData.BandC_SpecifyChannel))))
             {
-                chNum2 = (int)(settingsData.BandC_SpecifyChannel ?? 0);
+                chNum2 = settingsData.BandC_SpecifyChannel ?? 0;
             }
             else
             {
-                chNum2 = (int)(channelData?.FirstOrDefault()?.ChNum ?? 0);
+                chNum2 = channelData?.FirstOrDefault()?.ChNum ?? 0;
             }
             model.Home3PwrupChnl = (ushort)(chNum2 < 0 ? 0 : chNum2);
 
@@ -462,7 +462,7 @@ namespace CpsHelper.Spec.HA2
             info.DTMFSignalSys = (byte)(info.DTMFSignalSys | ((model.DTMF_System ?? 15) & 0x0f));
             // The offset is stored as an absolute value in Hz, so its direction is carried only by
             // FreqDiffIndex.
-            info.FreqDiff = info.TxFreq >= info.RxFreq ? (UInt32)(info.TxFreq - info.RxFreq) : (UInt32)(info.RxFreq - info.TxFreq);
+            info.FreqDiff = info.TxFreq >= info.RxFreq ? info.TxFreq - info.RxFreq : info.RxFreq - info.TxFreq;
 
             // The receive mute flag goes into bit 1 and is OR-ed in after the other ChannelSwitch
             // bits.

@@ -256,7 +256,7 @@ public class MivaVik_ReadAndWrite_New : Abstract.ICps
                         // PacketLen.
                         var writeByte = Allbytes.Skip(addr).Take(item.PacketLen);
                         readDataBytes.AddRange(writeByte);
-                        readDataBytes.Add((byte)writeByte.ToArray().CalculateSumChecksumByte());
+                        readDataBytes.Add(writeByte.ToArray().CalculateSumChecksumByte());
                         CurrentSendType = 2;
                         CurrentPageBytes = null;
                         serial.IsFinish = false;
