@@ -285,7 +285,7 @@ namespace CpsHelper.Spec
 
                 // The copy goes back to the same start address the block was read from; both must
                 // move together.
-                rawData.CopyTo(Allbytes, 16466);
+                rawData.CopyTo(Allbytes, COMMISSIONING_DATA_START_ADDRESS);
                 return true;
             }
             catch
