@@ -274,7 +274,7 @@ namespace CpsHelper.Spec
                 IsReadRadioVer = true;
                 // Only one item is read here. IsReadRadioVer stays true for the whole call so
                 // feedback goes to the step handler. The returned count is always 0.
-                await ReadItemBytes(4, 1);
+                await ReadItemBytes((int)NewCloneTypeEnum.radioVer, 1);
 
 
             }
