@@ -56,10 +56,10 @@ namespace CpsHelper.Spec
                 if (buffer != null && buffer[20] != 0x01)
                 {
 
-                    var pwd = DataConvertUtil.ASCIItoHEXByte("HA1UV");
+                    var modelName = DataConvertUtil.ASCIItoHEXByte("HA1UV");
                     // Otherwise the bytes from offset 20 must spell the ASCII model name "HA1UV"
                     // for the handshake to succeed.
-                    if (buffer.Skip(20).Take(pwd.Length).ToArray().SequenceEqual(pwd))
+                    if (buffer.Skip(20).Take(modelName.Length).ToArray().SequenceEqual(modelName))
                     {
                         serial.serialFeedbackStatus = SerialFeedbackStatus.SUCCESS;
                     }

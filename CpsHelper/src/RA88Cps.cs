@@ -67,8 +67,8 @@ namespace CpsHelper.Spec
                 if (buffer != null && buffer[20] != 1)
                 {
                     // Bytes 20-23 are compared against the ASCII bytes of the model name.
-                    byte[] hb = DataConvertUtil.ASCIItoHEXByte("RA88");
-                    if (buffer.Skip(20).Take(hb.Length).ToArray().SequenceEqual(hb))
+                    byte[] modelName = DataConvertUtil.ASCIItoHEXByte("RA88");
+                    if (buffer.Skip(20).Take(modelName.Length).ToArray().SequenceEqual(modelName))
                     {
                         serial.serialFeedbackStatus = SerialFeedbackStatus.Success;
                     }
