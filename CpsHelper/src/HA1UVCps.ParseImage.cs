@@ -183,26 +183,26 @@ namespace CpsHelper.Spec
 
                 // Counts and indexes in this image are 16-bit little-endian: low byte first.
                 var zoneCount = zoneData[0] + zoneData[1] * 256;
-                int countx = 64;
-                int cnty = 16;
-                int countz = 48;
+                int zoneSlotCount = 64;
+                int zoneMemberCount = 16;
+                int zoneRecordLen = 48;
 
                 // Type 2 holds 16 zones of 64 members in 144-byte records (16 header bytes +
                 // 64*2). The others hold 64 zones of 16 members in 48-byte records (16 + 16*2).
                 if (type == 2)
                 {
-                    countx = 16;
-                    cnty = 64;
-                    countz = 144;
+                    zoneSlotCount = 16;
+                    zoneMemberCount = 64;
+                    zoneRecordLen = 144;
                 }
 
-                // The stored count is clamped so the slot table is never read past its countx
+                // The stored count is clamped so the slot table is never read past its zoneSlotCount
                 // entries.
-                zoneCount = zoneCount > countx ?  countx: zoneCount;
+                zoneCount = zoneCount > zoneSlotCount ?  zoneSlotCount: zoneCount;
 
                 // Zone records start after the count word and the slot table: 2 + 16*2 = 34 for
                 // type 2, or 2 + 64*2 = 130 otherwise.
-                int halfB = (countx * 2) + 2;
+                int zoneRecordsStart = (zoneSlotCount * 2) + 2;
                 for (int i = 0; i < zoneCount; i++)
                 {
                     var indexX = zoneData[i * 2 + 2] + zoneData[i * 2 + 3] * 256;
@@ -215,13 +215,13 @@ namespace CpsHelper.Spec
                         zone.ZoneIndex = $"{i + 1}";
                         zone.ZoneSheeStatus = true;
 
-                        var csh_b = indexX * countz;
-                        zone.ZoneSheetName = DataConvertUtil.BytesToStr(zoneData, halfB + csh_b, 12);
+                        var zoneRecordOffset = indexX * zoneRecordLen;
+                        zone.ZoneSheetName = DataConvertUtil.BytesToStr(zoneData, zoneRecordsStart + zoneRecordOffset, 12);
                         zone.ZoneSheetName = zone.ZoneSheetName.Replace(" ", "");
-                        zone.ZoneChannelCount = zoneData[halfB + 14 + csh_b] + zoneData[halfB + 15 + csh_b] * 256;
-                        for (int k = 0; k < cnty; k++)
+                        zone.ZoneChannelCount = zoneData[zoneRecordsStart + 14 + zoneRecordOffset] + zoneData[zoneRecordsStart + 15 + zoneRecordOffset] * 256;
+                        for (int k = 0; k < zoneMemberCount; k++)
                         {
-                            var secondIndexX = zoneData[halfB + 16 + k * 2 + csh_b] + zoneData[halfB + 17 + k * 2 + csh_b] * 256;
+                            var secondIndexX = zoneData[zoneRecordsStart + 16 + k * 2 + zoneRecordOffset] + zoneData[zoneRecordsStart + 17 + k * 2 + zoneRecordOffset] * 256;
                             if (secondIndexX != 65535)
                             {
                                 // At this point otherData begins with the channel block, so a
@@ -607,9 +607,9 @@ namespace CpsHelper.Spec
 
                 // This block and the text block are cut only to advance otherData. Nothing from
                 // them is stored.
-                var UDMData = 2688;
-                byte[] udmData = otherData.Take(UDMData).ToArray();
-                otherData = otherData.Skip(UDMData).ToArray();
+                var udmLen = 2688;
+                byte[] udmData = otherData.Take(udmLen).ToArray();
+                otherData = otherData.Skip(udmLen).ToArray();
 
                 //解析文本信息
                 var textLen = 9148;
