@@ -183,8 +183,7 @@ namespace CpsHelper.Spec
                     string midStr = deviceId + deviceNum01;
                     // 22 is the fixed byte length of the read frame: the 12 bytes of "RDTP" plus
                     // its header, and 10 bytes of parameters and index.
-                    string endStr = midStr + CRCUtil.CalculateCRC16(midStr, (short)22, 2) + "FF";
-                    var sendStr = endStr;
+                    string sendStr = midStr + CRCUtil.CalculateCRC16(midStr, (short)22, 2) + "FF";
 
                     // Sends the same request up to 5 times and waits up to 20 × 50 ms = 1 s after
                     // each one, about 5 s in all before failing.
@@ -261,8 +260,7 @@ namespace CpsHelper.Spec
                                 string deviceId = orderTitle + "0100000000000000";
 
                                 string midStr = deviceId + deviceNum01;
-                                string endStr = midStr + CRCUtil.CalculateCRC16(midStr, (short)(midStr.Length / 2), 2) + "FF";
-                                var sendStr = endStr;
+                                string sendStr = midStr + CRCUtil.CalculateCRC16(midStr, (short)(midStr.Length / 2), 2) + "FF";
                                 serial.DataSend(sendStr);
                                 UpdateProgress?.Invoke("Progress", serial.packageIndex, serial.totalpackage);
                                 int i = 0;
