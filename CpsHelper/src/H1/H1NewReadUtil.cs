@@ -263,37 +263,36 @@ namespace CpsHelper.Spec.H1
         /// <param name="currSetInfo"></param>
         public static H1_RedioInfo GetRedioInfo(NewProgramData currSetInfo)
         {
-            var currfeedbackEvent = currSetInfo;
             var H1_RedioInfo = new H1_RedioInfo();
             // On .NET 8, Encoding.Default is UTF-8, and zero bytes stay in the serial number
             // string.
-            H1_RedioInfo.SN = Encoding.Default.GetString(currfeedbackEvent.SerialNumber);
-            H1_RedioInfo.Type = Encoding.ASCII.GetString(currfeedbackEvent.ModeInfo.ModelType).Replace("\0", "");
+            H1_RedioInfo.SN = Encoding.Default.GetString(currSetInfo.SerialNumber);
+            H1_RedioInfo.Type = Encoding.ASCII.GetString(currSetInfo.ModeInfo.ModelType).Replace("\0", "");
             H1_RedioInfo.SingleType = "DMR/DTMF";
             // Each byte becomes a decimal part. For example, {1, 2, 3} gives "V1.2.3".
-            H1_RedioInfo.RadioDataVersion = "V" + string.Join(".", currfeedbackEvent.RadioDataVer.Select(l => (int)l));
+            H1_RedioInfo.RadioDataVersion = "V" + string.Join(".", currSetInfo.RadioDataVer.Select(l => (int)l));
             // Each byte becomes two hex digits. For example, {0x01, 0x20} gives "01.20".
-            var mainVersion = string.Join(".", currfeedbackEvent.SoftVersion.Select(l => Convert.ToString(l, 16).PadLeft(2, '0')));
+            var mainVersion = string.Join(".", currSetInfo.SoftVersion.Select(l => Convert.ToString(l, 16).PadLeft(2, '0')));
             // Only one leading zero is removed, so "01.20" becomes "V1.20". An empty version gives
             // "V".
             H1_RedioInfo.MainVersion = "V" + (!string.IsNullOrEmpty(mainVersion) && mainVersion.StartsWith("0") ? mainVersion.Substring(1) : mainVersion);
-            H1_RedioInfo.FirmWareVersion = Encoding.ASCII.GetString(currfeedbackEvent.FirmWareVer).Replace("\0", "");
+            H1_RedioInfo.FirmWareVersion = Encoding.ASCII.GetString(currSetInfo.FirmWareVer).Replace("\0", "");
 
-            H1_RedioInfo.Option1 = currfeedbackEvent.RadioType.OPTION1;
-            H1_RedioInfo.Option2 = currfeedbackEvent.RadioType.OPTION2;
-            H1_RedioInfo.Option3 = currfeedbackEvent.RadioType.OPTION3;
-            H1_RedioInfo.Option4 = currfeedbackEvent.RadioType.OPTION4;
-            H1_RedioInfo.Option5 = currfeedbackEvent.RadioType.OPTION5;
-            H1_RedioInfo.Option6 = currfeedbackEvent.RadioType.OPTION6;
-            H1_RedioInfo.Comment = currfeedbackEvent.RadioType.COMMENT;
+            H1_RedioInfo.Option1 = currSetInfo.RadioType.OPTION1;
+            H1_RedioInfo.Option2 = currSetInfo.RadioType.OPTION2;
+            H1_RedioInfo.Option3 = currSetInfo.RadioType.OPTION3;
+            H1_RedioInfo.Option4 = currSetInfo.RadioType.OPTION4;
+            H1_RedioInfo.Option5 = currSetInfo.RadioType.OPTION5;
+            H1_RedioInfo.Option6 = currSetInfo.RadioType.OPTION6;
+            H1_RedioInfo.Comment = currSetInfo.RadioType.COMMENT;
 
             // FreqRang
             H1_RedioInfo.FreqRangList = new List<FreqRang>();
             // Entry ii is matched with BitAry[ii], so the number of ranges must not exceed the
             // length of BitAry.
-            for (int ii = 0; ii < currfeedbackEvent.FreqRang.Length; ii++)
+            for (int ii = 0; ii < currSetInfo.FreqRang.Length; ii++)
             {
-                var item = currfeedbackEvent.FreqRang[ii];
+                var item = currSetInfo.FreqRang[ii];
                 H1_RedioInfo.FreqRangList.Add(new FreqRang()
                 {
                     RXLoFreqRang = string.Format("{0:000}", item.RX_LOFREQ / 100000.00),
@@ -304,8 +303,8 @@ namespace CpsHelper.Spec.H1
                     TXLoFreqRangValue = item.TX_LOFREQ / 100000.00,
                     TXHiFreqRang = string.Format("{0:000}", item.TX_HIFREQ / 100000.00),
                     TXHiFreqRangValue = item.TX_HIFREQ / 100000.00,
-                    IsRX = (currfeedbackEvent.RadioType.OPTION3 & H1NewDataModel.BitAry[ii]) == 0,
-                    IsTX = (currfeedbackEvent.RadioType.OPTION4 & H1NewDataModel.BitAry[ii]) == 0,
+                    IsRX = (currSetInfo.RadioType.OPTION3 & H1NewDataModel.BitAry[ii]) == 0,
+                    IsTX = (currSetInfo.RadioType.OPTION4 & H1NewDataModel.BitAry[ii]) == 0,
                 });
             }
             return H1_RedioInfo;
@@ -317,100 +316,99 @@ namespace CpsHelper.Spec.H1
         /// <param name="currSetInfo"></param>
         public static H1_SetRadio GetSetRadio(NewProgramData currSetInfo)
         {
-            var currfeedbackEvent = currSetInfo;
             var H1_SetRadio = new H1_SetRadio();
             // The alias is limited to 15 bytes before it is decoded as GB2312.
-            H1_SetRadio.Alias = CommUtil.GetStringByGB2312En(H1CpsUtil.Get_ValidAliasStr(currfeedbackEvent.RadioInfo.RadioAlias, 15));
-            H1_SetRadio.NormallyOpen_Level = currfeedbackEvent.RadioInfo.SquelchOpenLevel;
-            H1_SetRadio.Normal_Level = currfeedbackEvent.RadioInfo.SquelchNormalLevel;
+            H1_SetRadio.Alias = CommUtil.GetStringByGB2312En(H1CpsUtil.Get_ValidAliasStr(currSetInfo.RadioInfo.RadioAlias, 15));
+            H1_SetRadio.NormallyOpen_Level = currSetInfo.RadioInfo.SquelchOpenLevel;
+            H1_SetRadio.Normal_Level = currSetInfo.RadioInfo.SquelchNormalLevel;
             // The stored tight level is 3 above the value shown, so a stored 3 is shown as 0.
-            H1_SetRadio.Intensity_Level = currfeedbackEvent.RadioInfo.SquelchTightLevel - 3;
-            H1_SetRadio.IsAGC = (currfeedbackEvent.RadioInfo.RADIO1 & H1NewDataModel.BIT4) != 0;
+            H1_SetRadio.Intensity_Level = currSetInfo.RadioInfo.SquelchTightLevel - 3;
+            H1_SetRadio.IsAGC = (currSetInfo.RadioInfo.RADIO1 & H1NewDataModel.BIT4) != 0;
             // cps是减28
-            H1_SetRadio.AGC_ToneUP = currfeedbackEvent.RadioInfo.AGC_Gain - 28;
+            H1_SetRadio.AGC_ToneUP = currSetInfo.RadioInfo.AGC_Gain - 28;
 
-            H1_SetRadio.AGC_Noise_HStr = ((double)currfeedbackEvent.RadioInfo.AGC_NoiseThd).ToString();
+            H1_SetRadio.AGC_Noise_HStr = ((double)currSetInfo.RadioInfo.AGC_NoiseThd).ToString();
             // Both edit flags follow the same bit as IsAGC, so the AGC fields are editable only
             // when AGC is on.
-            H1_SetRadio.IsEditAGC_Noise_H = Convert.ToBoolean(currfeedbackEvent.RadioInfo.RADIO1 & H1NewDataModel.BIT4);
-            H1_SetRadio.IsEditAGC_ToneUP = Convert.ToBoolean(currfeedbackEvent.RadioInfo.RADIO1 & H1NewDataModel.BIT4);
-            H1_SetRadio.IsPowerSaving = (currfeedbackEvent.RadioInfo.RADIO1 & H1NewDataModel.BIT7) != 0;
-            H1_SetRadio.PowerSavingModel = currfeedbackEvent.RadioInfo.PowerSave;
-            H1_SetRadio.DelayedStartTime = currfeedbackEvent.RadioInfo.PowerSaveDelayTime;
-            H1_SetRadio.Region1 = currfeedbackEvent.EmergencyInfo.PresetZone[0];
-            H1_SetRadio.Channel1 = currfeedbackEvent.EmergencyInfo.PresetChannel[0];
-            H1_SetRadio.Region2 = currfeedbackEvent.EmergencyInfo.PresetZone[1];
-            H1_SetRadio.Channel2 = currfeedbackEvent.EmergencyInfo.PresetChannel[1];
-            H1_SetRadio.Region3 = currfeedbackEvent.EmergencyInfo.PresetZone[2];
-            H1_SetRadio.Channel3 = currfeedbackEvent.EmergencyInfo.PresetChannel[2];
-            H1_SetRadio.Region4 = currfeedbackEvent.EmergencyInfo.PresetZone[3];
-            H1_SetRadio.Channel4 = currfeedbackEvent.EmergencyInfo.PresetChannel[3];
+            H1_SetRadio.IsEditAGC_Noise_H = Convert.ToBoolean(currSetInfo.RadioInfo.RADIO1 & H1NewDataModel.BIT4);
+            H1_SetRadio.IsEditAGC_ToneUP = Convert.ToBoolean(currSetInfo.RadioInfo.RADIO1 & H1NewDataModel.BIT4);
+            H1_SetRadio.IsPowerSaving = (currSetInfo.RadioInfo.RADIO1 & H1NewDataModel.BIT7) != 0;
+            H1_SetRadio.PowerSavingModel = currSetInfo.RadioInfo.PowerSave;
+            H1_SetRadio.DelayedStartTime = currSetInfo.RadioInfo.PowerSaveDelayTime;
+            H1_SetRadio.Region1 = currSetInfo.EmergencyInfo.PresetZone[0];
+            H1_SetRadio.Channel1 = currSetInfo.EmergencyInfo.PresetChannel[0];
+            H1_SetRadio.Region2 = currSetInfo.EmergencyInfo.PresetZone[1];
+            H1_SetRadio.Channel2 = currSetInfo.EmergencyInfo.PresetChannel[1];
+            H1_SetRadio.Region3 = currSetInfo.EmergencyInfo.PresetZone[2];
+            H1_SetRadio.Channel3 = currSetInfo.EmergencyInfo.PresetChannel[2];
+            H1_SetRadio.Region4 = currSetInfo.EmergencyInfo.PresetZone[3];
+            H1_SetRadio.Channel4 = currSetInfo.EmergencyInfo.PresetChannel[3];
 
-            H1_SetRadio.Mic_Gain = currfeedbackEvent.RadioInfo.MicGain;
+            H1_SetRadio.Mic_Gain = currSetInfo.RadioInfo.MicGain;
 
-            H1_SetRadio.MachineID = (int)currfeedbackEvent.BasicDMR.RadioID;
-            H1_SetRadio.NumericUpDown1 = currfeedbackEvent.BasicDMR.TxPreambleDuration;
-            H1_SetRadio.NumericUpDown2 = currfeedbackEvent.BasicDMR.GroupCallHangTime;
-            H1_SetRadio.NumericUpDown3 = currfeedbackEvent.BasicDMR.PrivateCallHangTime;
-            H1_SetRadio.WakeUpRetrites = currfeedbackEvent.BasicDMR.WakeupRetries;
-            H1_SetRadio.WaitAckDelay = currfeedbackEvent.BasicDMR.WaitAckDelay;
+            H1_SetRadio.MachineID = (int)currSetInfo.BasicDMR.RadioID;
+            H1_SetRadio.NumericUpDown1 = currSetInfo.BasicDMR.TxPreambleDuration;
+            H1_SetRadio.NumericUpDown2 = currSetInfo.BasicDMR.GroupCallHangTime;
+            H1_SetRadio.NumericUpDown3 = currSetInfo.BasicDMR.PrivateCallHangTime;
+            H1_SetRadio.WakeUpRetrites = currSetInfo.BasicDMR.WakeupRetries;
+            H1_SetRadio.WaitAckDelay = currSetInfo.BasicDMR.WaitAckDelay;
             // BIT0,BIT1
-            H1_SetRadio.DigitalMoniSwitch = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.DigMoniFlag, 1, 0);
-            H1_SetRadio.DigitalMoniColorCode = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.DigMoniFlag, 2, 2);
-            H1_SetRadio.DigitalMoniID = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.DigMoniFlag, 3, 3);
+            H1_SetRadio.DigitalMoniSwitch = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.DigMoniFlag, 1, 0);
+            H1_SetRadio.DigitalMoniColorCode = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.DigMoniFlag, 2, 2);
+            H1_SetRadio.DigitalMoniID = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.DigMoniFlag, 3, 3);
 
-            H1_SetRadio.DigitalMoniSoltHold = Convert.ToBoolean(DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.DigMoniFlag, 4, 4));
+            H1_SetRadio.DigitalMoniSoltHold = Convert.ToBoolean(DataConvertUtil.GetBits(currSetInfo.CommSetOther.DigMoniFlag, 4, 4));
             // The bit is inverted: a cleared bit 0 means all indicator lights are on.
-            H1_SetRadio.AllIndicatorLights = !Convert.ToBoolean(DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO2, 0, 0));
-            H1_SetRadio.Backlight = currfeedbackEvent.RadioInfo.Backlight;
-            H1_SetRadio.BacklightBrightness = currfeedbackEvent.RadioInfo.BacklightDimmer;
-            H1_SetRadio.BacklightTime = (int)currfeedbackEvent.RadioInfo.BacklightTime;
-            H1_SetRadio.DisplayAMode = (int)DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO1, 1, 0);
-            H1_SetRadio.DisplayBMode = (int)DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO1, 3, 2);
-            H1_SetRadio.MainChannel = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO9, 6, 6);
+            H1_SetRadio.AllIndicatorLights = !Convert.ToBoolean(DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO2, 0, 0));
+            H1_SetRadio.Backlight = currSetInfo.RadioInfo.Backlight;
+            H1_SetRadio.BacklightBrightness = currSetInfo.RadioInfo.BacklightDimmer;
+            H1_SetRadio.BacklightTime = (int)currSetInfo.RadioInfo.BacklightTime;
+            H1_SetRadio.DisplayAMode = (int)DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO1, 1, 0);
+            H1_SetRadio.DisplayBMode = (int)DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO1, 3, 2);
+            H1_SetRadio.MainChannel = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO9, 6, 6);
             // The bit is inverted: the sub channel is on when bit 7 is clear.
-            H1_SetRadio.SubChannel = DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO9, 7, 7) == 0;
-            H1_SetRadio.SMSTips = currfeedbackEvent.CommSetOther.SMS_Alert;
-            H1_SetRadio.CallPrompt = currfeedbackEvent.CommSetOther.Call_Alert;
-            H1_SetRadio.KeyPressTone = DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO11, 7, 7) == 1;
-            H1_SetRadio.IsOpenVox = DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO6, 1, 1) == 1;
-            H1_SetRadio.IsMicInOpenVox = DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO14, 0, 0) == 1;
-            H1_SetRadio.VoxLevel = currfeedbackEvent.RadioInfo.IntMicVoxLevel;
-            H1_SetRadio.VoxHoldTime = currfeedbackEvent.RadioInfo.VoxHoldTime;
-            H1_SetRadio.EliminationMode = currfeedbackEvent.CommSetOther.CTCSS_TailType;
-            H1_SetRadio.NoSignaling = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO8, 3, 2);
-            H1_SetRadio.IsActivate = Convert.ToBoolean(currfeedbackEvent.RadioType.OPTION1 & H1DataModel.BIT2);
-            H1_SetRadio.CovertMode = DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO2, 3, 3) == 1;
-            H1_SetRadio.StepFrequency = currfeedbackEvent.CommSetOther.VFO_STEP;
-            H1_SetRadio.SinglePulse = (int)DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO7, 3, 2);
-            H1_SetRadio.IsOpen_GPS = DataConvertUtil.GetBits(currfeedbackEvent.CommSetOther.RADIO10, 4, 4) == 1;
-            H1_SetRadio.GPS_BootTest = DataConvertUtil.GetBits(currfeedbackEvent.RadioInfo.RADIO5, 7, 7) == 1;
-            H1_SetRadio.TimeZone = currfeedbackEvent.CommSetOther.Time_Zone;
-            H1_SetRadio.GPSMode = currfeedbackEvent.CommSetOther.RADIO11 & 0x3;
-            H1_SetRadio.OverRangeAlarm = currfeedbackEvent.CommSetOther.RADIO13 & 0xf;
+            H1_SetRadio.SubChannel = DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO9, 7, 7) == 0;
+            H1_SetRadio.SMSTips = currSetInfo.CommSetOther.SMS_Alert;
+            H1_SetRadio.CallPrompt = currSetInfo.CommSetOther.Call_Alert;
+            H1_SetRadio.KeyPressTone = DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO11, 7, 7) == 1;
+            H1_SetRadio.IsOpenVox = DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO6, 1, 1) == 1;
+            H1_SetRadio.IsMicInOpenVox = DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO14, 0, 0) == 1;
+            H1_SetRadio.VoxLevel = currSetInfo.RadioInfo.IntMicVoxLevel;
+            H1_SetRadio.VoxHoldTime = currSetInfo.RadioInfo.VoxHoldTime;
+            H1_SetRadio.EliminationMode = currSetInfo.CommSetOther.CTCSS_TailType;
+            H1_SetRadio.NoSignaling = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO8, 3, 2);
+            H1_SetRadio.IsActivate = Convert.ToBoolean(currSetInfo.RadioType.OPTION1 & H1DataModel.BIT2);
+            H1_SetRadio.CovertMode = DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO2, 3, 3) == 1;
+            H1_SetRadio.StepFrequency = currSetInfo.CommSetOther.VFO_STEP;
+            H1_SetRadio.SinglePulse = (int)DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO7, 3, 2);
+            H1_SetRadio.IsOpen_GPS = DataConvertUtil.GetBits(currSetInfo.CommSetOther.RADIO10, 4, 4) == 1;
+            H1_SetRadio.GPS_BootTest = DataConvertUtil.GetBits(currSetInfo.RadioInfo.RADIO5, 7, 7) == 1;
+            H1_SetRadio.TimeZone = currSetInfo.CommSetOther.Time_Zone;
+            H1_SetRadio.GPSMode = currSetInfo.CommSetOther.RADIO11 & 0x3;
+            H1_SetRadio.OverRangeAlarm = currSetInfo.CommSetOther.RADIO13 & 0xf;
             // The high nibble acts as the switch and the low nibble holds the channel. For
             // example, 0x13 means on, channel 3.
-            H1_SetRadio.WXSwitch = (currfeedbackEvent.CommSetOther.SelWxChannel & 0xf0) != 0;
-            H1_SetRadio.WXChannel = currfeedbackEvent.CommSetOther.SelWxChannel & 0xf;
+            H1_SetRadio.WXSwitch = (currSetInfo.CommSetOther.SelWxChannel & 0xf0) != 0;
+            H1_SetRadio.WXChannel = currSetInfo.CommSetOther.SelWxChannel & 0xf;
             // Bit 2 of RADIO11 is shifted down, so the value is 0 or 1.
-            H1_SetRadio.DayNight = (currfeedbackEvent.CommSetOther.RADIO11 & 4) >> 2;
-            H1_SetRadio.ShutDown_Auto = currfeedbackEvent.RadioInfo.ApoTime;
-            H1_SetRadio.MenuResetTime = currfeedbackEvent.RadioInfo.MenuHoldTime;
+            H1_SetRadio.DayNight = (currSetInfo.CommSetOther.RADIO11 & 4) >> 2;
+            H1_SetRadio.ShutDown_Auto = currSetInfo.RadioInfo.ApoTime;
+            H1_SetRadio.MenuResetTime = currSetInfo.RadioInfo.MenuHoldTime;
             // Bits 5 and 6 of RADIO10 give a value from 0 to 3.
-            H1_SetRadio.DayFormat = (currfeedbackEvent.CommSetOther.RADIO10 & 0x60) >> 5;
-            H1_SetRadio.TimeFormat = (currfeedbackEvent.CommSetOther.RADIO10 & 0x8) >> 3;
-            H1_SetRadio.ChAModeLock = (currfeedbackEvent.RadioInfo.RADIO1 & 0x10) == 0x10;
-            H1_SetRadio.ChBModeLock = (currfeedbackEvent.RadioInfo.RADIO1 & 0x20) == 0x20;
-            H1_SetRadio.IsTxEndTone = (currfeedbackEvent.RadioInfo.RADIO12 & 0x8) == 0x8;
-            H1_SetRadio.AllowTxTone = (currfeedbackEvent.RadioInfo.RADIO12 & 0x40) == 0x40;
-            H1_SetRadio.VoiceMode = (currfeedbackEvent.RadioInfo.RADIO12 & 0x80) >> 7;
-            H1_SetRadio.NoCallPrompt = (currfeedbackEvent.CommSetOther.RADIO13 & 0x10) == 0x10;
-            H1_SetRadio.Font = (currfeedbackEvent.CommSetOther.RADIO13 & 0x60) >> 5;
-            H1_SetRadio.LastCallPrompt = (currfeedbackEvent.RadioInfo.RADIO6 & 0x01) == 0x01;
+            H1_SetRadio.DayFormat = (currSetInfo.CommSetOther.RADIO10 & 0x60) >> 5;
+            H1_SetRadio.TimeFormat = (currSetInfo.CommSetOther.RADIO10 & 0x8) >> 3;
+            H1_SetRadio.ChAModeLock = (currSetInfo.RadioInfo.RADIO1 & 0x10) == 0x10;
+            H1_SetRadio.ChBModeLock = (currSetInfo.RadioInfo.RADIO1 & 0x20) == 0x20;
+            H1_SetRadio.IsTxEndTone = (currSetInfo.RadioInfo.RADIO12 & 0x8) == 0x8;
+            H1_SetRadio.AllowTxTone = (currSetInfo.RadioInfo.RADIO12 & 0x40) == 0x40;
+            H1_SetRadio.VoiceMode = (currSetInfo.RadioInfo.RADIO12 & 0x80) >> 7;
+            H1_SetRadio.NoCallPrompt = (currSetInfo.CommSetOther.RADIO13 & 0x10) == 0x10;
+            H1_SetRadio.Font = (currSetInfo.CommSetOther.RADIO13 & 0x60) >> 5;
+            H1_SetRadio.LastCallPrompt = (currSetInfo.RadioInfo.RADIO6 & 0x01) == 0x01;
             // The bit is inverted: a set bit 7 of RADIO13 means voice is off.
-            H1_SetRadio.VoiceSwitch = (currfeedbackEvent.CommSetOther.RADIO13 & 0x80) != 0x80;
-            H1_SetRadio.IsScreenLight = (currfeedbackEvent.CommSetOther.RADIO14 & 0x02) == 0x02;
-            H1_SetRadio.SMSFormat = ((currfeedbackEvent.CommSetOther.RADIO7 & 0x30) >> 4);
+            H1_SetRadio.VoiceSwitch = (currSetInfo.CommSetOther.RADIO13 & 0x80) != 0x80;
+            H1_SetRadio.IsScreenLight = (currSetInfo.CommSetOther.RADIO14 & 0x02) == 0x02;
+            H1_SetRadio.SMSFormat = ((currSetInfo.CommSetOther.RADIO7 & 0x30) >> 4);
             return H1_SetRadio;
         }
 
