@@ -183,7 +183,7 @@ namespace CpsHelper.Spec
                     string midStr = deviceId + deviceNum01;
                     // 22 is the fixed byte length of the read frame: the 12 bytes of "RDTP" plus
                     // its header, and 10 bytes of parameters and index.
-                    string sendStr = midStr + CRCUtil.CalculateCRC16(midStr, (short)22, 2) + "FF";
+                    string sendStr = midStr + CRCUtil.CalculateCRC16(midStr, 22, 2) + "FF";
 
                     // Sends the same request up to 5 times and waits up to 20 × 50 ms = 1 s after
                     // each one, about 5 s in all before failing.

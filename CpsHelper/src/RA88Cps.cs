@@ -230,7 +230,7 @@ namespace CpsHelper.Spec
                     // of 22 is the byte count of this fixed-size request.
                     string num = "0800010200000400" + CommUtil.GetPackageNum(serial.packageIndex, 2);
                     string s = str + "0100000000000000" + num;
-                    serial.DataSend(s + CRCUtil.CalculateCRC16(s, (short)22, 2) + "FF");
+                    serial.DataSend(s + CRCUtil.CalculateCRC16(s, 22, 2) + "FF");
                     int waitCount = 0;
                     // Waits up to 21 × 50 ms, about 1 s, for each package. A timeout reports Fail
                     // and closes the port without keeping any partial image.

@@ -229,7 +229,7 @@ namespace CpsHelper.Spec
 
 
                         //做成数据 计算CRC
-                        packageCMD += ZentaRo.Utils.CRCUtil.CalculateCRC16(packageCMD, (short)(22), 2) + "FF";
+                        packageCMD += ZentaRo.Utils.CRCUtil.CalculateCRC16(packageCMD, 22, 2) + "FF";
 
 
                         //发送1次 不需要重复
