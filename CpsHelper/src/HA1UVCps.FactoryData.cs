@@ -22,9 +22,9 @@ namespace CpsHelper.Spec
             // failing one already rewritten and the later ones unchanged.
             try
             {
-                Hashtable Valuepair = new Hashtable();
+                Hashtable factoryData = new Hashtable();
 
-                #region NorO210S30FCode
+                #region Factory defaults and layout
 
                 //尝试获取机型信息数据
 
@@ -34,11 +34,11 @@ namespace CpsHelper.Spec
                 // parsed yet, region 1 is used.
                 if (_settings == null || _settings.Region == null)
                 {
-                    Valuepair = HA1UV.HA1UVReader.InitFactoryData(1);
+                    factoryData = HA1UV.HA1UVReader.InitFactoryData(1);
                 }
                 else
                 {
-                    Valuepair = HA1UV.HA1UVReader.InitFactoryData((int)_settings.Region);
+                    factoryData = HA1UV.HA1UVReader.InitFactoryData((int)_settings.Region);
                 }
 
                 // The layout is picked from the firmware version. V1.1.x.y with x up to 10 gives
@@ -46,21 +46,21 @@ namespace CpsHelper.Spec
                 // or unparsable version, gives layout 2 with the largest zone, channel and scan
                 // blocks.
                 int modelNumber = 2;
-                HA1UV_Para si = HA1UV_Table["HA1UV_ParaData"] as HA1UV_Para;
-                if (si != null && !string.IsNullOrEmpty(si.SofawareVer) && si.SofawareVer.Length > 1 && si.SofawareVer.StartsWith("V"))
+                HA1UV_Para para = HA1UV_Table["HA1UV_ParaData"] as HA1UV_Para;
+                if (para != null && !string.IsNullOrEmpty(para.SofawareVer) && para.SofawareVer.Length > 1 && para.SofawareVer.StartsWith("V"))
                 {
-                    string[] verParts = si.SofawareVer.Substring(1).Split('.');
+                    string[] verParts = para.SofawareVer.Substring(1).Split('.');
                     if (verParts.Length >= 4 &&
-                        int.TryParse(verParts[0], out int byv1) &&
-                        int.TryParse(verParts[1], out int nFre1) &&
-                        int.TryParse(verParts[2], out int byv2) &&
-                        int.TryParse(verParts[3], out int byv3))
+                        int.TryParse(verParts[0], out int verMajor) &&
+                        int.TryParse(verParts[1], out int verMinor) &&
+                        int.TryParse(verParts[2], out int verBuild) &&
+                        int.TryParse(verParts[3], out int verRevision))
                     {
-                        if (byv1 == 1 && nFre1 == 1 && byv2 <= 10)
+                        if (verMajor == 1 && verMinor == 1 && verBuild <= 10)
                         {
                             modelNumber = 0;
                         }
-                        else if (byv1 == 1 && nFre1 == 1 && byv2 < 13)
+                        else if (verMajor == 1 && verMinor == 1 && verBuild < 13)
                         {
                             modelNumber = 1;
                         }
@@ -83,7 +83,7 @@ namespace CpsHelper.Spec
                 byte[] _channelName = SettingsByetes.Take(channelByteNumber).ToArray();
                 SettingsByetes = SettingsByetes.Skip(channelByteNumber).ToArray();
 
-                HA1UV_Settings settings = Valuepair["HA1UV_SettingsData"] as HA1UV_Settings;
+                HA1UV_Settings settings = factoryData["HA1UV_SettingsData"] as HA1UV_Settings;
                 if (settings != null)
                 {
                     // Several fields share one byte, so each SetBits call reads the byte back and
@@ -205,7 +205,7 @@ namespace CpsHelper.Spec
                 }
                 byte[] _zoneName = SettingsByetes.Take(ZoneLength).ToArray();
                 SettingsByetes = SettingsByetes.Skip(ZoneLength).ToArray();
-                List<HA1UV_Zone> zones = Valuepair["HA1UV_ZoneData"] as List<HA1UV_Zone>;
+                List<HA1UV_Zone> zones = factoryData["HA1UV_ZoneData"] as List<HA1UV_Zone>;
 
                 if (zones != null)
                 {
@@ -247,7 +247,7 @@ namespace CpsHelper.Spec
                 byte[] ChannelBytes = SettingsByetes.Take(ChannelByteNumber).ToArray();
                 SettingsByetes = SettingsByetes.Skip(ChannelByteNumber).ToArray();
 
-                List<HA1UV_Channel> PreData = Valuepair["HA1UV_ChannelData"] as List<HA1UV_Channel>;
+                List<HA1UV_Channel> PreData = factoryData["HA1UV_ChannelData"] as List<HA1UV_Channel>;
                 if (PreData != null)
                 {
 
@@ -316,7 +316,7 @@ namespace CpsHelper.Spec
                 }
                 byte[] ScanDataBytes = SettingsByetes.Take(ScanDataMAXBytes).ToArray();
                 SettingsByetes = SettingsByetes.Skip(ScanDataMAXBytes).ToArray();
-                List<HA1UV_Scan> BaseDatas = Valuepair["HA1UV_ScanData"] as List<HA1UV_Scan>;
+                List<HA1UV_Scan> BaseDatas = factoryData["HA1UV_ScanData"] as List<HA1UV_Scan>;
                 if (BaseDatas != null)
                 {
                     // Only the first scan list is written, and First throws if the list is empty.
@@ -373,7 +373,7 @@ namespace CpsHelper.Spec
                 int EmerDataMAXBytes = 0x1E;
                 byte[] EmerDataBytes = SettingsByetes.Take(EmerDataMAXBytes).ToArray();
                 SettingsByetes = SettingsByetes.Skip(EmerDataMAXBytes).ToArray();
-                List<HA1UV_Emer> EmerData = Valuepair["HA1UV_EmerData"] as List<HA1UV_Emer>;
+                List<HA1UV_Emer> EmerData = factoryData["HA1UV_EmerData"] as List<HA1UV_Emer>;
                 if (EmerData != null)
                 {
                     HA1UV_Emer data = EmerData.First();
@@ -410,7 +410,7 @@ namespace CpsHelper.Spec
                 byte[] DTMFListBytes = SettingsByetes.Take(DTMFListMAXBytes).ToArray();
                 SettingsByetes = SettingsByetes.Skip(DTMFListMAXBytes).ToArray();
 
-                HA1UV_DTMFList DTMFData = Valuepair["HA1UV_DTMFData"] as HA1UV_DTMFList;
+                HA1UV_DTMFList DTMFData = factoryData["HA1UV_DTMFData"] as HA1UV_DTMFList;
                 if (DTMFData != null)
                 {
 
@@ -460,7 +460,7 @@ namespace CpsHelper.Spec
                 byte[] FMBytes = SettingsByetes.Take(FMMAXBytes).ToArray();
                 SettingsByetes = SettingsByetes.Skip(FMMAXBytes).ToArray();
 
-                List<HA1UV_FM> FMData = Valuepair["HA1UV_FMData"] as List<HA1UV_FM>;
+                List<HA1UV_FM> FMData = factoryData["HA1UV_FMData"] as List<HA1UV_FM>;
                 if (FMData != null && FMData.Count > 0)
                 {
 
@@ -486,7 +486,7 @@ namespace CpsHelper.Spec
                     SettingsByetes = SettingsByetes.Skip(OneBytes).ToArray();
 
 
-                    List<HA1UV_VFOScan> HA1UV_VFOScanDatas = Valuepair["HA1UV_VFOScanData"] as List<HA1UV_VFOScan>;
+                    List<HA1UV_VFOScan> HA1UV_VFOScanDatas = factoryData["HA1UV_VFOScanData"] as List<HA1UV_VFOScan>;
                     if (HA1UV_VFOScanDatas != null && HA1UV_VFOScanDatas.Count > 0)
                     {
                         HA1UV_VFOScan data = HA1UV_VFOScanDatas.First();
