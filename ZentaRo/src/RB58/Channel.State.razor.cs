@@ -13,7 +13,7 @@ namespace ZentaRo.Pages.RB58;
 
 /// <summary>
 /// The state, loading and saving of the channel sheet (as RB58 VFOChannel does for its two rows):
-/// the 256 rows are filled in Channel.razor.cs and each edit goes through Channel.2.razor.cs.
+/// the 256 rows are filled in Channel.razor.cs and each edit goes through Channel.CellEdit.razor.cs.
 /// </summary>
 public partial class Channel : ProComponentBase
 {
