@@ -69,10 +69,10 @@ public partial class Settings : ProComponentBase
 
         // The stored settings object is edited in place, so changes reach the shared table before
         // SaveConfig runs. The string copies exist only for the text boxes.
-        RB58_Settings? SetMxlModel = Table[SettingsKey] as RB58_Settings;
-        if (SetMxlModel != null)
+        RB58_Settings? storedSettings = Table[SettingsKey] as RB58_Settings;
+        if (storedSettings != null)
         {
-            Model = SetMxlModel;
+            Model = storedSettings;
             Model.DPL1Str = Model.DPL1!.ToString().PadLeft(3, '0');
             Model.DPL2Str = Model.DPL2!.ToString().PadLeft(3, '0');
             Model.DPL3Str = Model.DPL3!.ToString().PadLeft(3, '0');
