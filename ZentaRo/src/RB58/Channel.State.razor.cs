@@ -74,7 +74,7 @@ public partial class Channel : ProComponentBase
     }
 
     // Runs after every render, once the first-render fill is done.
-    private Task edg(bool firstRender) => base.OnAfterRenderAsync(firstRender);
+    private Task BaseOnAfterRenderAsync(bool firstRender) => base.OnAfterRenderAsync(firstRender);
 
     /// <summary>
     /// 保存配置
