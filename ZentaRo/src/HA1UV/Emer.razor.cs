@@ -340,15 +340,15 @@ public class Emer : ProComponentBase
                     // When the entry is enabled, AlarmSheetIndex is set to its row. When it is
                     // disabled, AlarmSheetIndex is reset to 0, so that field is only meaningful
                     // for enabled entries.
-                    bool sendvoxtest = Convert.ToBoolean(value.Data);
-                    if (sendvoxtest)
+                    bool alarmStatus = Convert.ToBoolean(value.Data);
+                    if (alarmStatus)
                     {
-                        List_Model.EmerSheetList[row].AlarmStatus = sendvoxtest;
+                        List_Model.EmerSheetList[row].AlarmStatus = alarmStatus;
                         List_Model.EmerSheetList[row].AlarmSheetIndex = row;
                     }
                     else
                     {
-                        List_Model.EmerSheetList[row].AlarmStatus = sendvoxtest;
+                        List_Model.EmerSheetList[row].AlarmStatus = alarmStatus;
                         List_Model.EmerSheetList[row].AlarmSheetIndex = 0;
                     }
                     break;

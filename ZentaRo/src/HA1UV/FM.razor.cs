@@ -123,12 +123,12 @@ namespace ZentaRo.Pages.HA1UV
                 // Rows without a stored entry get defaults: off, empty name, frequency 400.
                 if (this.List_Model != null && this.List_Model.FMSheetList.Count() > 0)
                 {
-                    var testx = this.List_Model.FMSheetList.FirstOrDefault(x => x.FMSheetIndex == i);
-                    if (testx != null)
+                    var entry = this.List_Model.FMSheetList.FirstOrDefault(x => x.FMSheetIndex == i);
+                    if (entry != null)
                     {
-                        Sheet.Cells[i, 0].Value = testx.FMSheetStatus;
-                        Sheet.Cells[i, 1].Value = testx.FMSheetName;
-                        Sheet.Cells[i, 2].Value = testx.Frequency;
+                        Sheet.Cells[i, 0].Value = entry.FMSheetStatus;
+                        Sheet.Cells[i, 1].Value = entry.FMSheetName;
+                        Sheet.Cells[i, 2].Value = entry.Frequency;
                     }
                     else
                     {
@@ -179,7 +179,7 @@ namespace ZentaRo.Pages.HA1UV
             HA1UV_FM data = this.List_Model.FMSheetList.FirstOrDefault(x => x.FMSheetIndex == row);
             if (data != null)
             {
-                var lisdex = this.List_Model.FMSheetList.FindIndex(x => x.FMSheetIndex == row);
+                var listIndex = this.List_Model.FMSheetList.FindIndex(x => x.FMSheetIndex == row);
 
                 switch (col)
                 {
@@ -192,16 +192,16 @@ namespace ZentaRo.Pages.HA1UV
                         {
                             // The whole row is copied from the sheet cells here, so name and
                             // frequency always reflect the grid and not the incoming edit value.
-                            this.List_Model.FMSheetList[lisdex].FMSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value);
-                            this.List_Model.FMSheetList[lisdex].FMSheetName = Sheet.Cells[row, 1].Value.ToString();
-                            this.List_Model.FMSheetList[lisdex].Frequency = Convert.ToDecimal(Sheet.Cells[row, 2].Value);
+                            this.List_Model.FMSheetList[listIndex].FMSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value);
+                            this.List_Model.FMSheetList[listIndex].FMSheetName = Sheet.Cells[row, 1].Value.ToString();
+                            this.List_Model.FMSheetList[listIndex].Frequency = Convert.ToDecimal(Sheet.Cells[row, 2].Value);
                         }
                         break;
                     case 1:
-                        this.List_Model.FMSheetList[lisdex].FMSheetName = value.Data.ToString();
+                        this.List_Model.FMSheetList[listIndex].FMSheetName = value.Data.ToString();
                         break;
                     case 2:
-                        this.List_Model.FMSheetList[lisdex].Frequency = Convert.ToDecimal(Sheet.Cells[row, 2].Value);
+                        this.List_Model.FMSheetList[listIndex].Frequency = Convert.ToDecimal(Sheet.Cells[row, 2].Value);
                         break;
                 }
             }
