@@ -211,11 +211,11 @@ namespace ZentaRo.Pages.RM15
                             // its status checkbox.
                             if (rm15_prochannel.Any(l => l.ChNum.Equals(item.ChNum)))
                             {
-                                var project1 = rm15_prochannel.Find(l => l.ChNum.Equals(item.ChNum));
-                                item.LaunchFre = project1.LaunchFre;
-                                item.LaunchFreStr = project1.LaunchFreStr;
-                                item.ReciverFre = project1.ReciverFre;
-                                item.ReciverFreStr = project1.ReciverFreStr;
+                                var proChannel = rm15_prochannel.Find(l => l.ChNum.Equals(item.ChNum));
+                                item.LaunchFre = proChannel.LaunchFre;
+                                item.LaunchFreStr = proChannel.LaunchFreStr;
+                                item.ReciverFre = proChannel.ReciverFre;
+                                item.ReciverFreStr = proChannel.ReciverFreStr;
                             }
                         }
                     }

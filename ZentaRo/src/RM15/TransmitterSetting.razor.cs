@@ -199,10 +199,10 @@ namespace ZentaRo.Pages.RM15
             // edit on this page writes straight into that shared instance. If the entry is missing
             // or is not an RM15_Settings, the fresh default instance stays in use and edits go
             // nowhere else.
-            var dd = CpsHelper.Spec.RM15Cps.RM15_Table["RM15_SettingsData"] as ZentaRo.Model.Spec.RM15_Settings;
-            if (dd != null)
+            var settings = CpsHelper.Spec.RM15Cps.RM15_Table["RM15_SettingsData"] as ZentaRo.Model.Spec.RM15_Settings;
+            if (settings != null)
             {
-                Model = dd;
+                Model = settings;
 
             }
 

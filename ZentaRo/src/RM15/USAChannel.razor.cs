@@ -215,11 +215,11 @@ namespace ZentaRo.Pages.RM15
                             // hides the status checkbox for that row.
                             if (ProChData.Any(l => l.ChNum.Equals(item.ChNum)))
                             {
-                                var iRes = ProChData.Find(l => l.ChNum.Equals(item.ChNum));
-                                item.LaunchFre = iRes.LaunchFre;
-                                item.LaunchFreStr = iRes.LaunchFreStr;
-                                item.ReciverFre = iRes.ReciverFre;
-                                item.ReciverFreStr = iRes.ReciverFreStr;
+                                var proChannel = ProChData.Find(l => l.ChNum.Equals(item.ChNum));
+                                item.LaunchFre = proChannel.LaunchFre;
+                                item.LaunchFreStr = proChannel.LaunchFreStr;
+                                item.ReciverFre = proChannel.ReciverFre;
+                                item.ReciverFreStr = proChannel.ReciverFreStr;
                             }
                         }
                     }
