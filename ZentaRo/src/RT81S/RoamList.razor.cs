@@ -64,10 +64,10 @@ namespace ZentaRo.Pages.RT81S
 
             if (RDTP_RRCP_ReadAndWrite.hashTable.ContainsKey("RT81S_RoamData"))
             {
-                var model6 = RDTP_RRCP_ReadAndWrite.hashTable["RT81S_RoamData"] as List<RT81S_Roam>;
-                if (model6 != null)
+                var roamList = RDTP_RRCP_ReadAndWrite.hashTable["RT81S_RoamData"] as List<RT81S_Roam>;
+                if (roamList != null)
                 {
-                    List_Model = model6;
+                    List_Model = roamList;
                 }
             }
 
