@@ -264,9 +264,9 @@ namespace ZentaRo.Pages.RT97P
             // again does nothing, so no prompt appears.
             if (this.Model.FreqTypeValue != this.Model.FreqType)
             {
-                var bo = await this.PopupService.ConfirmAsync("RT97P", this.T("FreqSwitchAlert"), AlertTypes.Warning);
+                var confirmed = await this.PopupService.ConfirmAsync("RT97P", this.T("FreqSwitchAlert"), AlertTypes.Warning);
 
-                if (bo)
+                if (confirmed)
                 {
                     // FreqType is committed only after the user confirms, so FreqType always holds
                     // the band last accepted, while FreqTypeValue may briefly hold an unconfirmed
