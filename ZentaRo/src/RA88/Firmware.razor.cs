@@ -510,16 +510,16 @@ namespace ZentaRo.Pages.RA88
                 // named by Com. The transfer waits one second after the close before it is set up.
                 Cps.ClosePort();
                 Task.Delay(1000).Wait();
-                var ymd = new Ymodem(1, 128, null);
+                var ymodem = new Ymodem(1, 128, null);
 
-                ymd.Path = FilePath;
-                ymd.PortName = Com;
-                ymd.BaudRate = baudrate;
+                ymodem.Path = FilePath;
+                ymodem.PortName = Com;
+                ymodem.BaudRate = baudrate;
 
                 // Progress and the final result come back through these two callbacks, not through
                 // the return of YmodemUploadFile.
-                ymd.DownloadProgress = DownloadProgress;
-                ymd.DownloadResult = DownloadFinish;
+                ymodem.DownloadProgress = DownloadProgress;
+                ymodem.DownloadResult = DownloadFinish;
 
 
                 // The transfer runs on a thread-pool thread so this handler can return.
@@ -528,7 +528,7 @@ namespace ZentaRo.Pages.RA88
                 transferOk = null;
                 transfer = Task.Run(() =>
                 {
-                    ymd.YmodemUploadFile();
+                    ymodem.YmodemUploadFile();
                 });
 
 
