@@ -74,7 +74,7 @@ public partial class Channel : ProComponentBase
                 }
                 break;
             case 1:
-                var chanelname = ((object)value.Data).ToString();
+                var chanelname = value.Data.ToString();
                 // Names longer than 12 characters are refused, and the cell is reverted to the
                 // stored name.
                 if (chanelname.Length <= 12)
@@ -88,12 +88,12 @@ public partial class Channel : ProComponentBase
                 break;
             case 2:
                 // FindIndex returns -1 when the text is not in the list, and -1 is stored as is.
-                List_Model.ChannelSheetList[row].BandWidth = RB58_Array.BandWidthArray.FindIndex(bw => bw == ((object)value.Data).ToString());
+                List_Model.ChannelSheetList[row].BandWidth = RB58_Array.BandWidthArray.FindIndex(bw => bw == value.Data.ToString());
                 break;
             case 3:
                 // Only the first power option, or text not in the list (-1), gives 0. Any later
                 // option gives 2.
-                if (RB58_Array.LaunchPowerArray.FindIndex(lp => lp == ((object)value.Data).ToString()) > 0)
+                if (RB58_Array.LaunchPowerArray.FindIndex(lp => lp == value.Data.ToString()) > 0)
                 {
                     List_Model.ChannelSheetList[row].ChannelPower = 2;
                 }
@@ -103,17 +103,17 @@ public partial class Channel : ProComponentBase
                 }
                 break;
             case 4:
-                List_Model.ChannelSheetList[row].TailElimination = RB58_Array.TailEliminationArray.ToList().FindIndex(te => te == ((object)value.Data).ToString());
+                List_Model.ChannelSheetList[row].TailElimination = RB58_Array.TailEliminationArray.ToList().FindIndex(te => te == value.Data.ToString());
                 break;
             case 5:
                 // Text that does not parse leaves the previous frequency unchanged.
-                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && double.TryParse(((object)value.Data).ToString(), out double r_fre))
+                if (!string.IsNullOrEmpty(value.Data.ToString()) && double.TryParse(value.Data.ToString(), out double r_fre))
                 {
                     List_Model.ChannelSheetList[row].ReciverFre = r_fre;
                 }
                 break;
             case 6:
-                if (!string.IsNullOrEmpty(((object)value.Data).ToString()) && double.TryParse(((object)value.Data).ToString(), out double l_fre))
+                if (!string.IsNullOrEmpty(value.Data.ToString()) && double.TryParse(value.Data.ToString(), out double l_fre))
                 {
                     List_Model.ChannelSheetList[row].LaunchFre = l_fre;
                 }
@@ -121,9 +121,9 @@ public partial class Channel : ProComponentBase
             case 7:
                 // The cell holds the tone Id as text. An unknown Id resets both the index and the
                 // value to 0.
-                if (StandardIndexArray != null && StandardIndexArray.Any(s => s.Id.ToString() == ((object)value.Data).ToString()))
+                if (StandardIndexArray != null && StandardIndexArray.Any(s => s.Id.ToString() == value.Data.ToString()))
                 {
-                    CTCSS_DCSComBoboxType reciverIndex = StandardIndexArray.Find(s => s.Id.ToString() == ((object)value.Data).ToString());
+                    CTCSS_DCSComBoboxType reciverIndex = StandardIndexArray.Find(s => s.Id.ToString() == value.Data.ToString());
                     List_Model.ChannelSheetList[row].ReciverValueIndex = reciverIndex.Id ?? 0;
                     List_Model.ChannelSheetList[row].ReciverValue = reciverIndex.Value ?? "0";
                 }
@@ -144,9 +144,9 @@ public partial class Channel : ProComponentBase
                 }
                 break;
             case 8:
-                if (StandardIndexArray != null && StandardIndexArray.Any(s => s.Id.ToString() == ((object)value.Data).ToString()))
+                if (StandardIndexArray != null && StandardIndexArray.Any(s => s.Id.ToString() == value.Data.ToString()))
                 {
-                    CTCSS_DCSComBoboxType launchIndex = StandardIndexArray.Find(s => s.Id.ToString() == ((object)value.Data).ToString());
+                    CTCSS_DCSComBoboxType launchIndex = StandardIndexArray.Find(s => s.Id.ToString() == value.Data.ToString());
                     List_Model.ChannelSheetList[row].LaunchValueIndex = launchIndex.Id ?? 0;
                     List_Model.ChannelSheetList[row].LaunchValue = launchIndex.Value ?? "0";
                 }
@@ -165,13 +165,13 @@ public partial class Channel : ProComponentBase
                 }
                 break;
             case 9:
-                List_Model.ChannelSheetList[row].LaunchTime = RB58_Array.LaunchTimeArray.ToList().FindIndex(tot => tot == ((object)value.Data).ToString());
+                List_Model.ChannelSheetList[row].LaunchTime = RB58_Array.LaunchTimeArray.ToList().FindIndex(tot => tot == value.Data.ToString());
                 break;
             case 10:
-                List_Model.ChannelSheetList[row].LaunchPermissions = RB58_Array.LaunchPermissionArray.ToList().FindIndex(tot => tot == ((object)value.Data).ToString());
+                List_Model.ChannelSheetList[row].LaunchPermissions = RB58_Array.LaunchPermissionArray.ToList().FindIndex(tot => tot == value.Data.ToString());
                 break;
             case 11:
-                List_Model.ChannelSheetList[row].IsOffline_ReversalEnable = RB58_Array.Offline_ReversalArray.ToList().FindIndex(tot => tot == ((object)value.Data).ToString());
+                List_Model.ChannelSheetList[row].IsOffline_ReversalEnable = RB58_Array.Offline_ReversalArray.ToList().FindIndex(tot => tot == value.Data.ToString());
                 break;
             case 12:
                 List_Model.ChannelSheetList[row].IsCompandingEnable = Convert.ToBoolean(value.Data);
