@@ -234,7 +234,7 @@ namespace ZentaRo.Pages.HA1G
                     List_Model.DTMFSheetList[i].DTMFSheetIndex = i;
 
                     Sheet.Cells[i, 0].Value = List_Model.DTMFSheetList[i].DTMFSheetStatus;
-                    Sheet.Cells[i, 1].Value = (string)List_Model.DTMFSheetList[i].DTMFSheetName;
+                    Sheet.Cells[i, 1].Value = List_Model.DTMFSheetList[i].DTMFSheetName;
                     // DTMFCodeLength is used directly as a position in the option list, so 0 shows
                     // "30", 1 shows "40" and 17 shows "200". A stored value outside 0..17 throws
                     // here.
@@ -244,16 +244,16 @@ namespace ZentaRo.Pages.HA1G
                     // throws.
                     Sheet.Cells[i, 3].Value = arr2.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
 
-                    Sheet.Cells[i, 4].Value = (string)List_Model.DTMFSheetList[i].FastCall1;
-                    Sheet.Cells[i, 5].Value = (string)List_Model.DTMFSheetList[i].FastCall2;
-                    Sheet.Cells[i, 6].Value = (string)List_Model.DTMFSheetList[i].FastCall3;
-                    Sheet.Cells[i, 7].Value = (string)List_Model.DTMFSheetList[i].FastCall4;
-                    Sheet.Cells[i, 8].Value = (string)List_Model.DTMFSheetList[i].FastCall5;
-                    Sheet.Cells[i, 9].Value = (string)List_Model.DTMFSheetList[i].FastCall6;
-                    Sheet.Cells[i, 10].Value = (string)List_Model.DTMFSheetList[i].FastCall7;
-                    Sheet.Cells[i, 11].Value = (string)List_Model.DTMFSheetList[i].FastCall8;
-                    Sheet.Cells[i, 12].Value = (string)List_Model.DTMFSheetList[i].FastCall9;
-                    Sheet.Cells[i, 13].Value = (string)List_Model.DTMFSheetList[i].FastCall10;
+                    Sheet.Cells[i, 4].Value = List_Model.DTMFSheetList[i].FastCall1;
+                    Sheet.Cells[i, 5].Value = List_Model.DTMFSheetList[i].FastCall2;
+                    Sheet.Cells[i, 6].Value = List_Model.DTMFSheetList[i].FastCall3;
+                    Sheet.Cells[i, 7].Value = List_Model.DTMFSheetList[i].FastCall4;
+                    Sheet.Cells[i, 8].Value = List_Model.DTMFSheetList[i].FastCall5;
+                    Sheet.Cells[i, 9].Value = List_Model.DTMFSheetList[i].FastCall6;
+                    Sheet.Cells[i, 10].Value = List_Model.DTMFSheetList[i].FastCall7;
+                    Sheet.Cells[i, 11].Value = List_Model.DTMFSheetList[i].FastCall8;
+                    Sheet.Cells[i, 12].Value = List_Model.DTMFSheetList[i].FastCall9;
+                    Sheet.Cells[i, 13].Value = List_Model.DTMFSheetList[i].FastCall10;
                     Sheet.Cells[i, 14].Value = List_Model.DTMFSheetList[i].IsEncodingEnable;
                     Sheet.Cells[i, 15].Value = List_Model.DTMFSheetList[i].IsDecodingEnable;
                 }
