@@ -42,7 +42,7 @@ public partial class Band : ProComponentBase
     {
         // This only pads the list and never trims it; any entries past the third are kept but not
         // shown.
-        while (Model.BandRanges.Count < 3)
+        while (Model.BandRanges.Count < BandCount)
         {
             Model.BandRanges.Add(new RA89_BandRange());
         }
