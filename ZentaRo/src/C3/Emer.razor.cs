@@ -110,12 +110,12 @@ public partial class Emer : Mxl.Web.Global.ProComponentBase
             }
         }
 
-        var arr_Channel = RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] as List<C3_Emer>;
+        var emerList = RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] as List<C3_Emer>;
         // An empty list (a radio with no alarm stored) gets a fresh default model, as a missing
         // one does; it is stored as the list's one alarm, so the edits reach Write.
-        if (arr_Channel != null && arr_Channel.Count > 0)
+        if (emerList != null && emerList.Count > 0)
         {
-            Model = arr_Channel.FirstOrDefault();
+            Model = emerList.FirstOrDefault();
            
         }
         else
