@@ -77,10 +77,10 @@ namespace ZentaRo.Pages.HA1G
 
             // The position of each option in this list is the number stored as DTMFCodeLength, so
             // the order must stay as it is.
-            var arr = new SourceValidator(new List<string>() { "30", "40", "50", "60", "70", "80", "90", "100", "110", "120", "130", "140", "150", "160", "170", "180", "190", "200" }, false);
+            var codeLengthValidator = new SourceValidator(new List<string>() { "30", "40", "50", "60", "70", "80", "90", "100", "110", "120", "130", "140", "150", "160", "170", "180", "190", "200" }, false);
             // The position in this list is the number stored as GroupCode; the first entry stands
             // for no group code.
-            var arr2 = new SourceValidator(new List<string>() { T("None"), "A", "B", "C", "D", "*", "#" }, false);
+            var groupCodeValidator = new SourceValidator(new List<string>() { T("None"), "A", "B", "C", "D", "*", "#" }, false);
 
             // Four rows, one for each DTMF group, and sixteen columns. AfterEdit runs after each
             // cell edit and writes the change into the model.
@@ -141,10 +141,10 @@ namespace ZentaRo.Pages.HA1G
                 Sheet.Validators.Add(i, 1, new RegexValidator("^[\\x00-\\xff]+$"));
 
                 Sheet.Cells[i, 2].Type = "select";
-                Sheet.Validators.Add(i, 2, arr);
+                Sheet.Validators.Add(i, 2, codeLengthValidator);
 
                 Sheet.Cells[i, 3].Type = "select";
-                Sheet.Validators.Add(i, 3, arr2);
+                Sheet.Validators.Add(i, 3, groupCodeValidator);
 
                 Sheet.Cells[i, 4].Type = "string";
                 Sheet.Cells[i, 4].Format = new CellFormat()
@@ -238,11 +238,11 @@ namespace ZentaRo.Pages.HA1G
                     // DTMFCodeLength is used directly as a position in the option list, so 0 shows
                     // "30", 1 shows "40" and 17 shows "200". A stored value outside 0..17 throws
                     // here.
-                    Sheet.Cells[i, 2].Value = arr.ValidationSource[(int)List_Model.DTMFSheetList[i].DTMFCodeLength];
+                    Sheet.Cells[i, 2].Value = codeLengthValidator.ValidationSource[(int)List_Model.DTMFSheetList[i].DTMFCodeLength];
                     // GroupCode indexes the group-code options in the same way, so 0 is the
                     // translated "None", 1 is "A" and 6 is "#". A stored value outside 0..6
                     // throws.
-                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
+                    Sheet.Cells[i, 3].Value = groupCodeValidator.ValidationSource[(int)List_Model.DTMFSheetList[i].GroupCode];
 
                     Sheet.Cells[i, 4].Value = List_Model.DTMFSheetList[i].FastCall1;
                     Sheet.Cells[i, 5].Value = List_Model.DTMFSheetList[i].FastCall2;
@@ -261,8 +261,8 @@ namespace ZentaRo.Pages.HA1G
                 {
                     Sheet.Cells[i, 0].Value = false;
                     Sheet.Cells[i, 1].Value = string.Empty;
-                    Sheet.Cells[i, 2].Value = arr.ValidationSource[0];
-                    Sheet.Cells[i, 3].Value = arr2.ValidationSource[0];
+                    Sheet.Cells[i, 2].Value = codeLengthValidator.ValidationSource[0];
+                    Sheet.Cells[i, 3].Value = groupCodeValidator.ValidationSource[0];
                     Sheet.Cells[i, 4].Value = string.Empty;
                     Sheet.Cells[i, 5].Value = string.Empty;
                     Sheet.Cells[i, 6].Value = string.Empty;
