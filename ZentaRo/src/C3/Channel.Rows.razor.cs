@@ -138,9 +138,9 @@ namespace ZentaRo.Pages.C3
         async Task ReciverFreOnBlur(C3_Channel model)
         {
             //验证范围 400-470
-            int maxfre = 400, minfre = 470;
-            // Both bounds are passed as declared, whatever the clamping helper does with them.
-            model.ReciverFre = CommUtil.GetNumByStrAndMaxAndMin(model.ReciverFreStr, maxfre, minfre);
+            int minFre = 400, maxFre = 470;
+            // The helper takes the minimum, then the maximum, and clamps the value to 400-470.
+            model.ReciverFre = CommUtil.GetNumByStrAndMaxAndMin(model.ReciverFreStr, minFre, maxFre);
             // Normalizes the text to five decimals. For example, 435.5 becomes "435.50000",
             // matching the five-digit limit applied while typing.
             model.ReciverFreStr = string.Format("{0:F5}", model.ReciverFre);
@@ -161,8 +161,8 @@ namespace ZentaRo.Pages.C3
         async Task LaunchFreOnBlur(C3_Channel model)
         {
             //验证范围 400-470
-            int maxfre = 400, minfre = 470;
-            model.LaunchFre = CommUtil.GetNumByStrAndMaxAndMin(model.LaunchFreStr, maxfre, minfre);
+            int minFre = 400, maxFre = 470;
+            model.LaunchFre = CommUtil.GetNumByStrAndMaxAndMin(model.LaunchFreStr, minFre, maxFre);
             model.LaunchFreStr = string.Format("{0:F5}", model.LaunchFre);
         }
 
