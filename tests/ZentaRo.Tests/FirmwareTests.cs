@@ -72,6 +72,36 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// Next (handshake, download mode), then Next again with no file sent: the restart step
+        /// does not say the update succeeded.
+        /// </summary>
+        [Fact]
+        public async Task CommonFirmware_NextWithoutADownloadShowsNoSuccess()
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio("HA1G", "--boot");
+            try
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", "HA1G");
+                var panel = Render<CommonFirmware>();
+
+                await panel.FindAll("button").First(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
+                await Task.Delay(3500);
+                await panel.FindAll("button").Last(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
+
+                panel.WaitForAssertion(() => Assert.Contains("Firmware update failed", panel.Markup), TimeSpan.FromSeconds(10));
+                Assert.DoesNotContain("SuccessAlert", panel.Markup);
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        /// <summary>
         /// H1's firmware page, radio in flash mode: the transfer stops (the firmware key is a
         /// placeholder, the file can't be decrypted), and the page hides its bar and says so.
         /// </summary>

@@ -484,6 +484,7 @@ namespace ZentaRo.Pages.HA1G
             // while the radio is still being switched over; its alert stays orange until
             // DeviceIsReadyToUpdate turns it green.
             _step = 2;
+            downloadOk = null;
             string r = await SessionStorageSer.GetItem<string>("Pwd_FreqRead");
             string w = await SessionStorageSer.GetItem<string>("Pwd_FreqWrite");
             // The read and write passwords stored in session storage are combined into the single
@@ -556,9 +557,9 @@ namespace ZentaRo.Pages.HA1G
             // the download result was.
             Cps.SendData("4");
             _step = 3;
-            // A failed transfer is reported here rather than the success text.
-            ResultAlert = downloadOk == false ? T("Firmware update failed") : T("SuccessAlert");
-            ResultAlertColor = downloadOk == false ? "deep-orange" : "green";
+            // A failed transfer, or none started, is reported here rather than the success text.
+            ResultAlert = downloadOk != true ? T("Firmware update failed") : T("SuccessAlert");
+            ResultAlertColor = downloadOk != true ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
 
