@@ -262,8 +262,8 @@ namespace ZentaRo.Core
             return false;
         }
         /// <summary>
-        /// Exceptions are caught and ignored. The caller sees progress only through
-        /// DownloadProgress.
+        /// Exceptions are caught and reported as -1 through DownloadProgress. The caller sees
+        /// progress only through DownloadProgress.
         /// </summary>
         public static void DownFirmware(string com, string filePath, Func<int,Task> DownloadProgress,int BaudRate = 115200)
         {
@@ -275,6 +275,7 @@ namespace ZentaRo.Core
             }
             catch (Exception e)
             {
+                DownloadProgress?.Invoke(-1);
             }
         }
 
