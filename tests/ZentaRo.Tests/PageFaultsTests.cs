@@ -87,6 +87,19 @@ namespace ZentaRo.Tests
         }
 
         [Fact]
+        public async Task H1ChannelPage_ASecondSearchFindsContactsTheFirstLeftOut()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var page = Render<ZentaRo.Pages.H1.Channel.Chanel>();
+            page.Instance.TXContactNameList = new List<ZentaRo.Model.VM.ComBoboxType> { new() { Name = "Alice", Id = 1 }, new() { Name = "Bob", Id = 2 } };
+            var search = typeof(ZentaRo.Pages.H1.Channel.Chanel).GetMethod("Search", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!;
+            await page.InvokeAsync(() => search.Invoke(page.Instance, new object[] { "Bob" }));
+            await page.InvokeAsync(() => search.Invoke(page.Instance, new object[] { "Ali" }));
+            Assert.Equal(2, page.Instance.TXContactNameList.Count);
+            Assert.Equal("Alice", Assert.Single(page.Instance.TXContactNames).Name);
+        }
+
+        [Fact]
         public void C3EmerPage_EditsOfAnEmptyAlarmListReachTheTable()
         {
             RDTP_RRCP_ReadAndWrite.hashTable["C3_EmerData"] = new List<C3_Emer>();

@@ -277,10 +277,9 @@ public partial class Chanel : ProComponentBase
     private async void Search(string str)
     {
         if (string.IsNullOrEmpty(str)) return;
-        // Filters the current list, not a full copy, so each search narrows the results further.
-        // Shorter text does not bring back entries that were already removed. Matching is
-        // case-sensitive.
-        TXContactNameList = TXContactNameList.FindAll(l => l.Name.Contains(str));
+        // Filters the full list into TXContactNames, so a later search with other or shorter text
+        // finds every matching entry again. Matching is case-sensitive.
+        TXContactNames = TXContactNameList.FindAll(l => l.Name.Contains(str));
         await InvokeAsync(this.StateHasChanged);
     }
 }

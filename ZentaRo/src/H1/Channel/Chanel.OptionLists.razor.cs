@@ -144,6 +144,10 @@ namespace ZentaRo.Pages.H1.Channel
         /// </summary>
         public List<ComBoboxType> TXContactNameList = new List<ComBoboxType>();
         /// <summary>
+        /// 发射联系人搜索结果
+        /// </summary>
+        public List<ComBoboxType> TXContactNames = new List<ComBoboxType>();
+        /// <summary>
         /// 本机ID
         /// </summary>
         public List<ComBoboxType> RadioIDList = new List<ComBoboxType> {
