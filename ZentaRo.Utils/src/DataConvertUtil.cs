@@ -250,14 +250,14 @@ namespace ZentaRo.Utils
             byte[] bytes = new byte[str.Length / 2];
             for (int i = 0; i < str.Length / 2; i++)
             {
-                // Sums the bytes and takes the remainder mod 256, then writes it in decimal, not
-                // hex. For example, "FF02" gives 257 mod 256 = 1, shown as "01". An odd last
+                // Sums the bytes and takes the remainder mod 256, then writes it as two hex
+                // digits. For example, "FF02" gives 257 mod 256 = 1, shown as "01". An odd last
                 // character is ignored.
                 bytes[i] = Convert.ToByte(str.Substring(i * 2, 2), 16);
                 num = num + bytes[i];
             }
             num = num % 256;
-            return num.ToString("00");
+            return num.ToString("X2");
         }
         public static string Int32ToDoubleStr(int data, int length = 2)
         {

@@ -70,6 +70,14 @@ namespace ZentaRo.Tests
             Assert.Equal(0x0102, image.FromByteArray<ZentaRo.Model.Spec.RB58.RB58_TunerModel>().U1_Narrow_tx);
         }
 
+        [Fact]
+        public void DataConvertUtil_CheckDigit_IsTheHexOfTheByteSum()
+        {
+            Assert.Equal("FF", DataConvertUtil.CheckDigit("FF"));
+            Assert.Equal("0A", DataConvertUtil.CheckDigit("0505"));
+            Assert.Equal("01", DataConvertUtil.CheckDigit("FF02"));
+        }
+
         [Theory]
         [InlineData("en-US")]
         public void EmbededUtil_HasATableForEachCultureTheAppLists(string culture)
