@@ -48,6 +48,19 @@ namespace ZentaRo.Tests
             }
         }
 
+        /// <summary>The packed FM byte 4 keeps dual watch, work mode and work channel apart.</summary>
+        [Fact]
+        public void FM_SettingByteKeepsDualWatchModeAndChannelApart()
+        {
+            var image = new global::ZentaRo.Model.Spec.HD2.HD2_FMSetting { RadioDW = true, WorkMode = 1, WorkCH = 5 }.ToByteArrayByModel();
+            var back = image.FromByteArray<global::ZentaRo.Model.Spec.HD2.HD2_FMSetting>();
+
+            Assert.Equal(6, image.Length);
+            Assert.True(back.RadioDW);
+            Assert.Equal(1, back.WorkMode);
+            Assert.Equal(5, back.WorkCH);
+        }
+
         /// <summary>After New, a station set in row 2 only (row 1 empty) is written in row 2 with its frequency.</summary>
         [Fact]
         public Task FM_StationBelowAnEmptyRowComesBack() => ShellJobsTests.OnRadio("HD2", async link =>

@@ -1,4 +1,5 @@
 using ZentaRo.Model.Attribute;
+using ZentaRo.Model.Enum;
 
 namespace ZentaRo.Model.Spec.HD2 {
     #region  FM staring
@@ -15,17 +16,17 @@ namespace ZentaRo.Model.Spec.HD2 {
         /// <summary>
         /// Radio Dual Watch
         /// </summary>
-        [ByteField(0x04, 1)]
+        [ByteField(0x04, 1, 6, 1, EncodingType.UTF8)]
         public bool RadioDW { get; set; }
         /// <summary>
         /// Worker Mode
         /// </summary>
-        [ByteField(0x04, 1)]
+        [ByteField(0x04, 1, 5, 1, EncodingType.UTF8)]
         public int? WorkMode { get; set; }
         /// <summary>
         /// Worker CH
         /// </summary>
-        [ByteField(0x04, 1)]
+        [ByteField(0x04, 1, 0, 5, EncodingType.UTF8)]
         public int? WorkCH { get; set; }
     }
     #endregion
