@@ -48,22 +48,22 @@ namespace ZentaRo.Model.Spec
         //【WAKEUP RETRIES】1-3
         [ByteField(offSet: 10, length: 1)]
 
-        public bool WakeupRetries { get; set; }
+        public int? WakeupRetries { get; set; }
 
         //【WAIT ACK DELAY】200-500ms
         [ByteField(offSet: 11, length: 1)]
 
-        public bool WaitAckDelay { get; set; }
+        public int? WaitAckDelay { get; set; }
 
         //【REMOTE MONI DURATION】0.25-5s
         [ByteField(offSet: 12, length: 1)]
 
-        public bool RemoteMoniDuration { get; set; }
+        public int? RemoteMoniDuration { get; set; }
 
         //【SYSTEM DMR FLAG】0-255
         [ByteField(offSet: 13, length: 1)]
 
-        public bool SystemDmrFlag { get; set; }
+        public int? SystemDmrFlag { get; set; }
 
 
 

@@ -61,6 +61,20 @@ namespace ZentaRo.Tests
             Assert.Equal(5, back.WorkCH);
         }
 
+        /// <summary>The DMR setting bytes of wakeup retries and ack delay come back as read, not as 1.</summary>
+        [Fact]
+        public void DMR_SettingKeepsMultiValuedBytes()
+        {
+            var image = new byte[HD2_DMRSetting.ByteOverallLen];
+            image[10] = 3;
+            image[11] = 7;
+
+            var back = image.FromByteArray<HD2_DMRSetting>().ToByteArrayByModel();
+
+            Assert.Equal(3, back[10]);
+            Assert.Equal(7, back[11]);
+        }
+
         /// <summary>After New, a station set in row 2 only (row 1 empty) is written in row 2 with its frequency.</summary>
         [Fact]
         public Task FM_StationBelowAnEmptyRowComesBack() => ShellJobsTests.OnRadio("HD2", async link =>
