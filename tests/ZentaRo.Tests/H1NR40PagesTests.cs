@@ -441,6 +441,30 @@ namespace ZentaRo.Tests
             Assert.Equal(((int?)3, (int?)5), (back.P1_Long, back.P2_Long));
         }
 
+        /// <summary>
+        /// An encoding option picked in column 0 of the NR40 and H1 quick dial pages, on a row without an
+        /// entry and again on it, is kept as that row's GroupCode and shows when the page reopens,
+        /// also an option past the fifth (the decoding list has five).
+        /// </summary>
+        [Theory]
+        [InlineData("NR40", typeof(ZentaRo.Pages.NR40.DMRService.QuickDialInfo))]
+        [InlineData("H1", typeof(ZentaRo.Pages.H1.DMRService.QuickDialInfo))]
+        public void QuickDialEncodingPickedIsKept(string model, Type pageType)
+        {
+            CpsService.InitFactoryDataByNewCps(model);
+            HA1UVCps.HA1UV_Table.Remove("HA1UV_DTMFData");
+            var page = Render(b => { b.OpenComponent(0, pageType); b.CloseComponent(); });
+            foreach (var (row, option) in new[] { (0, "12405"), (0, "12407"), (1, "12410") })
+            {
+                page.FindAll("tbody tr")[row].QuerySelectorAll("td.ds-cell")[0].MouseDown();
+                page.Find("select.ds-select").Change(option);
+            }
+            var entries = Assert.IsType<HA1UV_DTMFList>(HA1UVCps.HA1UV_Table["HA1UV_DTMFData"]).DTMFSheetList;
+            Assert.Equal([(0, (int?)4), (1, 7)], entries.Select(e => (e.DTMFSheetIndex, e.GroupCode)));
+            var rows = Render(b => { b.OpenComponent(0, pageType); b.CloseComponent(); }).FindAll("tbody tr");
+            Assert.Equal(("12407", "12410"), (rows[0].QuerySelectorAll("td.ds-cell")[0].TextContent, rows[1].QuerySelectorAll("td.ds-cell")[0].TextContent));
+        }
+
         /// <summary>Ticks the tree entry whose text holds the label, then unticks it.</summary>
         private static void TickThenUntick<T>(IRenderedComponent<T> page, string label) where T : Microsoft.AspNetCore.Components.IComponent
         {

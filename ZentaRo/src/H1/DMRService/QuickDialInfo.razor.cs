@@ -82,11 +82,15 @@ namespace ZentaRo.Pages.H1.DMRService
         public HA1UV_DTMFList List_Model { get; set; }
         Sheet? Sheet;
         Datasheet _datasheet;
+        /// <summary>
+        /// Column 0's options. A picked option's position in this list is the entry's GroupCode.
+        /// </summary>
+        SourceValidator encodingValidator;
         protected override async Task OnInitializedAsync()
         {
             // Each drop-down accepts only the entries in its list. Each entry is the translated
             // text for a numbered key.
-            SourceValidator encodingValidator = new(new List<string> { T("12403"), T("12404"), T("12405"), T("12406"), T("12407"), T("12408"), T("12409"), T("12410"), T("12411"), T("12412"), T("12413") }, false);
+            encodingValidator = new(new List<string> { T("12403"), T("12404"), T("12405"), T("12406"), T("12407"), T("12408"), T("12409"), T("12410"), T("12411"), T("12412"), T("12413") }, false);
             SourceValidator decodingValidator = new(new List<string> { T("12414"), T("12415"), T("12416"), T("12417"), T("12418") }, false);
             var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"];
             // Any stored value that is not a DTMF list, including a missing one, falls back to an
@@ -127,7 +131,7 @@ namespace ZentaRo.Pages.H1.DMRService
                         // used as a position in each drop-down list. For example, a GroupCode of 2
                         // selects the third entry of each list.
                         Sheet.Cells[m, 0].Value = encodingValidator.ValidationSource[(int)data.GroupCode];
-                        Sheet.Cells[m, 1].Value = decodingValidator.ValidationSource[(int)data.GroupCode];
+                        Sheet.Cells[m, 1].Value = decodingValidator.ValidationSource.ElementAtOrDefault((int)data.GroupCode);
                     }
                     else
                     {
@@ -192,11 +196,16 @@ namespace ZentaRo.Pages.H1.DMRService
                     {
                         case 0:
                             {
-                                // A value that converts to true in column 0 rewrites the whole
-                                // entry from the sheet's cells. A value that converts to false
-                                // removes the entry from the list, so that row no longer appears
-                                // in the saved data.
-                                if (Convert.ToBoolean(value.Data))
+                                // An encoding option picked in column 0 is stored as the entry's
+                                // GroupCode, the value the page shows the row from. A value that
+                                // converts to true in column 0 rewrites the whole entry from the
+                                // sheet's cells. A value that converts to false removes the entry
+                                // from the list, so that row no longer appears in the saved data.
+                                if (encodingValidator.ValidationSource.Contains(value.Data.ToString()))
+                                {
+                                    List_Model.DTMFSheetList[ls_model_index].GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString());
+                                }
+                                else if (Convert.ToBoolean(value.Data))
                                 {
                                     List_Model.DTMFSheetList[ls_model_index].DTMFSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value);
                                     List_Model.DTMFSheetList[ls_model_index].DTMFSheetName = Sheet.Cells[row, 1].Value.ToString();
@@ -285,10 +294,15 @@ namespace ZentaRo.Pages.H1.DMRService
                 }
                 else
                 {
-                    // When no entry exists for this row, only a true value in column 0 creates
-                    // one, built from the row's current cells. Edits to other columns on that row
-                    // are dropped until the row is switched on.
-                    if (col == 0 && (Convert.ToBoolean(value.Data)))
+                    // When no entry exists for this row, an encoding option in column 0 creates one
+                    // with that GroupCode, and a true value in column 0 creates one built from the
+                    // row's current cells. Edits to other columns on that row are dropped until
+                    // the row is switched on.
+                    if (col == 0 && encodingValidator.ValidationSource.Contains(value.Data.ToString()))
+                    {
+                        List_Model.DTMFSheetList.Add(new HA1UV_DTMF { DTMFSheetIndex = row, GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString()) });
+                    }
+                    else if (col == 0 && (Convert.ToBoolean(value.Data)))
                     {
                         List_Model.DTMFSheetList.Add(new HA1UV_DTMF
                         {

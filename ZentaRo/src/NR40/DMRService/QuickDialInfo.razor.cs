@@ -53,6 +53,11 @@ public class QuickDialInfo : ProComponentBase
     private Datasheet _datasheet;
 
     /// <summary>
+    /// Column 0's options. A picked option's position in this list is the entry's GroupCode.
+    /// </summary>
+    private SourceValidator encodingValidator;
+
+    /// <summary>
     /// The sequence numbers are fixed constants so that Blazor's diff can match frames across
     /// renders. They must stay unique and in order.
     /// </summary>
@@ -91,7 +96,7 @@ public class QuickDialInfo : ProComponentBase
     /// </summary>
     protected override Task OnInitializedAsync()
     {
-        var encodingValidator = new SourceValidator(new()
+        encodingValidator = new SourceValidator(new()
         {
             T("12403"),
             T("12404"),
@@ -155,9 +160,9 @@ public class QuickDialInfo : ProComponentBase
                 if (Model != null)
                 {
                     // GroupCode indexes both option lists. Encoding has 11 entries but Decoding
-                    // has 5, so only GroupCode 0 to 4 can be looked up in both.
+                    // has 5, so a GroupCode of 5 to 10 leaves the decoding cell empty.
                     Sheet.Cells[i, 0].Value = encodingValidator.ValidationSource[(int)Model.GroupCode];
-                    Sheet.Cells[i, 1].Value = decodingValidator.ValidationSource[(int)Model.GroupCode];
+                    Sheet.Cells[i, 1].Value = decodingValidator.ValidationSource.ElementAtOrDefault((int)Model.GroupCode);
                 }
                 else
                 {
@@ -219,9 +224,14 @@ public class QuickDialInfo : ProComponentBase
             switch (col)
             {
                 case 0:
-                    // In column 0, a true value rewrites every field of the entry from the row's
-                    // cells. A false value removes the entry from the list.
-                    if (Convert.ToBoolean(value.Data))
+                    // An encoding option picked in column 0 is stored as the entry's GroupCode, the
+                    // value the page shows the row from. A true value rewrites every field of the
+                    // entry from the row's cells. A false value removes the entry from the list.
+                    if (encodingValidator.ValidationSource.Contains(value.Data?.ToString()))
+                    {
+                        List_Model.DTMFSheetList[id].GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString());
+                    }
+                    else if (Convert.ToBoolean(value.Data))
                     {
                         List_Model.DTMFSheetList[id].DTMFSheetStatus = Convert.ToBoolean(Sheet.Cells[row, 0].Value);
                         List_Model.DTMFSheetList[id].DTMFSheetName = Sheet.Cells[row, 1].Value.ToString();
@@ -305,11 +315,15 @@ public class QuickDialInfo : ProComponentBase
         }
         else
         {
-            // With no matching entry, only a true value in column 0 creates one. Edits in other
-            // columns are dropped until then.
+            // With no matching entry, only an encoding option or a true value in column 0 creates
+            // one. Edits in other columns are dropped until then.
             if (col == 0)
             {
-                if (Convert.ToBoolean(value.Data))
+                if (encodingValidator.ValidationSource.Contains(value.Data?.ToString()))
+                {
+                    List_Model.DTMFSheetList.Add(new QuickDial() { DTMFSheetIndex = row, GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString()) });
+                }
+                else if (Convert.ToBoolean(value.Data))
                 {
                     List_Model.DTMFSheetList.Add(new QuickDial()
                     {
