@@ -102,6 +102,39 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
+        /// The same on the HA1UV, RA88 and RB58 firmware pages of their own menus.
+        /// </summary>
+        [Theory]
+        [InlineData("HA1UV", typeof(Pages.HA1UV.Firmware))]
+        [InlineData("RA88", typeof(Pages.RA88.Firmware))]
+        [InlineData("RB58", typeof(Pages.RB58.Firmware))]
+        public async Task FirmwarePage_NextWithoutADownloadShowsNoSuccess(string spec, Type pageType)
+        {
+            var (radio, link) = await ShellJobsTests.StartRadio(spec, "--boot");
+            try
+            {
+                var session = Services.GetRequiredService<ISessionStorageService>();
+                await session.SetItem("Com", link);
+                await session.SetItem("Spec", spec);
+                var page = Render(b => { b.OpenComponent(0, pageType); b.CloseComponent(); });
+
+                await page.FindAll("button").First(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
+                await Task.Delay(3500);
+                await page.FindAll("button").Last(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
+
+                page.WaitForAssertion(() => Assert.Contains(" failed", page.Markup), TimeSpan.FromSeconds(10));
+                Assert.DoesNotContain("SuccessAlert", page.Markup);
+                await page.FindAll("button").First(b => b.TextContent.Trim() == "Finish").ClickAsync(new());
+            }
+            finally
+            {
+                radio.Kill();
+                radio.Dispose();
+                File.Delete(link);
+            }
+        }
+
+        /// <summary>
         /// H1's firmware page, radio in flash mode: the transfer stops (the firmware key is a
         /// placeholder, the file can't be decrypted), and the page hides its bar and says so.
         /// </summary>

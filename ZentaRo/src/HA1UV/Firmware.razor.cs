@@ -470,8 +470,8 @@ namespace ZentaRo.Pages.HA1UV
         /// <summary>
         /// The Next button in step 2. It closes the current port, opens a new Cps on the same port,
         /// and sends "4", the same value as the ReturnSystem option. The success alert is then
-        /// shown, or the failure text if the transfer failed. A transfer still running keeps the
-        /// page on step 2.
+        /// shown only if this pass's transfer succeeded, else the failure text. A transfer still
+        /// running keeps the page on step 2.
         /// </summary>
         private async Task GotoFinishStep()
         {
@@ -489,8 +489,8 @@ namespace ZentaRo.Pages.HA1UV
             Cps!.SendData("4");
 
             _step = 3;
-            ResultAlert = transferOk == false ? T("Firmware download failed") : T("SuccessAlert");
-            ResultAlertColor = transferOk == false ? "deep-orange" : "green";
+            ResultAlert = transferOk != true ? T("Firmware download failed") : T("SuccessAlert");
+            ResultAlertColor = transferOk != true ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
 

@@ -336,8 +336,8 @@ namespace ZentaRo.Pages.RA88
                             card.OpenComponent<MAlert>(175);
                             card.AddComponentParameter(176, "Text", true);
                             card.AddComponentParameter(177, "Outlined", true);
-                            // ResultAlertColor is never changed on this page, so the result alert
-                            // is always green.
+                            // GotoFinishStep sets ResultAlertColor: green only after a successful
+                            // transfer.
                             card.AddComponentParameter(178, "Color", ResultAlertColor);
                             card.AddAttribute(179, "ChildContent", (RenderFragment)(alert => alert.AddContent(180, ResultAlert)));
                             card.CloseComponent();
@@ -440,9 +440,9 @@ namespace ZentaRo.Pages.RA88
             Cps.SendData("4");
 
             _step = 3;
-            // A failed transfer is reported here rather than the success text.
-            ResultAlert = transferOk == false ? T("Firmware download failed") : T("SuccessAlert");
-            ResultAlertColor = transferOk == false ? "deep-orange" : "green";
+            // A failed transfer, or none started, is reported here rather than the success text.
+            ResultAlert = transferOk != true ? T("Firmware download failed") : T("SuccessAlert");
+            ResultAlertColor = transferOk != true ? "deep-orange" : "green";
             await Task.CompletedTask;
         }
         private async Task FinishDownload()
