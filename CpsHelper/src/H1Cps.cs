@@ -1415,6 +1415,8 @@ namespace CpsHelper.Spec
                     h1ConfigModel.CurrentGetInfoStep = GetInfoStepEnum.ReadRadioType;
                     ClosePort();
                 }
+                else
+                    DownloadProgress?.Invoke(-1);
             }
             catch (Exception ex)
             {

@@ -10,6 +10,7 @@ using Mxl.Web.Global;
 using Mxl.Web.Services;
 using Toolbelt.Blazor.Extensions.DependencyInjection;
 using Xunit;
+using ZentaRo.Core;
 using ZentaRo.Ext;
 using ZentaRo.Services;
 using ZentaRo.Shared;
@@ -132,6 +133,19 @@ namespace ZentaRo.Tests
                 radio.Dispose();
                 File.Delete(link);
             }
+        }
+
+        /// <summary>
+        /// The H1/NR40 flash download on a port that won't open (the radio gone after the
+        /// handshake) reports the failure, so the page does not wait for ever.
+        /// </summary>
+        [Fact]
+        public async Task H1Firmware_PortThatWontOpenIsReportedAsFailure()
+        {
+            var reports = new List<int>();
+            CpsService.DownFirmware(Path.Combine(Path.GetTempPath(), $"zt_gone_{Guid.NewGuid():N}"), "fw.bin", p => { lock (reports) reports.Add(p); return Task.CompletedTask; });
+            await Task.Delay(1000);
+            Assert.Equal(-1, Assert.Single(reports));
         }
 
         /// <summary>
