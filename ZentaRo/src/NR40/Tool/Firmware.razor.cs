@@ -380,7 +380,7 @@ public class Firmware : ProComponentBase
         if (is_shake)
         {
             // Progress is reported through DownloadProgress, and completion is detected there when
-            // the value reaches 100, not from this call returning.
+            // the value 101 arrives, not from this call returning.
             CpsService.DownFirmware(Com, FilePath, DownloadProgress, 115200);
         }
         else
@@ -412,9 +412,10 @@ public class Firmware : ProComponentBase
         ShowProgress = true;
         ProgressVal = prog;
 
-        // Exactly 100 counts as completion. DownloadFinish resets ShowProgress and ProgressVal
-        // before the re-render below, so at the end the bar disappears instead of showing 100.
-        if (prog == 100)
+        // 101 comes once the last frame is answered and the program end sent (100 comes while
+        // the last frame is still on its way). DownloadFinish resets ShowProgress and
+        // ProgressVal before the re-render below, so at the end the bar disappears.
+        if (prog == 101)
         {
             await DownloadFinish(true);
         }
