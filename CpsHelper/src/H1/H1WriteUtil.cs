@@ -562,7 +562,7 @@ namespace CpsHelper.Spec.H1
                 //重播器开关机VHF延时 AutoRelay_VHF
                 currSetInfo.CommSetOther.AutoRptVHF = Convert.ToByte(model.AutoRelay_VHF ?? 0);
                 //定时中转检测 TimedRelayDetection
-                currSetInfo.CommSetOther.RADIO2 = (byte)((currSetInfo.CommSetOther.RADIO1 & ~H1DataModel.BIT6) | ((model.TimedRelayDetection ? 1 : 0) << 6));
+                currSetInfo.CommSetOther.RADIO1 = (byte)((currSetInfo.CommSetOther.RADIO1 & ~H1DataModel.BIT6) | ((model.TimedRelayDetection ? 1 : 0) << 6));
                 //检测定时 DetectionTime
                 currSetInfo.CommSetOther.RptCheck_Interval = Convert.ToByte(model.DetectionTime ?? 0);
                 //中转器重连次数 RelayReconnectionTimes
