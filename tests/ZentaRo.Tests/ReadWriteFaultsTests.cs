@@ -1,3 +1,4 @@
+using CpsHelper.Comm;
 using CpsHelper.Spec;
 using Newtonsoft.Json;
 using Xunit;
@@ -76,5 +77,19 @@ namespace ZentaRo.Tests
             await RadioFamiliesTests.Job(link, "RM15", read: true);
             Assert.Equal("1001", (RM15Cps.RM15_Table["RM15_USAChannelData"] as List<RM15_CHGroup>)!.Single(c => c.Status).Alias);
         });
+
+        /// <summary>
+        /// The old-protocol H1 communication settings: timed relay detection goes to its own bit and
+        /// keeps storage B and auto relay B; the repeater frequencies are written whole and the
+        /// settings after them still are.
+        /// </summary>
+        [Fact]
+        public void H1_OldCommSettingsKeepRadio2AndFrequencies()
+        {
+            var written = CpsHelper.Spec.H1.H1WriteUtil.WriteCommSetOther(new CpsHelper.Spec.H1.Model.H1DataModel.ProgramData(),
+                new H1_CommSetOther { Storage_B = 1, AutoRelay_B = 2, TimedRelayDetection = true, CallRromptTone = 3 }).CommSetOther;
+            Assert.Equal((0b1000_0010, 0b0100_0000), (written.RADIO2, written.RADIO1 & 0b0100_0000));
+            Assert.Equal((13600000u, (byte)3), (written.RptVHF_MinFrequency, written.Call_Tone));
+        }
     }
 }

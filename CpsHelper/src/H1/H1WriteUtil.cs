@@ -584,23 +584,23 @@ namespace CpsHelper.Spec.H1
                 //漫游显示 RoamingDisplay
                 currSetInfo.CommSetOther.RADIO3 = (byte)((currSetInfo.CommSetOther.RADIO3 & ~H1DataModel.BIT4) | ((model.RoamingDisplay ?? 0) << 4));
                 //VHF最小频率 MinVal_VHF
-                currSetInfo.CommSetOther.RptVHF_MinFrequency = Convert.ToByte(model.MinVal_VHF * 100000);
+                currSetInfo.CommSetOther.RptVHF_MinFrequency = Convert.ToUInt32(model.MinVal_VHF * 100000);
                 //VHF最大频率 MaxVal_VHF
-                currSetInfo.CommSetOther.RptVHF_MaxFrequency = Convert.ToByte(model.MaxVal_VHF * 100000);
+                currSetInfo.CommSetOther.RptVHF_MaxFrequency = Convert.ToUInt32(model.MaxVal_VHF * 100000);
                 //UHF最小频率 MinVal_UHF
-                currSetInfo.CommSetOther.RptUHF_MinFrequency = Convert.ToByte(model.MinVal_UHF * 100000);
+                currSetInfo.CommSetOther.RptUHF_MinFrequency = Convert.ToUInt32(model.MinVal_UHF * 100000);
                 //UHF最大频率 MaxVal_UHF
-                currSetInfo.CommSetOther.RptUHF_MaxFrequency = Convert.ToByte(model.MaxVal_UHF * 100000);
+                currSetInfo.CommSetOther.RptUHF_MaxFrequency = Convert.ToUInt32(model.MaxVal_UHF * 100000);
                 //扫频模式 ScanningMode
                 currSetInfo.CommSetOther.RADIO4 = (byte)((currSetInfo.CommSetOther.RADIO4 & 0b1111_1100) | (model.ScanningMode ?? 0));
                 //扫频起始VHF频率 S_Frequency_VHF
-                currSetInfo.CommSetOther.ScanVHF_MinFrequency = Convert.ToByte(model.S_Frequency_VHF * 100000);
+                currSetInfo.CommSetOther.ScanVHF_MinFrequency = Convert.ToUInt32(model.S_Frequency_VHF * 100000);
                 //扫频结束VHF频率 E_Frequency_VHF
-                currSetInfo.CommSetOther.ScanVHF_MaxFrequency = Convert.ToByte(model.E_Frequency_VHF * 100000);
+                currSetInfo.CommSetOther.ScanVHF_MaxFrequency = Convert.ToUInt32(model.E_Frequency_VHF * 100000);
                 //扫频起始UHF频率 S_Frequency_UHF
-                currSetInfo.CommSetOther.ScanUHF_MinFrequency = Convert.ToByte(model.S_Frequency_UHF * 100000);
+                currSetInfo.CommSetOther.ScanUHF_MinFrequency = Convert.ToUInt32(model.S_Frequency_UHF * 100000);
                 //扫频结束UHF频率 E_Frequency_UHF
-                currSetInfo.CommSetOther.ScanUHF_MaxFrequency = Convert.ToByte(model.E_Frequency_UHF * 100000);
+                currSetInfo.CommSetOther.ScanUHF_MaxFrequency = Convert.ToUInt32(model.E_Frequency_UHF * 100000);
                 //呼叫复位提示 CallResetTone
                 currSetInfo.CommSetOther.RADIO5 = (byte)((currSetInfo.CommSetOther.RADIO5 & ~H1DataModel.BIT4) | ((model.CallResetTone ? 1 : 0) << 4));
                 //呼叫提示音 CallRromptTone
