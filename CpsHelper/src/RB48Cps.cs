@@ -164,10 +164,8 @@ namespace CpsHelper.Spec
                 var bytes = new byte[DataByteLen];
 
                 var ChannelList = hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>;
-                // This uses &&, so a null list throws, and the catch then returns false. A short
-                // list is not rejected here, and the loop encodes only the channels that are
-                // present.
-                if (ChannelList == null && ChannelList.Count < 22)
+                // A missing list, or one shorter than the 22 channel records, is not written.
+                if (ChannelList == null || ChannelList.Count < 22)
                     return false;
 
                 for (int i = 0; i < ChannelList.Count; i++)

@@ -91,5 +91,14 @@ namespace ZentaRo.Tests
             Assert.Equal((0b1000_0010, 0b0100_0000), (written.RADIO2, written.RADIO1 & 0b0100_0000));
             Assert.Equal((13600000u, (byte)3), (written.RptVHF_MinFrequency, written.Call_Tone));
         }
+
+        /// <summary>An RB48 channel list shorter than the radio's 22 channels is not written.</summary>
+        [Fact]
+        public void RB48_ShortChannelListIsNotWritten()
+        {
+            CpsService.InitFactoryDataByNewCps("RB48");
+            MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] = (MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>)!.Take(3).ToList();
+            Assert.False(new RB48Cps().GetAllInfo());
+        }
     }
 }
