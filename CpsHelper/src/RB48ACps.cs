@@ -328,7 +328,7 @@ namespace CpsHelper.Spec
                 {
                     return false;
                 }
-                // The password is split in two: up to 3 characters at 13-15 and the rest from 29,
+                // The password is split in two: up to 3 characters at 13-15 and the next 3 at 29-31,
                 // the tail bytes of the first two channel records. Both areas are reset to 0xFF so
                 // an empty or non-digit password leaves them blank.
                 Array.Copy(new byte[] { 255, 255, 255 }, 0, data, 13, 3);
@@ -340,7 +340,7 @@ namespace CpsHelper.Spec
                     Array.Copy(val, 0, data, 13, val.Length > 3 ? 3 : val.Length);
                     if (val.Length > 3)
                     {
-                        Array.Copy(val, 3, data, 29, val.Length - 3);
+                        Array.Copy(val, 3, data, 29, Math.Min(val.Length - 3, 3));
                     }
                 }
                 data[46] = (byte)(setting.SquelchLevel ?? 0);

@@ -237,12 +237,11 @@ namespace CpsHelper.Spec
                 {
                     var passwordBytes = Encoding.ASCII.GetBytes(setting.Password_ReadAndWrite);
                     // The password is split into two parts: the first 3 ASCII digits go to bytes
-                    // 13..15 and the rest go to 29..31. A password longer than 6 digits throws and
-                    // makes this method return false. On read, the two halves are joined and NUL
-                    // bytes are removed.
+                    // 13..15 and the next 3 go to 29..31; digits beyond the sixth are not written.
+                    // On read, the two halves are joined and NUL bytes are removed.
                     Array.Copy(passwordBytes, 0, bytes, 13, passwordBytes.Length > 3 ? 3 : passwordBytes.Length);
                     if (passwordBytes.Length > 3)
-                        Array.Copy(passwordBytes, 3, bytes, 29, passwordBytes.Length - 3);
+                        Array.Copy(passwordBytes, 3, bytes, 29, Math.Min(passwordBytes.Length - 3, 3));
                 }
 
                 bytes[46] = (byte)setting.SquelchLevel.GetValueOrDefault();

@@ -534,12 +534,12 @@ namespace CpsHelper.Spec
                 if (!string.IsNullOrEmpty(_setting.Password_ReadAndWrite) && Regex.IsMatch(_setting.Password_ReadAndWrite, @"^\d+$"))
                 {
                     var _Pwd_ReadAndWrite = Encoding.ASCII.GetBytes(_setting.Password_ReadAndWrite);
-                    // Characters 1 to 3 go to 13..15 and the rest to 29 onward. A password longer
-                    // than 6 characters would overwrite the bytes after 31.
+                    // Characters 1 to 3 go to 13..15 and 4 to 6 to 29..31; characters beyond the
+                    // sixth are not written.
                     Array.Copy(_Pwd_ReadAndWrite, 0, channelRWByte, 13, _Pwd_ReadAndWrite.Length > 3 ? 3 : _Pwd_ReadAndWrite.Length);
                     if (_Pwd_ReadAndWrite.Length > 3)
                     {
-                        Array.Copy(_Pwd_ReadAndWrite, 3, channelRWByte, 29, (_Pwd_ReadAndWrite.Length - 3));
+                        Array.Copy(_Pwd_ReadAndWrite, 3, channelRWByte, 29, Math.Min(_Pwd_ReadAndWrite.Length - 3, 3));
                     }
                 }
 

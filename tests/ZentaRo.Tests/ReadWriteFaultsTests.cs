@@ -100,5 +100,26 @@ namespace ZentaRo.Tests
             MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] = (MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>)!.Take(3).ToList();
             Assert.False(new RB48Cps().GetAllInfo());
         }
+
+        /// <summary>
+        /// A password longer than its six-digit field keeps its first six digits and leaves the
+        /// third channel's receive frequency as it was.
+        /// </summary>
+        [Theory]
+        [InlineData("RB48")]
+        [InlineData("RB48A")]
+        [InlineData("RB48Plus")]
+        public void RB48_LongPasswordLeavesChannel3(string spec)
+        {
+            CpsService.InitFactoryDataByNewCps(spec);
+            var cps = (MivaVik_ReadAndWrite)Activator.CreateInstance(Type.GetType("CpsHelper.Spec." + spec + "Cps,CpsHelper")!)!;
+            (MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>)![2].ReciverFre = 462.5625;
+            (MivaVik_ReadAndWrite.hashTable["RB48Plus_SettingData"] as RB48Plus_Setting)!.Password_ReadAndWrite = "12345678";
+            MivaVik_ReadAndWrite.Allbytes = new byte[cps.DataByteLen + 100];
+            Assert.True(cps.GetAllInfo());
+            cps.HandleReciverEvent();
+            Assert.Equal(462.5625, (MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>)![2].ReciverFre);
+            Assert.Equal("123456", (MivaVik_ReadAndWrite.hashTable["RB48Plus_SettingData"] as RB48Plus_Setting)!.Password_ReadAndWrite);
+        }
     }
 }
