@@ -503,9 +503,9 @@ namespace CpsHelper.Spec
 				for (int i = 0; i < 64; i++)
 				{
 					int Channel = DataConvertUtil.GetBits(Scan_Bytes[28 + (i * 2)], 7, 0) + (DataConvertUtil.GetBits(Scan_Bytes[29 + (i * 2)], 7, 0) * 256);
-					// Only 255 is treated as an empty entry here. Values that are not 255,
-					// including 65535, are added to Channels.
-					if (Channel != 255)
+					// 65535 (FF FF, as the write fills unused entries) is an empty entry; any
+					// other value, 255 included, is a channel and is added to Channels.
+					if (Channel != 65535)
 					{
 						ScanData.Channels.Add(Channel);
 					}

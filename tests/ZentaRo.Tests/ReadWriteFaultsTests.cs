@@ -121,5 +121,29 @@ namespace ZentaRo.Tests
             Assert.Equal(462.5625, (MivaVik_ReadAndWrite.hashTable["RB48Plus_ChannelData"] as List<RB48Plus_Channel>)![2].ReciverFre);
             Assert.Equal("123456", (MivaVik_ReadAndWrite.hashTable["RB48Plus_SettingData"] as RB48Plus_Setting)!.Password_ReadAndWrite);
         }
+
+        /// <summary>RB58's scan list comes back from its image with channel 255 and without its unused slots.</summary>
+        [Fact]
+        public void RB58_ScanListKeepsChannel255()
+        {
+            CpsService.InitFactoryDataByNewCps("RB58");
+            var channels = (RB58Cps.RB58_Table["RB58_ChannelData"] as RB58_ChannelList)!.ChannelSheetList;
+            foreach (var i in new[] { 0, 255 })
+                channels[i] = new RB58_Channel { ChannelStatus = true, ChannelSheetIndex = i, ChannelSheetName = "CH" + i, ReciverFre = 462.5625, LaunchFre = 462.5625, ReciverValueIndexValue = "0", LaunchValueIndexValue = "0" };
+            (RB58Cps.RB58_Table["RB58_ScanData"] as RB58_Scan)!.Channels = new List<int> { 0, 255 };
+            var cps = new RB58Cps();
+            var image = RB58Cps.Allbytes.ToArray();
+            try
+            {
+                Assert.True(cps.GetAllInfor());
+                cps.HandleReciverEvent();
+                Assert.Equal(new[] { 0, 255 }, (RB58Cps.RB58_Table["RB58_ScanData"] as RB58_Scan)!.Channels);
+            }
+            finally
+            {
+                // The image is shared: the next job starts from the one it had.
+                RB58Cps.Allbytes = image;
+            }
+        }
     }
 }
