@@ -92,6 +92,15 @@ namespace ZentaRo.Tests
             Assert.Equal((13600000u, (byte)3), (written.RptVHF_MinFrequency, written.Call_Tone));
         }
 
+        /// <summary>An old-protocol H1 FM memory frequency is stored ×100000, as the read takes it.</summary>
+        [Fact]
+        public void H1_OldFmFrequencyIsStoredAsRead()
+        {
+            var written = CpsHelper.Spec.H1.H1WriteUtil.WriteFM(new CpsHelper.Spec.H1.Model.H1DataModel.ProgramData(),
+                new H1_Radio { FMFreqList = new List<H1_FMFreq> { new H1_FMFreq { Frequency = 98.1 } } });
+            Assert.Equal(9810000u, written.FmChFrequency[0]);
+        }
+
         /// <summary>An RB48 channel list shorter than the radio's 22 channels is not written.</summary>
         [Fact]
         public void RB48_ShortChannelListIsNotWritten()

@@ -1185,9 +1185,9 @@ namespace CpsHelper.Spec.H1
                 uint[] FmChFrequency = new uint[100];
                 for (int i = 0; i < fmModel.FMFreqList.Count; i++)
                 {
-                    // Only the first 100 FM frequencies fit, and each is stored in Hz. For
-                    // example, 98.1 stores 98100000.
-                    FmChFrequency[i] = Convert.ToUInt32((fmModel.FMFreqList[i].Frequency) * 1000000);
+                    // Only the first 100 FM frequencies fit, and each is stored ×100000, as the
+                    // read divides it. For example, 98.1 stores 9810000.
+                    FmChFrequency[i] = Convert.ToUInt32((fmModel.FMFreqList[i].Frequency) * 100000);
                 }
                 currSetInfo.FmChFrequency = FmChFrequency;
             }
