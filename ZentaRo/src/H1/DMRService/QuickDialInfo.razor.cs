@@ -186,6 +186,8 @@ namespace ZentaRo.Pages.H1.DMRService
                 }
 
                 var temp = List_Model.DTMFSheetList.FirstOrDefault(x => x.DTMFSheetIndex == row);
+                // The position of the value among column 0's options, -1 when it is none of them.
+                int picked = encodingValidator.ValidationSource.IndexOf(value.Data.ToString());
                 if (temp != null)
                 {
                     // The entry is found by its stored sheet index, not by list position, because
@@ -201,9 +203,9 @@ namespace ZentaRo.Pages.H1.DMRService
                                 // converts to true in column 0 rewrites the whole entry from the
                                 // sheet's cells. A value that converts to false removes the entry
                                 // from the list, so that row no longer appears in the saved data.
-                                if (encodingValidator.ValidationSource.Contains(value.Data.ToString()))
+                                if (picked >= 0)
                                 {
-                                    List_Model.DTMFSheetList[ls_model_index].GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString());
+                                    List_Model.DTMFSheetList[ls_model_index].GroupCode = picked;
                                 }
                                 else if (Convert.ToBoolean(value.Data))
                                 {
@@ -298,9 +300,9 @@ namespace ZentaRo.Pages.H1.DMRService
                     // with that GroupCode, and a true value in column 0 creates one built from the
                     // row's current cells. Edits to other columns on that row are dropped until
                     // the row is switched on.
-                    if (col == 0 && encodingValidator.ValidationSource.Contains(value.Data.ToString()))
+                    if (col == 0 && picked >= 0)
                     {
-                        List_Model.DTMFSheetList.Add(new HA1UV_DTMF { DTMFSheetIndex = row, GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString()) });
+                        List_Model.DTMFSheetList.Add(new HA1UV_DTMF { DTMFSheetIndex = row, GroupCode = picked });
                     }
                     else if (col == 0 && (Convert.ToBoolean(value.Data)))
                     {

@@ -216,6 +216,8 @@ public class QuickDialInfo : ProComponentBase
         // The entry is found by its DTMFSheetIndex. id is that entry's position in the list, which
         // the switch uses for writes.
         var _QuickDial = List_Model.DTMFSheetList.FirstOrDefault(x => x.DTMFSheetIndex == row);
+        // The position of the value among column 0's options, -1 when it is none of them.
+        int picked = encodingValidator.ValidationSource.IndexOf(value.Data?.ToString());
 
         if (_QuickDial != null)
         {
@@ -227,9 +229,9 @@ public class QuickDialInfo : ProComponentBase
                     // An encoding option picked in column 0 is stored as the entry's GroupCode, the
                     // value the page shows the row from. A true value rewrites every field of the
                     // entry from the row's cells. A false value removes the entry from the list.
-                    if (encodingValidator.ValidationSource.Contains(value.Data?.ToString()))
+                    if (picked >= 0)
                     {
-                        List_Model.DTMFSheetList[id].GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString());
+                        List_Model.DTMFSheetList[id].GroupCode = picked;
                     }
                     else if (Convert.ToBoolean(value.Data))
                     {
@@ -319,9 +321,9 @@ public class QuickDialInfo : ProComponentBase
             // one. Edits in other columns are dropped until then.
             if (col == 0)
             {
-                if (encodingValidator.ValidationSource.Contains(value.Data?.ToString()))
+                if (picked >= 0)
                 {
-                    List_Model.DTMFSheetList.Add(new QuickDial() { DTMFSheetIndex = row, GroupCode = encodingValidator.ValidationSource.IndexOf(value.Data.ToString()) });
+                    List_Model.DTMFSheetList.Add(new QuickDial() { DTMFSheetIndex = row, GroupCode = picked });
                 }
                 else if (Convert.ToBoolean(value.Data))
                 {
