@@ -73,43 +73,16 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
-        /// Next (handshake, download mode), then Next again with no file sent: the restart step
-        /// does not say the update succeeded.
-        /// </summary>
-        [Fact]
-        public async Task CommonFirmware_NextWithoutADownloadShowsNoSuccess()
-        {
-            var (radio, link) = await ShellJobsTests.StartRadio("HA1G", "--boot");
-            try
-            {
-                var session = Services.GetRequiredService<ISessionStorageService>();
-                await session.SetItem("Com", link);
-                await session.SetItem("Spec", "HA1G");
-                var panel = Render<CommonFirmware>();
-
-                await panel.FindAll("button").First(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
-                await Task.Delay(3500);
-                await panel.FindAll("button").Last(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
-
-                panel.WaitForAssertion(() => Assert.Contains("Firmware update failed", panel.Markup), TimeSpan.FromSeconds(10));
-                Assert.DoesNotContain("SuccessAlert", panel.Markup);
-            }
-            finally
-            {
-                radio.Kill();
-                radio.Dispose();
-                File.Delete(link);
-            }
-        }
-
-        /// <summary>
-        /// The same on the HA1UV, RA88 and RB58 firmware pages of their own menus.
+        /// Next (handshake, download mode), then Next again with no file sent: the restart step of
+        /// the common panel (HA1G) and of the HA1UV, RA88 and RB58 pages shows the failure text,
+        /// not that the update succeeded.
         /// </summary>
         [Theory]
-        [InlineData("HA1UV", typeof(Pages.HA1UV.Firmware))]
-        [InlineData("RA88", typeof(Pages.RA88.Firmware))]
-        [InlineData("RB58", typeof(Pages.RB58.Firmware))]
-        public async Task FirmwarePage_NextWithoutADownloadShowsNoSuccess(string spec, Type pageType)
+        [InlineData("HA1G", typeof(CommonFirmware), "Firmware update failed")]
+        [InlineData("HA1UV", typeof(Pages.HA1UV.Firmware), "Firmware download failed")]
+        [InlineData("RA88", typeof(Pages.RA88.Firmware), "Firmware download failed")]
+        [InlineData("RB58", typeof(Pages.RB58.Firmware), "Firmware update failed")]
+        public async Task FirmwarePage_NextWithoutADownloadShowsNoSuccess(string spec, Type pageType, string failure)
         {
             var (radio, link) = await ShellJobsTests.StartRadio(spec, "--boot");
             try
@@ -123,7 +96,7 @@ namespace ZentaRo.Tests
                 await Task.Delay(3500);
                 await page.FindAll("button").Last(b => b.TextContent.Contains("NextStep")).ClickAsync(new());
 
-                page.WaitForAssertion(() => Assert.Contains(" failed", page.Markup), TimeSpan.FromSeconds(10));
+                page.WaitForAssertion(() => Assert.Contains(failure, page.Markup), TimeSpan.FromSeconds(10));
                 Assert.DoesNotContain("SuccessAlert", page.Markup);
                 await page.FindAll("button").First(b => b.TextContent.Trim() == "Finish").ClickAsync(new());
             }
