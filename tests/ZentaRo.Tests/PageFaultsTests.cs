@@ -87,6 +87,20 @@ namespace ZentaRo.Tests
         }
 
         [Fact]
+        public void H1AnalogSystemPage_AnAddedRowGetsItsOwnChannelChoices()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            H1Cps.H1_Table.Remove("H1_AnaEmgSysList");
+            // The two VFO entries, then one analog channel.
+            H1Cps.H1_Table["H1_ChannelList"] = new List<ZentaRo.Model.Spec.H1.List.H1_Channel> { new() { ChType = 0 }, new() { ChType = 0 }, new() { ChType = 0, ChName = "CH1" } };
+            var page = Render<ZentaRo.Pages.H1.Emergency.Alarm.AnalogSystem>();
+            page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+            // The analog channel column is each row's eighth choice list.
+            var channels = page.FindAll("tbody tr").Select(tr => tr.QuerySelectorAll("select")[7].TextContent).ToList();
+            Assert.Equal(new[] { "CH1", "CH1" }, channels);
+        }
+
+        [Fact]
         public async Task H1ChannelPage_ASecondSearchFindsContactsTheFirstLeftOut()
         {
             CpsService.InitFactoryDataByNewCps("H1");

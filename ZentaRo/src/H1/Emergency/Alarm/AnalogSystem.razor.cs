@@ -114,8 +114,8 @@ namespace ZentaRo.Pages.H1.Emergency.Alarm
             }
             else
             {
-                // No stored table gives one default row. The per-row lists stay empty here, so the
-                // markup uses the shared lists for it.
+                // No stored table gives one default row, with its per-row lists at position 0 as
+                // OnAdd gives a new row, so rows added later keep their own positions.
                 List_Model = new List<H1_SimulationSystem>
                 {
                     new H1_SimulationSystem()
@@ -124,6 +124,8 @@ namespace ZentaRo.Pages.H1.Emergency.Alarm
                         AlarmSysDataSheetIndex = 0
                     }
                 };
+                AlarmEmergencyGroupList.Add(new List<ComBoboxType>());
+                AnalogChannnelList.Add(GetChannelData().Select((c, j) => new ComBoboxType() { Name = c.ChName, Id = j }).ToList());
             }
 
             return base.OnInitializedAsync();
