@@ -1255,9 +1255,9 @@ namespace CpsHelper.Spec
             item.ChannelPro = (byte)(item.ChannelPro | (((model.ChannelPower ?? 0) << 2) & 0x0C));
             if (CurrentRadioType == "MateTalk B5" || CurrentRadioType == "PR33")
             {
-                // FixedBandWidth is written to both bit 7 and bit 6. Bit 7 is OR'd again with
-                // FixedPower further down, so when read back bit 7 reflects either flag.
-                item.ChannelPro = (byte)(item.ChannelPro | (((model.FixedBandWidth ?? 0) << 7) & 0x80));
+                // As GetChItem reads them: FixedBandWidth in bit 6 and tail elimination in bits
+                // 5-4; bit 7 is FixedPower's, set further down.
+                item.ChannelPro = (byte)(item.ChannelPro | (((model.TailElimination ?? 0) << 4) & 0x30));
                 item.ChannelPro = (byte)(item.ChannelPro | (((model.FixedBandWidth ?? 0) << 6) & 0x40));
                 item.ChannelSwitch = model.Signal ? (byte)(item.ChannelSwitch | 0x20) : (byte)(item.ChannelSwitch & ~0x20);
             }

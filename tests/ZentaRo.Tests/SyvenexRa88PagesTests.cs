@@ -71,6 +71,27 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// B5 and PR33 keep a channel's fixed bandwidth in bit 6 of its first byte and tail
+        /// elimination in bits 5-4; bit 7 is fixed power (which PR33 always shows as set).
+        /// </summary>
+        [Theory]
+        [InlineData("B5", 0)]
+        [InlineData("PR33", 1)]
+        public async Task B5Channel_FixedBandwidthAndTailEliminationComeBackAfterWriteAndRead(string spec, int fixedPower)
+        {
+            await ShellJobsTests.OnRadio(spec, async link =>
+            {
+                await RadioFamiliesTests.Job(link, spec, read: true);
+                // A blank radio holds no channels: one is put in the table as a Read leaves it.
+                CpsHelper.Spec.SYVENEXCps.SYVENEX_Table["SYVENEX_ChannelData"] = new List<SYVENEX_Channel> { new() { Index = 1, FixedBandWidth = 1, TailElimination = 2 } };
+                await RadioFamiliesTests.Job(link, spec, read: false);
+                await RadioFamiliesTests.Job(link, spec, read: true);
+                var channel = ((List<SYVENEX_Channel>)CpsHelper.Spec.SYVENEXCps.SYVENEX_Table["SYVENEX_ChannelData"]!)[0];
+                Assert.Equal((1, 2, fixedPower), (channel.FixedBandWidth, channel.TailElimination, channel.FixedPower));
+            });
+        }
+
         [Fact]
         public async Task Members_ChannelsTickedInTheDrawerComeBackAfterWriteAndRead()
         {
