@@ -1052,13 +1052,13 @@ namespace CpsHelper.Spec
                 newByte_SetScan[3] = DataConvertUtil.SetBits(newByte_SetScan[3], 7, 4, Convert.ToByte(RA88_ScanSettingdata.HangTime));
 
 
-                // Removes FF slots before counting. If every entry is FF, the stored ChannelsNum
-                // is kept.
+                // Removes FF slots before counting. The count always follows the list, so an empty
+                // list writes a count of 0 whatever the count box holds.
                 if (RA88_ScanSettingdata.Channels.Any(l => l != 0xFF))
                 {
                     RA88_ScanSettingdata.Channels = RA88_ScanSettingdata?.Channels.FindAll(l => l != 0xFF);
-                    RA88_ScanSettingdata.ChannelsNum = RA88_ScanSettingdata.Channels.Count;
                 }
+                RA88_ScanSettingdata.ChannelsNum = RA88_ScanSettingdata.Channels.Count;
                 newByte_SetScan[4] = DataConvertUtil.SetBits(newByte_SetScan[4], 7, 0, Convert.ToByte(RA88_ScanSettingdata.ChannelsNum));
                 newByte_SetScan[5] = DataConvertUtil.SetBits(newByte_SetScan[5], 7, 0, Convert.ToByte(RA88_ScanSettingdata.TransmitChannel));
                 // All 30 slots are written, and slots after the count are filled with FF.

@@ -92,6 +92,23 @@ namespace ZentaRo.Tests
             });
         }
 
+        /// <summary>
+        /// RA88: a channel count typed on the scan page with no channel ticked is written as the
+        /// list's length (0), as it is when channels are ticked.
+        /// </summary>
+        [Fact]
+        public async Task RA88Scan_ACountTypedWithNoChannelTickedIsWrittenAsNone()
+        {
+            await ShellJobsTests.OnRadio("RA88", async link =>
+            {
+                await RadioFamiliesTests.Job(link, "RA88", read: true);
+                Setting(Render<ZentaRo.Pages.RA88.Scan>(), "ChannelsNum").Input("3");
+                await RadioFamiliesTests.Job(link, "RA88", read: false);
+                await RadioFamiliesTests.Job(link, "RA88", read: true);
+                Assert.Equal("0", Setting(Render<ZentaRo.Pages.RA88.Scan>(), "ChannelsNum").GetAttribute("value"));
+            });
+        }
+
         [Fact]
         public async Task Members_ChannelsTickedInTheDrawerComeBackAfterWriteAndRead()
         {
