@@ -456,7 +456,7 @@ namespace CpsHelper.Spec
                 Array.Copy(new byte[] { 0xFF, 0xFF, 0xFF }, 0, bytes, 13, 3);
                 Array.Copy(new byte[] { 0xFF, 0xFF, 0xFF }, 0, bytes, 29, 3);
                 // Only a password made of digits is written. The first three characters go to
-                // offset 13 and the rest go to 29.
+                // offset 13 and the next three to 29; characters beyond the sixth are not written.
                 if (!string.IsNullOrEmpty(setting.Password_ReadAndWrite) &&
                     Regex.IsMatch(setting.Password_ReadAndWrite, @"^\d+$"))
                 {
@@ -465,7 +465,7 @@ namespace CpsHelper.Spec
                     Array.Copy(passwordBytes, 0, bytes, 13, passwordBytes.Length > 3 ? 3 : passwordBytes.Length);
                     if (passwordBytes.Length > 3)
                     {
-                        Array.Copy(passwordBytes, 3, bytes, 29, passwordBytes.Length - 3);
+                        Array.Copy(passwordBytes, 3, bytes, 29, Math.Min(passwordBytes.Length - 3, 3));
                     }
                 }
 

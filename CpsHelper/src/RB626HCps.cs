@@ -401,7 +401,7 @@ namespace CpsHelper.Spec
                     return false;
                 }
                 // Both password fields default to 0xFF. Only an all-digit password replaces them:
-                // the first 3 bytes go to 0x0D and the rest to 0x1D.
+                // the first 3 bytes go to 0x0D and the next 3 to 0x1D.
                 Array.Copy(new byte[3] { 0xff, 0xff, 0xff }, 0, ba, 0x0D, 3);
                 Array.Copy(new byte[3] { 0xff, 0xff, 0xff }, 0, ba, 0x1D, 3);
                 if (!string.IsNullOrEmpty(setttings.Password_ReadAndWrite) && Regex.IsMatch(setttings.Password_ReadAndWrite, @"^\d+$"))
@@ -410,9 +410,8 @@ namespace CpsHelper.Spec
                     Array.Copy(pwdBytes, 0, ba, 0x0D, pwdBytes.Length > 3 ? 3 : pwdBytes.Length);
                     if (pwdBytes.Length > 3)
                     {
-                        // This copies every byte past the third, so it assumes the password has at
-                        // most 6 characters.
-                        Array.Copy(pwdBytes, 3, ba, 0x1D, pwdBytes.Length - 3);
+                        // Characters beyond the sixth are not written.
+                        Array.Copy(pwdBytes, 3, ba, 0x1D, Math.Min(pwdBytes.Length - 3, 3));
                     }
                 }
 

@@ -36,6 +36,25 @@ namespace ZentaRo.Tests
             Assert.Equal("", page.FindAll("input")[0].GetAttribute("value") ?? "");
         });
 
+        /// <summary>
+        /// RB26H and RB626H: a password of seven digits keeps to its two three-byte fields (13 and
+        /// 29); the seventh ran on into the third channel's receive frequency.
+        /// </summary>
+        [Theory]
+        [InlineData("RB26H")]
+        [InlineData("RB626H")]
+        public Task SettingPage_ALongPasswordLeavesTheThirdChannel(string spec) => OnRadio(spec, async (link) =>
+        {
+            var frequency = Channels()[2].ReciverFre;
+            Render<ZentaRo.Pages.RB26H.Setting>().FindAll("input")[0].Input("1234567");
+            await RadioFamiliesTests.Job(link, spec, read: false);
+            await RadioFamiliesTests.Job(link, spec, read: true);
+            Assert.Equal(frequency, Channels()[2].ReciverFre);
+            Assert.Equal("123456", Render<ZentaRo.Pages.RB26H.Setting>().FindAll("input")[0].GetAttribute("value"));
+
+            static List<ZentaRo.Model.Spec.RB26H_Channel> Channels() => (List<ZentaRo.Model.Spec.RB26H_Channel>)MivaVik_ReadAndWrite.hashTable["ChannelData"]!;
+        });
+
         [Fact]
         public Task ChannelPage_FrequencyAndToneComeBackAfterWriteAndRead() => OnRadio("NR30S", async (link) =>
         {
