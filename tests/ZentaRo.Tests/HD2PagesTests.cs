@@ -86,6 +86,17 @@ namespace ZentaRo.Tests
             Assert.Equal(99.9, (RDTP_RRCP_ReadAndWrite.hashTable["HD2_FMData"] as HD2_FMSetting)!.FMList[1].Frequency);
         });
 
+        /// <summary>After New, a channel row named before its receive frequency is typed: Write goes through, with no channel.</summary>
+        [Fact]
+        public Task Channel_RowWithoutReceiveFrequencyIsWrittenAsNoChannel() => ShellJobsTests.OnRadio("HD2", async link =>
+        {
+            CpsService.InitFactoryDataByNewCps("HD2");
+            Edit(Render<ZentaRo.Pages.HD2.Channel>(), 0, "ChannelSheetName", "HILLS");
+            await RadioFamiliesTests.Job(link, "HD2", read: false);
+            await RadioFamiliesTests.Job(link, "HD2", read: true);
+            Assert.Empty((RDTP_RRCP_ReadAndWrite.hashTable["HD2_ChannelData"] as List<HD2_Channel>)!);
+        });
+
         [Fact]
         public async Task AddressBookContactsComeBackAfterWriteAndReadToTheRadio()
         {

@@ -255,8 +255,8 @@ namespace CpsHelper.Spec.HD2
                 byte[] channelBytes = null;
                 List<HD2_Channel> normalChannels = channels?.FindAll((HD2_Channel l) => !l.IsVFOCH);
                 // ChNum is not renumbered here, so gaps widen the table. Channels numbered 0 and 5
-                // give max(5+1, 2) = 6 slots.
-                int maxChannelNum = Math.Max(((normalChannels != null) ? normalChannels.Max((HD2_Channel l) => l.ChNum.GetValueOrDefault()) : 0) + 1, normalChannels?.Count ?? 0);
+                // give max(5+1, 2) = 6 slots; no channel with a receive frequency gives 0 slots.
+                int maxChannelNum = Math.Max(((normalChannels != null) ? (normalChannels.Max((HD2_Channel l) => (int?)l.ChNum.GetValueOrDefault()) ?? -1) : 0) + 1, normalChannels?.Count ?? 0);
                 if (isRB48D)
                 {
                     channelBytes = ((normalChannels != null) ? ByteFieldHelper.ToValidByteArrayFromList(normalChannels, maxChannelNum, null, new int?(2)) : null);
