@@ -101,6 +101,19 @@ namespace ZentaRo.Tests
             Assert.Equal(9810000u, written.FmChFrequency[0]);
         }
 
+        /// <summary>
+        /// The old-protocol H1 DTMF system flags: an unchecked box clears only its own bit (key
+        /// lock 5, signalling 6, sidetone 7, auto coding 3).
+        /// </summary>
+        [Theory]
+        [InlineData(true, true, false, 1, 0b1110_0000)]
+        public void H1_OldDtmfSystemFlagsKeepEachOther(bool keyLock, bool sidetone, bool autoCoding, int signalling, int flag)
+        {
+            var written = CpsHelper.Spec.H1.H1WriteUtil.WriteDTMFSystemList(new CpsHelper.Spec.H1.Model.H1DataModel.ProgramData(),
+                new List<ZentaRo.Model.Spec.H1.List.H1_DTMFSystem> { new ZentaRo.Model.Spec.H1.List.H1_DTMFSystem { IsDTMFKeyLock = keyLock, IsSidetone = sidetone, IsAutomaticCoding = autoCoding, DTMFsignalling = signalling } });
+            Assert.Equal(flag, written.DtmfSystem[0].SystemFlag);
+        }
+
         /// <summary>An RB48 channel list shorter than the radio's 22 channels is not written.</summary>
         [Fact]
         public void RB48_ShortChannelListIsNotWritten()

@@ -1247,11 +1247,11 @@ namespace CpsHelper.Spec.H1
                         dataModel.DCodeAssignment = Convert.ToByte(model.DCodeAssignment);
                     }
                     //DTMF按键板锁 IsDTMFKeyLock
-                    dataModel.SystemFlag = model.IsDTMFKeyLock ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT5) : Convert.ToByte(dataModel.SystemFlag & H1DataModel.BIT5);
+                    dataModel.SystemFlag = model.IsDTMFKeyLock ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT5) : Convert.ToByte(dataModel.SystemFlag & ~H1DataModel.BIT5);
                     //DTMF侧音开关 IsSidetone
-                    dataModel.SystemFlag = model.IsSidetone ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT7) : Convert.ToByte(dataModel.SystemFlag & H1DataModel.BIT7);
+                    dataModel.SystemFlag = model.IsSidetone ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT7) : Convert.ToByte(dataModel.SystemFlag & ~H1DataModel.BIT7);
                     //自动编码 IsAutomaticCoding
-                    dataModel.SystemFlag = model.IsAutomaticCoding ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT3) : Convert.ToByte(dataModel.SystemFlag & H1DataModel.BIT3);
+                    dataModel.SystemFlag = model.IsAutomaticCoding ? Convert.ToByte(dataModel.SystemFlag | H1DataModel.BIT3) : Convert.ToByte(dataModel.SystemFlag & ~H1DataModel.BIT3);
                     //组司码 GroupCode
                     if (model.GroupCode != null)
                     {
