@@ -102,11 +102,12 @@ namespace ZentaRo.Tests
         }
 
         /// <summary>
-        /// The old-protocol H1 DTMF system flags: an unchecked box clears only its own bit (key
-        /// lock 5, signalling 6, sidetone 7, auto coding 3).
+        /// The old-protocol H1 DTMF system flags: an unchecked box clears only its own bit, and
+        /// signalling 0 leaves the other bits (key lock 5, signalling 6, sidetone 7, auto coding 3).
         /// </summary>
         [Theory]
         [InlineData(true, true, false, 1, 0b1110_0000)]
+        [InlineData(true, false, true, 0, 0b0010_1000)]
         public void H1_OldDtmfSystemFlagsKeepEachOther(bool keyLock, bool sidetone, bool autoCoding, int signalling, int flag)
         {
             var written = CpsHelper.Spec.H1.H1WriteUtil.WriteDTMFSystemList(new CpsHelper.Spec.H1.Model.H1DataModel.ProgramData(),

@@ -1273,9 +1273,8 @@ namespace CpsHelper.Spec.H1
                     //DTMF信令 DTMFsignalling
                     if (model.DTMFsignalling != null)
                     {
-                        // A signalling value of 0 turns into null, and the OR then yields null;
-                        // Convert.ToByte(null) gives 0, which leaves SystemFlag as 0.
-                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | ((model.DTMFsignalling == 0 ? null : model.DTMFsignalling) << 6));
+                        // A signalling value of 0 ORs in nothing, so the other flag bits stay.
+                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | ((model.DTMFsignalling == 0 ? 0 : model.DTMFsignalling) << 6));
                     }
 
                     //转发时间 TranspondTime
