@@ -1185,14 +1185,12 @@ public static class ByteFieldHelper
       }
       else
       {
-         // GB2312 text is encoded with the ASCII encoder here while reading uses GB2312, so
-         // non-ASCII text does not survive a round trip.
          byte[] resultBytes = value switch
          {
             _ when attribute.Encoding == EncodingType.ASCII => value.GetAsciiBytesByStr(attribute.ByteLen),
             _ when attribute.Encoding == EncodingType.UTF8 => value.GetBytesByUTF8En(attribute.ByteLen),
             _ when attribute.Encoding == EncodingType.UTF32 => value.GetBytesByUTF32En(attribute.ByteLen),
-            _ when attribute.Encoding == EncodingType.GB2312 => value.GetAsciiBytesByStr(attribute.ByteLen),
+            _ when attribute.Encoding == EncodingType.GB2312 => value.GetBytesByGB2312En(attribute.ByteLen),
             _ when attribute.Encoding == EncodingType.HEX => DataConvertUtil.HexStrTobyte(value,
                attribute.ByteLen),
             _ => new byte[attribute.ByteLen]

@@ -563,6 +563,8 @@ namespace ZentaRo.Utils
 
         public static byte[] GetBytesByUTF32En(this string str, int len) => ToFieldBytes(Encoding.UTF32.GetBytes(str), len);
 
+        public static byte[] GetBytesByGB2312En(this string str, int len) => ToFieldBytes(GB2312().GetBytes(str), len);
+
         private static byte[] ToFieldBytes(byte[] bytes, int len)
         {
             var field = new byte[len];

@@ -70,6 +70,23 @@ namespace ZentaRo.Tests
             Assert.Equal(0x0102, image.FromByteArray<ZentaRo.Model.Spec.RB58.RB58_TunerModel>().U1_Narrow_tx);
         }
 
+        /// <summary>A field marked GB2312 is written in GB2312, as it is read, so Chinese text comes back.</summary>
+        [Fact]
+        public void ByteField_Gb2312TextField_RoundTripsChineseText()
+        {
+            var image = new Gb2312Text { Name = "频道1" }.ToByteArrayByModel();
+
+            Assert.Equal(new byte[] { 0xC6, 0xB5, 0xB5, 0xC0, (byte)'1', 0, 0, 0 }, image);
+            Assert.Equal("频道1", image.FromByteArray<Gb2312Text>().Name);
+        }
+
+        [ZentaRo.Model.Attribute.ByteModel(0, 8)]
+        public class Gb2312Text
+        {
+            [ZentaRo.Model.Attribute.ByteField(offSet: 0, length: 8, encoding: ZentaRo.Model.Enum.EncodingType.GB2312)]
+            public string Name { get; set; }
+        }
+
         [Fact]
         public void DataConvertUtil_CheckDigit_IsTheHexOfTheByteSum()
         {
