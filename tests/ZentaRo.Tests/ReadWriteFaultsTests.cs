@@ -115,6 +115,15 @@ namespace ZentaRo.Tests
             Assert.Equal(flag, written.DtmfSystem[0].SystemFlag);
         }
 
+        /// <summary>An NR40 DTMF system with sidetone unchecked is written with bit 7 clear.</summary>
+        [Fact]
+        public void NR40_DtmfSystemSidetoneOffIsWritten()
+        {
+            var written = CpsHelper.Spec.NR40.NR40NewWriteUtil.WriteDTMFSystemList(new CpsHelper.Spec.NR40.Model.NR40NewDataModel.NewProgramData(1),
+                new List<ZentaRo.Model.Spec.NR40.List.NR40_DTMFSystem> { new ZentaRo.Model.Spec.NR40.List.NR40_DTMFSystem { IsSidetone = false } });
+            Assert.Equal(0, written.dtmfSystemData.DtmfSystem[0].SystemFlag & 0x80);
+        }
+
         /// <summary>An RB48 channel list shorter than the radio's 22 channels is not written.</summary>
         [Fact]
         public void RB48_ShortChannelListIsNotWritten()

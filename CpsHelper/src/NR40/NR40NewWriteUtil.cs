@@ -1221,7 +1221,7 @@ public static class NR40NewWriteUtil
 				{
 					stDtmfSystem.DCodeAssignment = Convert.ToByte(nR40_DTMFSystem.DCodeAssignment);
 				}
-				stDtmfSystem.SystemFlag = (nR40_DTMFSystem.IsSidetone ? Convert.ToByte(stDtmfSystem.SystemFlag | 0x80u) : Convert.ToByte(stDtmfSystem.SystemFlag & 0x80u));
+				stDtmfSystem.SystemFlag = (nR40_DTMFSystem.IsSidetone ? Convert.ToByte(stDtmfSystem.SystemFlag | 0x80u) : Convert.ToByte(stDtmfSystem.SystemFlag & 0x7Fu));
 				num = nR40_DTMFSystem.GroupCode;
 				if (num.HasValue)
 				{
