@@ -1274,7 +1274,7 @@ namespace CpsHelper.Spec.H1
                     if (model.DTMFsignalling != null)
                     {
                         // A signalling value of 0 ORs in nothing, so the other flag bits stay.
-                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | ((model.DTMFsignalling == 0 ? 0 : model.DTMFsignalling) << 6));
+                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | (model.DTMFsignalling << 6));
                     }
 
                     //转发时间 TranspondTime
