@@ -1664,7 +1664,7 @@ namespace CpsHelper.Spec.H1
                     return currSetInfo;
                 }
                 //模拟紧急系统列表 AnaEmgSysList
-                currSetInfo.GroupNumberInfo.DigEmgSys_SUM = Convert.ToByte(anaEmgSysList.Count);
+                currSetInfo.GroupNumberInfo.AnaEmgSys_SUM = Convert.ToByte(anaEmgSysList.Count);
                 EmergInfo_t[] analogEmergencyDataList = new EmergInfo_t[anaEmgSysList.Count];
                 for (int i = 0; i < anaEmgSysList.Count; i++)
                 {
