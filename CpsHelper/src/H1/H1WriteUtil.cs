@@ -1328,7 +1328,7 @@ namespace CpsHelper.Spec.H1
                     }
 
                     //DTMF联系人代码 DTMFContactCode
-                    dataModel.Length = !string.IsNullOrEmpty(model.DTMFContactCode) ? Convert.ToByte(dataModel.Code.Length) : Convert.ToByte(0);
+                    dataModel.Length = !string.IsNullOrEmpty(model.DTMFContactCode) ? Convert.ToByte(model.DTMFContactCode.Length) : Convert.ToByte(0);
                     dataModel.Code = DTMFUtil.GetDTMF_Byte(model.DTMFContactCode);
                     dtmfContactDataList[i] = dataModel;
                 }
