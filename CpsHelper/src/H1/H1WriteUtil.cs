@@ -1595,14 +1595,14 @@ namespace CpsHelper.Spec.H1
                     //告警类型    AlarmType
                     if (model.AlarmType != null)
                     {
-                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag & 0b1100_1111);
+                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag & 0b1111_1000);
                         dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | model.AlarmType);
                     }
 
                     //告警模式    AlarmMode
                     if (model.AlarmMode != null)
                     {
-                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag & 0b1111_1000);
+                        dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag & 0b1100_1111);
                         dataModel.SystemFlag = Convert.ToByte(dataModel.SystemFlag | (model.AlarmMode << 4));
                     }
 
