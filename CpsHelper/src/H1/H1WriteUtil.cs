@@ -181,7 +181,7 @@ namespace CpsHelper.Spec.H1
             // 常见指示灯
             currSetInfo.RadioInfo.RADIO5 = Convert.ToByte(setRadio.AllIndicatorLights ? (currSetInfo.RadioInfo.RADIO5 | H1DataModel.BIT2) : (currSetInfo.RadioInfo.RADIO5 & (~H1DataModel.BIT2)));
             // 背光时间
-            currSetInfo.RadioInfo.RADIO2 = Convert.ToByte(setRadio.Backlight ?? 0);
+            currSetInfo.RadioInfo.Backlight = Convert.ToByte(setRadio.Backlight ?? 0);
             // 背光时间
             if (setRadio.Backlight != null)
             {
