@@ -376,8 +376,7 @@ namespace CpsHelper.Spec.H1
             currSetInfo.CommSetOther.RADIO4 = (byte)(currSetInfo.CommSetOther.RADIO4 & (~H1DataModel.BIT2));
             currSetInfo.CommSetOther.RADIO4 = (byte)(currSetInfo.CommSetOther.RADIO4 | (blue_Value << 2));
             bool mic_Value = micVox.LocalMIC;
-            // The LocalMIC bit is only ORed in and never cleared, so unchecking it keeps bit0 from
-            // an earlier image.
+            currSetInfo.RadioInfo.RADIO12 = (byte)(currSetInfo.RadioInfo.RADIO12 & ~H1DataModel.BIT0);
             currSetInfo.RadioInfo.RADIO12 = (byte)(currSetInfo.RadioInfo.RADIO12 | (mic_Value == true ? 1 : 0));
             bool spk_Value = micVox.LocalSpk;
             currSetInfo.RadioInfo.RADIO12 = (byte)(currSetInfo.RadioInfo.RADIO12 & ~H1DataModel.BIT1);
