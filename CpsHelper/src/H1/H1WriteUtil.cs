@@ -1512,13 +1512,13 @@ namespace CpsHelper.Spec.H1
                 return currSetInfo;
             }
             //DMR联系人列表的个数 DmrContact_SUM
-            currSetInfo.GroupNumberInfo.DmrContact_SUM = Convert.ToByte(dmrContactList.Count);
+            currSetInfo.GroupNumberInfo.DmrContact_SUM = Convert.ToUInt16(dmrContactList.Count);
             for (int i = 0; i < dmrContactList.Count; i++)
             {
                 var dmrData = new StContactDMR();
                 H1_DMRContact model = dmrContactList[i];
                 dmrData.CallAlias = H1CpsUtil.ConvertBytesArray(CommUtil.GetBytesByGB2312En(model.CallAlias), 16);
-                dmrData.SerialNumber = Convert.ToByte(model.SerialNumber);
+                dmrData.SerialNumber = Convert.ToUInt32(model.SerialNumber);
                 //类型 CallType
                 if (model.CallType != null)
                 {
@@ -1528,9 +1528,7 @@ namespace CpsHelper.Spec.H1
                 //DMR ID ContactID
                 if (model.ContactID != null)
                 {
-                    // Contact IDs are written as one byte, so IDs above 255 throw because this
-                    // method has no catch.
-                    dmrData.ContactID = Convert.ToByte(model.ContactID);
+                    dmrData.ContactID = Convert.ToUInt32(model.ContactID);
                 }
 
                 //所属城市  CityAlias
