@@ -1882,12 +1882,13 @@ namespace CpsHelper.Spec.H1
                     }
                 }
             }
-            // A clear bit0 inside the read range means the slot holds a channel. J or the page
-            // index moves forward first, so the request below targets the following slot. The slot
-            // number sent is page*8+J; for example page 3, J 5 gives slot 29.
+            // A clear bit0 inside the read range means the slot holds a channel. That slot is sent,
+            // then J or the page index moves forward. The slot number sent is page*8+J; for
+            // example page 3, J 5 gives slot 29.
             if ((h1ConfigModel.ReadChannelInfoTmpByte & H1DataModel.BIT0) == 0 && (h1ConfigModel.CurrentStepPageIndex < h1ConfigModel.ReadChannelInfoPageCount
                 || (h1ConfigModel.CurrentStepPageIndex == h1ConfigModel.ReadChannelInfoPageCount && h1ConfigModel.CurrentStepPageIndexJ < h1ConfigModel.ReadChannelInfoPageCountJ)))
             {
+                serial.DataSend(h1ConfigModel.WriteChannelInfoStr(dataByteArray, (uint)(h1ConfigModel.CurrentStepPageIndex * 8 + h1ConfigModel.CurrentStepPageIndexJ)).Replace(" ", ""));// 下发给电台的数据
                 if (h1ConfigModel.CurrentStepPageIndexJ < h1ConfigModel.WriteChannelInfoPageCountJ)
                 {
                     h1ConfigModel.CurrentStepPageIndexJ++;
@@ -1898,7 +1899,6 @@ namespace CpsHelper.Spec.H1
                     h1ConfigModel.CurrentStepPageIndexJ = 0;
                 }
                 // End 上面代码作用是往下执行读取
-                serial.DataSend(h1ConfigModel.WriteChannelInfoStr(dataByteArray, (uint)(h1ConfigModel.CurrentStepPageIndex * 8 + h1ConfigModel.CurrentStepPageIndexJ)).Replace(" ", ""));// 下发给电台的数据
             }
             else
             {
