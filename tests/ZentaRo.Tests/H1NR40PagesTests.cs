@@ -444,7 +444,8 @@ namespace ZentaRo.Tests
         /// <summary>
         /// An encoding option picked in column 0 of the NR40 and H1 quick dial pages, on a row without an
         /// entry and again on it, is kept as that row's GroupCode and shows when the page reopens,
-        /// also an option past the fifth (the decoding list has five).
+        /// also an option past the fifth (the decoding list has five). The last row (5) has the
+        /// drop-down too.
         /// </summary>
         [Theory]
         [InlineData("NR40", typeof(ZentaRo.Pages.NR40.DMRService.QuickDialInfo))]
@@ -463,6 +464,8 @@ namespace ZentaRo.Tests
             Assert.Equal([(0, (int?)4), (1, 7)], entries.Select(e => (e.DTMFSheetIndex, e.GroupCode)));
             var rows = Render(b => { b.OpenComponent(0, pageType); b.CloseComponent(); }).FindAll("tbody tr");
             Assert.Equal(("12407", "12410"), (rows[0].QuerySelectorAll("td.ds-cell")[0].TextContent, rows[1].QuerySelectorAll("td.ds-cell")[0].TextContent));
+            page.FindAll("tbody tr")[5].QuerySelectorAll("td.ds-cell")[0].MouseDown();
+            Assert.Single(page.FindAll("select.ds-select"));
         }
 
         /// <summary>Ticks the tree entry whose text holds the label, then unticks it.</summary>

@@ -115,7 +115,7 @@ namespace ZentaRo.Pages.H1.DMRService
 
             // Each row gets a drop-down and its validator in both columns before a value is
             // written. A row with no stored entry shows the first choice of each list.
-            for (int m = 0; m < 2; m++)
+            for (int m = 0; m < 6; m++)
             {
                 // The "select" cell type shows the validator's source list as a drop-down.
                 Sheet.Cells[m, 0].Type = "select";

@@ -131,8 +131,8 @@ public class QuickDialInfo : ProComponentBase
             List_Model = new HA1UV_DTMFList();
         }
        
-        // Six rows by two columns, with AfterEdit as the edit callback. Only rows 0 and 1 are set
-        // up below, and each column gets its own option list.
+        // Six rows by two columns, with AfterEdit as the edit callback. All six rows are set up
+        // below, and each column gets its own option list.
         Sheet = new Sheet(6,2, AfterEdit, null);
         // Batching and paused history make the initial fill one update that the user cannot undo.
         // Both are reversed at the end of this method, in the same order.
@@ -145,7 +145,7 @@ public class QuickDialInfo : ProComponentBase
         Sheet.Columns.SetWidth(0, 0, 400);
         Sheet.Columns.SetWidth(1, 1, 400);
         
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 6; i++)
         {
             Sheet.Cells[i, 0].Type = "select";
             Sheet.Validators.Add(i, 0, encodingValidator);
