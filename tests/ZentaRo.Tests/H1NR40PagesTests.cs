@@ -445,12 +445,13 @@ namespace ZentaRo.Tests
         /// An encoding option picked in column 0 of the NR40 and H1 quick dial pages, on a row without an
         /// entry and again on it, is kept as that row's GroupCode and shows when the page reopens,
         /// also an option past the fifth (the decoding list has five). The last row (5) has the
-        /// drop-down too.
+        /// drop-down too, and a decoding option picked in column 1 of an existing entry becomes its
+        /// GroupCode, leaving its name as it was.
         /// </summary>
         [Theory]
         [InlineData("NR40", typeof(ZentaRo.Pages.NR40.DMRService.QuickDialInfo))]
         [InlineData("H1", typeof(ZentaRo.Pages.H1.DMRService.QuickDialInfo))]
-        public void QuickDialEncodingPickedIsKept(string model, Type pageType)
+        public void QuickDialPicksAreKept(string model, Type pageType)
         {
             CpsService.InitFactoryDataByNewCps(model);
             HA1UVCps.HA1UV_Table.Remove("HA1UV_DTMFData");
@@ -466,6 +467,9 @@ namespace ZentaRo.Tests
             Assert.Equal(("12407", "12410"), (rows[0].QuerySelectorAll("td.ds-cell")[0].TextContent, rows[1].QuerySelectorAll("td.ds-cell")[0].TextContent));
             page.FindAll("tbody tr")[5].QuerySelectorAll("td.ds-cell")[0].MouseDown();
             Assert.Single(page.FindAll("select.ds-select"));
+            page.FindAll("tbody tr")[1].QuerySelectorAll("td.ds-cell")[1].MouseDown();
+            page.Find("select.ds-select").Change("12416");
+            Assert.Equal(((int?)2, ""), (entries[1].GroupCode, entries[1].DTMFSheetName));
         }
 
         /// <summary>Ticks the tree entry whose text holds the label, then unticks it.</summary>

@@ -86,12 +86,16 @@ namespace ZentaRo.Pages.H1.DMRService
         /// Column 0's options. A picked option's position in this list is the entry's GroupCode.
         /// </summary>
         SourceValidator encodingValidator;
+        /// <summary>
+        /// Column 1's options. A picked option's position in this list is the entry's GroupCode.
+        /// </summary>
+        SourceValidator decodingValidator;
         protected override async Task OnInitializedAsync()
         {
             // Each drop-down accepts only the entries in its list. Each entry is the translated
             // text for a numbered key.
             encodingValidator = new(new List<string> { T("12403"), T("12404"), T("12405"), T("12406"), T("12407"), T("12408"), T("12409"), T("12410"), T("12411"), T("12412"), T("12413") }, false);
-            SourceValidator decodingValidator = new(new List<string> { T("12414"), T("12415"), T("12416"), T("12417"), T("12418") }, false);
+            decodingValidator = new(new List<string> { T("12414"), T("12415"), T("12416"), T("12417"), T("12418") }, false);
             var temp_data = CpsHelper.Spec.HA1UVCps.HA1UV_Table["HA1UV_DTMFData"];
             // Any stored value that is not a DTMF list, including a missing one, falls back to an
             // empty list. This way the later code never meets a null model.
@@ -235,10 +239,17 @@ namespace ZentaRo.Pages.H1.DMRService
                         case 1:
                             {
                                 var name = value.Data.ToString();
+                                // A decoding option picked in column 1 is stored as the entry's
+                                // GroupCode, as in column 0. Any other value is a name.
+                                int decoded = decodingValidator.ValidationSource.IndexOf(name);
+                                if (decoded >= 0)
+                                {
+                                    List_Model.DTMFSheetList[ls_model_index].GroupCode = decoded;
+                                }
                                 // A name is accepted only if every character is at or below 127,
                                 // so only plain ASCII names reach the model. An empty string
                                 // passes this check.
-                                if (name.All((char v) => { return v <= 127; }))
+                                else if (name.All((char v) => { return v <= 127; }))
                                 {
                                     List_Model.DTMFSheetList[ls_model_index].DTMFSheetName = name;
                                 }

@@ -58,6 +58,11 @@ public class QuickDialInfo : ProComponentBase
     private SourceValidator encodingValidator;
 
     /// <summary>
+    /// Column 1's options. A picked option's position in this list is the entry's GroupCode.
+    /// </summary>
+    private SourceValidator decodingValidator;
+
+    /// <summary>
     /// The sequence numbers are fixed constants so that Blazor's diff can match frames across
     /// renders. They must stay unique and in order.
     /// </summary>
@@ -111,7 +116,7 @@ public class QuickDialInfo : ProComponentBase
             T("12413")
         }, false);
 
-        var decodingValidator = new SourceValidator(new()
+        decodingValidator = new SourceValidator(new()
         {
             T("12414"),
             T("12415"),
@@ -260,9 +265,16 @@ public class QuickDialInfo : ProComponentBase
                     break;
                 case 1:
                     string _RemSMSstr = value.Data.ToString();
+                    // A decoding option picked in column 1 is stored as the entry's GroupCode, as in
+                    // column 0. Any other value is a name.
+                    int decoded = decodingValidator.ValidationSource.IndexOf(_RemSMSstr);
+                    if (decoded >= 0)
+                    {
+                        List_Model.DTMFSheetList[id].GroupCode = decoded;
+                    }
                     // Only names made entirely of characters 0x00 to 0x7F are accepted. Any other
                     // input puts the stored name back into the cell.
-                    if (_RemSMSstr.All(v => (int)v >= 0 && (int)v <= 0x7f))
+                    else if (_RemSMSstr.All(v => (int)v >= 0 && (int)v <= 0x7f))
                     {
                         List_Model.DTMFSheetList[id].DTMFSheetName = _RemSMSstr;
                     }
