@@ -1,5 +1,7 @@
 using CpsHelper.Comm;
 using CpsHelper.Spec;
+using CpsHelper.Spec.H1;
+using CpsHelper.Spec.H1.Model;
 using Newtonsoft.Json;
 using Xunit;
 using ZentaRo.Core;
@@ -113,6 +115,32 @@ namespace ZentaRo.Tests
             var written = CpsHelper.Spec.H1.H1WriteUtil.WriteDTMFSystemList(new CpsHelper.Spec.H1.Model.H1DataModel.ProgramData(),
                 new List<ZentaRo.Model.Spec.H1.List.H1_DTMFSystem> { new ZentaRo.Model.Spec.H1.List.H1_DTMFSystem { IsDTMFKeyLock = keyLock, IsSidetone = sidetone, IsAutomaticCoding = autoCoding, DTMFsignalling = signalling } });
             Assert.Equal(flag, written.DtmfSystem[0].SystemFlag);
+        }
+
+        /// <summary>
+        /// The H1 old-protocol write puts each value in its own field: the backlight beside the
+        /// RADIO2 flags, the local microphone off, a DTMF code's own length, an alarm type and mode
+        /// together, the analog emergency count beside the digital one, a DMR ID above 255 and a
+        /// 256th contact.
+        /// </summary>
+        [Fact]
+        public void H1_OldProtocolWriteKeepsEachValueInItsField()
+        {
+            CpsService.InitFactoryDataByNewCps("H1");
+            var setRadio = (H1_SetRadio)H1Cps.H1_Table["H1_SetRadio"];
+            setRadio.Backlight = 5;
+            var data = new H1DataModel.ProgramData();
+            data.RadioInfo.RADIO2 = 0x02;
+            data.RadioInfo.RADIO12 = 0x01;
+            data = data.WriteSetRadio(setRadio).WriteMicVox(new H1_MicVox { LocalMIC = false })
+                .WriteDTMFContactList([new ZentaRo.Model.Spec.H1.List.H1_DTMFContact { DTMFContactCode = "123" }])
+                .WriteDigitalSystemList([new H1_DigitalSystem { AlarmType = 2, AlarmMode = 1 }]).WriteAnaEmgSysList([new(), new()]);
+            var contacts = new List<H1DataModel.StContactDMR>();
+            data = data.WriteDMRContactList(ref contacts, Enumerable.Range(1, 256).Select(i => new ZentaRo.Model.Spec.H1.List.H1_DMRContact { ContactID = 1234567, SerialNumber = i }).ToList());
+            Assert.Equal((0x02, 5, 0), (data.RadioInfo.RADIO2 & 0x02, (int)data.RadioInfo.Backlight, data.RadioInfo.RADIO12 & 0x01));
+            Assert.Equal((3, 0x12), (data.DtmfContact[0].Length, data.DigitEmergency[0].SystemFlag & 0x37));
+            Assert.Equal((1, 2, 1234567u), (data.GroupNumberInfo.DigEmgSys_SUM, data.GroupNumberInfo.AnaEmgSys_SUM, contacts[0].ContactID));
+            Assert.Equal((256, 256u), ((int)data.GroupNumberInfo.DmrContact_SUM, contacts[255].SerialNumber));
         }
 
         /// <summary>An NR40 DTMF system with sidetone unchecked is written with bit 7 clear.</summary>
