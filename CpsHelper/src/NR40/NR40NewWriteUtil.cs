@@ -787,9 +787,9 @@ public static class NR40NewWriteUtil
 			currSetInfo.commSetting.CommSetOther.Priority_ZoneA = Convert.ToByte(model.PriorityArea_A.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.Priority_ZoneB = Convert.ToByte(model.PriorityArea_A.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.MuteTiming = Convert.ToByte(model.TimedSilence.GetValueOrDefault());
-			// WorkMode is OR-ed in from bit 5 upward without clearing first, so bits already set
-			// in the raw RADIO13 byte persist.
-			currSetInfo.commSetting.CommSetOther.RADIO13 = (byte)(currSetInfo.commSetting.CommSetOther.RADIO13 | (uint)((byte)model.WorkMode.GetValueOrDefault() << 5));
+			// WorkMode goes into bits 5 and 6 (mask 96), cleared first, so bits already set in the
+			// raw RADIO13 byte do not persist.
+			currSetInfo.commSetting.CommSetOther.RADIO13 = (byte)((currSetInfo.commSetting.CommSetOther.RADIO13 & ~96) | (uint)((byte)model.WorkMode.GetValueOrDefault() << 5));
 		}
 		catch (Exception)
 		{
