@@ -780,7 +780,7 @@ public static class NR40NewWriteUtil
 			currSetInfo.commSetting.CommSetOther.ScanUHF_MaxFrequency = (uint)(model.E_Frequency_UHF * 100000m);
 			currSetInfo.commSetting.CommSetOther.SMS_Alert = Convert.ToByte(model.SMSTips.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.Call_Tone = Convert.ToByte(model.CallRromptTone.GetValueOrDefault());
-			currSetInfo.commSetting.CommSetOther.RADIO10 = DataConvertUtil.SetBits(currSetInfo.commSetting.CommSetOther.RADIO10, 1, 0, Convert.ToByte(model.IsOpen_GPS));
+			currSetInfo.commSetting.CommSetOther.RADIO10 = DataConvertUtil.SetBits(currSetInfo.commSetting.CommSetOther.RADIO10, 4, 4, Convert.ToByte(model.IsOpen_GPS));
 			currSetInfo.commSetting.CommSetOther.Time_Zone = Convert.ToByte(model.TimeZone.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.Language = Convert.ToByte(model.Language.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.AnalogCallHoldTime = Convert.ToByte(model.HoldingTime.GetValueOrDefault());
