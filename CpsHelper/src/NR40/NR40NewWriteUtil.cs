@@ -785,7 +785,7 @@ public static class NR40NewWriteUtil
 			currSetInfo.commSetting.CommSetOther.Language = Convert.ToByte(model.Language.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.AnalogCallHoldTime = Convert.ToByte(model.HoldingTime.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.Priority_ZoneA = Convert.ToByte(model.PriorityArea_A.GetValueOrDefault());
-			currSetInfo.commSetting.CommSetOther.Priority_ZoneB = Convert.ToByte(model.PriorityArea_A.GetValueOrDefault());
+			currSetInfo.commSetting.CommSetOther.Priority_ZoneB = Convert.ToByte(model.PriorityArea_B.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.MuteTiming = Convert.ToByte(model.TimedSilence.GetValueOrDefault());
 			// WorkMode goes into bits 5 and 6 (mask 96), cleared first, so bits already set in the
 			// raw RADIO13 byte do not persist.
