@@ -205,5 +205,16 @@ namespace ZentaRo.Tests
                 RB58Cps.Allbytes = image;
             }
         }
+
+        /// <summary>NR40 work mode, GPS switch and priority zone B come back as written, and work mode 0 clears 1.</summary>
+        [Fact]
+        public void NR40_CommSetOtherComesBack()
+        {
+            var data = new CpsHelper.Spec.NR40.Model.NR40NewDataModel.NewProgramData(1);
+            var read = CpsHelper.Spec.NR40.NR40NewReadUtil.GetCommSetOther(CpsHelper.Spec.NR40.NR40NewWriteUtil.WriteCommSetOther(data, new NR40_CommSetOther { WorkMode = 1, IsOpen_GPS = true, PriorityArea_A = 1, PriorityArea_B = 2 }));
+            Assert.Equal((1, true, 2), (read.WorkMode, read.IsOpen_GPS, read.PriorityArea_B));
+            read.WorkMode = 0;
+            Assert.Equal(0, CpsHelper.Spec.NR40.NR40NewReadUtil.GetCommSetOther(CpsHelper.Spec.NR40.NR40NewWriteUtil.WriteCommSetOther(data, read)).WorkMode);
+        }
     }
 }
