@@ -523,8 +523,8 @@ namespace CpsHelper.Spec.NR40
                 Data.HoldingTime = currSetInfo.commSetting.CommSetOther.AnalogCallHoldTime;
                 Data.PriorityArea_A = currSetInfo.commSetting.CommSetOther.Priority_ZoneA;
                 Data.PriorityArea_B = currSetInfo.commSetting.CommSetOther.Priority_ZoneB;
-                // Bits 5 and 6 are shifted down, so WorkMode is 0, 1, 2 or 3.
-                Data.WorkMode = (currSetInfo.commSetting.CommSetOther.RADIO13 & 96) >> 5;
+                // Bits 6-5, so WorkMode is 0, 1, 2 or 3.
+                Data.WorkMode = DataConvertUtil.GetBits(currSetInfo.commSetting.CommSetOther.RADIO13, 6, 5);
                 // The raw option bytes are copied as well, so settings not decoded above are kept.
                 Data.Radio1 = currSetInfo.commSetting.RadioInfo.RADIO1;
                 Data.Radio2 = currSetInfo.commSetting.RadioInfo.RADIO2;

@@ -787,9 +787,8 @@ public static class NR40NewWriteUtil
 			currSetInfo.commSetting.CommSetOther.Priority_ZoneA = Convert.ToByte(model.PriorityArea_A.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.Priority_ZoneB = Convert.ToByte(model.PriorityArea_B.GetValueOrDefault());
 			currSetInfo.commSetting.CommSetOther.MuteTiming = Convert.ToByte(model.TimedSilence.GetValueOrDefault());
-			// WorkMode goes into bits 5 and 6 (mask 96), cleared first, so bits already set in the
-			// raw RADIO13 byte do not persist.
-			currSetInfo.commSetting.CommSetOther.RADIO13 = (byte)((currSetInfo.commSetting.CommSetOther.RADIO13 & ~96) | (uint)((byte)model.WorkMode.GetValueOrDefault() << 5));
+			// WorkMode replaces bits 6-5, so the mode bits read from the radio don't persist.
+			currSetInfo.commSetting.CommSetOther.RADIO13 = DataConvertUtil.SetBits(currSetInfo.commSetting.CommSetOther.RADIO13, 6, 5, (byte)model.WorkMode.GetValueOrDefault());
 		}
 		catch (Exception)
 		{
